@@ -1,0 +1,10 @@
+namespace Pelsara.Framework.UserInterface
+{
+	/// <summary>
+	/// Implementers attach their own handlers to the window events of the dispatcher.
+	/// </summary>
+	public interface IWindowEventListener
+	{
+		void RegisterEvents( IWindow dispatcher );
+	}
+}

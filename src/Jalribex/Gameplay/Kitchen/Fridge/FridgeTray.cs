@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Pelsara.Jalribex.Gameplay.Kitchen.Fridge
+{
+	public class FridgeTray : MonoBehaviour
+	{
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Pelsara.Jalribex.Gameplay.Kitchen.Stove
+{
+	public abstract class StoveDish : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Pelsara.Jalribex.StateMachine.Game
+{
+	/// <summary>
+	/// The only way out of LoadingState, leading into IdleState.
+	/// </summary>
+	public class FinishLoadingTransition : Transition<FinishLoadingTransition>
+	{
+	}
+}
