@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices.WindowsRuntime;
 
 namespace Pelsara.Localizations.CommaSeperatedValues
 {
