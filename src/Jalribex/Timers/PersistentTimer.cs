@@ -1,0 +1,257 @@
+using System;
+using System.Collections;
+using Pelsara.Framework.Core.ServiceLocator;
+using UnityEngine;
+
+namespace Pelsara.Jalribex.Timers
+{
+	/// <summary>
+	/// Countdown on the real clock (UTC): a running timer keeps its end time, so it goes on
+	/// counting while the game is closed and after a reload of the saved data. A paused timer keeps
+	/// its remaining time instead. IsFinished and the times are read from the clock at any moment;
+	/// the events are raised by the PersistentTimerService, which ticks every timer that has
+	/// listeners: OnChangeValueEvent each frame while it runs, OnCompletedEvent once when it ends.
+	/// </summary>
+	[Serializable]
+	public class PersistentTimer
+	{
+		private static ServiceReference<PersistentTimerService> timerService;
+
+		[SerializeField]
+		private TimeSpan duration;
+
+		/// <summary>
+		/// When the timer ends, in UTC; read while running.
+		/// </summary>
+		[SerializeField]
+		private DateTime endTime;
+
+		/// <summary>
+		/// Time left; read while paused.
+		/// </summary>
+		[SerializeField]
+		private TimeSpan pausedRemainingTime;
+
+		[SerializeField]
+		private bool isPaused;
+
+		[NonSerialized]
+		private bool hasDispatchedCompleted;
+
+		[NonSerialized]
+		private bool isTicked;
+
+		[NonSerialized]
+		private Action<PersistentTimer> onCompletedEvent;
+		[NonSerialized]
+		private Action<PersistentTimer> onChangeValueEvent;
+		[NonSerialized]
+		private Action<PersistentTimer> onResumeEvent;
+
+		private PersistentTimer()
+		{
+		}
+
+		/// <summary>
+		/// A zero or negative duration gives a timer that is finished from the start.
+		/// </summary>
+		public PersistentTimer( TimeSpan duration, InitialTimerState initialState = InitialTimerState.Running )
+		{
+			this.duration = duration;
+			endTime = DateTime.UtcNow + duration;
+			pausedRemainingTime = duration;
+			isPaused = initialState == InitialTimerState.Paused;
+		}
+
+		public event Action<PersistentTimer> OnCompletedEvent
+		{
+			add { onCompletedEvent += value; StartTicking(); }
+			remove { onCompletedEvent -= value; }
+		}
+
+		public event Action<PersistentTimer> OnChangeValueEvent
+		{
+			add { onChangeValueEvent += value; StartTicking(); }
+			remove { onChangeValueEvent -= value; }
+		}
+
+		public event Action<PersistentTimer> OnResumeEvent
+		{
+			add { onResumeEvent += value; }
+			remove { onResumeEvent -= value; }
+		}
+
+		public TimeSpan Duration
+		{
+			get { return duration; }
+		}
+
+		/// <summary>
+		/// Never below zero.
+		/// </summary>
+		public TimeSpan RemainingTime
+		{
+			get
+			{
+				TimeSpan remaining = isPaused ? pausedRemainingTime : endTime - DateTime.UtcNow;
+				return remaining > TimeSpan.Zero ? remaining : TimeSpan.Zero;
+			}
+		}
+
+		public float RemainingTimeAsSeconds
+		{
+			get { return (float)RemainingTime.TotalSeconds; }
+		}
+
+		/// <summary>
+		/// Duration less the remaining time, so at most the duration.
+		/// </summary>
+		public TimeSpan ElapsedTime
+		{
+			get
+			{
+				TimeSpan elapsed = duration - RemainingTime;
+				return elapsed > TimeSpan.Zero ? elapsed : TimeSpan.Zero;
+			}
+		}
+
+		/// <summary>
+		/// Progress from 0 at the start to 1 at the end.
+		/// </summary>
+		public float NormalizedTime
+		{
+			get
+			{
+				if( duration <= TimeSpan.Zero )
+				{
+					return 1f;
+				}
+				return Mathf.Clamp01( (float)( ElapsedTime.TotalSeconds / duration.TotalSeconds ) );
+			}
+		}
+
+		public bool IsFinished
+		{
+			get { return RemainingTime <= TimeSpan.Zero; }
+		}
+
+		public bool IsPaused
+		{
+			get { return isPaused; }
+		}
+
+		public void Pause()
+		{
+			if( isPaused )
+			{
+				return;
+			}
+			pausedRemainingTime = RemainingTime;
+			isPaused = true;
+		}
+
+		public void Resume()
+		{
+			if( !isPaused )
+			{
+				return;
+			}
+			endTime = DateTime.UtcNow + pausedRemainingTime;
+			isPaused = false;
+
+			if( onResumeEvent != null )
+			{
+				onResumeEvent( this );
+			}
+		}
+
+		/// <summary>
+		/// Moves the end so that the given number of seconds is left; the duration stays, so
+		/// NormalizedTime follows. Zero finishes the timer on the next tick.
+		/// </summary>
+		public void SetRemainingTime( double seconds )
+		{
+			TimeSpan remaining = TimeSpan.FromSeconds( seconds );
+			pausedRemainingTime = remaining;
+			endTime = DateTime.UtcNow + remaining;
+
+			if( remaining > TimeSpan.Zero )
+			{
+				hasDispatchedCompleted = false;
+				if( onCompletedEvent != null || onChangeValueEvent != null )
+				{
+					StartTicking();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Waits, a frame at a time, until the timer is finished.
+		/// </summary>
+		public IEnumerator WaitForCompletion()
+		{
+			while( !IsFinished )
+			{
+				yield return null;
+			}
+		}
+
+		/// <summary>
+		/// Called by the service each frame; returns false once the timer has ended and reported it
+		/// (and no listener started it again), after which the service drops it.
+		/// </summary>
+		internal bool Tick()
+		{
+			if( hasDispatchedCompleted )
+			{
+				isTicked = false;
+				return false;
+			}
+
+			bool finished = IsFinished;
+			if( !isPaused || finished )
+			{
+				if( onChangeValueEvent != null )
+				{
+					onChangeValueEvent( this );
+				}
+			}
+
+			if( !finished )
+			{
+				return true;
+			}
+
+			hasDispatchedCompleted = true;
+			isTicked = false;
+			if( onCompletedEvent != null )
+			{
+				onCompletedEvent( this );
+			}
+			return isTicked;
+		}
+
+		private void StartTicking()
+		{
+			if( isTicked || hasDispatchedCompleted )
+			{
+				return;
+			}
+			isTicked = true;
+
+			if( timerService.IsReady )
+			{
+				timerService.Reference.Add( this );
+			}
+			else
+			{
+				ServiceLocator.Instance.WaitForInstance( typeof( PersistentTimerService ), ( _, __ ) => timerService.Reference.Add( this ) );
+			}
+		}
+
+		public override string ToString()
+		{
+			return string.Format( "[PersistentTimer {0:0.0}s of {1:0.0}s left{2}]", RemainingTime.TotalSeconds, duration.TotalSeconds, isPaused ? ", paused" : string.Empty );
+		}
+	}
+}
