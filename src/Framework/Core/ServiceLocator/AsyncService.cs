@@ -1,0 +1,29 @@
+namespace Pelsara.Framework.Core.ServiceLocator
+{
+	/// <summary>
+	/// A plain service class that becomes ready later: it calls ReportServiceReady when it is.
+	/// </summary>
+	public abstract class AsyncService<T> : IAsyncService where T : AsyncService<T>
+	{
+		private bool isServiceReady;
+
+		public bool IsServiceReady
+		{
+			get { return isServiceReady; }
+		}
+
+		/// <summary>
+		/// Only the first call reports; later calls change nothing.
+		/// </summary>
+		protected void ReportServiceReady()
+		{
+			if( isServiceReady )
+			{
+				return;
+			}
+
+			isServiceReady = true;
+			ServiceLocator.Instance.ReportInstanceReady<T>( (T)this );
+		}
+	}
+}
