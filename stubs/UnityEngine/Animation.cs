@@ -1,0 +1,290 @@
+// Stand-in for Unity (UnityEngine): animation: Animator keeps its parameters and state (nothing is played),
+// legacy Animation/AnimationClip/AnimationState keep play state over game time, AnimationCurve evaluates.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
+	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+
+	public class RuntimeAnimatorController : Object
+	{
+		public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+	}
+
+	public class AnimatorControllerParameter
+	{
+		public string name { get; set; }
+		public AnimatorControllerParameterType type { get; set; }
+		public int nameHash { get { return Animator.StringToHash( name ); } }
+		public float defaultFloat { get; set; }
+		public int defaultInt { get; set; }
+		public bool defaultBool { get; set; }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal int m_FullPath, m_ShortName, m_Name;
+		internal float m_NormalizedTime, m_Length;
+		internal bool m_Loop;
+		public int fullPathHash { get { return m_FullPath; } }
+		public int shortNameHash { get { return m_ShortName; } }
+		public int nameHash { get { return m_Name; } }
+		public float normalizedTime { get { return m_NormalizedTime; } }
+		public float length { get { return m_Length; } }
+		public bool loop { get { return m_Loop; } }
+		public float speed { get { return 1f; } }
+		public bool IsName( string name ) { int h = Animator.StringToHash( name ); return h == m_FullPath || h == m_ShortName || h == m_Name; }
+		public bool IsTag( string tag ) { return false; }
+	}
+
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
+		readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
+		readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
+		readonly HashSet<int> m_Triggers = new HashSet<int>();
+		readonly Dictionary<int, int> m_States = new Dictionary<int, int>();
+		readonly Dictionary<int, float> m_StateTimes = new Dictionary<int, float>();
+		static readonly Dictionary<int, string> s_Names = new Dictionary<int, string>();
+
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		public float speed { get; set; } = 1f;
+		public bool applyRootMotion { get; set; }
+		public AnimatorCullingMode cullingMode { get; set; }
+		public AnimatorUpdateMode updateMode { get; set; }
+		public bool isInitialized { get { return runtimeAnimatorController != null && isActiveAndEnabled; } }
+		public int layerCount { get { return 1; } }
+		public AnimatorControllerParameter[] parameters
+		{
+			get
+			{
+				var list = new List<AnimatorControllerParameter>();
+				foreach( var p in m_Floats ) list.Add( new AnimatorControllerParameter { name = NameOf( p.Key ), type = AnimatorControllerParameterType.Float, defaultFloat = p.Value } );
+				foreach( var p in m_Ints ) list.Add( new AnimatorControllerParameter { name = NameOf( p.Key ), type = AnimatorControllerParameterType.Int, defaultInt = p.Value } );
+				foreach( var p in m_Bools ) list.Add( new AnimatorControllerParameter { name = NameOf( p.Key ), type = AnimatorControllerParameterType.Bool, defaultBool = p.Value } );
+				foreach( var p in m_Triggers ) list.Add( new AnimatorControllerParameter { name = NameOf( p ), type = AnimatorControllerParameterType.Trigger } );
+				return list.ToArray();
+			}
+		}
+
+		public static int StringToHash( string name )
+		{
+			int hash = name == null ? 0 : (int)Crc( name );
+			lock( s_Names ) s_Names[hash] = name;
+			return hash;
+		}
+		static uint Crc( string text )
+		{
+			uint crc = 0xFFFFFFFF;
+			foreach( char ch in text )
+			{
+				crc ^= ch;
+				for( int k = 0; k < 8; k++ ) crc = ( crc & 1 ) != 0 ? ( crc >> 1 ) ^ 0xEDB88320 : crc >> 1;
+			}
+			return ~crc;
+		}
+		static string NameOf( int hash ) { lock( s_Names ) return s_Names.TryGetValue( hash, out var n ) ? n : hash.ToString(); }
+
+		public void SetFloat( string name, float value ) { m_Floats[StringToHash( name )] = value; }
+		public void SetFloat( int id, float value ) { m_Floats[id] = value; }
+		public void SetFloat( string name, float value, float dampTime, float deltaTime ) { SetFloat( name, value ); }
+		public float GetFloat( string name ) { return GetFloat( StringToHash( name ) ); }
+		public float GetFloat( int id ) { return m_Floats.TryGetValue( id, out var v ) ? v : 0f; }
+		public void SetInteger( string name, int value ) { m_Ints[StringToHash( name )] = value; }
+		public void SetInteger( int id, int value ) { m_Ints[id] = value; }
+		public int GetInteger( string name ) { return GetInteger( StringToHash( name ) ); }
+		public int GetInteger( int id ) { return m_Ints.TryGetValue( id, out var v ) ? v : 0; }
+		public void SetBool( string name, bool value ) { m_Bools[StringToHash( name )] = value; }
+		public void SetBool( int id, bool value ) { m_Bools[id] = value; }
+		public bool GetBool( string name ) { return GetBool( StringToHash( name ) ); }
+		public bool GetBool( int id ) { return m_Bools.TryGetValue( id, out var v ) && v; }
+		public void SetTrigger( string name ) { m_Triggers.Add( StringToHash( name ) ); }
+		public void SetTrigger( int id ) { m_Triggers.Add( id ); }
+		public void ResetTrigger( string name ) { m_Triggers.Remove( StringToHash( name ) ); }
+		public void ResetTrigger( int id ) { m_Triggers.Remove( id ); }
+		// A trigger stays set until ResetTrigger (no state machine consumes it in the stand-in).
+		public bool IsTriggerSet( string name ) { return m_Triggers.Contains( StringToHash( name ) ); }
+
+		public void Play( string stateName, int layer = -1, float normalizedTime = 0f ) { Play( StringToHash( stateName ), layer, normalizedTime ); }
+		public void Play( int stateNameHash, int layer = -1, float normalizedTime = 0f )
+		{
+			int l = Math.Max( 0, layer );
+			m_States[l] = stateNameHash;
+			m_StateTimes[l] = Time.time - normalizedTime;
+		}
+		public void CrossFade( string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTime = 0f ) { Play( stateName, layer, normalizedTime ); }
+		public void CrossFade( int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTime = 0f ) { Play( stateHashName, layer, normalizedTime ); }
+		public void Rebind() { m_Floats.Clear(); m_Ints.Clear(); m_Bools.Clear(); m_Triggers.Clear(); m_States.Clear(); }
+		public void Update( float deltaTime ) { }
+		public bool HasState( int layerIndex, int stateID ) { return m_States.TryGetValue( layerIndex, out var s ) && s == stateID; }
+		public string GetLayerName( int layerIndex ) { return layerIndex == 0 ? "Base Layer" : "Layer " + layerIndex; }
+		public float GetLayerWeight( int layerIndex ) { return layerIndex == 0 ? 1f : 0f; }
+		public void SetLayerWeight( int layerIndex, float weight ) { }
+		public bool IsInTransition( int layerIndex ) { return false; }
+
+		// The state last played on the layer; normalizedTime counts the seconds since (each state lasts one second).
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo( int layerIndex )
+		{
+			m_States.TryGetValue( layerIndex, out var state );
+			float start = m_StateTimes.TryGetValue( layerIndex, out var t ) ? t : 0f;
+			return new AnimatorStateInfo { m_FullPath = state, m_ShortName = state, m_Name = state, m_NormalizedTime = ( Time.time - start ) * speed, m_Length = 1f };
+		}
+		public AnimatorStateInfo GetNextAnimatorStateInfo( int layerIndex ) { return default; }
+	}
+
+	public sealed class AnimationClip : Object
+	{
+		public float length { get; set; } = 1f;
+		public float frameRate { get; set; } = 60f;
+		public WrapMode wrapMode { get; set; }
+		public bool legacy { get; set; }
+		public bool isLooping { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong; } }
+	}
+
+	public sealed class AnimationState
+	{
+		internal Animation m_Owner;
+		internal float m_StartedAt = -1f;
+		public AnimationClip clip { get; internal set; }
+		public string name { get; set; }
+		public bool enabled { get; set; }
+		public float weight { get; set; } = 1f;
+		public float speed { get; set; } = 1f;
+		public WrapMode wrapMode { get; set; }
+		public float length { get { return clip != null ? clip.length : 0f; } }
+		public float time
+		{
+			get { return m_StartedAt < 0f ? 0f : ( Time.time - m_StartedAt ) * speed; }
+			set { m_StartedAt = Time.time - value / ( speed != 0f ? speed : 1f ); }
+		}
+		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
+		internal bool Playing
+		{
+			get
+			{
+				if( !enabled ) return false;
+				var wrap = wrapMode != WrapMode.Default ? wrapMode : m_Owner.wrapMode != WrapMode.Default ? m_Owner.wrapMode : clip != null ? clip.wrapMode : WrapMode.Once;
+				return wrap == WrapMode.Loop || wrap == WrapMode.PingPong || wrap == WrapMode.ClampForever || time < length;
+			}
+		}
+	}
+
+	// Legacy animation: clips by name, Play/Stop with play state over game time (nothing is moved).
+	public sealed class Animation : Behaviour, IEnumerable
+	{
+		readonly List<AnimationState> m_States = new List<AnimationState>();
+		AnimationClip m_Clip;
+
+		public AnimationClip clip { get { return m_Clip; } set { m_Clip = value; if( value != null && GetState( value.name ) == null ) AddClip( value, value.name ); } }
+		public bool playAutomatically { get; set; } = true;
+		public WrapMode wrapMode { get; set; }
+		public bool animatePhysics { get; set; }
+		public bool isPlaying { get { return m_States.Exists( s => s.Playing ); } }
+		public int GetClipCount() { return m_States.Count; }
+		public AnimationState this[string name] { get { return GetState( name ); } }
+		AnimationState GetState( string name ) { return m_States.Find( s => s.name == name ); }
+
+		public void AddClip( AnimationClip clip, string newName )
+		{
+			var state = GetState( newName );
+			if( state == null ) m_States.Add( state = new AnimationState { m_Owner = this, name = newName } );
+			state.clip = clip;
+		}
+		public void RemoveClip( string clipName ) { m_States.RemoveAll( s => s.name == clipName ); }
+		public void RemoveClip( AnimationClip clip ) { m_States.RemoveAll( s => s.clip == clip ); }
+		public bool Play() { return m_Clip != null && Play( m_Clip.name ); }
+		public bool Play( PlayMode mode ) { return Play(); }
+		public bool Play( string animation ) { return Play( animation, PlayMode.StopSameLayer ); }
+		public bool Play( string animation, PlayMode mode )
+		{
+			var state = GetState( animation );
+			if( state == null ) return false;
+			foreach( var s in m_States ) s.enabled = false;
+			state.enabled = true;
+			state.time = 0f;
+			return true;
+		}
+		public void CrossFade( string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer ) { Play( animation, mode ); }
+		public AnimationState PlayQueued( string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer ) { Play( animation, mode ); return GetState( animation ); }
+		public void Stop() { foreach( var s in m_States ) { s.enabled = false; s.m_StartedAt = -1f; } }
+		public void Stop( string name ) { var s = GetState( name ); if( s != null ) { s.enabled = false; s.m_StartedAt = -1f; } }
+		public void Rewind() { foreach( var s in m_States ) if( s.enabled ) s.time = 0f; }
+		public void Rewind( string name ) { var s = GetState( name ); if( s != null ) s.time = 0f; }
+		public void Sample() { }
+		public bool IsPlaying( string name ) { var s = GetState( name ); return s != null && s.Playing; }
+		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
+
+		void Start() { if( playAutomatically ) Play(); }
+	}
+
+	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+
+	[Serializable]
+	public struct Keyframe
+	{
+		public float time, value, inTangent, outTangent;
+		public Keyframe( float time, float value ) { this.time = time; this.value = value; inTangent = outTangent = 0f; }
+		public Keyframe( float time, float value, float inTangent, float outTangent ) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+	}
+
+	// Keys evaluated with cubic Hermite interpolation over their tangents; clamped outside the first and last key.
+	[Serializable]
+	public class AnimationCurve
+	{
+		[SerializeField] List<Keyframe> m_Keys = new List<Keyframe>();
+
+		public AnimationCurve( params Keyframe[] keys ) { m_Keys.AddRange( keys ); Sort(); }
+		public AnimationCurve() { }
+
+		public Keyframe[] keys { get { return m_Keys.ToArray(); } set { m_Keys = new List<Keyframe>( value ); Sort(); } }
+		public int length { get { return m_Keys.Count; } }
+		public Keyframe this[int index] { get { return m_Keys[index]; } }
+		public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
+		public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;
+
+		void Sort() { m_Keys.Sort( ( a, b ) => a.time.CompareTo( b.time ) ); }
+		public int AddKey( float time, float value ) { return AddKey( new Keyframe( time, value ) ); }
+		public int AddKey( Keyframe key )
+		{
+			if( m_Keys.Exists( k => k.time == key.time ) ) return -1;
+			m_Keys.Add( key );
+			Sort();
+			return m_Keys.IndexOf( key );
+		}
+		public int MoveKey( int index, Keyframe key ) { m_Keys.RemoveAt( index ); return AddKey( key ); }
+		public void RemoveKey( int index ) { m_Keys.RemoveAt( index ); }
+
+		public float Evaluate( float time )
+		{
+			if( m_Keys.Count == 0 ) return 0f;
+			if( time <= m_Keys[0].time ) return m_Keys[0].value;
+			var last = m_Keys[m_Keys.Count - 1];
+			if( time >= last.time ) return last.value;
+			int i = 1;
+			while( m_Keys[i].time < time ) i++;
+			Keyframe a = m_Keys[i - 1], b = m_Keys[i];
+			float dt = b.time - a.time;
+			if( float.IsInfinity( a.outTangent ) || float.IsInfinity( b.inTangent ) ) return a.value;
+			float t = ( time - a.time ) / dt, t2 = t * t, t3 = t2 * t;
+			return ( 2f * t3 - 3f * t2 + 1f ) * a.value + ( t3 - 2f * t2 + t ) * dt * a.outTangent
+				+ ( -2f * t3 + 3f * t2 ) * b.value + ( t3 - t2 ) * dt * b.inTangent;
+		}
+
+		public static AnimationCurve Linear( float timeStart, float valueStart, float timeEnd, float valueEnd )
+		{
+			float tangent = timeEnd != timeStart ? ( valueEnd - valueStart ) / ( timeEnd - timeStart ) : 0f;
+			return new AnimationCurve( new Keyframe( timeStart, valueStart, 0f, tangent ), new Keyframe( timeEnd, valueEnd, tangent, 0f ) );
+		}
+		public static AnimationCurve EaseInOut( float timeStart, float valueStart, float timeEnd, float valueEnd )
+		{
+			return new AnimationCurve( new Keyframe( timeStart, valueStart, 0f, 0f ), new Keyframe( timeEnd, valueEnd, 0f, 0f ) );
+		}
+		public static AnimationCurve Constant( float timeStart, float timeEnd, float value ) { return Linear( timeStart, value, timeEnd, value ); }
+	}
+}

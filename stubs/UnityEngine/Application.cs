@@ -1,0 +1,109 @@
+// Stand-in for Unity (UnityEngine): Application (platform, paths, log event, Quit and OpenURL recorded), SystemInfo,
+// GUIUtility.systemCopyBuffer, Handheld, RuntimePlatform, NetworkReachability.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
+		LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+	}
+
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+	public enum SystemLanguage { English = 10, Unknown = 42 }
+
+	public static class Application
+	{
+		public delegate void LogCallback( string condition, string stackTrace, LogType type );
+
+		static string s_PersistentDataPath;
+
+		public static event LogCallback logMessageReceived;
+		public static event LogCallback logMessageReceivedThreaded;
+		public static event Action quitting;
+
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+		public static bool isFocused { get; set; } = true;
+		public static string version { get; set; } = "1.0";
+		public static string identifier { get; set; } = "com.pelsara.jalribex";
+		public static string productName { get; set; } = "Jalribex";
+		public static string companyName { get; set; } = "Pelsara";
+		public static string unityVersion { get { return "5.6.0f3"; } }
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static int targetFrameRate { get; set; } = -1;
+		public static bool runInBackground { get; set; }
+		public static bool isQuitting { get; private set; }
+		public static readonly List<string> openedUrls = new List<string>();
+
+		// Where PlayerPrefs and saved files live: $JALRIBEX_DATA, else the OS temp folder's jalribex-data; settable.
+		public static string persistentDataPath
+		{
+			get
+			{
+				if( s_PersistentDataPath == null )
+				{
+					s_PersistentDataPath = Environment.GetEnvironmentVariable( "JALRIBEX_DATA" );
+					if( string.IsNullOrEmpty( s_PersistentDataPath ) ) s_PersistentDataPath = Path.Combine( Path.GetTempPath(), "jalribex-data" );
+				}
+				Directory.CreateDirectory( s_PersistentDataPath );
+				return s_PersistentDataPath;
+			}
+			set { s_PersistentDataPath = value; PlayerPrefs.ResetCache(); }
+		}
+		public static string temporaryCachePath { get { return Path.Combine( persistentDataPath, "cache" ); } }
+		public static string dataPath { get { return Resources.RootFolder ?? Directory.GetCurrentDirectory(); } }
+		public static string streamingAssetsPath { get { return Path.Combine( dataPath, "StreamingAssets" ); } }
+
+		public static void Quit() { Quit( 0 ); }
+		public static void Quit( int exitCode )
+		{
+			if( isQuitting ) return;
+			isQuitting = true;
+			EngineLoop.SendApplicationMessage( "OnApplicationQuit" );
+			quitting?.Invoke();
+		}
+		public static void OpenURL( string url ) { openedUrls.Add( url ); }
+		public static void CaptureScreenshot( string filename ) { }
+
+		internal static void RaiseLog( string condition, string stackTrace, LogType type )
+		{
+			logMessageReceived?.Invoke( condition, stackTrace, type );
+			logMessageReceivedThreaded?.Invoke( condition, stackTrace, type );
+		}
+		internal static void ResetState() { isQuitting = false; openedUrls.Clear(); }
+	}
+
+	public static class SystemInfo
+	{
+		public static string deviceName { get; set; } = Environment.MachineName;
+		public static string deviceModel { get; set; } = "Stand-in device";
+		public static string deviceUniqueIdentifier { get; set; } = "standin-" + Environment.MachineName.ToLowerInvariant();
+		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+		public static int systemMemorySize { get { return 4096; } }
+	}
+
+	public static class GUIUtility
+	{
+		public static string systemCopyBuffer { get; set; } = "";
+	}
+
+	public static class Handheld
+	{
+		public static int vibrations { get; private set; }
+		public static void Vibrate() { vibrations++; }
+	}
+
+	public interface ISerializationCallbackReceiver
+	{
+		void OnBeforeSerialize();
+		void OnAfterDeserialize();
+	}
+}

@@ -1,0 +1,126 @@
+// Stand-in for Unity (UnityEngine): Camera (state kept, Render draws nothing; screen <-> world as a plain
+// orthographic mapping), Canvas, CanvasGroup, Screen.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
+
+	public sealed class Camera : Behaviour
+	{
+		internal static readonly List<Camera> s_Cameras = new List<Camera>();
+
+		public Camera() { s_Cameras.Add( this ); }
+
+		// The first enabled, active camera tagged MainCamera.
+		public static Camera main
+		{
+			get
+			{
+				foreach( var c in s_Cameras ) if( c && c.isActiveAndEnabled && c.CompareTag( "MainCamera" ) ) return c;
+				return null;
+			}
+		}
+		public static Camera current { get { return main; } }
+		public static Camera[] allCameras { get { return s_Cameras.FindAll( c => c && c.isActiveAndEnabled ).ToArray(); } }
+		public static int allCamerasCount { get { return allCameras.Length; } }
+
+		public RenderTexture targetTexture { get; set; }
+		public int cullingMask { get; set; } = -1;
+		public float depth { get; set; }
+		public bool orthographic { get; set; }
+		public float orthographicSize { get; set; } = 5f;
+		public float fieldOfView { get; set; } = 60f;
+		public float nearClipPlane { get; set; } = 0.3f;
+		public float farClipPlane { get; set; } = 1000f;
+		public Color backgroundColor { get; set; } = new Color( 0.19f, 0.3f, 0.47f, 0f );
+		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+		public Rect rect { get; set; } = new Rect( 0f, 0f, 1f, 1f );
+		public int renderCount { get; private set; }
+		public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
+		public int pixelHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
+		public float aspect { get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; } }
+
+		public void Render() { renderCount++; }
+
+		// World units per pixel: orthographicSize spans half the screen height.
+		float UnitsPerPixel { get { return pixelHeight > 0 ? 2f * orthographicSize / pixelHeight : 0f; } }
+
+		public Vector3 WorldToScreenPoint( Vector3 position )
+		{
+			Vector3 local = transform.InverseTransformPoint( position );
+			float upp = UnitsPerPixel;
+			return new Vector3( pixelWidth / 2f + ( upp > 0f ? local.x / upp : 0f ), pixelHeight / 2f + ( upp > 0f ? local.y / upp : 0f ), local.z );
+		}
+		public Vector3 ScreenToWorldPoint( Vector3 position )
+		{
+			float upp = UnitsPerPixel;
+			return transform.TransformPoint( new Vector3( ( position.x - pixelWidth / 2f ) * upp, ( position.y - pixelHeight / 2f ) * upp, position.z ) );
+		}
+		public Vector3 WorldToViewportPoint( Vector3 position )
+		{
+			Vector3 s = WorldToScreenPoint( position );
+			return new Vector3( pixelWidth > 0 ? s.x / pixelWidth : 0f, pixelHeight > 0 ? s.y / pixelHeight : 0f, s.z );
+		}
+		public Vector3 ViewportToWorldPoint( Vector3 position ) { return ScreenToWorldPoint( new Vector3( position.x * pixelWidth, position.y * pixelHeight, position.z ) ); }
+		public Vector3 ScreenToViewportPoint( Vector3 position ) { return new Vector3( position.x / pixelWidth, position.y / pixelHeight, position.z ); }
+		public Vector3 ViewportToScreenPoint( Vector3 position ) { return new Vector3( position.x * pixelWidth, position.y * pixelHeight, position.z ); }
+		public Ray ScreenPointToRay( Vector3 position ) { return new Ray( ScreenToWorldPoint( new Vector3( position.x, position.y, nearClipPlane ) ), transform.forward ); }
+		public Ray ViewportPointToRay( Vector3 position ) { return ScreenPointToRay( ViewportToScreenPoint( position ) ); }
+	}
+
+	public sealed class Canvas : Behaviour
+	{
+		public RenderMode renderMode { get; set; }
+		public Camera worldCamera { get; set; }
+		public float planeDistance { get; set; } = 100f;
+		public float scaleFactor { get; set; } = 1f;
+		public float referencePixelsPerUnit { get; set; } = 100f;
+		public bool pixelPerfect { get; set; }
+		public bool overrideSorting { get; set; }
+		public int sortingOrder { get; set; }
+		public int sortingLayerID { get; set; }
+		public string sortingLayerName { get; set; } = "Default";
+		public bool isRootCanvas { get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>( true ) == null; } }
+		public Canvas rootCanvas
+		{
+			get
+			{
+				Canvas root = this;
+				for( var t = transform.parent; t != null; t = t.parent ) { var c = t.GetComponent<Canvas>(); if( c != null ) root = c; }
+				return root;
+			}
+		}
+		public Rect pixelRect { get { return new Rect( 0f, 0f, Screen.width, Screen.height ); } }
+		public static void ForceUpdateCanvases() { }
+	}
+
+	public sealed class CanvasGroup : Behaviour
+	{
+		public float alpha { get; set; } = 1f;
+		public bool interactable { get; set; } = true;
+		public bool blocksRaycasts { get; set; } = true;
+		public bool ignoreParentGroups { get; set; }
+	}
+
+	public static class Screen
+	{
+		public static int width { get; set; } = 1080;
+		public static int height { get; set; } = 1920;
+		public static float dpi { get; set; } = 326f;
+		public static bool fullScreen { get; set; } = true;
+		public static int sleepTimeout { get; set; }
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+		public static Rect safeArea { get { return new Rect( 0f, 0f, width, height ); } }
+		public static void SetResolution( int w, int h, bool full ) { width = w; height = h; fullScreen = full; }
+		internal static void ResetState() { width = 1080; height = 1920; dpi = 326f; orientation = ScreenOrientation.Portrait; }
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+}

@@ -1,0 +1,169 @@
+// Stand-in for Unity (UnityEngine): Quaternion, rotations that compute (Euler order Z, X, Y as Unity's).
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Quaternion : IEquatable<Quaternion>
+	{
+		public float x, y, z, w;
+
+		public Quaternion( float x, float y, float z, float w ) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+		public static Quaternion identity { get { return new Quaternion( 0f, 0f, 0f, 1f ); } }
+
+		public Vector3 eulerAngles
+		{
+			get { return ToEuler( this ); }
+			set { this = Euler( value ); }
+		}
+		public Quaternion normalized { get { return Normalize( this ); } }
+
+		public static Quaternion Euler( float x, float y, float z ) { return Euler( new Vector3( x, y, z ) ); }
+		public static Quaternion Euler( Vector3 euler )
+		{
+			Quaternion qx = AngleAxis( euler.x, Vector3.right );
+			Quaternion qy = AngleAxis( euler.y, Vector3.up );
+			Quaternion qz = AngleAxis( euler.z, Vector3.forward );
+			return qy * qx * qz;
+		}
+		public static Quaternion AngleAxis( float angle, Vector3 axis )
+		{
+			axis = axis.normalized;
+			float half = angle * Mathf.Deg2Rad * 0.5f;
+			float s = (float)Math.Sin( half );
+			return new Quaternion( axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos( half ) );
+		}
+		public static Quaternion LookRotation( Vector3 forward ) { return LookRotation( forward, Vector3.up ); }
+		public static Quaternion LookRotation( Vector3 forward, Vector3 upwards )
+		{
+			forward = forward.normalized;
+			if( forward.sqrMagnitude < 1E-10f ) return identity;
+			Vector3 right = Vector3.Cross( upwards, forward );
+			if( right.sqrMagnitude < 1E-10f ) right = Vector3.Cross( Mathf.Abs( forward.y ) < 0.99f ? Vector3.up : Vector3.right, forward );
+			right = right.normalized;
+			Vector3 up = Vector3.Cross( forward, right );
+			// Rotation matrix with columns right, up, forward.
+			float m00 = right.x, m01 = up.x, m02 = forward.x;
+			float m10 = right.y, m11 = up.y, m12 = forward.y;
+			float m20 = right.z, m21 = up.z, m22 = forward.z;
+			float trace = m00 + m11 + m22;
+			Quaternion q;
+			if( trace > 0f )
+			{
+				float s = (float)Math.Sqrt( trace + 1f ) * 2f;
+				q = new Quaternion( ( m21 - m12 ) / s, ( m02 - m20 ) / s, ( m10 - m01 ) / s, 0.25f * s );
+			}
+			else if( m00 > m11 && m00 > m22 )
+			{
+				float s = (float)Math.Sqrt( 1f + m00 - m11 - m22 ) * 2f;
+				q = new Quaternion( 0.25f * s, ( m01 + m10 ) / s, ( m02 + m20 ) / s, ( m21 - m12 ) / s );
+			}
+			else if( m11 > m22 )
+			{
+				float s = (float)Math.Sqrt( 1f + m11 - m00 - m22 ) * 2f;
+				q = new Quaternion( ( m01 + m10 ) / s, 0.25f * s, ( m12 + m21 ) / s, ( m02 - m20 ) / s );
+			}
+			else
+			{
+				float s = (float)Math.Sqrt( 1f + m22 - m00 - m11 ) * 2f;
+				q = new Quaternion( ( m02 + m20 ) / s, ( m12 + m21 ) / s, 0.25f * s, ( m10 - m01 ) / s );
+			}
+			return Normalize( q );
+		}
+		public static Quaternion FromToRotation( Vector3 fromDirection, Vector3 toDirection )
+		{
+			Vector3 axis = Vector3.Cross( fromDirection, toDirection );
+			float angle = Vector3.Angle( fromDirection, toDirection );
+			if( axis.sqrMagnitude < 1E-10f ) axis = Vector3.Cross( fromDirection, Mathf.Abs( fromDirection.x ) < 0.9f ? Vector3.right : Vector3.up );
+			return AngleAxis( angle, axis );
+		}
+		public static Quaternion Inverse( Quaternion q )
+		{
+			float n = Dot( q, q );
+			if( n <= 0f ) return identity;
+			return new Quaternion( -q.x / n, -q.y / n, -q.z / n, q.w / n );
+		}
+		public static float Dot( Quaternion a, Quaternion b ) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+		public static float Angle( Quaternion a, Quaternion b )
+		{
+			float dot = Mathf.Min( Mathf.Abs( Dot( a, b ) ), 1f );
+			return dot > 0.999999f ? 0f : (float)Math.Acos( dot ) * 2f * Mathf.Rad2Deg;
+		}
+		public static Quaternion Normalize( Quaternion q )
+		{
+			float mag = (float)Math.Sqrt( Dot( q, q ) );
+			return mag < Mathf.Epsilon ? identity : new Quaternion( q.x / mag, q.y / mag, q.z / mag, q.w / mag );
+		}
+		public static Quaternion Lerp( Quaternion a, Quaternion b, float t ) { return LerpUnclamped( a, b, Mathf.Clamp01( t ) ); }
+		public static Quaternion LerpUnclamped( Quaternion a, Quaternion b, float t )
+		{
+			if( Dot( a, b ) < 0f ) b = new Quaternion( -b.x, -b.y, -b.z, -b.w );
+			return Normalize( new Quaternion( a.x + ( b.x - a.x ) * t, a.y + ( b.y - a.y ) * t, a.z + ( b.z - a.z ) * t, a.w + ( b.w - a.w ) * t ) );
+		}
+		public static Quaternion Slerp( Quaternion a, Quaternion b, float t ) { return SlerpUnclamped( a, b, Mathf.Clamp01( t ) ); }
+		public static Quaternion SlerpUnclamped( Quaternion a, Quaternion b, float t )
+		{
+			float cos = Dot( a, b );
+			if( cos < 0f ) { cos = -cos; b = new Quaternion( -b.x, -b.y, -b.z, -b.w ); }
+			if( cos > 0.9995f ) return LerpUnclamped( a, b, t );
+			float angle = (float)Math.Acos( cos );
+			float sin = (float)Math.Sin( angle );
+			float wa = (float)Math.Sin( ( 1f - t ) * angle ) / sin;
+			float wb = (float)Math.Sin( t * angle ) / sin;
+			return new Quaternion( a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb );
+		}
+		public static Quaternion RotateTowards( Quaternion from, Quaternion to, float maxDegreesDelta )
+		{
+			float angle = Angle( from, to );
+			return angle == 0f ? to : SlerpUnclamped( from, to, Mathf.Min( 1f, maxDegreesDelta / angle ) );
+		}
+
+		static Vector3 ToEuler( Quaternion q )
+		{
+			// Inverse of Euler(): q = Ry * Rx * Rz.
+			float sinX = 2f * ( q.w * q.x - q.y * q.z );
+			float ex, ey, ez;
+			if( Mathf.Abs( sinX ) >= 0.99999f )
+			{
+				ex = Mathf.PI / 2f * Mathf.Sign( sinX );
+				ey = (float)Math.Atan2( -2f * ( q.x * q.z - q.w * q.y ), 1f - 2f * ( q.y * q.y + q.z * q.z ) );
+				ez = 0f;
+			}
+			else
+			{
+				ex = (float)Math.Asin( sinX );
+				ey = (float)Math.Atan2( 2f * ( q.w * q.y + q.x * q.z ), 1f - 2f * ( q.x * q.x + q.y * q.y ) );
+				ez = (float)Math.Atan2( 2f * ( q.w * q.z + q.x * q.y ), 1f - 2f * ( q.x * q.x + q.z * q.z ) );
+			}
+			return new Vector3( Wrap( ex * Mathf.Rad2Deg ), Wrap( ey * Mathf.Rad2Deg ), Wrap( ez * Mathf.Rad2Deg ) );
+		}
+		static float Wrap( float angle ) { angle = Mathf.Repeat( angle, 360f ); return angle >= 359.9999f ? 0f : angle; }
+
+		public static Quaternion operator *( Quaternion a, Quaternion b )
+		{
+			return new Quaternion(
+				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z );
+		}
+		public static Vector3 operator *( Quaternion q, Vector3 v )
+		{
+			float x2 = q.x * 2f, y2 = q.y * 2f, z2 = q.z * 2f;
+			float xx = q.x * x2, yy = q.y * y2, zz = q.z * z2, xy = q.x * y2, xz = q.x * z2, yz = q.y * z2;
+			float wx = q.w * x2, wy = q.w * y2, wz = q.w * z2;
+			return new Vector3(
+				( 1f - ( yy + zz ) ) * v.x + ( xy - wz ) * v.y + ( xz + wy ) * v.z,
+				( xy + wz ) * v.x + ( 1f - ( xx + zz ) ) * v.y + ( yz - wx ) * v.z,
+				( xz - wy ) * v.x + ( yz + wx ) * v.y + ( 1f - ( xx + yy ) ) * v.z );
+		}
+		public static bool operator ==( Quaternion a, Quaternion b ) { return Dot( a, b ) > 0.999999f; }
+		public static bool operator !=( Quaternion a, Quaternion b ) { return !( a == b ); }
+
+		public bool Equals( Quaternion other ) { return x.Equals( other.x ) && y.Equals( other.y ) && z.Equals( other.z ) && w.Equals( other.w ); }
+		public override bool Equals( object other ) { return other is Quaternion q && Equals( q ); }
+		public override int GetHashCode() { return x.GetHashCode() ^ ( y.GetHashCode() << 2 ) ^ ( z.GetHashCode() >> 2 ) ^ ( w.GetHashCode() >> 1 ); }
+		public override string ToString() { return string.Format( "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w ); }
+	}
+}
