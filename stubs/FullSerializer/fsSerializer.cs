@@ -1,0 +1,180 @@
+// Stand-in for FullSerializer (FullSerializer): fsSerializer turns objects into fsData and back through Newtonsoft.Json, with FullSerializer's member rules (public fields, [SerializeField] fields, public auto-properties; [NonSerialized] left out), enums by name, and Unity's serialization callbacks.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
+
+namespace FullSerializer
+{
+	public struct fsResult
+	{
+		private bool success;
+		private List<string> messages;
+
+		public static readonly fsResult Success = new fsResult { success = true };
+
+		public static fsResult Fail( string warning )
+		{
+			return new fsResult { success = false, messages = new List<string> { warning } };
+		}
+
+		public bool Succeeded { get { return success; } }
+
+		public bool Failed { get { return !success; } }
+
+		public IEnumerable<string> RawMessages { get { return messages ?? Enumerable.Empty<string>(); } }
+
+		public string FormattedMessages { get { return string.Join( ",\n", RawMessages ); } }
+
+		public Exception AsException
+		{
+			get
+			{
+				if( !Failed )
+				{
+					throw new Exception( "Only a failed result can be converted to an exception" );
+				}
+				return new Exception( FormattedMessages );
+			}
+		}
+
+		public fsResult AssertSuccess()
+		{
+			if( Failed )
+			{
+				throw AsException;
+			}
+			return this;
+		}
+	}
+
+	public class fsSerializer
+	{
+		private readonly JsonSerializer json = JsonSerializer.Create( new JsonSerializerSettings
+		{
+			ContractResolver = new MemberRules(),
+			TypeNameHandling = TypeNameHandling.Auto,
+			ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+			DateParseHandling = DateParseHandling.None,
+			Converters = { new StringEnumConverter() },
+		} );
+
+		public fsResult TrySerialize<T>( T instance, out fsData data )
+		{
+			return TrySerialize( typeof( T ), instance, out data );
+		}
+
+		public fsResult TrySerialize( Type storageType, object instance, out fsData data )
+		{
+			data = null;
+			try
+			{
+				using( var writer = new JTokenWriter() )
+				{
+					json.Serialize( writer, instance, storageType );
+					data = fsData.FromToken( writer.Token );
+				}
+				return fsResult.Success;
+			}
+			catch( Exception ex )
+			{
+				return fsResult.Fail( ex.Message );
+			}
+		}
+
+		/// <summary>
+		/// Fills the given instance when there is one and the data is an object of no other stored
+		/// type; otherwise makes a new instance.
+		/// </summary>
+		public fsResult TryDeserialize<T>( fsData data, ref T instance )
+		{
+			try
+			{
+				JToken token = data.ToToken();
+				if( instance != null && !typeof( T ).IsValueType && token.Type == JTokenType.Object && token["$type"] == null )
+				{
+					json.Populate( token.CreateReader(), instance );
+				}
+				else
+				{
+					instance = (T)json.Deserialize( token.CreateReader(), typeof( T ) );
+				}
+				return fsResult.Success;
+			}
+			catch( Exception ex )
+			{
+				return fsResult.Fail( ex.Message );
+			}
+		}
+
+		private class MemberRules : DefaultContractResolver
+		{
+			private static bool Named( MemberInfo member, params string[] attributeNames )
+			{
+				return member.GetCustomAttributes( true ).Any( a => attributeNames.Contains( a.GetType().Name ) );
+			}
+
+			protected override IList<JsonProperty> CreateProperties( Type type, MemberSerialization memberSerialization )
+			{
+				var properties = new List<JsonProperty>();
+				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+				for( Type t = type; t != null && t != typeof( object ); t = t.BaseType )
+				{
+					var members = new List<MemberInfo>();
+					foreach( FieldInfo field in t.GetFields( flags ) )
+					{
+						if( !field.IsNotSerialized && !field.Name.Contains( "<" ) && !Named( field, "fsIgnoreAttribute" )
+							&& ( field.IsPublic || Named( field, "SerializeField", "fsPropertyAttribute" ) ) )
+						{
+							members.Add( field );
+						}
+					}
+					foreach( PropertyInfo property in t.GetProperties( flags ) )
+					{
+						if( property.GetIndexParameters().Length > 0 || !property.CanRead || !property.CanWrite || Named( property, "fsIgnoreAttribute" ) )
+						{
+							continue;
+						}
+						bool isAuto = t.GetField( "<" + property.Name + ">k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic ) != null;
+						if( Named( property, "SerializeField", "fsPropertyAttribute" ) || ( isAuto && property.GetMethod.IsPublic ) )
+						{
+							members.Add( property );
+						}
+					}
+
+					foreach( MemberInfo member in members )
+					{
+						JsonProperty property = CreateProperty( member, memberSerialization );
+						if( properties.Any( p => p.PropertyName == property.PropertyName ) )
+						{
+							continue;
+						}
+						property.Readable = true;
+						property.Writable = true;
+						properties.Add( property );
+					}
+				}
+
+				return properties;
+			}
+
+			protected override JsonObjectContract CreateObjectContract( Type objectType )
+			{
+				JsonObjectContract contract = base.CreateObjectContract( objectType );
+
+				if( typeof( UnityEngine.ISerializationCallbackReceiver ).IsAssignableFrom( objectType ) )
+				{
+					contract.OnSerializingCallbacks.Add( ( o, context ) => ( (UnityEngine.ISerializationCallbackReceiver)o ).OnBeforeSerialize() );
+					contract.OnDeserializedCallbacks.Add( ( o, context ) => ( (UnityEngine.ISerializationCallbackReceiver)o ).OnAfterDeserialize() );
+				}
+
+				return contract;
+			}
+		}
+	}
+}

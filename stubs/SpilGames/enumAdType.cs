@@ -1,0 +1,1 @@
+../../src/SpilGames/Unity/Base/SDK/enumAdType.cs
