@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pelsara.Jalribex.Gameplay.Products.CookingProcedure;
 using Pelsara.Jalribex.Gameplay.Products.Ingredients;
 using UnityEngine;
 using UnityQuickSheet;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.Gameplay.Utensils;
 using Pelsara.Jalribex.Gameplay.Products;
-using Pelsara.Jalribex.Utils.ShoppingList;
 
 using Pelsara.Localizations;
 

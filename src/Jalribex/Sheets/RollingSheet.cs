@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityQuickSheet;
-using Pelsara.Jalribex.Utils.SheetColumns;
-using Pelsara.Jalribex.Gameplay.Brains;
 
 namespace Pelsara.Jalribex.Sheets {
     /// <summary>

@@ -239,14 +239,7 @@ namespace Pelsara.Jalribex.Timers
 			}
 			isTicked = true;
 
-			if( timerService.IsReady )
-			{
-				timerService.Reference.Add( this );
-			}
-			else
-			{
-				ServiceLocator.Instance.WaitForInstance( typeof( PersistentTimerService ), ( _, __ ) => timerService.Reference.Add( this ) );
-			}
+			timerService.WaitForInstance( service => service.Add( this ) );
 		}
 
 		public override string ToString()
