@@ -4,8 +4,8 @@ using System;
 
 namespace UnityEngine
 {
-	[AttributeUsage( AttributeTargets.Field )] public sealed class SerializeField : Attribute { }
-	[AttributeUsage( AttributeTargets.Field )] public sealed class HideInInspector : Attribute { }
+	public sealed class SerializeField : Attribute { }
+	public sealed class HideInInspector : Attribute { }
 	[AttributeUsage( AttributeTargets.Class )] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage( AttributeTargets.Class )] public sealed class ExecuteAlways : Attribute { }
 	[AttributeUsage( AttributeTargets.Class )] public sealed class DisallowMultipleComponent : Attribute { }
@@ -16,28 +16,28 @@ namespace UnityEngine
 		public int order { get; set; }
 	}
 
-	[AttributeUsage( AttributeTargets.Field, AllowMultiple = true )]
+	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true )]
 	public class HeaderAttribute : PropertyAttribute
 	{
 		public readonly string header;
 		public HeaderAttribute( string header ) { this.header = header; }
 	}
 
-	[AttributeUsage( AttributeTargets.Field )]
+	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property )]
 	public class TooltipAttribute : PropertyAttribute
 	{
 		public readonly string tooltip;
 		public TooltipAttribute( string tooltip ) { this.tooltip = tooltip; }
 	}
 
-	[AttributeUsage( AttributeTargets.Field )]
+	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property )]
 	public sealed class RangeAttribute : PropertyAttribute
 	{
 		public readonly float min, max;
 		public RangeAttribute( float min, float max ) { this.min = min; this.max = max; }
 	}
 
-	[AttributeUsage( AttributeTargets.Field )]
+	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property )]
 	public sealed class TextAreaAttribute : PropertyAttribute
 	{
 		public readonly int minLines, maxLines;
@@ -45,7 +45,7 @@ namespace UnityEngine
 		public TextAreaAttribute( int minLines, int maxLines ) { this.minLines = minLines; this.maxLines = maxLines; }
 	}
 
-	[AttributeUsage( AttributeTargets.Field )]
+	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property )]
 	public sealed class MultilineAttribute : PropertyAttribute
 	{
 		public readonly int lines;
@@ -53,7 +53,7 @@ namespace UnityEngine
 		public MultilineAttribute( int lines ) { this.lines = lines; }
 	}
 
-	[AttributeUsage( AttributeTargets.Field, AllowMultiple = true )]
+	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true )]
 	public class SpaceAttribute : PropertyAttribute
 	{
 		public readonly float height;
@@ -111,7 +111,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Serialization
 {
-	[AttributeUsage( AttributeTargets.Field, AllowMultiple = true )]
+	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true )]
 	public class FormerlySerializedAsAttribute : Attribute
 	{
 		public FormerlySerializedAsAttribute( string oldName ) { this.oldName = oldName; }

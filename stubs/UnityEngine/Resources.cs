@@ -24,7 +24,7 @@ namespace UnityEngine
 	{
 		static readonly string[] s_TextExtensions = { ".txt", ".csv", ".json", ".bytes", ".xml", ".html", ".htm", ".yaml" };
 		static readonly Dictionary<string, Object> s_Registered = new Dictionary<string, Object>();
-		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+		static readonly Dictionary<string, List<Object>> s_Loaded = new Dictionary<string, List<Object>>();
 		static string s_Root;
 
 		public static string RootFolder
@@ -64,10 +64,10 @@ namespace UnityEngine
 				if( systemTypeInstance.IsInstanceOfType( registered ) ) return registered;
 				if( registered is GameObject prefab && typeof( Component ).IsAssignableFrom( systemTypeInstance ) ) return prefab.GetComponent( systemTypeInstance );
 			}
-			string key = path + "|" + Kind( systemTypeInstance );
-			if( s_Loaded.TryGetValue( key, out var loaded ) && loaded && systemTypeInstance.IsInstanceOfType( loaded ) ) return loaded;
-			loaded = LoadFromDisk( path, systemTypeInstance );
-			if( loaded != null ) s_Loaded[key] = loaded;
+			if( s_Loaded.TryGetValue( path, out var assets ) )
+				foreach( var asset in assets ) if( asset && systemTypeInstance.IsInstanceOfType( asset ) ) return asset;
+			var loaded = LoadFromDisk( path, systemTypeInstance );
+			if( loaded != null ) Remember( path, loaded );
 			return loaded;
 		}
 
@@ -104,7 +104,7 @@ namespace UnityEngine
 		{
 			if( assetToUnload is GameObject || assetToUnload is Component )
 				throw new ArgumentException( "UnloadAsset may only be used on individual assets and can not be used on GameObject's / Components or AssetBundles" );
-			foreach( var pair in s_Loaded.Where( p => ReferenceEquals( p.Value, assetToUnload ) ).ToList() ) s_Loaded.Remove( pair.Key );
+			foreach( var assets in s_Loaded.Values ) assets.Remove( assetToUnload );
 		}
 		public static AsyncOperation UnloadUnusedAssets()
 		{
@@ -128,12 +128,10 @@ namespace UnityEngine
 			if( file.EndsWith( ".asset.json", StringComparison.OrdinalIgnoreCase ) ) return file.Substring( 0, file.Length - ".asset.json".Length );
 			return Path.Combine( Path.GetDirectoryName( file ), Path.GetFileNameWithoutExtension( file ) );
 		}
-		static string Kind( Type type )
+		static void Remember( string path, Object asset )
 		{
-			if( typeof( TextAsset ).IsAssignableFrom( type ) ) return "text";
-			if( typeof( ScriptableObject ).IsAssignableFrom( type ) ) return "asset";
-			if( type == typeof( Object ) ) return "any";
-			return type.FullName;
+			if( !s_Loaded.TryGetValue( path, out var assets ) ) s_Loaded[path] = assets = new List<Object>();
+			if( !assets.Contains( asset ) ) assets.Add( asset );
 		}
 
 		static Object LoadFromDisk( string path, Type type )
@@ -184,7 +182,7 @@ namespace UnityEngine
 			}
 			var asset = (ScriptableObject)SerializedFields.New( type );
 			asset.name = Path.GetFileName( path );
-			s_Loaded[path + "|" + Kind( type )] = asset;   // a reference back to itself finds it
+			Remember( path, asset );   // a reference back to itself finds it
 			SerializedFields.ReadFields( asset, json, LoadReference );
 			if( asset is ISerializationCallbackReceiver receiver ) receiver.OnAfterDeserialize();
 			ScriptableObject.Awaken( asset );

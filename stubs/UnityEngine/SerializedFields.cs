@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		static bool IsSerialized( FieldInfo f, bool standIn )
 		{
-			if( f.IsInitOnly || f.IsLiteral || f.IsNotSerialized ) return false;
+			if( f.IsInitOnly || f.IsLiteral || ( f.Attributes & FieldAttributes.NotSerialized ) != 0 ) return false;
 			if( typeof( Delegate ).IsAssignableFrom( f.FieldType ) ) return false;
 			if( standIn ) return true;
 			if( !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null ) return false;
@@ -51,7 +51,7 @@ namespace UnityEngine
 			if( t.IsGenericType && t.GetGenericTypeDefinition() == typeof( List<> ) ) return IsSerializableType( t.GetGenericArguments()[0] );
 			if( t.IsAbstract || t.IsInterface || t.IsGenericTypeDefinition ) return false;
 			if( t.Assembly == s_StandIn && t.IsValueType ) return true;
-			return t.IsSerializable && !typeof( IDictionary ).IsAssignableFrom( t );
+			return ( t.Attributes & TypeAttributes.Serializable ) != 0 && !typeof( IDictionary ).IsAssignableFrom( t );
 		}
 
 		static bool IsPlainValue( Type t ) { return t.IsPrimitive || t.IsEnum || t == typeof( string ) || t == typeof( decimal ); }
