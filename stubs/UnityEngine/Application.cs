@@ -71,7 +71,9 @@ namespace UnityEngine
 			quitting?.Invoke();
 		}
 		public static void OpenURL( string url ) { openedUrls.Add( url ); }
-		public static void CaptureScreenshot( string filename ) { }
+		// Nothing is drawn: the screenshot file holds a small blank image.
+		public static void CaptureScreenshot( string filename ) { CaptureScreenshot( filename, 1 ); }
+		public static void CaptureScreenshot( string filename, int superSize ) { File.WriteAllBytes( filename, new Texture2D( 4, 4 ).EncodeToPNG() ); }
 
 		internal static void RaiseLog( string condition, string stackTrace, LogType type )
 		{

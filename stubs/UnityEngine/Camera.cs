@@ -71,12 +71,18 @@ namespace UnityEngine
 		public Ray ViewportPointToRay( Vector3 position ) { return ScreenPointToRay( ViewportToScreenPoint( position ) ); }
 	}
 
+	// A root canvas that is not in world space covers the screen: overlay canvases with world units = screen pixels
+	// (the centre at (width/2, height/2)), camera canvases planeDistance in front of their camera, scaled to its mapping.
 	public sealed class Canvas : Behaviour
 	{
-		public RenderMode renderMode { get; set; }
-		public Camera worldCamera { get; set; }
+		RenderMode m_RenderMode;
+		Camera m_WorldCamera;
+		float m_ScaleFactor = 1f;
+
+		public RenderMode renderMode { get { return m_RenderMode; } set { m_RenderMode = value; FitToScreen(); } }
+		public Camera worldCamera { get { return m_WorldCamera; } set { m_WorldCamera = value; FitToScreen(); } }
+		public float scaleFactor { get { return m_ScaleFactor; } set { m_ScaleFactor = value; FitToScreen(); } }
 		public float planeDistance { get; set; } = 100f;
-		public float scaleFactor { get; set; } = 1f;
 		public float referencePixelsPerUnit { get; set; } = 100f;
 		public bool pixelPerfect { get; set; }
 		public bool overrideSorting { get; set; }
@@ -94,7 +100,34 @@ namespace UnityEngine
 			}
 		}
 		public Rect pixelRect { get { return new Rect( 0f, 0f, Screen.width, Screen.height ); } }
-		public static void ForceUpdateCanvases() { }
+
+		// Fits every root canvas to the screen again (after Screen's size changed).
+		public static void ForceUpdateCanvases()
+		{
+			foreach( var c in FindObjectsOfType<Canvas>() ) c.FitToScreen();
+		}
+
+		void OnEnable() { FitToScreen(); }
+
+		void FitToScreen()
+		{
+			if( gameObject == null || !( transform is RectTransform rt ) || !isRootCanvas || m_RenderMode == RenderMode.WorldSpace ) return;
+			rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2( 0.5f, 0.5f );
+			rt.sizeDelta = new Vector2( Screen.width, Screen.height ) / m_ScaleFactor;
+			if( m_RenderMode == RenderMode.ScreenSpaceCamera && m_WorldCamera != null )
+			{
+				var cam = m_WorldCamera.transform;
+				rt.position = cam.position + cam.forward * planeDistance;
+				rt.rotation = cam.rotation;
+				rt.localScale = Vector3.one * ( 2f * m_WorldCamera.orthographicSize / Mathf.Max( 1, m_WorldCamera.pixelHeight ) * m_ScaleFactor );
+			}
+			else
+			{
+				rt.position = new Vector3( Screen.width / 2f, Screen.height / 2f, 0f );
+				rt.rotation = Quaternion.identity;
+				rt.localScale = Vector3.one * m_ScaleFactor;
+			}
+		}
 	}
 
 	public sealed class CanvasGroup : Behaviour

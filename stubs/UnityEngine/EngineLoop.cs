@@ -31,7 +31,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, float>> s_PendingDestroy = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		class InvokeEntry
 		{
@@ -55,6 +55,7 @@ namespace UnityEngine
 			PlayerPrefs.ResetCache();
 			Resources.ResetRegistrations();
 			Camera.s_Cameras.Clear();
+			Application.ResetState();
 		}
 
 		public static void RunRuntimeInitializeMethods( params Assembly[] assemblies )
@@ -260,7 +261,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod( Type type, string name, int parameterCount )
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + parameterCount;
+			var key = ( type, name, parameterCount );
 			if( s_Methods.TryGetValue( key, out var found ) ) return found;
 			for( var t = type; t != null && found == null; t = t.BaseType )
 				foreach( var m in t.GetMethods( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )

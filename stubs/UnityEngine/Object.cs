@@ -30,9 +30,8 @@ namespace UnityEngine
 		public override int GetHashCode() { return m_InstanceID; }
 		public override bool Equals( object other )
 		{
-			var o = other as Object;
-			if( other != null && o == null ) return false;
-			return this == o;
+			if( other != null && !( other is Object ) ) return false;
+			return this == (Object)other;
 		}
 		public override string ToString() { return IsNull( this ) ? "null" : name + " (" + GetType().FullName + ")"; }
 

@@ -3,7 +3,8 @@
 // Serialized: public fields and [SerializeField] ones of the class chain, not static, const, readonly or
 // [NonSerialized], of a serializable type (primitives, string, enums, UnityEngine.Object references, Unity's
 // structs, [Serializable] classes and structs, arrays and List<T> of those). Stand-in classes of this assembly
-// keep their state in private fields: all their instance fields count.
+// keep their state in private fields: all their instance fields count, but for [NonSerialized] ones (mark so the
+// runtime-only state a clone must not share, e.g. listeners added in code), readonly ones and delegates.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -47,10 +48,11 @@ namespace UnityEngine
 		public static bool IsSerializableType( Type t )
 		{
 			if( t.IsPrimitive || t.IsEnum || t == typeof( string ) || typeof( Object ).IsAssignableFrom( t ) ) return true;
+			if( typeof( Delegate ).IsAssignableFrom( t ) ) return false;
 			if( t.IsArray ) return t.GetArrayRank() == 1 && IsSerializableType( t.GetElementType() );
 			if( t.IsGenericType && t.GetGenericTypeDefinition() == typeof( List<> ) ) return IsSerializableType( t.GetGenericArguments()[0] );
 			if( t.IsAbstract || t.IsInterface || t.IsGenericTypeDefinition ) return false;
-			if( t.Assembly == s_StandIn && t.IsValueType ) return true;
+			if( t.Assembly == s_StandIn ) return true;
 			return ( t.Attributes & TypeAttributes.Serializable ) != 0 && !typeof( IDictionary ).IsAssignableFrom( t );
 		}
 
@@ -130,7 +132,7 @@ namespace UnityEngine
 		public static object ReadValue( JToken token, Type type, Func<string, Type, Object> loadReference )
 		{
 			if( token == null || token.Type == JTokenType.Null ) return type.IsValueType ? Activator.CreateInstance( type ) : null;
-			if( typeof( Object ).IsAssignableFrom( type ) ) return loadReference( (string)token, type );
+			if( typeof( Object ).IsAssignableFrom( type ) ) return loadReference( token.Type == JTokenType.String ? (string)token : null, type );
 			if( type.IsEnum ) return token.Type == JTokenType.String ? Enum.Parse( type, (string)token, true ) : Enum.ToObject( type, (long)token );
 			if( IsPlainValue( type ) ) return token.ToObject( type );
 			if( type.IsArray || type.IsGenericType && type.GetGenericTypeDefinition() == typeof( List<> ) )
