@@ -6,7 +6,6 @@ using Pelsara.Framework.Controller;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Backend.IAP;
-using Pelsara.Jalribex.Backend.Daltavik.Events;
 using Pelsara.Jalribex.Backend.Daltavik.Items;
 using Pelsara.Jalribex.Backend.Daltavik.PackageEntries;
 using Pelsara.Jalribex.PlayerData;

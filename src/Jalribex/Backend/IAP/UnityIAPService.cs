@@ -447,7 +447,7 @@ namespace Pelsara.Jalribex.Backend.IAP
 				productToPurchaseCallback.Remove(product);
 
 				// Only a user cancel maps to UserCanceled; every other reason is a plain failure.
-				callback(reason == PurchaseFailureReason.UserCancelled ? PaymentResult.UserCanceled : PaymentResult.Failed, error);
+				callback(reason == PurchaseFailureReason.UserCancelled ? PaymentResult.Cancelled : PaymentResult.Failed, error);
 
 				Events.Purchases.DispatchOnFailed(product.definition.id, error);
 			}

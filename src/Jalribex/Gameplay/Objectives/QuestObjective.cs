@@ -3,7 +3,6 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Backend.Daltavik;
-using Pelsara.Jalribex.Backend.Daltavik.Ads;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
 using UnityEngine;
@@ -22,7 +21,7 @@ namespace Pelsara.Jalribex.Gameplay.Objectives
         [SerializeField]
         private string controllerID;
 
-        private ServiceReference<DaltavikService> daltavikService;
+        private ServiceReference<SpilService> daltavikService;
 
         /// <summary>
         /// Records which recipe controller this objective waits on; only a completion from that

@@ -1,5 +1,4 @@
 using System;
-using Pelsara.Jalribex.Backend.Daltavik.Events;
 using Pelsara.Jalribex.Rewards;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Jalribex.Backend.Daltavik.Events;
 using Pelsara.Jalribex.Rewards;
 using UnityEngine;
 

@@ -45,7 +45,7 @@ namespace Pelsara.Jalribex.UI.Tablet.FriendsList
 		/// <summary>
 		/// The facebook service, if created.
 		/// </summary>
-		private ServiceReference<JalribexFacebookService> facebookService;
+		private ServiceReference<SaraFacebookService> facebookService;
 
 		/// <summary>
 		/// The PopUpWindow service, if created.
