@@ -59,6 +59,7 @@ namespace FullSerializer
 			ContractResolver = new MemberRules(),
 			TypeNameHandling = TypeNameHandling.Auto,
 			ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
+			ObjectCreationHandling = ObjectCreationHandling.Replace,
 			DateParseHandling = DateParseHandling.None,
 			Converters = { new StringEnumConverter() },
 		} );
@@ -128,7 +129,7 @@ namespace FullSerializer
 					var members = new List<MemberInfo>();
 					foreach( FieldInfo field in t.GetFields( flags ) )
 					{
-						if( !field.IsNotSerialized && !field.Name.Contains( "<" ) && !Named( field, "fsIgnoreAttribute" )
+						if( ( field.Attributes & FieldAttributes.NotSerialized ) == 0 && !field.Name.Contains( "<" ) && !Named( field, "fsIgnoreAttribute" )
 							&& ( field.IsPublic || Named( field, "SerializeField", "fsPropertyAttribute" ) ) )
 						{
 							members.Add( field );

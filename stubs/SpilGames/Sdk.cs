@@ -1,4 +1,4 @@
-// Stand-in for the Spil Games SDK (SpilGames.Unity.Base.SDK, .Json, .Core): the messages the SDK's events carry, its JSON helper, and the record of tracking calls.
+// Stand-in for the Spil Games SDK (SpilGames.Unity.Base, .Base.SDK, .Json, .Core): the messages the SDK's events carry, its JSON helper, and the record of tracking calls.
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
@@ -13,36 +13,6 @@ namespace SpilGames.Unity.Base.SDK
 		public override string ToString()
 		{
 			return name + " (" + id + "): " + message;
-		}
-	}
-
-	public class SpilAdFinishedResponse
-	{
-		/// <summary>
-		/// "rewardVideo", "interstitial" or "moreApps".
-		/// </summary>
-		public string type;
-
-		/// <summary>
-		/// "close" when the ad was watched to the end, "dismiss" or "error" otherwise.
-		/// </summary>
-		public string reason;
-
-		public string network;
-
-		public enumAdType GetTypeAsEnum()
-		{
-			switch( ( type ?? string.Empty ).ToLowerInvariant() )
-			{
-				case "rewardvideo":
-					return enumAdType.RewardVideo;
-				case "interstitial":
-					return enumAdType.Interstitial;
-				case "moreapps":
-					return enumAdType.MoreApps;
-				default:
-					return enumAdType.Unknown;
-			}
 		}
 	}
 
@@ -80,6 +50,39 @@ namespace SpilGames.Unity.Base.SDK
 		public int id;
 		public int amount;
 		public string externalId;
+	}
+}
+
+namespace SpilGames.Unity.Base
+{
+	public class SpilAdFinishedResponse
+	{
+		/// <summary>
+		/// "rewardVideo", "interstitial" or "moreApps".
+		/// </summary>
+		public string type;
+
+		/// <summary>
+		/// "close" when the ad was watched to the end, "dismiss" or "error" otherwise.
+		/// </summary>
+		public string reason;
+
+		public string network;
+
+		public SDK.enumAdType GetTypeAsEnum()
+		{
+			switch( ( type ?? string.Empty ).ToLowerInvariant() )
+			{
+				case "rewardvideo":
+					return SDK.enumAdType.RewardVideo;
+				case "interstitial":
+					return SDK.enumAdType.Interstitial;
+				case "moreapps":
+					return SDK.enumAdType.MoreApps;
+				default:
+					return SDK.enumAdType.Unknown;
+			}
+		}
 	}
 }
 

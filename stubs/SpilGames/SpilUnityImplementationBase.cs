@@ -5,6 +5,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SpilGames.Unity.Base.SDK;
+using SpilGames.Unity.Base;
 using SpilGames.Unity.Core;
 using SpilGames.Unity.Helpers.GameData;
 using SpilGames.Unity.Helpers.IAPPackages;
