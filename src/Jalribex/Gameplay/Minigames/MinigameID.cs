@@ -1,4 +1,3 @@
-using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Enums;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.Locations.Buttons;
@@ -11,10 +10,8 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 	/// A minigame: its window carries this ID, its controller is registered with the
 	/// MinigameService, and its environment button starts it from the kitchen.
 	/// </summary>
-	public class MinigameID : WindowID
+	public partial class MinigameID : WindowID
 	{
-		private static readonly ServiceReference<MinigameService> minigameService = new ServiceReference<MinigameService>();
-
 		[SerializeField]
 		private EnvironmentButtonID environmentButtonID;
 
@@ -30,11 +27,6 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 		{
 			get { return Localization.Localize( string.IsNullOrEmpty( displayNameLocalizationKey ) ? "Minigame" + Name : displayNameLocalizationKey ); }
 		}
-
-		/// <summary>
-		/// The scene's controller for this minigame, or null when none is registered.
-		/// </summary>
-		public MinigameController MinigameController { get { return minigameService.Reference.GetMinigameController( this ); } }
 
 		private static MinigameIDs values;
 		private static MinigameID ingredientSorting;

@@ -112,4 +112,14 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 			playingRecipeController.ReportActionSuspended( lastPlayedRecipeStep );
 		}
 	}
+
+	public partial class MinigameID
+	{
+		private static readonly ServiceReference<MinigameService> minigameService = new ServiceReference<MinigameService>();
+
+		/// <summary>
+		/// The scene's controller for this minigame, or null when none is registered.
+		/// </summary>
+		public MinigameController MinigameController { get { return minigameService.Reference.GetMinigameController( this ); } }
+	}
 }
