@@ -98,6 +98,7 @@ namespace Pelsara.Jalribex.Gameplay.DishInventory
 		{
 			// Runs once after the game state loads. SellInventory unsubscribes itself.
 			Events.GameState.OnLoaded += SellInventory;
+			this.WaitForDependencies(Initialize);
 		}
 
 		// Tweaks
