@@ -9,7 +9,7 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen
   public class EquipmentID : LocationID
   {
     //Static field name is first letter lower case
-    private static EquipmentIDs values;
+    private static Pelsara.Jalribex.Gameplay.Kitchen.EquipmentIDs values;
 
     //Static fields name are first letter lower-case
     private static EquipmentID pastaMachine;
@@ -24,7 +24,7 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen
 
     private Equipment equipment;
 
-    public static EquipmentIDs Values
+    public static Pelsara.Jalribex.Gameplay.Kitchen.EquipmentIDs Values
     {
       get
       {
@@ -32,7 +32,7 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen
         {
           // Stays null until the registry returns the collection, and the equipment accessors then
           // return null too.
-          values = (EquipmentIDs)EnumRegistry.GetEnum("fbc23cdb726e78a42a6cb785b92ac1fe");
+          values = (Pelsara.Jalribex.Gameplay.Kitchen.EquipmentIDs)EnumRegistry.GetEnum("fbc23cdb726e78a42a6cb785b92ac1fe");
         }
         return values;
       }

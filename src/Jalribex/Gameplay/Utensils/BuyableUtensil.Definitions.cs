@@ -11,14 +11,14 @@ namespace Pelsara.Jalribex.Gameplay.Utensils
     /// Every utensil property below depends on this group; while it resolves to null, each of them
     /// returns null.
     /// </summary>
-    private static BuyableUtensils values;
-    public static BuyableUtensils Values
+    private static Pelsara.Jalribex.Gameplay.Utensils.BuyableUtensils values;
+    public static Pelsara.Jalribex.Gameplay.Utensils.BuyableUtensils Values
     {
       get
       {
         if (values == null)
         {
-          values = (BuyableUtensils)EnumRegistry.GetEnum("1fd7a4af0cfea4241b502ba916c521df");
+          values = (Pelsara.Jalribex.Gameplay.Utensils.BuyableUtensils)EnumRegistry.GetEnum("1fd7a4af0cfea4241b502ba916c521df");
         }
 
         return values;

@@ -15,7 +15,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Buttons
   public class EnvironmentButtonID : LocationID
   {
     //Static field name is first letter lower case
-    private static EnvironmentButtonIDs values;
+    private static Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonIDs values;
 
     //Static fields name are first letter lower-case
     private static EnvironmentButtonID stove;
@@ -44,7 +44,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Buttons
 
     private SnapshotTexture guiTexture;
 
-    public static EnvironmentButtonIDs Values
+    public static Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonIDs Values
     {
       get
       {
@@ -52,7 +52,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Buttons
         {
           // Cached after the first non-null lookup; a null result leaves every button accessor
           // below returning null until registration succeeds.
-          values = (EnvironmentButtonIDs)EnumRegistry.GetEnum("cab49c8584978a041b6a30946bca6c1e");
+          values = (Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonIDs)EnumRegistry.GetEnum("cab49c8584978a041b6a30946bca6c1e");
         }
         return values;
       }

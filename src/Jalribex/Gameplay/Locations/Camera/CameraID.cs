@@ -11,8 +11,8 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera
 		/// Cached registry object for all camera identifiers. It stays null until the first
 		/// successful read of Values.
 		/// </summary>
-		private static CameraIDs values;
-		public static CameraIDs Values
+		private static Pelsara.Jalribex.Gameplay.Locations.Camera.CameraIDs values;
+		public static Pelsara.Jalribex.Gameplay.Locations.Camera.CameraIDs Values
 		{
 			get
 			{
@@ -23,7 +23,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera
 					// The key is an opaque registry identifier, so it must match the registered
 					// entry exactly. The "as" cast turns a type mismatch into null rather than
 					// throwing.
-					values = EnumRegistry.GetEnum("2962cb47ad97cb649a8eeeaf780fd8fa") as CameraIDs;
+					values = EnumRegistry.GetEnum("2962cb47ad97cb649a8eeeaf780fd8fa") as Pelsara.Jalribex.Gameplay.Locations.Camera.CameraIDs;
 				}
 				// Callers must handle null. It means the registry did not yield a CameraIDs for
 				// this key at the time of the call.

@@ -8,14 +8,14 @@ namespace Pelsara.Jalribex.Locations.Minigames.Baking
   public class BakingLocationID : LocationID
   {
 
-    private static BakingLocationIDs values;
-    public static BakingLocationIDs Values
+    private static Pelsara.Jalribex.Locations.Minigames.Baking.BakingLocationIDs values;
+    public static Pelsara.Jalribex.Locations.Minigames.Baking.BakingLocationIDs Values
     {
       get
       {
         if (values == null)
         {
-          values = (BakingLocationIDs)EnumRegistry.GetEnum("fbdde71a034ca794da016790d5a2cfb9");
+          values = (Pelsara.Jalribex.Locations.Minigames.Baking.BakingLocationIDs)EnumRegistry.GetEnum("fbdde71a034ca794da016790d5a2cfb9");
         }
 
         return values;

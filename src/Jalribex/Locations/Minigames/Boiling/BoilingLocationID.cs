@@ -8,14 +8,14 @@ namespace Pelsara.Jalribex.Locations.Minigames.Boiling
   public class BoilingLocationID : LocationID
   {
 
-    private static BoilingLocationIDs values;
-    public static BoilingLocationIDs Values
+    private static Pelsara.Jalribex.Locations.Minigames.Boiling.BoilingLocationIDs values;
+    public static Pelsara.Jalribex.Locations.Minigames.Boiling.BoilingLocationIDs Values
     {
       get
       {
         if (values == null)
         {
-          values = (BoilingLocationIDs)EnumRegistry.GetEnum("f22c16d4ad3f09a44a31e7aded9e82d4");
+          values = (Pelsara.Jalribex.Locations.Minigames.Boiling.BoilingLocationIDs)EnumRegistry.GetEnum("f22c16d4ad3f09a44a31e7aded9e82d4");
         }
 
         return values;

@@ -9,7 +9,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera.SectionCloseUp
     /// </summary>
     public class SectionCloseUpID : CameraID
     {
-        private static SectionCloseUpIDs values;
+        private static Pelsara.Jalribex.Gameplay.Locations.Camera.SectionCloseUp.SectionCloseUpIDs values;
 
         static SectionCloseUpID stove;
         static SectionCloseUpID sink;
@@ -54,7 +54,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera.SectionCloseUp
             {
                 // Only a non-null result is kept, so while the registry is not ready each access
                 // repeats the lookup.
-                if (values == null) { values = (SectionCloseUpIDs)EnumRegistry.GetEnum("0b58354f351ff4440bf8e1dd32f185cb"); }
+                if (values == null) { values = (Pelsara.Jalribex.Gameplay.Locations.Camera.SectionCloseUp.SectionCloseUpIDs)EnumRegistry.GetEnum("0b58354f351ff4440bf8e1dd32f185cb"); }
                 return values;
             }
         }

@@ -9,7 +9,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview
     /// </summary>
     public class SectionOverviewID : CameraID
     {
-        private static SectionOverviewIDs values;
+        private static Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview.SectionOverviewIDs values;
 
         static SectionOverviewID slicing;
         static SectionOverviewID straining;
@@ -40,7 +40,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview
             {
                 // A null result is not cached, so the registry is asked again on every access
                 // until it returns the enum.
-                if (values == null) { values = (SectionOverviewIDs)EnumRegistry.GetEnum("bbc507f0b78b1284ca69172f44bda068"); }
+                if (values == null) { values = (Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview.SectionOverviewIDs)EnumRegistry.GetEnum("bbc507f0b78b1284ca69172f44bda068"); }
                 return values;
             }
         }

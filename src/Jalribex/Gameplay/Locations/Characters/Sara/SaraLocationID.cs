@@ -9,7 +9,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Characters.Sara
     /// </summary>
     public class SaraLocationID : LocationID
     {
-        private static SaraLocationIDs values;
+        private static Pelsara.Jalribex.Gameplay.Locations.Characters.Sara.SaraLocationIDs values;
 
         private static SaraLocationID cabinet;
         private static SaraLocationID fridge;
@@ -29,7 +29,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Characters.Sara
             {
                 // Stays null and is looked up again on each call while the registry has no enum
                 // for this id.
-                if (values == null) { values = (SaraLocationIDs)EnumRegistry.GetEnum("feecb224fe72f5a4f835abc7955f7867"); }
+                if (values == null) { values = (Pelsara.Jalribex.Gameplay.Locations.Characters.Sara.SaraLocationIDs)EnumRegistry.GetEnum("feecb224fe72f5a4f835abc7955f7867"); }
                 return values;
             }
         }
