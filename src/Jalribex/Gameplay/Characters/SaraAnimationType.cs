@@ -1,9 +1,5 @@
 using Pelsara.Framework.Pooling;
 using Pelsara.Jalribex.Avatars.Parts;
-using Pelsara.Jalribex.Avatars.Parts.Utilities;
-using Pelsara.Jalribex.Avatars.Parts.VirtualGuests;
-using Pelsara.Jalribex.Gameplay.Minigames.SaraEyes;
-using Pelsara.Jalribex.Utilities.Prefabs;
 
 using UnityEngine;
 

@@ -3,8 +3,6 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Enums;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Locations.Buttons;
-using Pelsara.Jalribex.Minigames;
-using Pelsara.Jalribex.Treasures;
 using UnityEngine;
 
 namespace Pelsara.Jalribex.Gameplay.Kitchen

@@ -1,4 +1,3 @@
-using Pelsara.Jalribex.UI.BubbleMessages;
 using Pelsara.Jalribex.UI.Environment;
 using UnityEngine;
 

@@ -7,7 +7,6 @@ using Pelsara.Localizations;
 using Pelsara.Jalribex.Snapshots;
 using System;
 using Pelsara.Framework.Enums;
-using Pelsara.Jalribex.Gameplay.Trays.Shelves;
 
 namespace Pelsara.Jalribex.Gameplay.Utensils 
 {

@@ -5,7 +5,6 @@ using Pelsara.Framework.Enums;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Timers;
 using Pelsara.Jalribex.Audio;
-using Pelsara.Jalribex.Gameplay.Products.Inventory.Kitchen;
 
 namespace Pelsara.Jalribex.Gameplay.Kitchen.Oven
 {

@@ -7,7 +7,6 @@ using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Ingredients;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.General;
-using Pelsara.Jalribex.General.Coroutines;
 using Pelsara.Jalribex.General.Progress;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.IngredientBags;

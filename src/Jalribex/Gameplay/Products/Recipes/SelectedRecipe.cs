@@ -2,8 +2,6 @@ using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.DishInventory;
 using UnityEngine.Serialization;
 using Pelsara.Jalribex.GameState;
-using Pelsara.Jalribex.PlayerData.Staff.ManagementSuite;
-using Pelsara.Jalribex.Gameplay.Economy;
 using UnityEngine;
 using Pelsara.Jalribex.PlayerData.IngredientBags;
 
