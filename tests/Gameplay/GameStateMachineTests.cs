@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using Pelsara.Jalribex.Gameplay.Minigames;
+using Pelsara.Jalribex.StateMachine;
+using Pelsara.Jalribex.StateMachine.Game;
+using UnityEngine;
+using Xunit;
+
+namespace Jalribex.Tests.Gameplay
+{
+	public class GameStateMachineTests
+	{
+		[Fact]
+		public void GameFlowsThroughLoadingTabletMinigameAndResultsWithItsEvents()
+		{
+			var machine = new GameStateMachine();
+			var log = new List<string>();
+			machine.OnTransitionEvent += ( transition, from, to ) => log.Add( from.GetType().Name + ">" + to.GetType().Name );
+			Transition<FinishLoadingTransition>.AddOnEndEvent( machine, () => log.Add( "loaded" ) );
+			InMinigameState.AddOnEnterEvent( machine, id => log.Add( "enter " + id.name ) );
+			CompleteMinigameTransition.AddOnStartEvent( machine, id => log.Add( "complete " + id.name ) );
+			var kneading = ScriptableObject.CreateInstance<MinigameID>();
+			kneading.name = "Kneading";
+
+			machine.Start();
+			Assert.IsType<LoadingState>( machine.CurrentState );
+			FinishLoadingTransition.Fire( machine );
+			OpenTabletTransition.Fire( machine );
+			Assert.IsType<InTabletState>( machine.CurrentState );
+			CloseTabletTransition.Fire( machine );
+			StartMinigameTransition.Fire( machine, kneading );
+			Assert.Same( kneading, machine.GetState<InMinigameState>().StateParameter );
+			CompleteMinigameTransition.Fire( machine, kneading );
+			Assert.IsType<MinigameResultState>( machine.CurrentState );
+			ResultsDoneTransition.Fire( machine );
+			StartMinigameTransition.Fire( machine, kneading );
+			SuspendMinigameTransition.Fire( machine );
+
+			Assert.IsType<IdleState>( machine.CurrentState );
+			Assert.True( machine.GetState<IdleState>().IsCurrentState );
+			Assert.Equal( new[] {
+				"LoadingState>IdleState", "loaded",
+				"IdleState>InTabletState", "InTabletState>IdleState",
+				"IdleState>InMinigameState", "enter Kneading",
+				"complete Kneading", "InMinigameState>MinigameResultState", "MinigameResultState>IdleState",
+				"IdleState>InMinigameState", "enter Kneading", "InMinigameState>IdleState" }, log );
+		}
+
+		[Fact]
+		public void TransitionsFromAWrongStateAreRefusedAndChangeNothing()
+		{
+			var machine = new GameStateMachine();
+			machine.Start();
+
+			Assert.Throws<InvalidOperationException>( () => OpenTabletTransition.Fire( machine ) );
+			FinishLoadingTransition.Fire( machine );
+			Assert.Throws<InvalidOperationException>( () => FinishLoadingTransition.Fire( machine ) );
+			Assert.Throws<InvalidOperationException>( () => ResultsDoneTransition.Fire( machine ) );
+			OpenTabletTransition.Fire( machine );
+			Assert.Throws<InvalidOperationException>( () => StartMinigameTransition.Fire( machine, ScriptableObject.CreateInstance<MinigameID>() ) );
+
+			Assert.IsType<InTabletState>( machine.CurrentState );
+			Assert.True( machine.GetState<InTabletState>().IsCurrentState );
+		}
+	}
+}
