@@ -1,0 +1,27 @@
+using Pelsara.Jalribex.Sheets;
+using UnityEngine;
+using Xunit;
+
+namespace Jalribex.Tests.Data
+{
+	[Collection( "Engine" )]
+	public class SheetTests
+	{
+		[Fact]
+		public void MinigameScoreComesFromTheSheetsTimeBasedSettings()
+		{
+			EngineLoop.Reset();
+			var sheet = Resources.Load<StrainingSheet>( "Sheets/StrainingSheet" );
+			Assert.Equal( 1, sheet.Count );
+
+			// 10 actions of at least 0.5 s after 5 s: fastest 10 s, three stars below 12.5 s, game over at 25 s.
+			var settings = sheet[0].TimeBasedScoreSettings.CreateWithDuration( 5f, 10 );
+			Assert.Equal( 100f, settings.GetScoreByTimePassed( 8f ) );
+			Assert.Equal( 50f, settings.GetScoreByTimePassed( 17.5f ), 3 );
+			Assert.Equal( 0f, settings.GetScoreByTimePassed( 30f ) );
+			Assert.Equal( 3, settings.GetStarCountByTimePassed( 12f ) );
+			Assert.Equal( 1, settings.GetStarCountByTimePassed( 16f ) );
+			Assert.Equal( 0, settings.GetStarCountByTimePassed( 20f ) );
+		}
+	}
+}
