@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using Pelsara.Jalribex.GameConfig;
 using Pelsara.Jalribex.Sheets;
 using UnityEngine;
 using Xunit;
@@ -22,6 +25,30 @@ namespace Jalribex.Tests.Data
 			Assert.Equal( 3, settings.GetStarCountByTimePassed( 12f ) );
 			Assert.Equal( 1, settings.GetStarCountByTimePassed( 16f ) );
 			Assert.Equal( 0, settings.GetStarCountByTimePassed( 20f ) );
+		}
+	
+		[Fact]
+		public void PassiveStepScoreComesFromTheConfigRowOfItsTimer()
+		{
+			EngineLoop.Reset();
+			var config = new GameObject( "GameConfig" ).AddComponent<GameConfigService>();
+			SetField( config, "generalSheet", Resources.Load<GeneralSheet>( "Sheets/GeneralSheet" ) );
+			SetField( config, "passiveTimersSheet", Resources.Load<PassiveTimersSheet>( "Sheets/PassiveTimersSheet" ) );
+
+			Assert.Equal( 3600, config.GeneralSettings.CollectBlogMaxTime );
+			var record = config.GetPassiveTimerRecord( "Timer..Baking.Baking" );
+			Assert.Equal( 120, record.Duration );
+			// Collected at once: bonus A on top of the score; after 60 s bonus B; after 5 minutes none.
+			Assert.Equal( 120f, record.GetScore( DateTime.Now ) );
+			Assert.Equal( 110f, record.GetScore( DateTime.Now.AddSeconds( -60 ) ) );
+			Assert.Equal( 100f, record.GetScore( DateTime.Now.AddMinutes( -5 ) ) );
+			Assert.Equal( 2, record.GetStars( DateTime.Now.AddSeconds( -60 ) ) );
+			Assert.Null( config.GetPassiveTimerRecord( "Timer.Unknown" ) );
+		}
+
+		private static void SetField( object target, string name, object value )
+		{
+			target.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic ).SetValue( target, value );
 		}
 	}
 }

@@ -5,9 +5,9 @@ namespace Pelsara.Jalribex.GameConfig
 {
 	/// <summary>
 	/// Hands out the game's tuning sheets: the General sheet's single row as GeneralSettings, the
-	/// passive timer rows by timer ID, and the sheets read as a whole.
+	/// passive timer rows by timer ID, and (GameConfigService.Sheets.cs) the sheets read as a whole.
 	/// </summary>
-	public class GameConfigService : MonoBehaviour
+	public partial class GameConfigService : MonoBehaviour
 	{
 		[SerializeField]
 		private GeneralSheet generalSheet;
@@ -15,33 +15,9 @@ namespace Pelsara.Jalribex.GameConfig
 		[SerializeField]
 		private PassiveTimersSheet passiveTimersSheet;
 
-		[SerializeField]
-		private IngredientQualitiesSheet ingredientQualitiesSheet;
-
-		[SerializeField]
-		private RewardsSheet rewardsSheet;
-
-		[SerializeField]
-		private RealRecipesSheet realRecipesSheet;
-
 		public GeneralRecord GeneralSettings
 		{
 			get { return generalSheet[0]; }
-		}
-
-		public IngredientQualitiesSheet IngredientQualitiesSheet
-		{
-			get { return ingredientQualitiesSheet; }
-		}
-
-		public RewardsSheet RewardsSheet
-		{
-			get { return rewardsSheet; }
-		}
-
-		public RealRecipesSheet RealRecipesSheet
-		{
-			get { return realRecipesSheet; }
 		}
 
 		/// <summary>
