@@ -3,10 +3,8 @@ namespace Pelsara.Jalribex.Backend.Daltavik
     using System;
     using System.Collections.Generic;
     using Pelsara.Framework.Core.ServiceLocator;
-    using Pelsara.Framework.Timers;
     using Pelsara.Framework.TweakPanel;
     using Pelsara.Localizations;
-    using Pelsara.Jalribex.Experiments;
     using Pelsara.Jalribex.General;
     using Pelsara.Jalribex.StateMachine.Game;
     using Pelsara.Jalribex.StateMachine;
@@ -20,7 +18,6 @@ namespace Pelsara.Jalribex.Backend.Daltavik
     using Pelsara.Jalribex.Sheets;
     using Pelsara.Jalribex.Rewards;
     using Pelsara.Jalribex.UI.Tablet.Rewards;
-    using Pelsara.Jalribex.StateMachine.Intro;
     using Pelsara.Jalribex.Tutorial;
 
     [TweakableClass("Backend")]

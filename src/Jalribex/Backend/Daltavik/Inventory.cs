@@ -19,6 +19,7 @@ using SpilGames.Unity.Helpers.GameData;
 using UnityEngine;
 using Application = UnityEngine.Application;
 using Random = UnityEngine.Random;
+using Item = Pelsara.Jalribex.Backend.Daltavik.Items.Item;
 
 namespace Pelsara.Jalribex.Backend.Daltavik
 {

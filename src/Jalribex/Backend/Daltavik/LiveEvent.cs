@@ -5,7 +5,6 @@ using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.StateMachine;
 using Pelsara.Jalribex.StateMachine.Game;
-using Pelsara.Jalribex.StateMachine.Transition;
 using Pelsara.Jalribex.Timers;
 using Pelsara.Jalribex.Tutorial;
 using System;

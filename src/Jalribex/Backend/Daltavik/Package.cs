@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using Pelsara.Framework.Controller;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Backend.IAP;
@@ -12,7 +11,6 @@ using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.Snapshots;
 using Pelsara.Jalribex.UI.Tablet.Rewards;
-using Pelsara.Jalribex.UI.TabletWindows;
 using UnityEngine;
 
 namespace Pelsara.Jalribex.Backend.Daltavik

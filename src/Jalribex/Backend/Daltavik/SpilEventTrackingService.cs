@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Pelsara.Framework.Misc;
 using Pelsara.Framework.ResourceAssets.Utils;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Jalribex.Build;

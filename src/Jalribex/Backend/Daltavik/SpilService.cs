@@ -7,7 +7,6 @@ using Pelsara.Jalribex.Backend.Facebook;
 using Pelsara.Jalribex.Backend.IAP;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.General;
-using Pelsara.Jalribex.Stats;
 using SpilGames.Unity;
 using System;
 using System.Collections;

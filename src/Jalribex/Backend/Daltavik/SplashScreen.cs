@@ -6,7 +6,6 @@ using SpilGames.Unity;
 using Pelsara.Jalribex.Backend.Facebook;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.GameState;
-using Pelsara.Jalribex.TutorialData;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.Tutorial;
 using Pelsara.Framework.TweakPanel;

@@ -1,5 +1,4 @@
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Framework.Social.Facebook.SimpleJSON;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.PlayerData;

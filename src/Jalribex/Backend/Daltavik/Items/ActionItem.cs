@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Pelsara.Jalribex.Actions;
-using Pelsara.Jalribex.General.GameState;
-using Pelsara.Framework.CSV;
-using Pelsara.Jalribex.Refactor;
 using Pelsara.Jalribex.Sheets;
 using UnityEngine;
 

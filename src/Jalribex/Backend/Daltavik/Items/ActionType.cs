@@ -1,4 +1,3 @@
-using Pelsara.Jalribex.Resources;
 
 namespace Pelsara.Jalribex.Backend.Daltavik.Items
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Pelsara.Jalribex.Actions;
-using Pelsara.Jalribex.General.GameState;
-using Pelsara.Framework.CSV;
 using Pelsara.Jalribex.Gameplay.Utensils;
-using Pelsara.Jalribex.Refactor;
 using Pelsara.Jalribex.Sheets;
 using UnityEngine;
 

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Pelsara.Jalribex.Actions;
-using Pelsara.Jalribex.General.GameState;
-using Pelsara.Framework.CSV;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.General.Progress;
-using Pelsara.Jalribex.Refactor;
 using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.Sheets;
 using UnityEngine;

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using Pelsara.Framework.CSV;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Jalribex.General.GameState;
 using Pelsara.Jalribex.General.Progress;
 using Pelsara.Jalribex.PlayerData;
-using Pelsara.Jalribex.Refactor;
 using Pelsara.Jalribex.Sheets;
 
 namespace Pelsara.Jalribex.Backend.Daltavik.Items

@@ -9,7 +9,6 @@ using Pelsara.Localizations;
 using Pelsara.Jalribex.Backend;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.Backend.Daltavik.PackageEntries;
-using Pelsara.Jalribex.General.GameState;
 using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.Tools;
 using UnityEngine;
