@@ -129,7 +129,7 @@ namespace FullSerializer
 					var members = new List<MemberInfo>();
 					foreach( FieldInfo field in t.GetFields( flags ) )
 					{
-						if( ( field.Attributes & FieldAttributes.NotSerialized ) == 0 && !field.Name.Contains( "<" ) && !Named( field, "fsIgnoreAttribute" )
+						if( !field.IsDefined( typeof( NonSerializedAttribute ), false ) && !field.Name.Contains( "<" ) && !Named( field, "fsIgnoreAttribute" )
 							&& ( field.IsPublic || Named( field, "SerializeField", "fsPropertyAttribute" ) ) )
 						{
 							members.Add( field );
