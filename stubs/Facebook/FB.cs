@@ -81,7 +81,7 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions( IEnumerable<string> permissions = null, Action<ILoginResult> callback = null )
 		{
-			LogIn( permissions, callback );
+			LogIn( null, callback );
 		}
 
 		public static void LogInWithPublishPermissions( IEnumerable<string> permissions = null, Action<ILoginResult> callback = null )
@@ -95,11 +95,11 @@ namespace Facebook.Unity
 		}
 
 		/// <summary>
-		/// There is no login dialog here: a login succeeds only for the user a test logged in, and only
-		/// when that login holds every permission asked for; otherwise the user is taken to have
-		/// cancelled.
+		/// There is no login dialog here: a login succeeds only for the user a test logged in (a read
+		/// login with the permissions that test granted, a publish login only when it granted every
+		/// one asked for); otherwise the user is taken to have cancelled.
 		/// </summary>
-		private static void LogIn( IEnumerable<string> permissions, Action<ILoginResult> callback )
+		private static void LogIn( IEnumerable<string> requiredPermissions, Action<ILoginResult> callback )
 		{
 			Result result;
 			AccessToken token = AccessToken.CurrentAccessToken;
@@ -108,7 +108,7 @@ namespace Facebook.Unity
 			{
 				result = Result.Failure( "FB.Init() has not been called" );
 			}
-			else if( token != null && ( permissions == null || permissions.All( p => token.Permissions.Contains( p ) ) ) )
+			else if( token != null && ( requiredPermissions == null || requiredPermissions.All( p => token.Permissions.Contains( p ) ) ) )
 			{
 				result = Result.Success( new Dictionary<string, object>
 				{

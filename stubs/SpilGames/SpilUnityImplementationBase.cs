@@ -1,4 +1,4 @@
-// Stand-in for the Spil Games SDK (SpilGames.Unity.Base.Implementations): the SDK object behind Spil.Instance. No server: ads, splash screens, daily bonus and live events answer "none available"; tracking calls are kept in TrackedEvents; game state, wallet and inventory are kept in memory; events fire only as the answer to a call (ReceiveRewardToken is the test's own entry for a deep link token).
+// Stand-in for the Spil Games SDK (SpilGames.Unity.Base.Implementations): the SDK object behind Spil.Instance. No server: ads never load; splash screens, daily bonus and live events answer "none available" unless a test offered one (OfferSplashScreen, OfferDailyBonus, StartLiveEvent, ReceiveRewardToken); tracking calls are kept in TrackedEvents; game state, wallet and inventory are kept in memory; events fire only as the answer to a call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,6 +75,12 @@ namespace SpilGames.Unity.Base.Implementations
 		private string userId;
 		private string privateGameState;
 		private string publicGameState;
+		private bool splashScreenOffered;
+		private bool splashScreenOpensShop;
+		private string dailyBonusReward;
+		private string liveEventConfig;
+		private DateTime liveEventStart;
+		private DateTime liveEventEnd;
 
 		/// <summary>
 		/// Null until Spil.Initialize has read the game data.
@@ -253,42 +259,110 @@ namespace SpilGames.Unity.Base.Implementations
 			if( OnAdFinished != null ) OnAdFinished( new SpilAdFinishedResponse { type = "moreApps", reason = "error" } );
 		}
 
+		/// <summary>
+		/// Test-only: the next splash screen request finds one (that asks to open the shop when
+		/// opensShop is set).
+		/// </summary>
+		public void OfferSplashScreen( bool opensShop )
+		{
+			splashScreenOffered = true;
+			splashScreenOpensShop = opensShop;
+		}
+
+		/// <summary>
+		/// Test-only: the next daily bonus request finds one giving this reward list.
+		/// </summary>
+		public void OfferDailyBonus( string rewardList )
+		{
+			dailyBonusReward = rewardList;
+		}
+
+		/// <summary>
+		/// Test-only: a live event with this config (the event's JSON) runs between the two dates.
+		/// </summary>
+		public void StartLiveEvent( string configJson, DateTime start, DateTime end )
+		{
+			liveEventConfig = configJson;
+			liveEventStart = start;
+			liveEventEnd = end;
+		}
+
+		private bool IsLiveEventRunning
+		{
+			get { return liveEventConfig != null && liveEventStart <= DateTime.UtcNow && DateTime.UtcNow < liveEventEnd; }
+		}
+
+		/// <summary>
+		/// Shows the offered splash screen once: it opens, asks for the shop if it was offered so,
+		/// and closes. Without one there is none.
+		/// </summary>
 		public void RequestSplashScreen( string type )
 		{
-			if( OnSplashScreenNotAvailable != null ) OnSplashScreenNotAvailable();
+			if( !splashScreenOffered )
+			{
+				if( OnSplashScreenNotAvailable != null ) OnSplashScreenNotAvailable();
+				return;
+			}
+
+			splashScreenOffered = false;
+			if( OnSplashScreenOpen != null ) OnSplashScreenOpen();
+			if( splashScreenOpensShop && OnSplashScreenOpenShop != null ) OnSplashScreenOpenShop();
+			if( OnSplashScreenClosed != null ) OnSplashScreenClosed();
 		}
 
 		public void RequestDailyBonus()
 		{
-			if( OnDailyBonusNotAvailable != null ) OnDailyBonusNotAvailable();
+			string reward = dailyBonusReward;
+			if( reward == null )
+			{
+				if( OnDailyBonusNotAvailable != null ) OnDailyBonusNotAvailable();
+				return;
+			}
+
+			dailyBonusReward = null;
+			if( OnDailyBonusOpen != null ) OnDailyBonusOpen();
+			if( OnDailyBonusReward != null ) OnDailyBonusReward( reward );
+			if( OnDailyBonusClosed != null ) OnDailyBonusClosed();
 		}
 
 		public void RequestLiveEvent()
 		{
-			if( OnLiveEventNotAvailable != null ) OnLiveEventNotAvailable();
+			if( IsLiveEventRunning )
+			{
+				if( OnLiveEventAvailable != null ) OnLiveEventAvailable();
+			}
+			else if( OnLiveEventNotAvailable != null ) OnLiveEventNotAvailable();
 		}
 
 		public void OpenLiveEvent()
 		{
-			if( OnLiveEventNotAvailable != null ) OnLiveEventNotAvailable();
+			if( IsLiveEventRunning )
+			{
+				if( OnLiveEventStageOpen != null ) OnLiveEventStageOpen();
+			}
+			else if( OnLiveEventNotAvailable != null ) OnLiveEventNotAvailable();
 		}
 
 		/// <summary>
-		/// No live event runs, so there is no config and its dates are 0.
+		/// The SDK's form: an object whose "json" string holds the event's config; empty when no
+		/// event runs.
 		/// </summary>
 		public string GetLiveEventConfig()
 		{
-			return string.Empty;
+			return IsLiveEventRunning ? JsonConvert.SerializeObject( new Dictionary<string, string> { { "json", liveEventConfig } } ) : string.Empty;
 		}
 
+		/// <summary>
+		/// Unix seconds; 0 when no event runs.
+		/// </summary>
 		public long GetLiveEventStartDate()
 		{
-			return 0;
+			return IsLiveEventRunning ? new DateTimeOffset( liveEventStart, TimeSpan.Zero ).ToUnixTimeSeconds() : 0;
 		}
 
 		public long GetLiveEventEndDate()
 		{
-			return 0;
+			return IsLiveEventRunning ? new DateTimeOffset( liveEventEnd, TimeSpan.Zero ).ToUnixTimeSeconds() : 0;
 		}
 
 		/// <summary>
