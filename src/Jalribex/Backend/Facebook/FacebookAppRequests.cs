@@ -2,6 +2,7 @@ using DG.Tweening;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.Social.Facebook;
+using Pelsara.Framework.Social.Facebook.SimpleJSON;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Jalribex.PlayerData;
 using System;

@@ -1,4 +1,5 @@
 using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.Social.Facebook.SimpleJSON;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.PlayerData;
@@ -445,7 +446,7 @@ namespace Pelsara.Jalribex.Backend.IAP
 				PaymentCallback callback = productToPurchaseCallback[product];
 				productToPurchaseCallback.Remove(product);
 
-				// Only a user cancel maps to UserCanceled; every other reason is a plain failure.
+				// Only a user cancel maps to Cancelled; every other reason is a plain failure.
 				callback(reason == PurchaseFailureReason.UserCancelled ? PaymentResult.Cancelled : PaymentResult.Failed, error);
 
 				Events.Purchases.DispatchOnFailed(product.definition.id, error);
