@@ -23,8 +23,8 @@ namespace Pelsara.Framework.UserInterface
 		// GENERATED BEGIN
 		private static WindowLayers values;
 		public static WindowLayers Values { get { if (values == null) values = (WindowLayers) EnumRegistry.GetEnum("aca789efbda0406290815b8aa68f4615"); return values; } }
-		private static WindowLayer default;
-		public static WindowLayer Default { get { if (default == null && Values != null) default = (WindowLayer) Values.GetEnumItem("8f56be5c112e4747a1a699ea830432e4"); return default; } }
+		private static WindowLayer @default;
+		public static WindowLayer Default { get { if (@default == null && Values != null) @default = (WindowLayer) Values.GetEnumItem("8f56be5c112e4747a1a699ea830432e4"); return @default; } }
 		private static WindowLayer hUD;
 		public static WindowLayer HUD { get { if (hUD == null && Values != null) hUD = (WindowLayer) Values.GetEnumItem("1601eb532df848018e31e7ea68b6f0e3"); return hUD; } }
 		// GENERATED END
