@@ -48,7 +48,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera.SectionCloseUp
         /// This hides CameraID.Values, so a call made through the base type reaches the base set
         /// rather than this one.
         /// </summary>
-        public static new SectionCloseUpIDs Values
+        public static new Pelsara.Jalribex.Gameplay.Locations.Camera.SectionCloseUp.SectionCloseUpIDs Values
         {
             get
             {

@@ -34,7 +34,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview
         /// This hides CameraID.Values, so the typed set is only reached through this class, not
         /// through the base type.
         /// </summary>
-        public static new SectionOverviewIDs Values
+        public static new Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview.SectionOverviewIDs Values
         {
             get
             {

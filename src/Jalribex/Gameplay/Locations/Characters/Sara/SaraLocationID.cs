@@ -23,7 +23,7 @@ namespace Pelsara.Jalribex.Gameplay.Locations.Characters.Sara
         /// This hides the base LocationID.Values, so code calling it through the base type gets the
         /// base set, not this typed one.
         /// </summary>
-        public static new SaraLocationIDs Values
+        public static new Pelsara.Jalribex.Gameplay.Locations.Characters.Sara.SaraLocationIDs Values
         {
             get
             {
