@@ -6,7 +6,6 @@ using UnityEngine;
 using DG.Tweening;
 using System.Collections;
 using Pelsara.Jalribex.Audio;
-using Pelsara.Jalribex.Events;
 
 namespace Pelsara.Jalribex.Gameplay.Kitchen
 {

@@ -6,7 +6,6 @@ using Pelsara.Jalribex.Gameplay.Minigames.ProductComposer;
 using System.Linq;
 using Pelsara.Jalribex.Audio;
 using Pelsara.Jalribex.Gameplay.Products;
-using Pelsara.Jalribex.Events;
 
 namespace Pelsara.Jalribex.Gameplay.Kitchen.Oven
 {
