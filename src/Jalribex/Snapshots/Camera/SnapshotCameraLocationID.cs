@@ -15,7 +15,7 @@ namespace Pelsara.Jalribex.Snapshots.Camera
         /// Cached set of all camera spots; stays null until the registry returns it, so lookups are
         /// retried while it is missing.
         /// </summary>
-        private static SnapshotCameraLocationIDs values;
+        private static Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationIDs values;
 
         private static SnapshotCameraLocationID cuttingArea1;
         private static SnapshotCameraLocationID cuttingArea2;
@@ -27,7 +27,7 @@ namespace Pelsara.Jalribex.Snapshots.Camera
 
         #endregion
 
-        public static SnapshotCameraLocationIDs Values
+        public static Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationIDs Values
         {
             get
             {
@@ -35,7 +35,7 @@ namespace Pelsara.Jalribex.Snapshots.Camera
                 // next access.
                 if (values == null)
                 {
-                    values = (SnapshotCameraLocationIDs)Framework.Enums.EnumRegistry.GetEnum("26f67d1ae4017d1458a8a31d2bc339bf");
+                    values = (Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationIDs)Framework.Enums.EnumRegistry.GetEnum("26f67d1ae4017d1458a8a31d2bc339bf");
                 }
                 return values;
             }
