@@ -38,9 +38,15 @@ namespace SpilGames.Unity
 			Instance = new SpilUnityImplementationBase();
 		}
 
+		/// <summary>
+		/// Reads the game data once; a later call keeps the wallet and inventory as they are.
+		/// </summary>
 		public void Initialize()
 		{
-			Instance.LoadGameData();
+			if( Instance.GameData == null )
+			{
+				Instance.LoadGameData();
+			}
 		}
 	}
 }
