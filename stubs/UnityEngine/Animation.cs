@@ -145,6 +145,8 @@ namespace UnityEngine
 		public WrapMode wrapMode { get; set; }
 		public bool legacy { get; set; }
 		public bool isLooping { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong; } }
+		// Poses the object at the clip's time: the stand-in has no curves to apply, so the object is left as it is.
+		public void SampleAnimation( GameObject go, float time ) { }
 	}
 
 	public sealed class AnimationState

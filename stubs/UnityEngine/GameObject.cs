@@ -28,6 +28,15 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_Transform; } }
+		// A prefab (registered with Resources) is in no scene: the default Scene; others are in the active scene.
+		public SceneManagement.Scene scene
+		{
+			get
+			{
+				for( var t = m_Transform; t != null; t = t.m_Parent ) if( t.m_GameObject.m_IsAsset ) return default( SceneManagement.Scene );
+				return SceneManagement.SceneManager.GetActiveScene();
+			}
+		}
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
