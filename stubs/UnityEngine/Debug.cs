@@ -30,7 +30,11 @@ namespace UnityEngine
 		public static void LogError( object message, Object context ) { Write( LogType.Error, message, null ); }
 		public static void LogErrorFormat( string format, params object[] args ) { Write( LogType.Error, string.Format( format, args ), null ); }
 		public static void LogErrorFormat( Object context, string format, params object[] args ) { Write( LogType.Error, string.Format( format, args ), null ); }
-		public static void LogException( Exception exception ) { Write( LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ); }
+		public static void LogException( Exception exception )
+		{
+			Console.Error.WriteLine( "[Exception] " + exception );
+			Application.RaiseLog( exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception );
+		}
 		public static void LogException( Exception exception, Object context ) { LogException( exception ); }
 		public static void Assert( bool condition ) { if( !condition ) Write( LogType.Assert, "Assertion failed", null ); }
 		public static void Assert( bool condition, object message ) { if( !condition ) Write( LogType.Assert, message, null ); }

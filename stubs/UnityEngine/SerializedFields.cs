@@ -37,7 +37,7 @@ namespace UnityEngine
 
 		static bool IsSerialized( FieldInfo f, bool standIn )
 		{
-			if( f.IsInitOnly || f.IsLiteral || ( f.Attributes & FieldAttributes.NotSerialized ) != 0 ) return false;
+			if( f.IsInitOnly || f.IsLiteral || f.IsDefined( typeof( NonSerializedAttribute ), false ) ) return false;
 			if( typeof( Delegate ).IsAssignableFrom( f.FieldType ) ) return false;
 			if( standIn ) return true;
 			if( !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null ) return false;
@@ -53,7 +53,7 @@ namespace UnityEngine
 			if( t.IsGenericType && t.GetGenericTypeDefinition() == typeof( List<> ) ) return IsSerializableType( t.GetGenericArguments()[0] );
 			if( t.IsAbstract || t.IsInterface || t.IsGenericTypeDefinition ) return false;
 			if( t.Assembly == s_StandIn ) return true;
-			return ( t.Attributes & TypeAttributes.Serializable ) != 0 && !typeof( IDictionary ).IsAssignableFrom( t );
+			return t.IsDefined( typeof( SerializableAttribute ), false ) && !typeof( IDictionary ).IsAssignableFrom( t );
 		}
 
 		static bool IsPlainValue( Type t ) { return t.IsPrimitive || t.IsEnum || t == typeof( string ) || t == typeof( decimal ); }
