@@ -55,6 +55,15 @@ namespace UnityEngine
 				return true;
 			}
 		}
+		// Active along the parents by activeSelf alone (a prefab's tree counts): what the component searches look at.
+		internal bool ActiveInTree
+		{
+			get
+			{
+				for( var t = m_Transform; t != null; t = t.m_Parent ) if( !t.m_GameObject.m_ActiveSelf ) return false;
+				return true;
+			}
+		}
 		public void SetActive( bool value )
 		{
 			if( m_ActiveSelf == value || m_Destroyed ) return;
@@ -106,7 +115,7 @@ namespace UnityEngine
 		public Component GetComponentInChildren( Type type ) { return GetComponentInChildren( type, false ); }
 		public Component GetComponentInChildren( Type type, bool includeInactive )
 		{
-			if( !includeInactive && !activeInHierarchy ) return null;
+			if( !includeInactive && !ActiveInTree ) return null;
 			var own = GetComponent( type );
 			if( own != null ) return own;
 			foreach( var child in m_Transform.m_Children.ToArray() )
@@ -129,7 +138,7 @@ namespace UnityEngine
 		{
 			for( var t = m_Transform; t != null; t = t.m_Parent )
 			{
-				if( !includeInactive && !t.m_GameObject.activeInHierarchy ) continue;
+				if( !includeInactive && !t.m_GameObject.ActiveInTree ) continue;
 				var found = t.m_GameObject.GetComponent( type );
 				if( found != null ) return found;
 			}
@@ -139,7 +148,7 @@ namespace UnityEngine
 		{
 			var list = new List<T>();
 			for( var t = m_Transform; t != null; t = t.m_Parent )
-				if( includeInactive || t.m_GameObject.activeInHierarchy ) t.m_GameObject.CollectTyped( list, false, true );
+				if( includeInactive || t.m_GameObject.ActiveInTree ) t.m_GameObject.CollectTyped( list, false, true );
 			return list.ToArray();
 		}
 
@@ -151,7 +160,7 @@ namespace UnityEngine
 		}
 		void Collect( Type type, List<Component> results, bool children, bool includeInactive )
 		{
-			if( children && !includeInactive && !activeInHierarchy ) return;
+			if( children && !includeInactive && !ActiveInTree ) return;
 			foreach( var c in m_Components ) if( !c.m_Destroyed && type.IsInstanceOfType( c ) ) results.Add( c );
 			if( children )
 				foreach( var child in m_Transform.m_Children.ToArray() ) child.m_GameObject.Collect( type, results, true, includeInactive );

@@ -48,9 +48,16 @@ namespace UnityEngine
 		}
 
 		// Registers an asset built in code (a prefab GameObject, a ScriptableObject, a Sprite...) under a Resources path.
+		// Register a prefab right after `new GameObject( name )`, before adding its components: a prefab never comes
+		// alive (no Awake, no Update), only its clones do.
 		public static void Register( string path, Object asset )
 		{
-			if( asset is GameObject go ) go.m_IsAsset = true;
+			if( asset is GameObject go )
+			{
+				bool wasActive = go.activeInHierarchy;
+				go.m_IsAsset = true;
+				EngineLoop.HierarchyActivationChanged( go, wasActive );
+			}
 			s_Registered[Normalize( path )] = asset;
 		}
 
