@@ -77,6 +77,13 @@ namespace DG.Tweening
 			return t;
 		}
 
+		/// <summary>With overshoot: how far a Back ease goes past its ends.</summary>
+		public static T SetEase<T>( this T t, Ease ease, float overshoot ) where T : Tween
+		{
+			if( t is Tweener tweener ) { tweener.easeType = ease; tweener.easeOvershoot = overshoot; }
+			return t;
+		}
+
 		/// <summary>Waits this many seconds before the tween starts (and before OnStart).</summary>
 		public static T SetDelay<T>( this T t, float delay ) where T : Tween
 		{

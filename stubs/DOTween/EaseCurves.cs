@@ -5,10 +5,11 @@ namespace DG.Tweening
 {
 	internal static class EaseCurves
 	{
-		private const float Overshoot = 1.70158f;
+		internal const float DefaultOvershoot = 1.70158f;
 		private const float HalfPi = (float)( Math.PI / 2 );
 
-		public static float Evaluate( Ease ease, float t )
+		/// <summary>overshoot: how far the Back eases go past their ends (the elastic ones keep their amplitude).</summary>
+		public static float Evaluate( Ease ease, float t, float overshoot = DefaultOvershoot )
 		{
 			switch( ease )
 			{
@@ -39,9 +40,9 @@ namespace DG.Tweening
 					if( t <= 0f || t >= 1f ) return t <= 0f ? 0f : 1f;
 					return (float)( Math.Pow( 2, -10 * t ) * Math.Sin( ( t - 0.075 ) * ( 2 * Math.PI ) / 0.3 ) + 1 );
 				case Ease.InOutElastic: return InOut( Ease.InElastic, t );
-				case Ease.InBack: return t * t * ( ( Overshoot + 1f ) * t - Overshoot );
-				case Ease.OutBack: return Out( Ease.InBack, t );
-				case Ease.InOutBack: return InOut( Ease.InBack, t );
+				case Ease.InBack: return t * t * ( ( overshoot + 1f ) * t - overshoot );
+				case Ease.OutBack: return Out( Ease.InBack, t, overshoot );
+				case Ease.InOutBack: return InOut( Ease.InBack, t, overshoot );
 				case Ease.InBounce: return Out( Ease.OutBounce, t );
 				case Ease.OutBounce:
 					if( t < 1f / 2.75f ) return 7.5625f * t * t;
@@ -54,12 +55,12 @@ namespace DG.Tweening
 		}
 
 		/// <summary>The mirror of an "in" curve: runs it backwards from the end.</summary>
-		private static float Out( Ease inEase, float t ) { return 1f - Evaluate( inEase, 1f - t ); }
+		private static float Out( Ease inEase, float t, float overshoot = DefaultOvershoot ) { return 1f - Evaluate( inEase, 1f - t, overshoot ); }
 
 		/// <summary>The "in" curve over the first half, its mirror over the second.</summary>
-		private static float InOut( Ease inEase, float t )
+		private static float InOut( Ease inEase, float t, float overshoot = DefaultOvershoot )
 		{
-			return t < 0.5f ? Evaluate( inEase, t * 2f ) / 2f : 1f - Evaluate( inEase, ( 1f - t ) * 2f ) / 2f;
+			return t < 0.5f ? Evaluate( inEase, t * 2f, overshoot ) / 2f : 1f - Evaluate( inEase, ( 1f - t ) * 2f, overshoot ) / 2f;
 		}
 	}
 }

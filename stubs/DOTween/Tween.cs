@@ -186,6 +186,7 @@ namespace DG.Tweening
 	public abstract class Tweener : Tween
 	{
 		internal Ease easeType = DOTween.defaultEaseType;
+		internal float easeOvershoot = EaseCurves.DefaultOvershoot;
 
 		/// <summary>From(): sends the target to the end value now and makes its current value the end.</summary>
 		internal abstract void MakeFrom();
