@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using Pelsara.Framework.Controller;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Backend.IAP;

@@ -1,4 +1,3 @@
-using Pelsara.Framework.Controller;
 using Pelsara.Framework.Enums;
 using UnityEngine;
 
