@@ -11,7 +11,6 @@ using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.Snapshots;
 using Pelsara.Jalribex.UI.Tablet.Rewards;
-using Pelsara.Jalribex.UI.TabletWindows;
 using UnityEngine;
 
 namespace Pelsara.Jalribex.Backend.Daltavik
