@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Pelsara.Jalribex.GameConfig;
 using Pelsara.Jalribex.Sheets;
 using UnityEngine;
@@ -32,8 +31,8 @@ namespace Jalribex.Tests.Data
 		{
 			EngineLoop.Reset();
 			var config = new GameObject( "GameConfig" ).AddComponent<GameConfigService>();
-			SetField( config, "generalSheet", Resources.Load<GeneralSheet>( "Sheets/GeneralSheet" ) );
-			SetField( config, "passiveTimersSheet", Resources.Load<PassiveTimersSheet>( "Sheets/PassiveTimersSheet" ) );
+			Fields.Set( config, "generalSheet", Resources.Load<GeneralSheet>( "Sheets/GeneralSheet" ) );
+			Fields.Set( config, "passiveTimersSheet", Resources.Load<PassiveTimersSheet>( "Sheets/PassiveTimersSheet" ) );
 
 			Assert.Equal( 3600, config.GeneralSettings.CollectBlogMaxTime );
 			var record = config.GetPassiveTimerRecord( "Timer..Baking.Baking" );
@@ -44,11 +43,6 @@ namespace Jalribex.Tests.Data
 			Assert.Equal( 100f, record.GetScore( DateTime.Now.AddMinutes( -5 ) ) );
 			Assert.Equal( 2, record.GetStars( DateTime.Now.AddSeconds( -60 ) ) );
 			Assert.Null( config.GetPassiveTimerRecord( "Timer.Unknown" ) );
-		}
-
-		private static void SetField( object target, string name, object value )
-		{
-			target.GetType().GetField( name, BindingFlags.Instance | BindingFlags.NonPublic ).SetValue( target, value );
 		}
 	}
 }
