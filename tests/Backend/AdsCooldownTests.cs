@@ -7,9 +7,16 @@ using Xunit;
 
 namespace Jalribex.Tests.Backend
 {
+	[Collection( "Engine" )]
 	public class AdsCooldownTests
 	{
-		static readonly AdsCooldownSheet sheet = Resources.Load<AdsCooldownSheet>( "Backend/AdsCooldownSheet" );
+		readonly AdsCooldownSheet sheet;
+
+		public AdsCooldownTests()
+		{
+			EngineLoop.Reset();
+			sheet = Resources.Load<AdsCooldownSheet>( "Sheets/AdsCooldownSheet" );
+		}
 
 		[Fact]
 		public void AWatchedAdBlocksOnlyItsReasonUntilItsSheetCooldownRunsOut()
@@ -20,7 +27,7 @@ namespace Jalribex.Tests.Backend
 			cooldown.UpdateCooldown( AdReason.RewardBox, sheet.GetAdCooldownDuration( AdReason.RewardBox ) );
 			Assert.False( cooldown.CanShowAd( AdReason.RewardBox ) );
 			Assert.True( cooldown.CanShowAd( AdReason.RefillStars ) );
-			Assert.InRange( cooldown.GetCurrentCooldown( AdReason.RewardBox ), 7190f, 7200f );
+			Assert.InRange( cooldown.GetCurrentCooldown( AdReason.RewardBox ), 1790f, 1800f );
 
 			// A new completion restarts the cooldown rather than adding to it; a run-out one allows the ad again.
 			cooldown.UpdateCooldown( AdReason.RewardBox, 0f );
