@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using Facebook.Unity;
+using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Jalribex.Backend.Facebook;
+using UnityEngine;
+using Xunit;
+
+namespace Jalribex.Tests.Backend
+{
+	[Collection( "Engine" )]
+	public class FacebookConnectTests
+	{
+		private readonly SaraFacebookService service;
+		private readonly FacebookAppRequests appRequests;
+
+		public FacebookConnectTests()
+		{
+			EngineLoop.Reset();
+			FB.LogOut();
+			// The reporter registers the service, then wakes its children: the app requests among them.
+			var facebook = new GameObject( "Facebook" );
+			service = facebook.AddComponent<SaraFacebookService>();
+			ServiceLocator.Instance.RegisterInstance<SaraFacebookService>( service );
+			var child = new GameObject( "AppRequests" );
+			child.transform.SetParent( facebook.transform );
+			appRequests = child.AddComponent<FacebookAppRequests>();
+			BackendScene.Set( service, "appRequests", appRequests );
+		}
+
+		[Fact]
+		public void NobodyIsLoggedInUntilATestLogsAUserInAndThenAFriendsAppRequestArrives()
+		{
+			var friends = new List<string>();
+			service.OnFriendsLoadedSuccessEvent += users => friends = users.ConvertAll( user => user.Name );
+			Assert.False( service.IsLoggedIn() );
+
+			// Barry, a friend, sends Sara a request from his own session.
+			FB.TestLogIn( "200", "Barry", null, new Dictionary<string, string> { { "100", "Sara" } } );
+			service.Login();
+			appRequests.SendAppRequest( "100", "SEASONING", "A pinch for you" );
+			FB.LogOut();
+
+			var received = new List<FacebookAppRequest>();
+			appRequests.OnNewAppRequestEvent += received.Add;
+			FB.TestLogIn( "100", "Sara", null, new Dictionary<string, string> { { "200", "Barry" } } );
+			service.Login();
+			EngineLoop.Frame( 0.1f );
+
+			Assert.True( service.IsLoggedIn() );
+			Assert.Equal( new[] { "Barry" }, friends );
+			FacebookAppRequest request = Assert.Single( received );
+			Assert.Equal( "200", request.FromUserId );
+			Assert.Equal( "SEASONING", request.Data );
+			Assert.Same( request, Assert.Single( appRequests.AppRequests ) );
+		}
+	}
+}
