@@ -51,8 +51,8 @@ namespace Pelsara.Framework.UserInterface
 
 		public static class Main
 		{
-			private static MAINTYPE values;
-			public static MAINTYPE Values { get { if (values == null) values = (MAINTYPE) EnumRegistry.GetEnum("d09e2906878446a0806ed71b4d8dae12"); return values; } }
+			private static EnumBase values;
+			public static EnumBase Values { get { if (values == null) values = (EnumBase) EnumRegistry.GetEnum("d09e2906878446a0806ed71b4d8dae12"); return values; } }
 			private static WindowID navigation;
 			public static WindowID Navigation { get { if (navigation == null && Values != null) navigation = (WindowID) Values.GetEnumItem("13eb38ceaee34b9cafaa4339fad624b3"); return navigation; } }
 			private static WindowID home;

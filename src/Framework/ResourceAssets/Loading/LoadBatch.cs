@@ -54,7 +54,7 @@ namespace Pelsara.Framework.ResourceAssets.Loading
 		{
 			for ( int i = loadables.Count - 1; i >= 0; i-- )
 			{
-				loadables[i].Unload();
+				Loadables[i].Unload();
 			}
 		}
 
