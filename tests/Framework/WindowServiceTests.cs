@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.SubPrefab;
 using Pelsara.Framework.UserInterface;
 using UnityEngine;
 using Xunit;
@@ -192,6 +193,25 @@ namespace Jalribex.Tests.Framework
 			Input.FeedKey( KeyCode.Escape, true );
 			EngineLoop.Frame( 0.02f );
 			Assert.Same( home, service.FocussedWindow );
+		}
+
+		[Fact]
+		public void TheInstanceOfASubPrefabGetsTheWindowEvents()
+		{
+			Window home = AddWindow( "Home", layer );
+			GameObject prefab = new GameObject( "Card" );
+			prefab.AddComponent<WindowRecorder>();
+			GameObject slot = new GameObject( "Slot" );
+			slot.SetActive( false );
+			slot.transform.SetParent( home.transform, false );
+			Set( slot.AddComponent<GameObjectSubPrefab>(), "prefab", prefab );
+			IWindowService service = StartService();
+
+			service.Open( home.ID );
+
+			WindowRecorder card = home.GetComponentInChildren<WindowRecorder>( true );
+			Assert.Same( slot.transform, card.transform.parent );
+			Assert.Equal( new[] { "show", "shown", "focus" }, card.Calls );
 		}
 	}
 }

@@ -30,6 +30,7 @@ namespace Pelsara.Framework.UserInterface
 		protected ServiceReference<IWindowService> windowService;
 
 		private WindowStateInternal state = WindowStateInternal.Initial;
+		private bool listenersDirty = true;
 
 		private IOnWindowInitialized[] initializedListeners = new IOnWindowInitialized[0];
 		private IOnWindowShow[] showListeners = new IOnWindowShow[0];
@@ -94,11 +95,21 @@ namespace Pelsara.Framework.UserInterface
 		}
 
 		/// <summary>
-		/// Collects the listener components again, e.g. after a sub-prefab added its instance
-		/// under this window.
+		/// Has the listener components collected again before the next window event, e.g. after a
+		/// sub-prefab added its instance under this window.
 		/// </summary>
 		public void ReloadInterfaceImplementations()
 		{
+			listenersDirty = true;
+		}
+
+		private void EnsureListeners()
+		{
+			if ( !listenersDirty )
+			{
+				return;
+			}
+			listenersDirty = false;
 			initializedListeners = FindListeners<IOnWindowInitialized>();
 			showListeners = FindListeners<IOnWindowShow>();
 			shownListeners = FindListeners<IOnWindowShown>();
@@ -132,7 +143,7 @@ namespace Pelsara.Framework.UserInterface
 		/// </summary>
 		internal void Initialize()
 		{
-			ReloadInterfaceImplementations();
+			EnsureListeners();
 			foreach ( IOnWindowInitialized listener in initializedListeners )
 			{
 				listener.OnWindowInitialized( this );
@@ -154,6 +165,7 @@ namespace Pelsara.Framework.UserInterface
 
 			state = WindowStateInternal.Showing;
 			gameObject.SetActive( true );
+			EnsureListeners();
 			foreach ( IOnWindowShow listener in showListeners )
 			{
 				listener.OnWindowShow();
@@ -172,6 +184,7 @@ namespace Pelsara.Framework.UserInterface
 			}
 
 			state = WindowStateInternal.Shown;
+			EnsureListeners();
 			foreach ( IOnWindowShown listener in shownListeners )
 			{
 				listener.OnWindowShown();
@@ -192,6 +205,7 @@ namespace Pelsara.Framework.UserInterface
 			}
 
 			state = WindowStateInternal.Hiding;
+			EnsureListeners();
 			foreach ( IOnWindowHide listener in hideListeners )
 			{
 				listener.OnWindowHide();
@@ -211,6 +225,7 @@ namespace Pelsara.Framework.UserInterface
 
 			state = WindowStateInternal.Hidden;
 			gameObject.SetActive( false );
+			EnsureListeners();
 			foreach ( IOnWindowHidden listener in hiddenListeners )
 			{
 				listener.OnWindowHidden();
@@ -227,6 +242,7 @@ namespace Pelsara.Framework.UserInterface
 
 			state = WindowStateInternal.Focussed;
 			FocusSelf();
+			EnsureListeners();
 			foreach ( IOnWindowFocus listener in focusListeners )
 			{
 				listener.OnWindowFocus();
@@ -242,6 +258,7 @@ namespace Pelsara.Framework.UserInterface
 			}
 
 			state = WindowStateInternal.Shown;
+			EnsureListeners();
 			foreach ( IOnWindowUnfocus listener in unfocusListeners )
 			{
 				listener.OnWindowUnfocus();
@@ -256,6 +273,7 @@ namespace Pelsara.Framework.UserInterface
 		internal void BackPressed()
 		{
 			bool handled = false;
+			EnsureListeners();
 			foreach ( IOnWindowBackPressed listener in backPressedListeners )
 			{
 				Behaviour behaviour = listener as Behaviour;
