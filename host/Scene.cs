@@ -12,7 +12,7 @@ namespace Host
 		public static Scene Build()
 		{
 			var scene = new Scene();
-			scene.Camera = new GameObject( "Main Camera", typeof( Camera ), typeof( AudioListener ) ) { tag = "MainCamera" };
+			scene.Camera = new GameObject( "Main Camera", typeof( Camera ) ) { tag = "MainCamera" };
 			scene.Camera.transform.position = new Vector3( 0f, 1f, -10f );
 			scene.Canvas = new GameObject( "Canvas", typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
 			var rect = (RectTransform)scene.Canvas.transform;

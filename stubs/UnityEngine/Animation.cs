@@ -9,22 +9,10 @@ namespace UnityEngine
 	public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 
 	public class RuntimeAnimatorController : Object
 	{
 		public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
-	}
-
-	public class AnimatorControllerParameter
-	{
-		public string name { get; set; }
-		public AnimatorControllerParameterType type { get; set; }
-		public int nameHash { get { return Animator.StringToHash( name ); } }
-		public float defaultFloat { get; set; }
-		public int defaultInt { get; set; }
-		public bool defaultBool { get; set; }
 	}
 
 	public struct AnimatorStateInfo
@@ -51,33 +39,15 @@ namespace UnityEngine
 		readonly HashSet<int> m_Triggers = new HashSet<int>();
 		readonly Dictionary<int, int> m_States = new Dictionary<int, int>();
 		readonly Dictionary<int, float> m_StateTimes = new Dictionary<int, float>();
-		static readonly Dictionary<int, string> s_Names = new Dictionary<int, string>();
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
 		public bool applyRootMotion { get; set; }
-		public AnimatorCullingMode cullingMode { get; set; }
-		public AnimatorUpdateMode updateMode { get; set; }
 		public bool isInitialized { get { return runtimeAnimatorController != null && isActiveAndEnabled; } }
 		public int layerCount { get { return 1; } }
-		public AnimatorControllerParameter[] parameters
-		{
-			get
-			{
-				var list = new List<AnimatorControllerParameter>();
-				foreach( var p in m_Floats ) list.Add( new AnimatorControllerParameter { name = NameOf( p.Key ), type = AnimatorControllerParameterType.Float, defaultFloat = p.Value } );
-				foreach( var p in m_Ints ) list.Add( new AnimatorControllerParameter { name = NameOf( p.Key ), type = AnimatorControllerParameterType.Int, defaultInt = p.Value } );
-				foreach( var p in m_Bools ) list.Add( new AnimatorControllerParameter { name = NameOf( p.Key ), type = AnimatorControllerParameterType.Bool, defaultBool = p.Value } );
-				foreach( var p in m_Triggers ) list.Add( new AnimatorControllerParameter { name = NameOf( p ), type = AnimatorControllerParameterType.Trigger } );
-				return list.ToArray();
-			}
-		}
-
 		public static int StringToHash( string name )
 		{
-			int hash = name == null ? 0 : (int)Crc( name );
-			lock( s_Names ) s_Names[hash] = name;
-			return hash;
+			return name == null ? 0 : (int)Crc( name );
 		}
 		static uint Crc( string text )
 		{
@@ -89,7 +59,6 @@ namespace UnityEngine
 			}
 			return ~crc;
 		}
-		static string NameOf( int hash ) { lock( s_Names ) return s_Names.TryGetValue( hash, out var n ) ? n : hash.ToString(); }
 
 		public void SetFloat( string name, float value ) { m_Floats[StringToHash( name )] = value; }
 		public void SetFloat( int id, float value ) { m_Floats[id] = value; }
@@ -213,7 +182,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade( string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer ) { Play( animation, mode ); }
-		public AnimationState PlayQueued( string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer ) { Play( animation, mode ); return GetState( animation ); }
 		public void Stop() { foreach( var s in m_States ) { s.enabled = false; s.m_StartedAt = -1f; } }
 		public void Stop( string name ) { var s = GetState( name ); if( s != null ) { s.enabled = false; s.m_StartedAt = -1f; } }
 		public void Rewind() { foreach( var s in m_States ) if( s.enabled ) s.time = 0f; }
@@ -224,8 +192,6 @@ namespace UnityEngine
 
 		void Start() { if( playAutomatically ) Play(); }
 	}
-
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
 	[Serializable]
 	public struct Keyframe

@@ -1,5 +1,5 @@
 // Stand-in for Unity (UnityEngine): Application (platform, paths, log event, Quit and OpenURL recorded), SystemInfo,
-// GUIUtility.systemCopyBuffer, Handheld, RuntimePlatform, NetworkReachability.
+// GUIUtility.systemCopyBuffer, RuntimePlatform, NetworkReachability, ISerializationCallbackReceiver.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,8 +13,6 @@ namespace UnityEngine
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
-	public enum SystemLanguage { English = 10, Unknown = 42 }
 
 	public static class Application
 	{
@@ -36,7 +34,6 @@ namespace UnityEngine
 		public static string productName { get; set; } = "Jalribex";
 		public static string companyName { get; set; } = "Pelsara";
 		public static string unityVersion { get { return "5.6.0f3"; } }
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
@@ -95,12 +92,6 @@ namespace UnityEngine
 	public static class GUIUtility
 	{
 		public static string systemCopyBuffer { get; set; } = "";
-	}
-
-	public static class Handheld
-	{
-		public static int vibrations { get; private set; }
-		public static void Vibrate() { vibrations++; }
 	}
 
 	public interface ISerializationCallbackReceiver

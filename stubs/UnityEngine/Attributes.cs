@@ -7,7 +7,6 @@ namespace UnityEngine
 	public sealed class SerializeField : Attribute { }
 	public sealed class HideInInspector : Attribute { }
 	[AttributeUsage( AttributeTargets.Class )] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage( AttributeTargets.Class )] public sealed class ExecuteAlways : Attribute { }
 	[AttributeUsage( AttributeTargets.Class )] public sealed class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage( AttributeTargets.Class )] public sealed class SelectionBase : Attribute { }
 
@@ -45,37 +44,12 @@ namespace UnityEngine
 		public TextAreaAttribute( int minLines, int maxLines ) { this.minLines = minLines; this.maxLines = maxLines; }
 	}
 
-	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property )]
-	public sealed class MultilineAttribute : PropertyAttribute
-	{
-		public readonly int lines;
-		public MultilineAttribute() : this( 3 ) { }
-		public MultilineAttribute( int lines ) { this.lines = lines; }
-	}
-
-	[AttributeUsage( AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true )]
-	public class SpaceAttribute : PropertyAttribute
-	{
-		public readonly float height;
-		public SpaceAttribute() : this( 8f ) { }
-		public SpaceAttribute( float height ) { this.height = height; }
-	}
-
 	[AttributeUsage( AttributeTargets.Class )]
 	public sealed class CreateAssetMenuAttribute : Attribute
 	{
 		public string menuName { get; set; }
 		public string fileName { get; set; }
 		public int order { get; set; }
-	}
-
-	[AttributeUsage( AttributeTargets.Class )]
-	public sealed class AddComponentMenu : Attribute
-	{
-		public AddComponentMenu( string menuName ) { componentMenu = menuName; }
-		public AddComponentMenu( string menuName, int order ) { componentMenu = menuName; componentOrder = order; }
-		public string componentMenu { get; }
-		public int componentOrder { get; }
 	}
 
 	[AttributeUsage( AttributeTargets.Method, AllowMultiple = true )]

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 
 	public sealed class Camera : Behaviour
 	{
@@ -36,7 +34,6 @@ namespace UnityEngine
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
 		public Color backgroundColor { get; set; } = new Color( 0.19f, 0.3f, 0.47f, 0f );
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Rect rect { get; set; } = new Rect( 0f, 0f, 1f, 1f );
 		public int renderCount { get; private set; }
 		public int pixelWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
@@ -144,16 +141,8 @@ namespace UnityEngine
 		public static int height { get; set; } = 1920;
 		public static float dpi { get; set; } = 326f;
 		public static bool fullScreen { get; set; } = true;
-		public static int sleepTimeout { get; set; }
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
 		public static Rect safeArea { get { return new Rect( 0f, 0f, width, height ); } }
 		public static void SetResolution( int w, int h, bool full ) { width = w; height = h; fullScreen = full; }
-		internal static void ResetState() { width = 1080; height = 1920; dpi = 326f; orientation = ScreenOrientation.Portrait; }
-	}
-
-	public static class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
+		internal static void ResetState() { width = 1080; height = 1920; dpi = 326f; }
 	}
 }

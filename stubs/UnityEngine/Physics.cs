@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.GetComponent<Rigidbody>() : null; } }
 	}
 
 	public struct LayerMask
@@ -43,7 +42,6 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 		public Bounds bounds { get { return new Bounds( transform.position, Vector3.zero ); } }
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		public bool Raycast( Ray ray, out RaycastHit hitInfo, float maxDistance ) { hitInfo = default; return false; }
 	}
 
@@ -53,26 +51,10 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-	}
-
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
 		public bool convex { get; set; }
-	}
-
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
-		public float mass { get; set; } = 1f;
-		public void AddForce( Vector3 force ) { velocity += force / mass; }
 	}
 
 	public static class Physics

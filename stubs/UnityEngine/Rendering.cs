@@ -292,13 +292,6 @@ namespace UnityEngine
 		public void SetBlendShapeWeight( int index, float value ) { m_Weights[index] = value; }
 		readonly Dictionary<int, float> m_Weights = new Dictionary<int, float>();
 	}
-	public class SpriteRenderer : Renderer
-	{
-		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
-	}
 	public sealed class MeshFilter : Component
 	{
 		Mesh m_Mesh;
