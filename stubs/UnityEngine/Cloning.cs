@@ -89,7 +89,15 @@ namespace UnityEngine
 
 		static Object CloneAsset( Object original )
 		{
-			var clone = (Object)SerializedFields.New( original.GetType() );
+			var type = original.GetType();
+			var copyConstructor = type.GetConstructor( new[] { type } );
+			if( copyConstructor != null )
+			{
+				var copy = (Object)copyConstructor.Invoke( new object[] { original } );
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+			var clone = (Object)SerializedFields.New( type );
 			if( original is ISerializationCallbackReceiver before ) before.OnBeforeSerialize();
 			SerializedFields.CopyFields( original, clone, null );
 			clone.name = original.name + "(Clone)";
