@@ -380,6 +380,8 @@ namespace UnityEngine
 					other.m_Waiters.Add( co );
 					return;
 				}
+				// A custom instruction is looked at once at the yield (Unity steps it like a nested routine).
+				if( wait is CustomYieldInstruction custom && !custom.keepWaiting ) continue;
 				co.m_Wait = wait;
 				co.m_YieldFrame = Time.frameCount;
 				if( wait is WaitForSeconds seconds ) co.m_ResumeTime = Time.time + seconds.m_Seconds;
