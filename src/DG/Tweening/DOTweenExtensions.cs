@@ -6,8 +6,9 @@ using UnityEngine.UI;
 namespace DG.Tweening
 {
     /// <summary>
-    /// The game's own tween shortcuts on top of DOTween: pop-in and pop-out scaling, fading a canvas group out,
-    /// counting a number up in a text, scrolling a list to an item, and waiting for a tween in a coroutine.
+    /// The game's own tween shortcuts on top of DOTween: pop-in and pop-out scaling, moving to another transform,
+    /// fading a canvas group out, counting a number up in a text, scrolling a list to an item, and waiting for a
+    /// tween in a coroutine.
     /// </summary>
     public static class DOTweenExtensions
     {
@@ -18,14 +19,38 @@ namespace DG.Tweening
         public static Tweener DOAppear(this Transform transform, float duration, Ease ease)
         {
             Vector3 scale = transform.localScale == Vector3.zero ? Vector3.one : transform.localScale;
-            return DOTween.To(t => transform.localScale = scale * t, 0f, 1f, duration)
-                .SetEase(ease)
-                .SetTarget(transform)
-                .OnStart(() =>
+            bool started = false;
+            return DOTween.To(t =>
                 {
-                    transform.localScale = Vector3.zero;
-                    transform.gameObject.SetActive(true);
-                });
+                    transform.localScale = scale * t;
+                    if (!started)
+                    {
+                        started = true;
+                        transform.gameObject.SetActive(true);
+                    }
+                }, 0f, 1f, duration)
+                .SetEase(ease)
+                .SetTarget(transform);
+        }
+
+        /// <summary>
+        /// Moves the object to the destination's position, following the destination if it moves meanwhile; the
+        /// start is where the object is when the tween starts, after any delay.
+        /// </summary>
+        public static Tweener DOMove(this Transform transform, Transform destination, float duration)
+        {
+            Vector3 start = Vector3.zero;
+            bool started = false;
+            return DOTween.To(t =>
+                {
+                    if (!started)
+                    {
+                        started = true;
+                        start = transform.position;
+                    }
+                    transform.position = Vector3.LerpUnclamped(start, destination.position, t);
+                }, 0f, 1f, duration)
+                .SetTarget(transform);
         }
 
         /// <summary>Shrinks the object to nothing; it stays active, so the caller hides it once the tween is done.</summary>
