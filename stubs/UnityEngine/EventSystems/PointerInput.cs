@@ -6,7 +6,9 @@ namespace UnityEngine.EventSystems
 	/// <summary>
 	/// Delivers a click or a drag to an object's handler interfaces as Unity's EventSystem does: each event goes to the
 	/// first object up the hierarchy that handles it (ExecuteEvents.ExecuteHierarchy rules). A position-only call picks
-	/// the topmost UI raycast target under the point (EventSystem.RaycastAll).
+	/// the topmost UI raycast target under the point (EventSystem.RaycastAll). Each step also feeds UnityEngine.Input
+	/// (mouse button 0 and touch 0), so code reading Input sees the same pointer; to hold a press over frames, call
+	/// Press, run frames (EngineLoop.Frame), Move, run frames, then Release.
 	/// </summary>
 	public static class PointerInput
 	{
@@ -41,6 +43,7 @@ namespace UnityEngine.EventSystems
 				pointerCurrentRaycast = new RaycastResult { gameObject = target, screenPosition = position },
 			};
 			Last = data;
+			Feed( position, Vector2.zero, TouchPhase.Began );
 			GameObject pressed = ExecuteEvents.ExecuteHierarchy( target, data, ExecuteEvents.pointerDownHandler );
 			data.pointerPress = pressed != null ? pressed : ExecuteEvents.GetEventHandler<IPointerClickHandler>( target );
 			data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>( target );
@@ -51,6 +54,7 @@ namespace UnityEngine.EventSystems
 		public static GameObject Release( PointerEventData data )
 		{
 			GameObject clicked = null;
+			Feed( data.position, Vector2.zero, TouchPhase.Ended );
 			ExecuteEvents.Execute( data.pointerPress, data, ExecuteEvents.pointerUpHandler );
 			GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>( data.pointerCurrentRaycast.gameObject );
 			if( data.eligibleForClick && data.pointerPress != null && data.pointerPress == clickHandler )
@@ -75,25 +79,35 @@ namespace UnityEngine.EventSystems
 		public static void Drag( GameObject target, Vector2 from, Vector2 to, int steps )
 		{
 			PointerEventData data = Press( target, from );
-			int threshold = EventSystem.current != null ? EventSystem.current.pixelDragThreshold : 0;
 			steps = Mathf.Max( 1, steps );
 			for( int i = 1; i <= steps; i++ )
-			{
-				Vector2 next = Vector2.Lerp( from, to, i / (float)steps );
-				data.delta = next - data.position;
-				data.position = next;
-				if( data.pointerDrag == null )
-					continue;
-				if( !data.dragging && ( next - data.pressPosition ).sqrMagnitude >= threshold * threshold )
-				{
-					ExecuteEvents.Execute( data.pointerDrag, data, ExecuteEvents.beginDragHandler );
-					data.dragging = true;
-					data.eligibleForClick = false;
-				}
-				if( data.dragging )
-					ExecuteEvents.Execute( data.pointerDrag, data, ExecuteEvents.dragHandler );
-			}
+				Move( data, Vector2.Lerp( from, to, i / (float)steps ) );
 			Release( data );
+		}
+
+		/// <summary>The pressed pointer moves to position: the drag begins once past the drag threshold, then each move is an OnDrag.</summary>
+		public static void Move( PointerEventData data, Vector2 position )
+		{
+			data.delta = position - data.position;
+			data.position = position;
+			Feed( position, data.delta, TouchPhase.Moved );
+			if( data.pointerDrag == null )
+				return;
+			int threshold = EventSystem.current != null ? EventSystem.current.pixelDragThreshold : 0;
+			if( !data.dragging && ( position - data.pressPosition ).sqrMagnitude >= threshold * threshold )
+			{
+				ExecuteEvents.Execute( data.pointerDrag, data, ExecuteEvents.beginDragHandler );
+				data.dragging = true;
+				data.eligibleForClick = false;
+			}
+			if( data.dragging )
+				ExecuteEvents.Execute( data.pointerDrag, data, ExecuteEvents.dragHandler );
+		}
+
+		private static void Feed( Vector2 position, Vector2 delta, TouchPhase phase )
+		{
+			Input.FeedMouse( position, 0, phase != TouchPhase.Ended );
+			Input.FeedTouches( new Touch { fingerId = 0, position = position, rawPosition = position, deltaPosition = delta, tapCount = 1, phase = phase } );
 		}
 
 		private static GameObject TopmostAt( Vector2 position )
