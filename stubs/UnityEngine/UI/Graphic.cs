@@ -1,4 +1,4 @@
-// Stand-in for Unity (UnityEngine.UI): Graphic and MaskableGraphic, the drawn UI elements: color, material and raycast target kept, nothing drawn.
+// Stand-in for Unity (UnityEngine.UI): Graphic and MaskableGraphic, the drawn UI elements: color and raycast target kept, nothing drawn.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
@@ -13,15 +13,13 @@ namespace UnityEngine.UI
 
 		[SerializeField] private Color m_Color = Color.white;
 		[SerializeField] private bool m_RaycastTarget = true;
-		[SerializeField] private Material m_Material;
 
 		public virtual Color color { get { return m_Color; } set { if( m_Color != value ) { m_Color = value; SetVerticesDirty(); } } }
 		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-		public virtual Material material { get { return m_Material; } set { if( m_Material != value ) { m_Material = value; SetMaterialDirty(); } } }
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
+		internal Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 
-		/// <summary>Called when what the graphic draws with (material, texture, sprite) changes.</summary>
+		/// <summary>Called when what the graphic draws with (texture, sprite) changes.</summary>
 		public virtual void SetMaterialDirty() { }
 
 		/// <summary>Called when what the graphic draws (color, text, fill) changes.</summary>
