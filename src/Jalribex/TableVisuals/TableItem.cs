@@ -6,12 +6,12 @@ namespace Pelsara.Jalribex.TableVisuals
 	using Framework.ResourceAssets.Loading;
 	using Framework.ResourceAssets.Types;
 	using Framework.Core.ServiceLocator;
-	using Backend.Spil;
+	using Backend.Daltavik;
 	using Pelsara.Jalribex.PlayerData.Locking;
 	using Pelsara.Jalribex.Gameplay.DinnerParty;
 	using UnityEngine;
 	using Localizations;
-	using Backend.Spil.Items;
+	using Backend.Daltavik.Items;
 
 	/// <summary>
 	/// A table decoration entry that the enum registry looks up. It loads nothing itself. Its

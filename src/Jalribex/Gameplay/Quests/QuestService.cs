@@ -157,13 +157,13 @@ namespace Pelsara.Jalribex.Gameplay.Quests
 
         private void ObtainQuestReward(int questIndex)
         {
-            CurrentQuests[questIndex].GiveReward(false, Backend.Spil.TrackLocation.TweakPanel);
+            CurrentQuests[questIndex].GiveReward(false, Backend.Daltavik.TrackLocation.TweakPanel);
         }
 
         [TweakAction]
         private void ObtainDailyChallengeReward()
         {
-            DailyChallengeQuest.GiveReward(false, Backend.Spil.TrackLocation.TweakPanel);
+            DailyChallengeQuest.GiveReward(false, Backend.Daltavik.TrackLocation.TweakPanel);
         }
 
         [TweakAction]

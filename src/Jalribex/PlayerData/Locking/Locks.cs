@@ -134,30 +134,30 @@ namespace Pelsara.Jalribex.PlayerData.Locking
         /// Returns null when no seat item is left to buy or no shop package contains it; the first
         /// matching package is used.
         /// </summary>
-        public Backend.Spil.Package GetNextTableSeatPackage() {
+        public Backend.Daltavik.Package GetNextTableSeatPackage() {
             TableSeatItem seatItem = TableSeatItem.NextTableSeatItemToBuy;
             if (seatItem == null) {
                 return null;
             }
 
-            IList<Backend.Spil.Package> packages = spilService.Reference.Shop.GetPackagesContainingItem(seatItem);
+            IList<Backend.Daltavik.Package> packages = spilService.Reference.Shop.GetPackagesContainingItem(seatItem);
             return packages.Count > 0 ? packages[0] : null;
         }
 
-        public Backend.Spil.Package GetNextInventoryDishSlotPackage() {
+        public Backend.Daltavik.Package GetNextInventoryDishSlotPackage() {
             InventoryDishSlotItem inventorySlotItem = InventoryDishSlotItem.NextInventoryDishSlotItemToBuy;
             if (inventorySlotItem == null) {
                 return null;
             }
 
-            IList<Backend.Spil.Package> packages = spilService.Reference.Shop.GetPackagesContainingItem(inventorySlotItem);
+            IList<Backend.Daltavik.Package> packages = spilService.Reference.Shop.GetPackagesContainingItem(inventorySlotItem);
             return packages.Count > 0 ? packages[0] : null;
         }
 
         /// <summary>
         /// Dinner party slots use the item's own single-item package instead of a shop lookup.
         /// </summary>
-        public Backend.Spil.Package GetNextDinnerPartyDishSlotPackage() {
+        public Backend.Daltavik.Package GetNextDinnerPartyDishSlotPackage() {
             DinnerPartyDishSlotItem dinnerPartyDishSlotItem = DinnerPartyDishSlotItem.NextDinnerPartyDishSlotItemToBuy;
             return dinnerPartyDishSlotItem != null ? dinnerPartyDishSlotItem.SingleItemPackage : null;
         }
