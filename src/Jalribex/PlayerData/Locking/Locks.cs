@@ -9,7 +9,6 @@ using Pelsara.Jalribex.Gameplay.Cuisines;
 using Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.General.Progress;
-using Pelsara.Jalribex.Managers;
 using Pelsara.Jalribex.Sheets;
 using Pelsara.Jalribex.UI.Tablet.DinnerPartyResult;
 using System;
