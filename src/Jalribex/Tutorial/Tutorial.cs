@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Pelsara.Framework.Drive;
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Backend.Daltavik;

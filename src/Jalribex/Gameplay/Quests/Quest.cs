@@ -1,7 +1,6 @@
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Localizations;
-using Pelsara.PersistentCollections;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.DishInventory;

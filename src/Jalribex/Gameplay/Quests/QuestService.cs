@@ -2,7 +2,6 @@ namespace Pelsara.Jalribex.Gameplay.Quests
 {
     using System;
     using Framework.Core.ServiceLocator;
-    using Framework.SceneManagement;
     using Framework.TweakPanel;
     using General;
     using General.Progress;

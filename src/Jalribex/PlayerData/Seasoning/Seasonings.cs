@@ -6,7 +6,6 @@ using Pelsara.Framework.TweakPanel;
 using Pelsara.Localizations;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.Backend.Facebook;
-using Pelsara.Framework.Core.DevelopmentCore;
 using System.Linq;
 using Pelsara.Jalribex.UI.Phone.Notification;
 using Pelsara.Jalribex.UI.Notifications;

@@ -1,4 +1,3 @@
-using Pelsara.Framework.Core.Components;
 using System.Collections.Generic;
 using DG.Tweening;
 using Pelsara.Framework.Core.ServiceLocator;
@@ -21,8 +20,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Linq;
-using Pelsara.Framework.Core.InputService;
-using Pelsara.Framework.Core.LocalizationSystem;
 using Pelsara.Jalribex.Gameplay.Collection.Dishes;
 using Pelsara.Jalribex.Gameplay.Recipes;
 using Pelsara.Jalribex.PlayerData.IngredientBags;

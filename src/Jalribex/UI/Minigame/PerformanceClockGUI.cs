@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using Pelsara.Framework.Extensions;
 using Pelsara.Framework.UserInterface;
 using UnityEngine;
 using UnityEngine.Events;

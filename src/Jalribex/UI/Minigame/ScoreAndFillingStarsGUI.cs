@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Pelsara.Framework.Attributes;
-using Pelsara.Framework.Extensions;
 using Pelsara.Jalribex.Sheets;
 using UnityEngine;
 using UnityEngine.Serialization;

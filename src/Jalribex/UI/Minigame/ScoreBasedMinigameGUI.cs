@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Pelsara.Framework.Extensions;
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;

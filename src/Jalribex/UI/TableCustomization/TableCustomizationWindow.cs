@@ -4,7 +4,6 @@ namespace Pelsara.Jalribex.UI.TableCustomization
     using System.Linq;
     using DG.Tweening;
 
-    using Pelsara.Framework.Utils;
     using Pelsara.Localizations;
     using Pelsara.Jalribex.Backend.Daltavik;
     using Pelsara.Jalribex.Gameplay.Locations;

@@ -1,5 +1,4 @@
 using Pelsara.Framework.Attributes;
-using Pelsara.Framework.Parsing.JSON;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Data;

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using DG.Tweening.Plugins.Options;
 using Pelsara.Framework.Attributes;
-using Pelsara.Framework.Core.Localization;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.UI.Loading;
 using Pelsara.Jalribex.UI.Tablet.Header;

@@ -3,7 +3,6 @@ using System.Collections;
 using Pelsara.Jalribex.Gameplay;
 using Pelsara.Jalribex.UI.Touch;
 using System.Collections.Generic;
-using Pelsara.Units;
 using UnityEngine.UI;
 using Pelsara.Jalribex;
 using DG.Tweening;

@@ -1,7 +1,6 @@
 using System.Collections;
 using DG.Tweening;
 using Pelsara.Framework.Attributes;
-using Pelsara.Framework.Extensions;
 using Pelsara.Pooling;
 using Pelsara.Jalribex.Audio;
 using Pelsara.Jalribex.Gameplay.Locations;

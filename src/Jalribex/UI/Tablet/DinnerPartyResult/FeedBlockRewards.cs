@@ -19,13 +19,11 @@ using Pelsara.Jalribex.Tutorial;
 using Pelsara.Jalribex.UI.Tablet.Rewards;
 using Pelsara.Jalribex.UI.UIKit;
 using Pelsara.Jalribex.UI.Windows;
-using Pelsara.Utilities.Debug.Log;
 
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 
-using Debug = Pelsara.Utilities.Debug.Debug;
 
 #endregion
 

@@ -7,7 +7,6 @@ namespace Pelsara.Jalribex.UI.Tablet.RecipeDetail
     using PlayerData.IngredientBags;
     using PlayerData.Recipes;
     using UIKit.Items.IngredientBags;
-    using Framework.Assets;
     using Framework.Core.ServiceLocator;
     using Framework.ResourceAssets.Loading;
     using Framework.UserInterface;

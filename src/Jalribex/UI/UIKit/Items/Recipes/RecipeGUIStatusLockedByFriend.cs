@@ -1,4 +1,3 @@
-using Pelsara.Framework.Core.Localization;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using UnityEngine;
