@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Jalribex.General;
 using Xunit;
 
 namespace Jalribex.Tests.Framework
 {
+	[Collection( "Engine" )]
 	public class ServiceLocatorTests
 	{
 		private interface IScoreService
@@ -46,13 +48,18 @@ namespace Jalribex.Tests.Framework
 			Assert.Null( new ServiceReference<IScoreService>().Reference );
 		}
 
+		[DependsOn( typeof( SlowService ) )]
+		private class NeedsSlowService
+		{
+		}
+
 		[Fact]
-		public void AsyncServiceWaitersForReadyRunOnlyOnceItReportsReady()
+		public void AsyncServiceDependentsRunOnlyOnceItReportsReady()
 		{
 			var locator = ServiceLocator.Instance;
 			var service = new SlowService();
 			var log = new List<string>();
-			locator.WaitForInstance( typeof( SlowService ), ( type, instance ) => log.Add( "ready" ) );
+			DependsOnAttribute.WaitFor( typeof( NeedsSlowService ), () => log.Add( "ready" ) );
 			default( ServiceReference<SlowService> ).WaitForInstance( instance => log.Add( "registered" ), ServiceInstanceState.Registered );
 
 			locator.RegisterInstance( typeof( SlowService ), service );
