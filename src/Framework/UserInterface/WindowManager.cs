@@ -59,7 +59,6 @@ namespace Pelsara.Framework.UserInterface
 		private void Start()
 		{
 			EnsureInitialized();
-			ServiceLocator.Instance.ReportInstanceReady<IWindowService>( this );
 
 			foreach ( WindowID windowId in openOnStart )
 			{
@@ -113,6 +112,7 @@ namespace Pelsara.Framework.UserInterface
 			{
 				window.Initialize();
 			}
+			ServiceLocator.Instance.ReportInstanceReady<IWindowService>( this );
 		}
 
 		public IWindow Open( WindowID windowId, bool goBackInHistory = false )
