@@ -32,6 +32,16 @@ namespace Jalribex.Tests.Framework
 		public void OnWindowBackPressed() { Presses++; }
 	}
 
+	public class EventListener : MonoBehaviour, IWindowEventListener
+	{
+		public readonly List<string> Events = new List<string>();
+
+		public void RegisterEvents( IWindow dispatcher )
+		{
+			dispatcher.OnShownEvent += window => Events.Add( "shown " + window.ID.name );
+		}
+	}
+
 	[Collection( "Engine" )]
 	public class WindowServiceTests
 	{
@@ -212,6 +222,22 @@ namespace Jalribex.Tests.Framework
 			WindowRecorder card = home.GetComponentInChildren<WindowRecorder>( true );
 			Assert.Same( slot.transform, card.transform.parent );
 			Assert.Equal( new[] { "show", "shown", "focus" }, card.Calls );
+		}
+
+		[Fact]
+		public void AWidgetLinkerHandsTheWindowToItsListenersOnceTheServiceIsReady()
+		{
+			Window home = AddWindow( "Home", layer );
+			root.AddComponent<WindowManager>();
+			GameObject widget = new GameObject( "Widget" );
+			EventListener listener = widget.AddComponent<EventListener>();
+			Set( widget.AddComponent<WidgetLinker>(), "windowId", home.ID );
+			EngineLoop.Frame( 0.02f );
+			IWindowService service = ServiceLocator.Instance.GetService<IWindowService>();
+
+			service.Open( home.ID );
+
+			Assert.Equal( new[] { "shown Home" }, listener.Events );
 		}
 	}
 }

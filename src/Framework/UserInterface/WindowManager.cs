@@ -8,7 +8,7 @@ namespace Pelsara.Framework.UserInterface
 {
 	/// <summary>
 	/// The window service: a component in the scene that registers itself as IWindowService when
-	/// it wakes, finds its windows (searchScope) and initializes them on Start (or on the first call
+	/// it wakes (and leaves when destroyed), finds its windows (searchScope) and initializes them on Start (or on the first call
 	/// before that), then reports ready and opens the openOnStart windows.
 	/// In a layer of history mode Normal one window is shown at a time: opening another hides the
 	/// current one and adds the new one to the layer's history; closing the current one with
@@ -54,6 +54,14 @@ namespace Pelsara.Framework.UserInterface
 		private void Awake()
 		{
 			ServiceLocator.Instance.RegisterInstance<IWindowService>( this );
+		}
+
+		private void OnDestroy()
+		{
+			if ( ReferenceEquals( ServiceLocator.Instance.GetService<IWindowService>( true ), this ) )
+			{
+				ServiceLocator.Instance.Remove<IWindowService>();
+			}
 		}
 
 		private void Start()
