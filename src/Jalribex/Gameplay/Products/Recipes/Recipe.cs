@@ -4,7 +4,6 @@ using Pelsara.Framework.Enums;
 using Pelsara.Framework.ResourceAssets;
 using Pelsara.Framework.ResourceAssets.Loading;
 using Pelsara.Framework.ResourceAssets.Types;
-using Pelsara.Framework.Services;
 using Pelsara.Framework.Utilities;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Backend.IAP;

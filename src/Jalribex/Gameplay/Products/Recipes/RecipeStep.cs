@@ -14,7 +14,6 @@ using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Sheets;
 using Pelsara.Jalribex.Timers;
 using UnityEngine;
-using Assert = Pelsara.Jalribex.Debugging.Assert;
 
 namespace Pelsara.Jalribex.Gameplay.Products.Recipes
 {
