@@ -1,7 +1,6 @@
-// Stand-in for Unity (UnityEngine): Application (platform, paths, log event, Quit and OpenURL recorded), SystemInfo,
+// Stand-in for Unity (UnityEngine): Application (platform, paths, log event, Quit sending OnApplicationQuit), SystemInfo,
 // GUIUtility.systemCopyBuffer, RuntimePlatform, NetworkReachability, ISerializationCallbackReceiver.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -21,24 +20,15 @@ namespace UnityEngine
 		static string s_PersistentDataPath;
 
 		public static event LogCallback logMessageReceived;
-		public static event LogCallback logMessageReceivedThreaded;
-		public static event Action quitting;
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static bool isFocused { get; set; } = true;
 		public static string version { get; set; } = "1.0";
 		public static string identifier { get; set; } = "com.pelsara.jalribex";
-		public static string productName { get; set; } = "Jalribex";
-		public static string companyName { get; set; } = "Pelsara";
-		public static string unityVersion { get { return "5.6.0f3"; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static bool isQuitting { get; private set; }
-		public static readonly List<string> openedUrls = new List<string>();
+		static bool s_Quitting;
 
 		// Where PlayerPrefs and saved files live: $JALRIBEX_DATA, else the OS temp folder's jalribex-data; settable.
 		public static string persistentDataPath
@@ -55,19 +45,19 @@ namespace UnityEngine
 			}
 			set { s_PersistentDataPath = value; PlayerPrefs.ResetCache(); }
 		}
-		public static string temporaryCachePath { get { return Path.Combine( persistentDataPath, "cache" ); } }
-		public static string dataPath { get { return Resources.RootFolder ?? Directory.GetCurrentDirectory(); } }
-		public static string streamingAssetsPath { get { return Path.Combine( dataPath, "StreamingAssets" ); } }
+		// Unity's <project>/Assets: the project is the folder holding Resources/ (the repo root).
+		public static string dataPath
+		{
+			get { return Path.Combine( Path.GetDirectoryName( Resources.RootFolder ?? Path.Combine( Directory.GetCurrentDirectory(), "Resources" ) ), "Assets" ); }
+		}
 
 		public static void Quit() { Quit( 0 ); }
 		public static void Quit( int exitCode )
 		{
-			if( isQuitting ) return;
-			isQuitting = true;
+			if( s_Quitting ) return;
+			s_Quitting = true;
 			EngineLoop.SendApplicationMessage( "OnApplicationQuit" );
-			quitting?.Invoke();
 		}
-		public static void OpenURL( string url ) { openedUrls.Add( url ); }
 		// Nothing is drawn: the screenshot file holds a small blank image.
 		public static void CaptureScreenshot( string filename ) { CaptureScreenshot( filename, 1 ); }
 		public static void CaptureScreenshot( string filename, int superSize ) { File.WriteAllBytes( filename, new Texture2D( 4, 4 ).EncodeToPNG() ); }
@@ -75,18 +65,14 @@ namespace UnityEngine
 		internal static void RaiseLog( string condition, string stackTrace, LogType type )
 		{
 			logMessageReceived?.Invoke( condition, stackTrace, type );
-			logMessageReceivedThreaded?.Invoke( condition, stackTrace, type );
 		}
-		internal static void ResetState() { isQuitting = false; openedUrls.Clear(); }
+		internal static void ResetState() { s_Quitting = false; }
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceName { get; set; } = Environment.MachineName;
-		public static string deviceModel { get; set; } = "Stand-in device";
 		public static string deviceUniqueIdentifier { get; set; } = "standin-" + Environment.MachineName.ToLowerInvariant();
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get { return 4096; } }
 	}
 
 	public static class GUIUtility

@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		Color32[] m_Pixels;
 		public TextureFormat format { get; private set; }
-		public int mipmapCount { get { return 1; } }
 
 		public Texture2D( int width, int height ) : this( width, height, TextureFormat.RGBA32, true ) { }
 		public Texture2D( int width, int height, TextureFormat textureFormat, bool mipChain )
@@ -35,35 +34,14 @@ namespace UnityEngine
 			m_Width = width; m_Height = height; format = textureFormat;
 			m_Pixels = new Color32[Math.Max( 0, width * height )];
 		}
-		public Texture2D( int width, int height, TextureFormat textureFormat, bool mipChain, bool linear ) : this( width, height, textureFormat, mipChain ) { }
 
-		public Color GetPixel( int x, int y ) { return m_Pixels[Index( x, y )]; }
-		public void SetPixel( int x, int y, Color color ) { m_Pixels[Index( x, y )] = color; }
-		public Color GetPixelBilinear( float u, float v ) { return GetPixel( (int)( u * m_Width ), (int)( v * m_Height ) ); }
-		int Index( int x, int y ) { return Mathf.Clamp( y, 0, m_Height - 1 ) * m_Width + Mathf.Clamp( x, 0, m_Width - 1 ); }
+		public Color GetPixel( int x, int y ) { return m_Pixels[Mathf.Clamp( y, 0, m_Height - 1 ) * m_Width + Mathf.Clamp( x, 0, m_Width - 1 )]; }
+		public void SetPixel( int x, int y, Color color ) { m_Pixels[Mathf.Clamp( y, 0, m_Height - 1 ) * m_Width + Mathf.Clamp( x, 0, m_Width - 1 )] = color; }
 		public Color[] GetPixels() { return Array.ConvertAll( m_Pixels, c => (Color)c ); }
-		public Color[] GetPixels( int x, int y, int blockWidth, int blockHeight )
-		{
-			var block = new Color[blockWidth * blockHeight];
-			for( int j = 0; j < blockHeight; j++ ) for( int i = 0; i < blockWidth; i++ ) block[j * blockWidth + i] = GetPixel( x + i, y + j );
-			return block;
-		}
-		public Color32[] GetPixels32() { return (Color32[])m_Pixels.Clone(); }
 		public void SetPixels( Color[] colors ) { for( int i = 0; i < m_Pixels.Length && i < colors.Length; i++ ) m_Pixels[i] = colors[i]; }
-		public void SetPixels( int x, int y, int blockWidth, int blockHeight, Color[] colors )
-		{
-			for( int j = 0; j < blockHeight; j++ ) for( int i = 0; i < blockWidth; i++ ) SetPixel( x + i, y + j, colors[j * blockWidth + i] );
-		}
-		public void SetPixels32( Color32[] colors ) { for( int i = 0; i < m_Pixels.Length && i < colors.Length; i++ ) m_Pixels[i] = colors[i]; }
 		public void Apply() { }
-		public void Apply( bool updateMipmaps, bool makeNoLongerReadable = false ) { }
 		public bool Resize( int width, int height ) { m_Width = width; m_Height = height; m_Pixels = new Color32[width * height]; return true; }
-		// Copies from the active RenderTexture: the stand-in draws nothing, so the area reads as clear.
-		public void ReadPixels( Rect source, int destX, int destY, bool recalculateMipMaps = true )
-		{
-			for( int j = 0; j < (int)source.height; j++ ) for( int i = 0; i < (int)source.width; i++ ) SetPixel( destX + i, destY + j, Color.clear );
-		}
-		// The pixels as raw RGBA bytes behind an 8-byte PNG signature: enough for a caller that stores and reloads them.
+		// The pixels as raw RGBA bytes behind the PNG signature and the size: what LoadImage reads back.
 		public byte[] EncodeToPNG()
 		{
 			var bytes = new List<byte> { 137, 80, 78, 71, 13, 10, 26, 10 };
@@ -72,19 +50,16 @@ namespace UnityEngine
 			foreach( var p in m_Pixels ) { bytes.Add( p.r ); bytes.Add( p.g ); bytes.Add( p.b ); bytes.Add( p.a ); }
 			return bytes.ToArray();
 		}
-		public byte[] EncodeToJPG() { return EncodeToPNG(); }
+		// Reads what EncodeToPNG wrote; other image data is not decoded (the texture stays blank) and gives false.
 		public bool LoadImage( byte[] data )
 		{
 			if( data == null || data.Length < 16 || data[0] != 137 ) return false;
 			int w = BitConverter.ToInt32( data, 8 ), h = BitConverter.ToInt32( data, 12 );
-			if( w < 0 || h < 0 || data.Length < 16 + w * h * 4 ) return false;
+			if( w < 0 || h < 0 || data.Length != 16 + w * h * 4 ) return false;
 			m_Width = w; m_Height = h; m_Pixels = new Color32[w * h];
 			for( int i = 0; i < m_Pixels.Length; i++ ) m_Pixels[i] = new Color32( data[16 + i * 4], data[17 + i * 4], data[18 + i * 4], data[19 + i * 4] );
 			return true;
 		}
-
-		public static Texture2D whiteTexture { get { var t = new Texture2D( 4, 4 ); t.SetPixels( Array.ConvertAll( new Color[16], c => Color.white ) ); return t; } }
-		public static Texture2D blackTexture { get { var t = new Texture2D( 4, 4 ); t.SetPixels( Array.ConvertAll( new Color[16], c => Color.black ) ); return t; } }
 	}
 
 	public class RenderTexture : Texture

@@ -8,13 +8,9 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get; private set; }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
 		internal static void Advance( float delta )
 		{
@@ -22,14 +18,13 @@ namespace UnityEngine
 			unscaledDeltaTime = delta;
 			deltaTime = delta * timeScale;
 			time += deltaTime;
-			timeSinceLevelLoad += deltaTime;
 			unscaledTime += delta;
 			realtimeSinceStartup += delta;
 		}
 
 		internal static void ResetClock()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 		}
