@@ -94,6 +94,13 @@ namespace DG.Tweening
 
 		internal override void Startup() { }
 
+		internal override void Deactivate()
+		{
+			base.Deactivate();
+			foreach( Entry e in entries )
+				e.tween?.Deactivate();
+		}
+
 		internal override void Apply( float loopPosition, int loopIndex, bool fireCallbacks )
 		{
 			if( loopIndex != currentLoop )

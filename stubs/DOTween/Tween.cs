@@ -126,10 +126,16 @@ namespace DG.Tweening
 				Complete();
 			if( !active )
 				return;
-			active = false;
-			isPlaying = false;
+			Deactivate();
 			TweenManager.Remove( this );
 			onKill?.Invoke();
+		}
+
+		/// <summary>Marks the tween dead (a sequence its nested tweens too, which die with it without callbacks).</summary>
+		internal virtual void Deactivate()
+		{
+			active = false;
+			isPlaying = false;
 		}
 
 		/// <summary>Jumps to the end (no effect with infinite loops), firing OnComplete once.</summary>

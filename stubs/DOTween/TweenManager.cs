@@ -45,7 +45,7 @@ namespace DG.Tweening
 		internal static void Clear()
 		{
 			foreach( Tween t in tweens )
-				t.active = false;
+				t.Deactivate();
 			tweens.Clear();
 			runner = null;
 		}
