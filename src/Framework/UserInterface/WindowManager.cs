@@ -8,8 +8,9 @@ namespace Pelsara.Framework.UserInterface
 {
 	/// <summary>
 	/// The window service: a component in the scene that registers itself as IWindowService when
-	/// it wakes (and leaves when destroyed), finds its windows (searchScope) and initializes them on Start (or on the first call
-	/// before that), then reports ready and opens the openOnStart windows.
+	/// it wakes (and leaves when destroyed), finds its windows (searchScope) and initializes them
+	/// on Start, or at the first call before that, then reports ready and opens the openOnStart
+	/// windows.
 	/// In a layer of history mode Normal one window is shown at a time: opening another hides the
 	/// current one and adds the new one to the layer's history; closing the current one with
 	/// openPrevious shows the one before it again. Windows of the other modes are shown side by
