@@ -101,7 +101,7 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen.Oven
 
 		public void RestoreDish(GameObject inputDish, GameObject outputDish, PersistentTimer timer)
 		{
-			EquipmentSlot.SetTurnOffTimer(timer, restored: true);
+			EquipmentSlot.SetTurnOffTimer(timer, isRestoring: true);
 			for (int i = 0; i < trays.Length; i++)
 			{
 				if (trays[i].IsAvailable)
