@@ -218,7 +218,7 @@ namespace UnityEngine
 			}
 			else if( obj is Component c )
 			{
-				if( c is Transform ) { DestroyNow( c.m_GameObject ); return; }
+				if( c is Transform ) { Debug.LogError( "Destroying the transform component is not permitted. Destroy the GameObject instead." ); return; }
 				Deactivate( c, true );
 				if( c.m_Awoken && c is Behaviour ) Send( c, "OnDestroy" );
 				Forget( c );

@@ -143,7 +143,7 @@ namespace UnityEngine
 
 		static Object LoadFromDisk( string path, Type type )
 		{
-			string file = RootFolder != null ? Path.Combine( RootFolder, path ) : null;
+			string file = RootFolder != null ? Resolve( path ) : null;
 			if( file != null && ( type == typeof( Object ) || typeof( ScriptableObject ).IsAssignableFrom( type ) ) && File.Exists( file + ".asset.json" ) )
 			{
 				var asset = ReadScriptableObject( file + ".asset.json", path );
@@ -155,6 +155,33 @@ namespace UnityEngine
 						return new TextAsset( File.ReadAllBytes( file + extension ) ) { name = Path.GetFileName( path ) };
 			if( IsArt( type ) ) return Placeholder( type, path );
 			return null;
+		}
+
+		// The file path without its extension; folder and file names match regardless of case, as in Unity.
+		static string Resolve( string path )
+		{
+			string dir = RootFolder;
+			string[] parts = path.Split( '/' );
+			for( int i = 0; i < parts.Length - 1; i++ )
+			{
+				string exact = Path.Combine( dir, parts[i] );
+				if( Directory.Exists( exact ) ) { dir = exact; continue; }
+				if( !Directory.Exists( dir ) ) return exact;
+				dir = Directory.GetDirectories( dir ).FirstOrDefault( d => string.Equals( Path.GetFileName( d ), parts[i], StringComparison.OrdinalIgnoreCase ) ) ?? exact;
+			}
+			string name = parts[parts.Length - 1];
+			if( !Directory.Exists( dir ) ) return Path.Combine( dir, name );
+			foreach( var f in Directory.GetFiles( dir ) )
+			{
+				string stripped = Path.GetFileName( StripExtension( f ) );
+				if( stripped == name ) return Path.Combine( dir, stripped );
+			}
+			foreach( var f in Directory.GetFiles( dir ) )
+			{
+				string stripped = Path.GetFileName( StripExtension( f ) );
+				if( string.Equals( stripped, name, StringComparison.OrdinalIgnoreCase ) ) return Path.Combine( dir, stripped );
+			}
+			return Path.Combine( dir, name );
 		}
 
 		static bool IsArt( Type type )
