@@ -19,11 +19,14 @@ namespace Host
 
 			Console.WriteLine( "Jalribex host: starting" );
 			var scene = Scene.Build();
-			EngineLoop.RunRuntimeInitializeMethods( typeof( Pelsara.Localizations.CommaSeperatedValues.CSV ).Assembly );
+			int initializers = EngineLoop.RunRuntimeInitializeMethods( typeof( Pelsara.Localizations.CommaSeperatedValues.CSV ).Assembly );
+			Console.WriteLine( "Jalribex host: ran {0} RuntimeInitializeOnLoadMethod methods", initializers );
 			EngineLoop.Frames( frames, frameTime );
 
 			Console.WriteLine( "Jalribex host: ran {0} frames, {1:F2} s of game time; {2} root objects, {3} components, {4} errors logged",
 				Time.frameCount, Time.time, EngineLoop.SceneRoots().Count, scene.CountComponents(), errors );
+			foreach( var root in EngineLoop.SceneRoots() )
+				Console.WriteLine( "  {0}: {1}", root.name, string.Join( ", ", Array.ConvertAll( root.GetComponents<Component>(), c => c.GetType().Name ) ) );
 			Application.Quit();
 			return 0;
 		}

@@ -58,7 +58,8 @@ namespace UnityEngine
 			Application.ResetState();
 		}
 
-		public static void RunRuntimeInitializeMethods( params Assembly[] assemblies )
+		// Returns how many methods ran.
+		public static int RunRuntimeInitializeMethods( params Assembly[] assemblies )
 		{
 			var methods = new List<KeyValuePair<MethodInfo, RuntimeInitializeLoadType>>();
 			foreach( var assembly in assemblies.Distinct() )
@@ -71,6 +72,7 @@ namespace UnityEngine
 					}
 			foreach( var entry in methods.OrderBy( m => m.Value == RuntimeInitializeLoadType.BeforeSceneLoad ? 0 : 1 ) )
 				Call( null, entry.Key, null );
+			return methods.Count;
 		}
 
 		public static void Frames( int count, float deltaSeconds ) { for( int i = 0; i < count; i++ ) Frame( deltaSeconds ); }
