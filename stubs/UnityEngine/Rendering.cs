@@ -263,9 +263,6 @@ namespace UnityEngine
 		public Mesh sharedMesh { get; set; }
 		public Transform rootBone { get; set; }
 		public Transform[] bones { get; set; } = new Transform[0];
-		public float GetBlendShapeWeight( int index ) { return m_Weights.TryGetValue( index, out var w ) ? w : 0f; }
-		public void SetBlendShapeWeight( int index, float value ) { m_Weights[index] = value; }
-		readonly Dictionary<int, float> m_Weights = new Dictionary<int, float>();
 	}
 	public sealed class MeshFilter : Component
 	{
