@@ -36,6 +36,16 @@ namespace Pelsara.Framework.Enums
 			return enumAsset;
 		}
 
+		/// <summary>
+		/// Loaded before the scene, so assets that refer to enum items by their
+		/// "Enums/&lt;file&gt;/&lt;name&gt;" path find them.
+		/// </summary>
+		[RuntimeInitializeOnLoadMethod( RuntimeInitializeLoadType.BeforeSceneLoad )]
+		private static void LoadOnStart()
+		{
+			Load();
+		}
+
 		private static void Load()
 		{
 			enums = new Dictionary<string, EnumBase>();
@@ -63,7 +73,8 @@ namespace Pelsara.Framework.Enums
 			var enumType = FindType( (string)json[ "type" ], typeof( EnumBase ) );
 			if( enumType == null )
 			{
-				Debug.LogErrorFormat( "EnumRegistry: {0} names no enum class that can be loaded ({1})", fileName, json[ "type" ] );
+				// The class may be out of this build; its items can't be made without it.
+				Debug.LogWarningFormat( "EnumRegistry: {0} names no enum class that can be loaded ({1})", fileName, json[ "type" ] );
 				return null;
 			}
 
@@ -110,7 +121,7 @@ namespace Pelsara.Framework.Enums
 
 			if( item == null )
 			{
-				Debug.LogErrorFormat( "EnumRegistry: item {0} ({1}) of {2} can't be made", name, guid, fileName );
+				Debug.LogWarningFormat( "EnumRegistry: item {0} ({1}) of {2} can't be made", name, guid, fileName );
 				return null;
 			}
 
