@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using Pelsara.Framework.Routines;
 using Pelsara.Jalribex.Audio;
 using Pelsara.Jalribex.Gameplay.Minigames.ProductComposer;
@@ -31,6 +32,8 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen
 		protected EquipmentBowlController equipmentBowlController;
 
 		private Routine deviceRoutine;
+
+		private readonly List<GameObject> addedContents = new List<GameObject>();
 
 		/// <summary>
 		/// Swapped by equipment upgrades, whose models bring their own contents transform.
@@ -68,10 +71,14 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen
 		{
 			liquidContainerController.ResetContents();
 
-			for( int i = contents.childCount - 1; i >= 0; i-- )
+			for( int i = 0; i < addedContents.Count; i++ )
 			{
-				Destroy( contents.GetChild( i ).gameObject );
+				if( addedContents[i] != null )
+				{
+					Destroy( addedContents[i] );
+				}
 			}
+			addedContents.Clear();
 		}
 
 		public void AddVolume( Volume volume )
@@ -82,6 +89,7 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen
 		public void AddToContents( GameObject contentObject )
 		{
 			contentObject.transform.SetParent( contents );
+			addedContents.Add( contentObject );
 		}
 
 		/// <summary>
