@@ -1,5 +1,5 @@
 // Stand-in for Unity (UnityEngine): the attributes the files put on classes and members (inspector and
-// serialization markers; RequireComponent and RuntimeInitializeOnLoadMethod are acted on by the stand-in).
+// serialization markers; RequireComponent, DisallowMultipleComponent and RuntimeInitializeOnLoadMethod are acted on).
 using System;
 
 namespace UnityEngine

@@ -86,6 +86,11 @@ namespace UnityEngine
 				Debug.LogError( "Cannot add component of type " + componentType.Name );
 				return null;
 			}
+			if( componentType.IsDefined( typeof( DisallowMultipleComponent ), true ) && GetComponent( componentType ) != null )
+			{
+				Debug.LogError( "Can't add component '" + componentType.Name + "' to " + name + " because such a component is already added to the game object!" );
+				return null;
+			}
 			foreach( RequireComponent require in componentType.GetCustomAttributes( typeof( RequireComponent ), true ) )
 				foreach( var needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 } )
 					if( needed != null && GetComponent( needed ) == null ) AddComponent( needed );
