@@ -66,7 +66,13 @@ namespace UnityEngine
 		{
 			logMessageReceived?.Invoke( condition, stackTrace, type );
 		}
-		internal static void ResetState() { s_Quitting = false; }
+		internal static void ResetState()
+		{
+			s_Quitting = false;
+			platform = RuntimePlatform.Android;
+			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			GUIUtility.systemCopyBuffer = "";
+		}
 	}
 
 	public static class SystemInfo

@@ -1,7 +1,8 @@
 // Stand-in for Unity (UnityEngine): EngineLoop, the player loop the host and the tests drive (not a Unity type).
 //
-//   EngineLoop.Reset()                      destroys every object, clears time, Input, Screen, PlayerPrefs cache,
-//                                           Resources registrations: a fresh engine for each test.
+//   EngineLoop.Reset()                      destroys every object, clears time, Input, Screen, the PlayerPrefs cache,
+//                                           Resources registrations, Application.platform/internetReachability:
+//                                           a fresh engine for each test.
 //   EngineLoop.RunRuntimeInitializeMethods( params Assembly[] )
 //                                           runs the static [RuntimeInitializeOnLoadMethod] methods of the
 //                                           assemblies: BeforeSceneLoad ones first, then the rest (call it once the
