@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.SubPrefab;
 using Pelsara.Framework.UserInterface;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,16 @@ namespace Jalribex.Tests.Framework
 		public int Presses;
 
 		public void OnWindowBackPressed() { Presses++; }
+	}
+
+	public class EventListener : MonoBehaviour, IWindowEventListener
+	{
+		public readonly List<string> Events = new List<string>();
+
+		public void RegisterEvents( IWindow dispatcher )
+		{
+			dispatcher.OnShownEvent += window => Events.Add( "shown " + window.ID.name );
+		}
 	}
 
 	[Collection( "Engine" )]
@@ -192,6 +203,41 @@ namespace Jalribex.Tests.Framework
 			Input.FeedKey( KeyCode.Escape, true );
 			EngineLoop.Frame( 0.02f );
 			Assert.Same( home, service.FocussedWindow );
+		}
+
+		[Fact]
+		public void TheInstanceOfASubPrefabGetsTheWindowEvents()
+		{
+			Window home = AddWindow( "Home", layer );
+			GameObject prefab = new GameObject( "Card" );
+			prefab.AddComponent<WindowRecorder>();
+			GameObject slot = new GameObject( "Slot" );
+			slot.SetActive( false );
+			slot.transform.SetParent( home.transform, false );
+			Set( slot.AddComponent<GameObjectSubPrefab>(), "prefab", prefab );
+			IWindowService service = StartService();
+
+			service.Open( home.ID );
+
+			WindowRecorder card = home.GetComponentInChildren<WindowRecorder>( true );
+			Assert.Same( slot.transform, card.transform.parent );
+			Assert.Equal( new[] { "show", "shown", "focus" }, card.Calls );
+		}
+
+		[Fact]
+		public void AWidgetLinkerHandsTheWindowToItsListenersOnceTheServiceIsReady()
+		{
+			Window home = AddWindow( "Home", layer );
+			root.AddComponent<WindowManager>();
+			GameObject widget = new GameObject( "Widget" );
+			EventListener listener = widget.AddComponent<EventListener>();
+			Set( widget.AddComponent<WidgetLinker>(), "windowId", home.ID );
+			EngineLoop.Frame( 0.02f );
+			IWindowService service = ServiceLocator.Instance.GetService<IWindowService>();
+
+			service.Open( home.ID );
+
+			Assert.Equal( new[] { "shown Home" }, listener.Events );
 		}
 	}
 }
