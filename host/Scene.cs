@@ -14,9 +14,8 @@ namespace Host
 			var scene = new Scene();
 			scene.Camera = new GameObject( "Main Camera", typeof( Camera ) ) { tag = "MainCamera" };
 			scene.Camera.transform.position = new Vector3( 0f, 1f, -10f );
+			// An overlay canvas: it covers the screen, one world unit a pixel.
 			scene.Canvas = new GameObject( "Canvas", typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
-			var rect = (RectTransform)scene.Canvas.transform;
-			rect.sizeDelta = new Vector2( Screen.width, Screen.height );
 			scene.Game = new GameObject( "Game" );
 			return scene;
 		}
