@@ -52,6 +52,7 @@ namespace UnityEngine
 			if( t.IsArray ) return t.GetArrayRank() == 1 && IsSerializableType( t.GetElementType() );
 			if( t.IsGenericType && t.GetGenericTypeDefinition() == typeof( List<> ) ) return IsSerializableType( t.GetGenericArguments()[0] );
 			if( t.IsAbstract || t.IsInterface || t.IsGenericTypeDefinition ) return false;
+			if( t.Assembly == typeof( object ).Assembly ) return false;   // DateTime, HashSet<T>, object...: not Unity's
 			if( t.Assembly == s_StandIn ) return true;
 			return t.IsDefined( typeof( SerializableAttribute ), false ) && !typeof( IDictionary ).IsAssignableFrom( t );
 		}
