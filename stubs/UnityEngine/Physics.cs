@@ -51,6 +51,12 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
+	public class SphereCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public float radius { get; set; } = 0.5f;
+	}
+
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
