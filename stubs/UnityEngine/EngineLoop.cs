@@ -148,13 +148,13 @@ namespace UnityEngine
 			if( !c.m_Awoken )
 			{
 				c.m_Awoken = true;
-				if( c is Behaviour ) Send( c, "Awake" );
+				Send( c, "Awake" );
 				if( c.m_Destroyed || !c.m_GameObject.activeInHierarchy ) return;
 			}
 			if( c.IsEnabledSelf && !c.m_OnEnableCalled )
 			{
 				c.m_OnEnableCalled = true;
-				if( c is Behaviour ) Send( c, "OnEnable" );
+				Send( c, "OnEnable" );
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace UnityEngine
 			if( c.m_OnEnableCalled )
 			{
 				c.m_OnEnableCalled = false;
-				if( c is Behaviour ) Send( c, "OnDisable" );
+				Send( c, "OnDisable" );
 			}
 			if( stopCoroutines && c is MonoBehaviour b ) StopCoroutines( b, co => true );
 		}
@@ -223,7 +223,7 @@ namespace UnityEngine
 			{
 				if( c is Transform ) { Debug.LogError( "Destroying the transform component is not permitted. Destroy the GameObject instead." ); return; }
 				Deactivate( c, true );
-				if( c.m_Awoken && c is Behaviour ) Send( c, "OnDestroy" );
+				if( c.m_Awoken ) Send( c, "OnDestroy" );
 				Forget( c );
 				c.m_GameObject?.m_Components.Remove( c );
 			}
@@ -241,7 +241,7 @@ namespace UnityEngine
 		static void DestroyTree( GameObject go )
 		{
 			foreach( var c in go.m_Components.ToArray() )
-				if( c.m_Awoken && c is Behaviour ) Send( c, "OnDestroy" );
+				if( c.m_Awoken ) Send( c, "OnDestroy" );
 			foreach( var child in go.m_Transform.m_Children.ToArray() ) DestroyTree( child.m_GameObject );
 			foreach( var c in go.m_Components ) Forget( c );
 			Forget( go );

@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal class MainSettings
 		{
 			public float duration = 5f;
-			public bool loop = true;
+			public bool loop = true, playOnAwake = true;
 			public ParticleSystemMinMaxCurve startLifetime = 5f;
 		}
 		internal class EmissionSettings
@@ -49,6 +49,7 @@ namespace UnityEngine
 		public MainModule main { get { return new MainModule( m_Main ); } }
 		public EmissionModule emission { get { return new EmissionModule( m_Emission ); } }
 		public ParticleSystemScalingMode scalingMode { get; set; } = ParticleSystemScalingMode.Local;
+		public bool playOnAwake { get { return m_Main.playOnAwake; } set { m_Main.playOnAwake = value; } }
 		public bool isPlaying { get { return m_Playing && !m_Paused && gameObject.activeInHierarchy; } }
 		public bool isPaused { get { return m_Paused; } }
 		public bool isStopped { get { return !m_Playing; } }
@@ -64,8 +65,16 @@ namespace UnityEngine
 		public void Clear() { Clear( true ); }
 		public void Clear( bool withChildren ) { ForTree( withChildren, p => p.m_Emitted = 0 ); }
 		public void Emit( int count ) { m_Emitted += count; }
+		// Fast-forwards by t seconds and leaves the system paused (restart first clears it).
+		public void Simulate( float t, bool withChildren = true, bool restart = true )
+		{
+			ForTree( withChildren, p => { if( restart ) p.m_Emitted = 0; p.m_Paused = true; } );
+		}
 		public bool IsAlive() { return IsAlive( true ); }
 		public bool IsAlive( bool withChildren ) { bool alive = false; ForTree( withChildren, p => alive |= p.m_Playing || p.m_Emitted > 0 ); return alive; }
+
+		// A system set to play on awake starts each time its object becomes active.
+		void OnEnable() { if( m_Main.playOnAwake ) Play( false ); }
 
 		void ForTree( bool withChildren, System.Action<ParticleSystem> action )
 		{
