@@ -190,7 +190,8 @@ namespace UnityEngine
 		public bool IsPlaying( string name ) { var s = GetState( name ); return s != null && s.Playing; }
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 
-		void Start() { if( playAutomatically ) Play(); }
+		// Plays its default clip when its object becomes active, as Unity's playAutomatically does.
+		void OnEnable() { if( playAutomatically && !isPlaying ) Play(); }
 	}
 
 	[Serializable]
