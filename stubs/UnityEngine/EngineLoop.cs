@@ -1,7 +1,8 @@
 // Stand-in for Unity (UnityEngine): EngineLoop, the player loop the host and the tests drive (not a Unity type).
 //
-//   EngineLoop.Reset()                      destroys every object, clears time, Input, Screen, PlayerPrefs cache,
-//                                           Resources registrations: a fresh engine for each test.
+//   EngineLoop.Reset()                      destroys every object, clears time, Input, Screen, the PlayerPrefs cache,
+//                                           Resources registrations, Application.platform/internetReachability:
+//                                           a fresh engine for each test.
 //   EngineLoop.RunRuntimeInitializeMethods( params Assembly[] )
 //                                           runs the static [RuntimeInitializeOnLoadMethod] methods of the
 //                                           assemblies: BeforeSceneLoad ones first, then the rest (call it once the
@@ -147,13 +148,13 @@ namespace UnityEngine
 			if( !c.m_Awoken )
 			{
 				c.m_Awoken = true;
-				if( c is Behaviour ) Send( c, "Awake" );
+				Send( c, "Awake" );
 				if( c.m_Destroyed || !c.m_GameObject.activeInHierarchy ) return;
 			}
 			if( c.IsEnabledSelf && !c.m_OnEnableCalled )
 			{
 				c.m_OnEnableCalled = true;
-				if( c is Behaviour ) Send( c, "OnEnable" );
+				Send( c, "OnEnable" );
 			}
 		}
 
@@ -162,7 +163,7 @@ namespace UnityEngine
 			if( c.m_OnEnableCalled )
 			{
 				c.m_OnEnableCalled = false;
-				if( c is Behaviour ) Send( c, "OnDisable" );
+				Send( c, "OnDisable" );
 			}
 			if( stopCoroutines && c is MonoBehaviour b ) StopCoroutines( b, co => true );
 		}
@@ -222,7 +223,7 @@ namespace UnityEngine
 			{
 				if( c is Transform ) { Debug.LogError( "Destroying the transform component is not permitted. Destroy the GameObject instead." ); return; }
 				Deactivate( c, true );
-				if( c.m_Awoken && c is Behaviour ) Send( c, "OnDestroy" );
+				if( c.m_Awoken ) Send( c, "OnDestroy" );
 				Forget( c );
 				c.m_GameObject?.m_Components.Remove( c );
 			}
@@ -240,7 +241,7 @@ namespace UnityEngine
 		static void DestroyTree( GameObject go )
 		{
 			foreach( var c in go.m_Components.ToArray() )
-				if( c.m_Awoken && c is Behaviour ) Send( c, "OnDestroy" );
+				if( c.m_Awoken ) Send( c, "OnDestroy" );
 			foreach( var child in go.m_Transform.m_Children.ToArray() ) DestroyTree( child.m_GameObject );
 			foreach( var c in go.m_Components ) Forget( c );
 			Forget( go );
