@@ -196,7 +196,7 @@ namespace Pelsara.Jalribex.Snapshots
             targetCamera.transform.position = cameraCompositionComponent.Position;
             targetCamera.transform.eulerAngles = cameraCompositionComponent.EulerAngles;
             // 0 keeps the field of view fixed horizontally; any other mode gives 1.
-            targetCamera.ModeBlendValue = cameraCompositionComponent.FixateFieldOfViewMode == FieldOfViewMode.Horizontal ? 0 : 1;
+            targetCamera.ModeBlendValue = cameraCompositionComponent.FixateFieldOfViewMode == FixateFieldOfViewMode.Horizontal ? 0 : 1;
             targetCamera.FieldOfView = cameraCompositionComponent.FieldOfView;
             
             switch (cameraCompositionComponent.Composition)
