@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Pelsara.Pooling;
 using Pelsara.Jalribex.Gameplay.Minigames.ProductComposer;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
-using Pelsara.Jalribex.Persistence;
 using Pelsara.Jalribex.Timers;
 using Pelsara.Jalribex.UI.UIKit;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 using Pelsara.Framework.Animations;
 using Pelsara.Jalribex.Gameplay.Locations;
-using Pelsara.Jalribex.Gameplay.Locations.LocationID;
+using static Pelsara.Jalribex.Gameplay.Locations.LocationID;
 using Pelsara.Jalribex.General;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using DG.Tweening;
 using Pelsara.Framework.Routines;
 using Pelsara.Pooling;
 using Pelsara.Jalribex.Audio;
-using Pelsara.Jalribex.Chef;
 using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Minigames.Generic;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;

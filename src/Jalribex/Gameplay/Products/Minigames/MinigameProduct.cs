@@ -8,7 +8,7 @@ using Pelsara.Framework.Routines;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Backend.Daltavik;
-using Pelsara.Jalribex.Backend.Daltavik.Ads;
+using static Pelsara.Jalribex.Backend.Daltavik.Ads;
 using Pelsara.Jalribex.GameConfig;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Ingredients;

@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using Pelsara.Jalribex.Gameplay.Minigames.UI;
+using Pelsara.Jalribex.Gameplay.Products.Minigames;
+using Pelsara.Localizations;
+using UnityEngine;
+
+namespace Pelsara.Jalribex.Gameplay.Minigames
+{
+	/// <summary>
+	/// A minigame that runs on the step's persistent timer: the first play starts the timer and
+	/// suspends, a later play (the timer done) completes the step with full stars and the score
+	/// of the step's passive timer record.
+	/// </summary>
+	public abstract class PassiveMinigameController<MinigameProductType> : MinigameController<MinigameProductType> where MinigameProductType : MinigameProduct
+	{
+		/// <summary>
+		/// A finished timer earns every star.
+		/// </summary>
+		private const int CompletedStarCount = 3;
+
+		[SerializeField]
+		protected PassiveTimerGUI passiveTimer;
+
+		private MinigameResult result;
+
+		public override bool IsPassive { get { return true; } }
+
+		/// <summary>
+		/// Passive products score from their passive timer record (see MinigameProduct.MaximumScore).
+		/// </summary>
+		public override float MaximumScore
+		{
+			get { return RecipeStep == null || RecipeStep.PassiveTimerRecord == null ? 0f : RecipeStep.PassiveTimerRecord.Score; }
+		}
+
+		/// <summary>
+		/// Text of the offer to refill the stars of this step.
+		/// </summary>
+		protected abstract LocalizationKey RefillStarsContextLocalizationKey { get; }
+
+		protected override void InitializeMinigame()
+		{
+			result = null;
+			passiveTimer.Hide();
+		}
+
+		/// <summary>
+		/// Shows the step's timer and starts it counting through startTimer (the timer's Resume).
+		/// </summary>
+		protected void StartPassiveTimer( Action startTimer )
+		{
+			passiveTimer.Show( RecipeStep.ProgressTimer );
+			startTimer();
+		}
+
+		protected void ShowPassiveTimerIfInProgress()
+		{
+			if ( RecipeStep.ProgressTimer != null && !RecipeStep.IsTimerComplete )
+			{
+				passiveTimer.Show( RecipeStep.ProgressTimer );
+			}
+		}
+
+		/// <summary>
+		/// The timer is done: the step's result is fixed, the scene then plays its ending.
+		/// </summary>
+		protected void Completed()
+		{
+			passiveTimer.Hide();
+			result = new MinigameResult( CompletedStarCount, MaximumScore );
+		}
+
+		protected void EndPassiveGame()
+		{
+			Framework.Routines.Routine.Start( EndGame() );
+		}
+
+		protected override MinigameResult GetResult()
+		{
+			return result;
+		}
+
+		protected override IEnumerator SuspendEnumerator()
+		{
+			passiveTimer.Hide();
+			yield break;
+		}
+
+		/// <summary>
+		/// Leaving while the timer runs suspends the game; the timer keeps counting.
+		/// </summary>
+		protected override void BackButtonPressed()
+		{
+			SuspendGameFromMinigame();
+		}
+
+		protected override void CleanUpMinigame()
+		{
+			passiveTimer.Hide();
+		}
+	}
+}
