@@ -17,7 +17,8 @@ namespace Jalribex.Tests.Data
 		public void SavedGameStateIsReadBackAfterARestart()
 		{
 			EngineLoop.Reset();
-			Application.persistentDataPath = Path.Combine( Path.GetTempPath(), "jalribex-data-tests", Guid.NewGuid().ToString( "N" ) );
+			string dataPath = Path.Combine( Path.GetTempPath(), "jalribex-data-tests", Guid.NewGuid().ToString( "N" ) );
+			Application.persistentDataPath = dataPath;
 			var userData = new GameObject( "UserData" ).AddComponent<PlayerPrefsUserDataService>();
 			var step = new RecipeStepData { state = RecipeStepState.InProgress, stepNumber = 2, completionOrder = 1, progressTimer = new PersistentTimer( TimeSpan.FromMinutes( 5 ) ) };
 			var saved = new GameStateData {
@@ -43,6 +44,7 @@ namespace Jalribex.Tests.Data
 			Assert.InRange( loadedStep.progressTimer.RemainingTimeAsSeconds, 290f, 300f );
 			Assert.Equal( 3, Assert.Single( loaded.dishInventoryService.storedDishes ).masteryLevel );
 			Assert.Null( loaded.dinnerPartyService );
+			Directory.Delete( dataPath, true );
 		}
 	}
 }

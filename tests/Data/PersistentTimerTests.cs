@@ -14,11 +14,12 @@ namespace Jalribex.Tests.Data
 	public class PersistentTimerTests : IDisposable
 	{
 		private readonly PlayerPrefsUserDataService userData;
+		private readonly string dataPath = Path.Combine( Path.GetTempPath(), "jalribex-data-tests", Guid.NewGuid().ToString( "N" ) );
 
 		public PersistentTimerTests()
 		{
 			EngineLoop.Reset();
-			Application.persistentDataPath = Path.Combine( Path.GetTempPath(), "jalribex-data-tests", Guid.NewGuid().ToString( "N" ) );
+			Application.persistentDataPath = dataPath;
 			var host = new GameObject( "Services" );
 			ServiceLocator.Instance.RegisterInstance( host.AddComponent<PersistentTimerService>() );
 			userData = host.AddComponent<PlayerPrefsUserDataService>();
@@ -28,6 +29,7 @@ namespace Jalribex.Tests.Data
 		{
 			ServiceLocator.Instance.Remove<PersistentTimerService>();
 			EngineLoop.Reset();
+			if( Directory.Exists( dataPath ) ) Directory.Delete( dataPath, true );
 		}
 
 		[Fact]
@@ -91,7 +93,7 @@ namespace Jalribex.Tests.Data
 
 			Assert.Equal( 3, loaded.Count );
 			Assert.False( loaded[0].IsPaused );
-			Assert.InRange( loaded[0].RemainingTimeAsSeconds, 50f, 59.75f );
+			Assert.InRange( loaded[0].RemainingTimeAsSeconds, 57f, 59.75f );
 			Assert.Equal( TimeSpan.FromSeconds( 60 ), loaded[0].Duration );
 			Assert.True( loaded[1].IsPaused );
 			Assert.Equal( 30f, loaded[1].RemainingTimeAsSeconds );

@@ -17,20 +17,23 @@ namespace Pelsara.Jalribex.Timers
 	{
 		private static ServiceReference<PersistentTimerService> timerService;
 
-		[SerializeField]
-		private TimeSpan duration;
-
 		/// <summary>
-		/// When the timer ends, in UTC; read while running.
+		/// Times are kept as ticks (100 ns), which every serializer stores exactly.
 		/// </summary>
 		[SerializeField]
-		private DateTime endTime;
+		private long durationTicks;
 
 		/// <summary>
-		/// Time left; read while paused.
+		/// When the timer ends, as UTC ticks; read while running.
 		/// </summary>
 		[SerializeField]
-		private TimeSpan pausedRemainingTime;
+		private long endTimeTicks;
+
+		/// <summary>
+		/// Time left, in ticks; read while paused.
+		/// </summary>
+		[SerializeField]
+		private long pausedRemainingTicks;
 
 		[SerializeField]
 		private bool isPaused;
@@ -57,9 +60,9 @@ namespace Pelsara.Jalribex.Timers
 		/// </summary>
 		public PersistentTimer( TimeSpan duration, InitialTimerState initialState = InitialTimerState.Running )
 		{
-			this.duration = duration;
-			endTime = DateTime.UtcNow + duration;
-			pausedRemainingTime = duration;
+			durationTicks = duration.Ticks;
+			endTimeTicks = DateTime.UtcNow.Ticks + duration.Ticks;
+			pausedRemainingTicks = duration.Ticks;
 			isPaused = initialState == InitialTimerState.Paused;
 		}
 
@@ -83,7 +86,7 @@ namespace Pelsara.Jalribex.Timers
 
 		public TimeSpan Duration
 		{
-			get { return duration; }
+			get { return new TimeSpan( durationTicks ); }
 		}
 
 		/// <summary>
@@ -93,8 +96,8 @@ namespace Pelsara.Jalribex.Timers
 		{
 			get
 			{
-				TimeSpan remaining = isPaused ? pausedRemainingTime : endTime - DateTime.UtcNow;
-				return remaining > TimeSpan.Zero ? remaining : TimeSpan.Zero;
+				long remaining = isPaused ? pausedRemainingTicks : endTimeTicks - DateTime.UtcNow.Ticks;
+				return remaining > 0 ? new TimeSpan( remaining ) : TimeSpan.Zero;
 			}
 		}
 
@@ -110,7 +113,7 @@ namespace Pelsara.Jalribex.Timers
 		{
 			get
 			{
-				TimeSpan elapsed = duration - RemainingTime;
+				TimeSpan elapsed = Duration - RemainingTime;
 				return elapsed > TimeSpan.Zero ? elapsed : TimeSpan.Zero;
 			}
 		}
@@ -122,11 +125,11 @@ namespace Pelsara.Jalribex.Timers
 		{
 			get
 			{
-				if( duration <= TimeSpan.Zero )
+				if( durationTicks <= 0 )
 				{
 					return 1f;
 				}
-				return Mathf.Clamp01( (float)( ElapsedTime.TotalSeconds / duration.TotalSeconds ) );
+				return Mathf.Clamp01( (float)( (double)ElapsedTime.Ticks / durationTicks ) );
 			}
 		}
 
@@ -146,7 +149,7 @@ namespace Pelsara.Jalribex.Timers
 			{
 				return;
 			}
-			pausedRemainingTime = RemainingTime;
+			pausedRemainingTicks = RemainingTime.Ticks;
 			isPaused = true;
 		}
 
@@ -156,7 +159,7 @@ namespace Pelsara.Jalribex.Timers
 			{
 				return;
 			}
-			endTime = DateTime.UtcNow + pausedRemainingTime;
+			endTimeTicks = DateTime.UtcNow.Ticks + pausedRemainingTicks;
 			isPaused = false;
 
 			if( onResumeEvent != null )
@@ -171,11 +174,11 @@ namespace Pelsara.Jalribex.Timers
 		/// </summary>
 		public void SetRemainingTime( double seconds )
 		{
-			TimeSpan remaining = TimeSpan.FromSeconds( seconds );
-			pausedRemainingTime = remaining;
-			endTime = DateTime.UtcNow + remaining;
+			long remaining = TimeSpan.FromSeconds( seconds ).Ticks;
+			pausedRemainingTicks = remaining;
+			endTimeTicks = DateTime.UtcNow.Ticks + remaining;
 
-			if( remaining > TimeSpan.Zero )
+			if( remaining > 0 )
 			{
 				hasDispatchedCompleted = false;
 				if( onCompletedEvent != null || onChangeValueEvent != null )
@@ -244,7 +247,7 @@ namespace Pelsara.Jalribex.Timers
 
 		public override string ToString()
 		{
-			return string.Format( "[PersistentTimer {0:0.0}s of {1:0.0}s left{2}]", RemainingTime.TotalSeconds, duration.TotalSeconds, isPaused ? ", paused" : string.Empty );
+			return string.Format( "[PersistentTimer {0:0.0}s of {1:0.0}s left{2}]", RemainingTime.TotalSeconds, Duration.TotalSeconds, isPaused ? ", paused" : string.Empty );
 		}
 	}
 }
