@@ -2,7 +2,6 @@ using UnityEngine;
 using Pelsara.Jalribex.Gameplay.Kitchen;
 using System.Collections;
 using DG.Tweening;
-using Pelsara.St5.Editor;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Framework.Routines;
