@@ -1,4 +1,5 @@
 using System;
+using Pelsara.Jalribex.Audio;
 using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Kitchen.Oven;
 using Pelsara.Jalribex.Timers;
@@ -20,7 +21,7 @@ namespace Jalribex.Tests.Gameplay
 			var trays = new OvenTray[trayCount];
 			for( int i = 0; i < trayCount; i++ )
 			{
-				trays[i] = new GameObject( "Tray" + i ).AddComponent<OvenTray>();
+				trays[i] = new GameObject( "Tray" + i ).AddComponent<OvenTray>().Set( "moveTrayAudio", new AudioItemReference() );
 				trays[i].transform.SetParent( ovenObject.transform );
 				trays[i].PlacementTarget = new GameObject( "Placement" ).transform;
 				trays[i].PlacementTarget.SetParent( trays[i].transform );
@@ -30,7 +31,8 @@ namespace Jalribex.Tests.Gameplay
 			timerText = timerObject.AddComponent<Text>();
 			var ovenTimer = timerObject.AddComponent<OvenTimer>().Set( "timerText", timerText );
 			ovenObject.AddComponent<EquipmentSlot>();
-			var oven = ovenObject.AddComponent<Oven>().Set( "trays", trays ).Set( "doorPivot", door ).Set( "ovenTimer", ovenTimer );
+			var oven = ovenObject.AddComponent<Oven>().Set( "trays", trays ).Set( "doorPivot", door ).Set( "ovenTimer", ovenTimer )
+				.Set( "openAudio", new AudioItemReference() ).Set( "closeAudio", new AudioItemReference() );
 			ovenObject.SetActive( true );
 			return oven;
 		}
