@@ -89,6 +89,14 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Whisking
 			liquidContainerController.LiquidMaterial.SetFloat( SHADER_PROPERTY_BLEND, progress );
 		}
 
+		/// <summary>
+		/// The bowl is turned by hand, not run on a timer; the progress blends the contents.
+		/// </summary>
+		protected override void SetProgression( float progress, float yRotation )
+		{
+			SetProgress( progress );
+		}
+
 		public void UpdateContentRotation( float whiskSpeed )
 		{
 			// Rotation scales with frame time, so at speed 100 and factor 0.2 the contents turn 20
