@@ -1,7 +1,6 @@
 using UnityEngine;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Backend;
-using Pelsara.Jalribex.Gameplay.Inventory;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.UI;

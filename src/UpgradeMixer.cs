@@ -2,7 +2,6 @@ using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Minigames.Mixing;
 using Pelsara.Jalribex.Gameplay.Minigames.ProductComposer;
-using Pelsara.Jalribex.Gameplay.UpgradeSystems;
 using UnityEngine;
 
 public class UpgradeMixer : UpgradeEquipment
