@@ -65,7 +65,7 @@ namespace DG.Tweening.Core
 
 		internal override void Apply( float loopPosition, int loopIndex, bool fireCallbacks )
 		{
-			float eased = EaseCurves.Evaluate( easeType, duration > 0f ? loopPosition / duration : 1f, easeOvershoot );
+			float eased = Eased( loopPosition );
 			setter( evaluate( startValue, endValue, loopType == LoopType.Incremental ? eased + loopIndex : eased ) );
 		}
 	}

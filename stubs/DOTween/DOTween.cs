@@ -73,14 +73,21 @@ namespace DG.Tweening
 	{
 		public static T SetEase<T>( this T t, Ease ease ) where T : Tween
 		{
-			if( t is Tweener tweener ) tweener.easeType = ease;
+			if( t is Tweener tweener ) { tweener.easeType = ease; tweener.easeCurve = null; }
+			return t;
+		}
+
+		/// <summary>Eases by the curve: its value at the elapsed fraction (0..1) is the eased fraction.</summary>
+		public static T SetEase<T>( this T t, AnimationCurve animCurve ) where T : Tween
+		{
+			if( t is Tweener tweener ) tweener.easeCurve = animCurve;
 			return t;
 		}
 
 		/// <summary>With overshoot: how far a Back ease goes past its ends.</summary>
 		public static T SetEase<T>( this T t, Ease ease, float overshoot ) where T : Tween
 		{
-			if( t is Tweener tweener ) { tweener.easeType = ease; tweener.easeOvershoot = overshoot; }
+			if( t is Tweener tweener ) { tweener.easeType = ease; tweener.easeOvershoot = overshoot; tweener.easeCurve = null; }
 			return t;
 		}
 
@@ -126,6 +133,11 @@ namespace DG.Tweening
 			if( !t.started ) t.MakeFrom();
 			return t;
 		}
+
+		/// <summary>Plays a paused tween (OnPlay fires again on its next step).</summary>
+		public static T Play<T>( this T t ) where T : Tween { t.DoPlay(); return t; }
+
+		public static T Pause<T>( this T t ) where T : Tween { t.isPlaying = false; return t; }
 
 		public static T OnStart<T>( this T t, TweenCallback action ) where T : Tween { t.onStart = action; return t; }
 		public static T OnPlay<T>( this T t, TweenCallback action ) where T : Tween { t.onPlay = action; return t; }

@@ -151,7 +151,7 @@ namespace DG.Tweening
 			finally { if( sequence != null ) sequence.skipInternalCallbacks = false; }
 		}
 
-		public void Play()
+		internal void DoPlay()
 		{
 			if( !active || isPlaying )
 				return;
@@ -159,15 +159,13 @@ namespace DG.Tweening
 			playFired = false;
 		}
 
-		public void Pause() { isPlaying = false; }
-
 		/// <summary>Back to the start, delay included, and playing.</summary>
 		public void Restart()
 		{
 			if( !active )
 				return;
 			Rewind();
-			Play();
+			DoPlay();
 		}
 
 		/// <summary>Back to the start values, delay included, and paused.</summary>
@@ -193,6 +191,14 @@ namespace DG.Tweening
 	{
 		internal Ease easeType = DOTween.defaultEaseType;
 		internal float easeOvershoot = EaseCurves.DefaultOvershoot;
+		internal UnityEngine.AnimationCurve easeCurve;
+
+		/// <summary>The eased fraction at position of duration: by the curve given to SetEase, else by the ease.</summary>
+		internal float Eased( float position )
+		{
+			float t = duration > 0f ? position / duration : 1f;
+			return easeCurve != null ? easeCurve.Evaluate( t ) : EaseCurves.Evaluate( easeType, t, easeOvershoot );
+		}
 
 		/// <summary>From(): sends the target to the end value now and makes its current value the end.</summary>
 		internal abstract void MakeFrom();
