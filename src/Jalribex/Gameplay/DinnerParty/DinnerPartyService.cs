@@ -6,7 +6,6 @@ using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.Backend.Daltavik.Items;
 using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
-using Pelsara.Jalribex.Gameplay.Products.Tables;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.GameConfig;
