@@ -6,7 +6,7 @@ using Pelsara.Jalribex.Avatars;
 using Pelsara.Jalribex.Gameplay;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
-using Pelsara.Jalribex.Gameplay.Locations.Camera.CameraID;
+using static Pelsara.Jalribex.Gameplay.Locations.Camera.CameraID;
 using Pelsara.Jalribex.UI.Phone;
 using Pelsara.Jalribex.UI.Windows;
 using Pelsara.Jalribex.Snapshots;

@@ -5,7 +5,7 @@ using System.Linq;
 using DG.Tweening;
 using Pelsara.Framework.Attributes;
 using Pelsara.Framework.Enums;
-using Pelsara.Framework.Tween;
+using Camera = UnityEngine.Camera;
 using Pelsara.Pooling;
 using Pelsara.Jalribex.Audio;
 using Pelsara.Jalribex.Backend.Daltavik;

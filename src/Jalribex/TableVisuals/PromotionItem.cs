@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using SpilGames.Unity.Helpers.GameData;
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Jalribex.Streaming;
 using Pelsara.Jalribex.Timers;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.Backend.Daltavik.Items;

@@ -4,7 +4,6 @@ using UnityEngine;
 
 using Pelsara.Framework.Enums;
 using Pelsara.Jalribex.TableVisuals;
-using Pelsara.Jalribex.UI.UIFramework;
 
 namespace Pelsara.Jalribex.TableVisuals
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using Pelsara.Framework.ResourceAssets.Types;
 using Pelsara.Pooling;
 using Pelsara.Jalribex.UI.UIKit;
-using Pelsara.Jalribex.Analytics;
 
 namespace Pelsara.Jalribex.TableVisuals
 {

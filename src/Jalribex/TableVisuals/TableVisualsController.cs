@@ -4,7 +4,7 @@ using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
-using Pelsara.Jalribex.PlayerData.UnlockableItems.Locks;
+using Camera = UnityEngine.Camera;
 using Pelsara.Jalribex.Tutorial;
 using System.Collections.Generic;
 using System.Linq;

@@ -83,7 +83,10 @@ namespace Pelsara.Jalribex.Gameplay.DinnerParty
 			}
 		}
 
-		public bool IsAvailable { get { return LocalPlayer.Instance.Level.Value >= UnlockLevel; } }
+		/// <summary>
+		/// From the unlock level on; the player's level is kept zero-based (shown one higher).
+		/// </summary>
+		public bool IsAvailable { get { return LocalPlayer.Instance.Level.Value + 1 >= UnlockLevel; } }
 
 		public int Level { get { return LocalPlayer.Instance.GetGuestLevel( id ); } }
 		public int Experience { get { return LocalPlayer.Instance.GetGuestExp( id ); } }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Pelsara.Jalribex.Gameplay.Gui;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.Sheets;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Pelsara.Jalribex.Gameplay.Cuisines;
-using Pelsara.Jalribex.Gameplay.Gui;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.Sheets;

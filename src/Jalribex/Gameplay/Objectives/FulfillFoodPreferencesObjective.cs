@@ -1,5 +1,4 @@
 using Pelsara.Jalribex.Gameplay.DinnerParty;
-using Pelsara.Jalribex.Gameplay.Products.Dishes;
 using Pelsara.Jalribex.PlayerData;
 using UnityEngine;
 

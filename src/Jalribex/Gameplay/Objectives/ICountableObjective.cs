@@ -1,6 +1,4 @@
-using Data;
 using UnityEngine;
-using Pelsara.Jalribex.Backend.Social.Data;
 using Pelsara.Jalribex.Backend.Daltavik;
 
 namespace Pelsara.Jalribex.Gameplay.Objectives

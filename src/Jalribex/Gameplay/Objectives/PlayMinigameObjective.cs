@@ -3,7 +3,6 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Products;
-using Pelsara.Jalribex.Gameplay.Products.Dishes;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.General;

@@ -6,11 +6,6 @@ namespace Pelsara.Jalribex.Gameplay.Quests
     using General;
     using General.Progress;
     using Sheets;
-    using UI.BasicData;
-    using General.Services.Language;
-    using General.Services.LevelDesign;
-    using General.Utils;
-    using Obscurity;
     using Objectives;
     using PlayerData;
     using Timers;
@@ -19,14 +14,11 @@ namespace Pelsara.Jalribex.Gameplay.Quests
     using System.Linq;
     using Debug = UnityEngine.Debug;
     using Tutorial;
-    using Spil.Analytics.Data.Sara;
-    using UI.Effects;
     using UI.Phone.Notification;
     using UI.Notifications;
     using DinnerParty;
     using Framework.UserInterface;
     using Localizations;
-    using Stores;
 
     [TweakableClass("Objectives")]
     [DependsOn(typeof(LocalPlayer))]

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Pelsara.Jalribex.Events;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.TableVisuals;
