@@ -18,11 +18,13 @@ namespace Pelsara.Jalribex.Avatars
 	[Serializable]
 	public class AvatarData : ILoadable
 	{
-		private static readonly Vector2 textureDimensions = new Vector2( 256, 256 );
+		private const float DEFAULT_TEXTURE_SIZE = 256f;
 
 		[SerializeField]
 		private AvatarPartData[] parts = new AvatarPartData[0];
 
+		[NonSerialized]
+		private Vector2 textureDimensions;
 		[NonSerialized]
 		private AvatarObject avatarObject;
 		[NonSerialized]
@@ -42,7 +44,13 @@ namespace Pelsara.Jalribex.Avatars
 
 		public AvatarObject AvatarObject { get { return avatarObject; } }
 
-		public Vector2 TextureDimensions { get { return textureDimensions; } }
+		/// <summary>
+		/// The default size until SetTextureDimensions, also for data read back from a save.
+		/// </summary>
+		public Vector2 TextureDimensions
+		{
+			get { return textureDimensions.x > 0f ? textureDimensions : new Vector2( DEFAULT_TEXTURE_SIZE, DEFAULT_TEXTURE_SIZE ); }
+		}
 
 		public AvatarStaticTexture StaticTexture
 		{
@@ -55,6 +63,14 @@ namespace Pelsara.Jalribex.Avatars
 		}
 
 		public bool IsLoaded { get { return avatarObject != null; } }
+
+		/// <summary>
+		/// Size of the textures rendered from now on (the local player's avatar is shown larger).
+		/// </summary>
+		public void SetTextureDimensions( Vector2 dimensions )
+		{
+			textureDimensions = dimensions;
+		}
 
 		/// <summary>
 		/// The part of the given category, or null when the category is unknown.

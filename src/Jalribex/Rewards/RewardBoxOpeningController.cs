@@ -5,7 +5,6 @@ using System.Linq;
 using DG.Tweening;
 using Pelsara.Framework.Attributes;
 using Pelsara.Framework.Enums;
-using Camera = UnityEngine.Camera;
 using Pelsara.Pooling;
 using Pelsara.Jalribex.Audio;
 using Pelsara.Jalribex.Backend.Daltavik;
@@ -32,8 +31,8 @@ namespace Pelsara.Jalribex.Rewards
         [SerializeField, FormerlySerializedAs("rewardBoxParenTransform")] Transform rewardBoxParentTransform;
         [SerializeField] private ParticleSystem boxParticleSystem;
 
-        [SerializeField] Camera camera;
-        [SerializeField] Camera dinnerPartyCamera;
+        [SerializeField] UnityEngine.Camera camera;
+        [SerializeField] UnityEngine.Camera dinnerPartyCamera;
 
         [SerializeField] Transform[] flyingPath;
 
@@ -58,8 +57,8 @@ namespace Pelsara.Jalribex.Rewards
         private bool raysEnabled;
         private int rewardsCount;
 
-        public Camera Camera => camera;
-        public Camera DinnerPartyCamera => dinnerPartyCamera;
+        public UnityEngine.Camera Camera => camera;
+        public UnityEngine.Camera DinnerPartyCamera => dinnerPartyCamera;
         /// <summary>
         /// The first path point is both spawn parent and start; the last is the focus target.
         /// </summary>

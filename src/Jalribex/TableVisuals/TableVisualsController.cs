@@ -4,7 +4,6 @@ using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
-using Camera = UnityEngine.Camera;
 using Pelsara.Jalribex.Tutorial;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,7 +29,7 @@ namespace Pelsara.Jalribex.TableVisuals
 		private const int itemsRequiredToDecorate = 4;
 
 		[SerializeField] private Transform tablePosition;
-		[SerializeField] private Camera tableRenderCamera;
+		[SerializeField] private UnityEngine.Camera tableRenderCamera;
 
 		[SerializeField] private Avatars.DinnerPartyAvatar avatarPrefab;
 
@@ -272,8 +271,8 @@ namespace Pelsara.Jalribex.TableVisuals
 				}
 
 				Avatars.DinnerPartyAvatarData dinnerPartyAvatarData = new Avatars.DinnerPartyAvatarData(
-					avatarData.GetPartFromCategory(Avatars.PartCategories.AvatarPartCategory.Body).ColorSetting,
-					avatarData.GetPartFromCategory(Avatars.PartCategories.AvatarPartCategory.Clothing).ColorSetting,
+					avatarData.GetPartFromCategory(Jalribex.Avatars.PartCategories.AvatarPartCategory.Body).ColorSetting,
+					avatarData.GetPartFromCategory(Jalribex.Avatars.PartCategories.AvatarPartCategory.Clothing).ColorSetting,
 					headSelection[currentHeadSelection]);
 
 				// The height is a world Y value but it is applied as a local Y under the chair.

@@ -303,7 +303,7 @@ namespace Pelsara.Jalribex.Gameplay.DinnerParty
             // ingredient bag granted to the player.
             targetDinnerPartySession.AddRecipe(new SelectedRecipe(Recipe.Values.Where(r => r.IsAvailable).ToList().Random<Recipe>(), IngredientQualityType.Level1, RecipeCompletionStatus.InProgress, null));
             var randomIngredientBag = IngredientBagItem.GetItem(IngredientQualityType.Level1);
-            randomIngredientBag.Obtain("Cheat", TrackLocation.TweakPanel);
+            randomIngredientBag.Obtain("Cheat", TrackLocation.TweakPanel, null);
             // Up to two available guests; fewer if fewer are available.
             var invitedGuests = GenerateAvailableGuests().Take(2).ToList();
             for (int i = 0; i < invitedGuests.Count; i++)

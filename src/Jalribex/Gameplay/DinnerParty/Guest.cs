@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.Avatars;
+using Pelsara.Jalribex.Avatars.Parts;
 using Pelsara.Jalribex.Gameplay.Cuisines;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Sheets;
@@ -53,7 +54,7 @@ namespace Pelsara.Jalribex.Gameplay.DinnerParty
 			avatarData = AvatarData.ParseRecord( record.AvatarData );
 			if( avatarData == null )
 			{
-				avatarData = AvatarData.GenerateRandom( record.AvatarData != null ? record.AvatarData.Gender : Avatars.Parts.Gender.None );
+				avatarData = AvatarData.GenerateRandom( record.AvatarData != null ? record.AvatarData.Gender : Gender.None );
 			}
 		}
 
