@@ -10,6 +10,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
     using Pelsara.Jalribex.StateMachine;
     using Pelsara.Jalribex.UI.Generic;
     using Pelsara.Framework.Routines;
+    using SpilGames.Unity;
     using SpilGames.Unity.Base;
     using SpilGames.Unity.Base.Implementations;
     using SpilGames.Unity.Base.SDK;

@@ -7,6 +7,7 @@ using Pelsara.Framework.TweakPanel;
 using Pelsara.Jalribex.Backend.IAP;
 using Pelsara.Jalribex.Backend.Daltavik.Items;
 using Pelsara.Jalribex.Backend.Daltavik.PackageEntries;
+using Pelsara.Jalribex.General;
 using SpilGames.Unity;
 using SpilGames.Unity.Base.Implementations;
 using SpilGames.Unity.Helpers.GameData;

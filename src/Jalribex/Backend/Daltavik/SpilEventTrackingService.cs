@@ -11,6 +11,7 @@ using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.Gameplay.Quests;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Seasoning;
+using Pelsara.Jalribex.General;
 
 using SpilGames.Unity.Base.Implementations;
 

@@ -24,7 +24,7 @@ namespace Pelsara.Jalribex.Backend.IAP
 	/// <summary>
 	/// error carries extra detail about the result as text.
 	/// </summary>
-	public delegate void PaymentCallback(PaymentResult result, string error);
+	public delegate void PaymentCallback(PaymentResult result, string error = null);
 	
 	/// <summary>
 	/// Store purchases for registered packages. Register the packages before calling Initialize.

@@ -146,7 +146,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik.Items
 			}
 		}
 
-		public void Obtain(int count, string reason, TrackLocation location, Action inventoryUpdatedCallback)
+		public void Obtain(int count, string reason, TrackLocation location, Action inventoryUpdatedCallback = null)
 		{
 			if (!IsValid)
 			{
