@@ -94,7 +94,7 @@ namespace Jalribex.Tests.Data
 			Assert.Equal( 3, loaded.Count );
 			Assert.False( loaded[0].IsPaused );
 			Assert.InRange( loaded[0].RemainingTimeAsSeconds, 57f, 59.75f );
-			Assert.Equal( TimeSpan.FromSeconds( 60 ), loaded[0].Duration );
+			Assert.InRange( loaded[0].NormalizedTime, 0.004f, 0.05f );
 			Assert.True( loaded[1].IsPaused );
 			Assert.Equal( 30f, loaded[1].RemainingTimeAsSeconds );
 

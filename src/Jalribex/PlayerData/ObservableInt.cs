@@ -83,11 +83,6 @@ namespace Pelsara.Jalribex.PlayerData
 			return readOnly;
 		}
 
-		public override string ToString()
-		{
-			return value.ToString();
-		}
-
 		private sealed class ReadOnly : IObservableReadOnlyInt
 		{
 			private readonly ObservableInt owner;
@@ -118,11 +113,6 @@ namespace Pelsara.Jalribex.PlayerData
 			public int Value
 			{
 				get { return owner.Value; }
-			}
-
-			public override string ToString()
-			{
-				return owner.ToString();
 			}
 		}
 	}

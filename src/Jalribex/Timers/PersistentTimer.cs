@@ -84,7 +84,7 @@ namespace Pelsara.Jalribex.Timers
 			remove { onResumeEvent -= value; }
 		}
 
-		public TimeSpan Duration
+		private TimeSpan Duration
 		{
 			get { return new TimeSpan( durationTicks ); }
 		}
@@ -92,7 +92,7 @@ namespace Pelsara.Jalribex.Timers
 		/// <summary>
 		/// Never below zero.
 		/// </summary>
-		public TimeSpan RemainingTime
+		private TimeSpan RemainingTime
 		{
 			get
 			{
@@ -243,11 +243,6 @@ namespace Pelsara.Jalribex.Timers
 			isTicked = true;
 
 			timerService.WaitForInstance( service => service.Add( this ) );
-		}
-
-		public override string ToString()
-		{
-			return string.Format( "[PersistentTimer {0:0.0}s of {1:0.0}s left{2}]", RemainingTime.TotalSeconds, Duration.TotalSeconds, isPaused ? ", paused" : string.Empty );
 		}
 	}
 }
