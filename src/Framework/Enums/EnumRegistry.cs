@@ -17,7 +17,7 @@ namespace Pelsara.Framework.Enums
 	/// </summary>
 	public static class EnumRegistry
 	{
-		public const string RESOURCES_FOLDER = "Enums";
+		private const string RESOURCES_FOLDER = "Enums";
 
 		private static Dictionary<string, EnumBase> enums;
 
