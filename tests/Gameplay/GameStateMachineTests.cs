@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.StateMachine;
 using Pelsara.Jalribex.StateMachine.Game;
-using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.Gameplay
 {
+	[Collection( "Engine" )]
 	public class GameStateMachineTests
 	{
 		[Fact]
@@ -17,10 +17,9 @@ namespace Jalribex.Tests.Gameplay
 			var log = new List<string>();
 			machine.OnTransitionEvent += ( transition, from, to ) => log.Add( from.GetType().Name + ">" + to.GetType().Name );
 			Transition<FinishLoadingTransition>.AddOnEndEvent( machine, () => log.Add( "loaded" ) );
-			InMinigameState.AddOnEnterEvent( machine, id => log.Add( "enter " + id.name ) );
-			CompleteMinigameTransition.AddOnStartEvent( machine, id => log.Add( "complete " + id.name ) );
-			var kneading = ScriptableObject.CreateInstance<MinigameID>();
-			kneading.name = "Kneading";
+			InMinigameState.AddOnEnterEvent( machine, id => log.Add( "enter " + id.Name ) );
+			CompleteMinigameTransition.AddOnStartEvent( machine, id => log.Add( "complete " + id.Name ) );
+			MinigameID kneading = MinigameID.Kneading;
 
 			machine.Start();
 			Assert.IsType<LoadingState>( machine.CurrentState );
@@ -57,7 +56,7 @@ namespace Jalribex.Tests.Gameplay
 			Assert.Throws<InvalidOperationException>( () => FinishLoadingTransition.Fire( machine ) );
 			Assert.Throws<InvalidOperationException>( () => ResultsDoneTransition.Fire( machine ) );
 			OpenTabletTransition.Fire( machine );
-			Assert.Throws<InvalidOperationException>( () => StartMinigameTransition.Fire( machine, ScriptableObject.CreateInstance<MinigameID>() ) );
+			Assert.Throws<InvalidOperationException>( () => StartMinigameTransition.Fire( machine, MinigameID.Baking ) );
 
 			Assert.IsType<InTabletState>( machine.CurrentState );
 			Assert.True( machine.GetState<InTabletState>().IsCurrentState );
