@@ -1,7 +1,9 @@
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Locations;
+using Pelsara.Jalribex.Gameplay.Locations.Buttons;
 using Pelsara.Jalribex.Gameplay.Locations.Camera;
+using Pelsara.Jalribex.UI.Environment;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +32,25 @@ namespace Jalribex.Tests.Gameplay
 			Assert.Same( dishSpawn.transform, LocationID.RecipeResultDishSpawn.Transform );
 			Assert.Same( position, CameraID.SectionCloseUpIDs.Stove.CameraPosition );
 			Assert.Null( CameraID.SectionCloseUpIDs.Sink.CameraPosition );
+		}
+
+		[Fact]
+		public void AnEnvironmentButtonIsFoundByItsIDAndTellsItsListenersOfAClick()
+		{
+			EngineLoop.Reset();
+			ServiceLocator.Instance.RegisterInstance( new LocatorService() );
+			var inventory = new GameObject( "InventoryButton" );
+			inventory.SetActive( false );
+			inventory.AddComponent<BoxCollider>();
+			inventory.AddComponent<EnvironmentButton>().Set( "environmentButtonID", EnvironmentButtonID.Inventory );
+			inventory.SetActive( true );
+			int clicks = 0;
+
+			EnvironmentButtonID.Inventory.Button.OnClickedEvent += () => clicks++;
+			EnvironmentButtonID.Inventory.Button.OnPointerClick( null );
+
+			Assert.Same( inventory, EnvironmentButtonID.Inventory.GameObject );
+			Assert.Equal( 1, clicks );
 		}
 	}
 }
