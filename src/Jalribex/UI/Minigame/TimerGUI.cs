@@ -71,7 +71,7 @@ namespace Pelsara.Jalribex.UI.Minigame
 
         private System.Collections.IEnumerator TimerRoutine()
         {
-            if (type == TimerType.CountDown)
+            if (type == TimerType.Decrease)
             {
                 while (Time > 0f)
                 {
