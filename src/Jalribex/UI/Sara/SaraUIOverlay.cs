@@ -16,7 +16,7 @@ namespace Pelsara.Jalribex.UI.Sara
     /// </summary>
     public class SaraUIOverlay : SingletonBehaviour<SaraUIOverlay>
     {
-        [SerializeField] private Camera                  camera;
+        [SerializeField] private UnityEngine.Camera      camera;
         [SerializeField] private Transform               saraRoot;
         /// <summary>
         /// Indexed by the int value of the enum. The array must hold one entry per enum value, in
