@@ -128,7 +128,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 			yield return WaitForResultEnumerator();
 			minigameService.Reference.CompleteMinigame( result );
 			CleanUpMinigame();
-			yield return Close().WaitForHidden();
+			yield return Close( true ).WaitForHidden();
 			minigameService.Reference.FinishResults();
 		}
 
@@ -149,7 +149,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 			}
 			yield return SuspendEnumerator();
 			CleanUpMinigame();
-			yield return Close().WaitForHidden();
+			yield return Close( true ).WaitForHidden();
 			minigameService.Reference.SuspendMinigame();
 		}
 

@@ -65,7 +65,7 @@ namespace Pelsara.Jalribex.UI.Minigame
                 }
                 else
                 {
-                    scoreCounterAudio.Play(timeOffset: 0f);
+                    scoreCounterAudio.Play(0f);
                 }
             }
         }
@@ -179,7 +179,7 @@ namespace Pelsara.Jalribex.UI.Minigame
                 particleSystems[index].gameObject.SetActive(true);
                 particleSystems[index].Play();
 
-                starDownAudio.Play(timeOffset: 0f);
+                starDownAudio.Play(0f);
             }
         }
 
@@ -187,7 +187,7 @@ namespace Pelsara.Jalribex.UI.Minigame
         {
             timeLeft = settings.TotalDuration;
 
-            scoreCounterAudio.Play(timeOffset: 0f);
+            scoreCounterAudio.Play(0f);
 
             while (timeLeft > 0f)
             {
@@ -218,7 +218,7 @@ namespace Pelsara.Jalribex.UI.Minigame
 
             scoreCounterAudio.StopLast();
 
-            scoreCounterFinishAudio.Play(timeOffset: 0f);
+            scoreCounterFinishAudio.Play(0f);
         }
 
         public float TimePassed

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using Pelsara.Framework.Routines;
 using UnityEngine;
+using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.Gameplay.Minigames.Generic;
