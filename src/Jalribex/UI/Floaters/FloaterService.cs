@@ -35,7 +35,7 @@ namespace Pelsara.Jalribex.UI.Floaters
 
     public void ShowPerformanceFloater(PlayerPerformance performance, Vector3 worldPosition)
     {
-      Camera camera = worldCamera != null ? worldCamera : Camera.main;
+      UnityEngine.Camera camera = worldCamera != null ? worldCamera : UnityEngine.Camera.main;
       Vector3 screenPosition = camera != null ? camera.WorldToScreenPoint(worldPosition) : worldPosition;
       AddFloater(performance.GetFloaterType(), new Vector3(screenPosition.x, screenPosition.y, 0f));
     }
