@@ -5,7 +5,6 @@ using Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals;
 using Pelsara.Jalribex.Gameplay.Products.Inventory;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.PlayerData;
-using Pelsara.Jalribex.UI.Popups;
 using UnityEngine;
 
 [DependsOn(typeof(LocalPlayer))]

@@ -9,8 +9,6 @@ namespace Pelsara.Jalribex.UI.Inventory
     using Pelsara.Jalribex.Gameplay.DishInventory;
     using Pelsara.Jalribex.Backend.Daltavik;
     using Pelsara.Jalribex.Gameplay.Locations;
-    using Pelsara.Jalribex.Backend.Localytics;
-    using Pelsara.Jalribex.Backend.CrashLogger;
     using Pelsara.Jalribex.PlayerData;
 
     /// <summary>

@@ -6,7 +6,6 @@ namespace Pelsara.Jalribex.UI.Inventory
     using Pelsara.Framework.UserInterface;
     using Pelsara.Jalribex.General;
     using Pelsara.Jalribex.Gameplay.DishInventory;
-    using Pelsara.Jalribex.Backend.CrashLogger;
     using Pelsara.Framework.Core.ServiceLocator;
 
     /// <summary>

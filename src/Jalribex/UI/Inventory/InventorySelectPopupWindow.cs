@@ -9,7 +9,6 @@ namespace Pelsara.Jalribex.UI.Inventory
     using Pelsara.Jalribex.General;
     using Pelsara.Framework.UserInterface;
     using Pelsara.Jalribex.Gameplay.DishInventory;
-    using Pelsara.Jalribex.Backend.CrashLogger;
 
     /// <summary>
     /// Popup that asks whether to serve a stored dish or cook a new one, then lets the player pick

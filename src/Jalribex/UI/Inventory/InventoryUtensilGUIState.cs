@@ -5,7 +5,6 @@ namespace Pelsara.Jalribex.UI.Inventory
 
     using Pelsara.Jalribex.Gameplay.Utensils;
     using Pelsara.Jalribex.UI.UIKit;
-    using Pelsara.Jalribex.Backend.CrashLogger;
 
     /// <summary>
     /// Common utensil row state: fills in the title and icon and finds the utensils tab.

@@ -8,7 +8,6 @@ namespace Pelsara.Jalribex.UI.Inventory
     using Pelsara.Jalribex.UI.Tablet;
     using Pelsara.Localizations;
     using Pelsara.Jalribex.UI.UIKit;
-    using Pelsara.Jalribex.Backend.CrashLogger;
 
     /// <summary>
     /// Tablet window with category tabs; it always opens on the Dishes tab.

@@ -1,7 +1,6 @@
 using Pelsara.Framework.Attributes;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;
-using Pelsara.Jalribex.Data;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.UI.Generic;

@@ -14,7 +14,6 @@ using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
 using Pelsara.Jalribex.Rewards;
-using Pelsara.Jalribex.Serving;
 using Pelsara.Jalribex.Tutorial;
 using Pelsara.Jalribex.UI.Tablet.Rewards;
 using Pelsara.Jalribex.UI.UIKit;

@@ -10,7 +10,6 @@ using Pelsara.Framework.ResourceAssets.Loading;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.UI.Loading;
 using Pelsara.Jalribex.General;
-using Pelsara.Jalribex.Session;
 using System.Collections;
 using Pelsara.Framework.Routines;
 using Pelsara.Jalribex.General.Progress;

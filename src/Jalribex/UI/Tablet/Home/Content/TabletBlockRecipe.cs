@@ -3,7 +3,6 @@ using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Locations.Camera;
-using Pelsara.Jalribex.Gameplay.Potions;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.UI.Loading;
 using UnityEngine;

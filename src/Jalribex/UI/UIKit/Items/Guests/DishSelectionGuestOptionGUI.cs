@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Pelsara.Jalribex.GamePlay.Guests.UI;
 using Pelsara.Jalribex.Gameplay;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using UnityEngine;

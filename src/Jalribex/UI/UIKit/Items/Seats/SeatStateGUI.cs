@@ -1,4 +1,3 @@
-using Pelsara.Jalribex.Gameplay.Seating;
 using UnityEngine;
 
 namespace Pelsara.Jalribex.UI.UIKit.Items.Seats

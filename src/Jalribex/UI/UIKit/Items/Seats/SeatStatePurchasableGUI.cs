@@ -1,8 +1,5 @@
 using Pelsara.Localizations;
-using Pelsara.Jalribex.Avatars.Bases;
 using Pelsara.Jalribex.Backend.Daltavik;
-using Pelsara.Jalribex.Gameplay.Challenge;
-using Pelsara.Jalribex.Gameplay.Promos;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.UI.Shop;
 using Pelsara.Jalribex.UI.Items.Shop;
