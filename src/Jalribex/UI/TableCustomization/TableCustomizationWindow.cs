@@ -19,7 +19,6 @@ namespace Pelsara.Jalribex.UI.TableCustomization
     using Pelsara.Jalribex.Camera;
     using Pelsara.Jalribex.GameConfig;
     using Pelsara.Jalribex.UI.Loading;
-    using Pelsara.Jalribex.UI.LocationGUI;
     using SpilGames.Unity.Helpers.GameData;
     using Pelsara.Jalribex.Sheets;
     using Pelsara.Framework.Core;
@@ -29,7 +28,6 @@ namespace Pelsara.Jalribex.UI.TableCustomization
     using Pelsara.Framework.UserInterface;
     using Pelsara.Framework.ResourceAssets.Loading;
     using System;
-    using Pelsara.Jalribex.Backend.Daltavik.Data;
     using SpilGames.Unity;
 
     /// <summary>
