@@ -308,7 +308,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Kneading
             // main camera.
             if (!(target is KneadTarget2D)) return;
 
-            var screenPosition = RectTransformUtility.WorldToScreenPoint(Camera.main, target.WorldPosition);
+            var screenPosition = RectTransformUtility.WorldToScreenPoint(UnityEngine.Camera.main, target.WorldPosition);
 
             SpawnTapVisual(screenPosition);
         }

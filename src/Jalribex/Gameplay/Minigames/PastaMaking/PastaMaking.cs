@@ -224,7 +224,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.PastaMaking
             if (touchController.TouchCount > 0)
             {
                 var touchPosition = touchController.GetPosition(0);
-                var camera = Camera.main;
+                var camera = UnityEngine.Camera.main;
                 Ray touchRay = RectTransformUtility.ScreenPointToRay(camera, touchPosition);
 
                 if (Physics.Raycast(touchRay, out RaycastHit hit, 3f, Layers.GAMEPLAY_MASK))

@@ -138,7 +138,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Straining
         }
         private void UpdateCollanderPosition(Vector2 fingerPosition)
         {
-            var ray = RectTransformUtility.ScreenPointToRay(Camera.main, fingerPosition);
+            var ray = RectTransformUtility.ScreenPointToRay(UnityEngine.Camera.main, fingerPosition);
             // Only hits within 3 units on the gameplay layers move the colander; other drags are
             // ignored.
             if (Physics.Raycast(ray, out var hit, 3.0f, Layers.GAMEPLAY_MASK))

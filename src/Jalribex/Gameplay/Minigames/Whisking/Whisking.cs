@@ -192,7 +192,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Whisking
             }
             // Only the first touch is used.
             var fingerPosition = touchController.GetPosition(0);
-            var ray = RectTransformUtility.ScreenPointToRay(Camera.main, fingerPosition);
+            var ray = RectTransformUtility.ScreenPointToRay(UnityEngine.Camera.main, fingerPosition);
             if (!Physics.Raycast(ray, out var hit, 3.0f, Layers.GAMEPLAY_MASK))
             {
                 return false;
