@@ -4,7 +4,6 @@ using Pelsara.Jalribex.Gameplay.Objectives;
 using Pelsara.Jalribex.PlayerData.Blog;
 using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.Sheets;
-using Pelsara.Jalribex.UI.Notifications;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 

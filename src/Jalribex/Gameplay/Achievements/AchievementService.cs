@@ -11,7 +11,6 @@ using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
 using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.Sheets;
-using Pelsara.Jalribex.UI.Notifications;
 using Pelsara.Jalribex.UI.Phone.Notification;
 using UnityEngine;
 

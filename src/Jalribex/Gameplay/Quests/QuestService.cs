@@ -15,7 +15,6 @@ namespace Pelsara.Jalribex.Gameplay.Quests
     using Debug = UnityEngine.Debug;
     using Tutorial;
     using UI.Phone.Notification;
-    using UI.Notifications;
     using DinnerParty;
     using Framework.UserInterface;
     using Localizations;
