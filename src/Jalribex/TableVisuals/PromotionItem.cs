@@ -43,9 +43,9 @@ namespace Pelsara.Jalribex.TableVisuals
 			
 			this.tableItems = new List<TableItem>();
 			// Every entry is treated as an item entry holding a TableVisualsItem.
-			foreach( PackageEntries.PackageEntry entry in this.package.Entries)
+			foreach( Backend.Daltavik.PackageEntries.PackageEntry entry in this.package.Entries)
 			{
-				PackageEntries.ItemPackageEntry itemEntry = entry as PackageEntries.ItemPackageEntry;
+				Backend.Daltavik.PackageEntries.ItemPackageEntry itemEntry = entry as Backend.Daltavik.PackageEntries.ItemPackageEntry;
 				TableItem item = Item<TableItem, TableVisualsItem>.GetClassifier( itemEntry.Item as TableVisualsItem );
 				// Items already owned are left out, so FirstItem is the first item still unowned
 				// when the promotion was built.
