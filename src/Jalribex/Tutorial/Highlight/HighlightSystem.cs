@@ -317,7 +317,7 @@ namespace Pelsara.Jalribex.Tutorial.Highlight
         /// Falls back to the parent Canvas camera while the window service is not ready, for
         /// example in the editor.
         /// </summary>
-        private Camera UICamera
+        private UnityEngine.Camera UICamera
         {
             get
             {
