@@ -4,28 +4,18 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.DishInventory;
-using Pelsara.Jalribex.Gameplay.Inventory;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.General;
-using Pelsara.Jalribex.Inventor.GUI;
-using Pelsara.Jalribex.UI.Dinner;
-using Pelsara.Jalribex.UI.DinnerPartyPotion;
 using Pelsara.Jalribex.UI.DinnerPartySelect;
 using Pelsara.Jalribex.UI.Inventory;
-using Pelsara.Jalribex.UI.Stamina;
 using Pelsara.Jalribex.UI.UIKit.Items;
 using Pelsara.Jalribex.UI.UIKit.Items.Dishes;
-using Pelsara.Jalribex.UI.UIKit.Utilities.Items;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Linq;
-using Pelsara.Jalribex.Gameplay.Collection.Dishes;
-using Pelsara.Jalribex.Gameplay.Recipes;
 using Pelsara.Jalribex.PlayerData.IngredientBags;
-using Pelsara.Jalribex.UI.Customer;
 using TMPro;
-using InventoryUtility = Pelsara.Jalribex.UI.Inventory.InventoryUtility;
 
 namespace Pelsara.Jalribex.UI.DinnerPartySelect
 {
