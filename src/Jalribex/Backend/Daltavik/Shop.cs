@@ -7,7 +7,6 @@ using Pelsara.Framework.TweakPanel;
 using Pelsara.Jalribex.Backend.IAP;
 using Pelsara.Jalribex.Backend.Daltavik.Items;
 using Pelsara.Jalribex.Backend.Daltavik.PackageEntries;
-using Pelsara.Jalribex.General;
 using SpilGames.Unity;
 using SpilGames.Unity.Base.Implementations;
 using SpilGames.Unity.Helpers.GameData;

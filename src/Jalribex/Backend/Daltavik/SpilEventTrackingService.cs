@@ -11,7 +11,6 @@ using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.Gameplay.Quests;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Seasoning;
-using Pelsara.Jalribex.General;
 
 using SpilGames.Unity.Base.Implementations;
 

@@ -200,7 +200,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 
         public void Track()
         {
-            Pelsara.Jalribex.General.Events.Tutorials.DispatchOnTutorialStepComplete(nameOfTutorial, stepNumber);
+            Pelsara.Jalribex.Events.Tutorials.DispatchOnTutorialStepComplete(nameOfTutorial, stepNumber);
             stepNumber++;
         }
     }

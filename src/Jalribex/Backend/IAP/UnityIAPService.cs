@@ -3,7 +3,6 @@ using Pelsara.Framework.Social.Facebook.SimpleJSON;
 using Pelsara.Framework.TweakPanel;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.PlayerData;
-using Pelsara.Jalribex.General;
 using System;
 using System.Collections.Generic;
 using System.Xml;
