@@ -1,4 +1,4 @@
-// Stand-in for Unity (UnityEngine.UI): Image and RawImage: sprite, fill amount, texture kept.
+// Stand-in for Unity (UnityEngine.UI): Image and RawImage: sprite, fill amount, texture and uv rectangle kept.
 namespace UnityEngine.UI
 {
 	public class Image : MaskableGraphic
@@ -25,7 +25,11 @@ namespace UnityEngine.UI
 	public class RawImage : MaskableGraphic
 	{
 		[SerializeField] private Texture m_Texture;
+		[SerializeField] private Rect m_UVRect = new Rect( 0f, 0f, 1f, 1f );
 
 		public Texture texture { get { return m_Texture; } set { if( m_Texture != value ) { m_Texture = value; SetMaterialDirty(); } } }
+
+		/// <summary>The part of the texture shown, in 0..1 texture coordinates.</summary>
+		public Rect uvRect { get { return m_UVRect; } set { if( m_UVRect != value ) { m_UVRect = value; SetVerticesDirty(); } } }
 	}
 }
