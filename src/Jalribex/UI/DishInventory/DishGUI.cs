@@ -6,7 +6,6 @@ using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.UI.Generic;
 using Pelsara.Jalribex.UI.Tablet;
 using Pelsara.Jalribex.UI.UIKit.Items.Recipes;
-using Pelsara.Jalribex.UI.UIKit.Items.Rewards;
 
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -8,7 +8,6 @@ using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.UI.Generic;
 using Pelsara.Jalribex.UI.Loading;
 using Pelsara.Jalribex.UI.UIKit.Items.Recipes;
-using Pelsara.Jalribex.UI.UIKit.Items.Rewards;
 
 using UnityEngine;
 

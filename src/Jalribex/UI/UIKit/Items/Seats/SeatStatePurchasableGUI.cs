@@ -2,7 +2,6 @@ using Pelsara.Localizations;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.UI.Shop;
-using Pelsara.Jalribex.UI.Items.Shop;
 using Pelsara.Jalribex.UI.Tablet;
 using UnityEngine;
 using UnityEngine.EventSystems;
