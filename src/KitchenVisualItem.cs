@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// A kitchen decoration in the scene, reported at its kitchen visual's location. Locked, it is
-/// not shown; unlocking shows it with its particle effect; a decoration replaced by its upgrade is
-/// hidden.
+/// not shown; unlocking shows it with its particle effect and tells the level managers it is shown;
+/// a decoration replaced by its upgrade is hidden.
 /// </summary>
 public class KitchenVisualItem : LocationReporter<KitchenVisualItem>
 {
@@ -50,6 +50,7 @@ public class KitchenVisualItem : LocationReporter<KitchenVisualItem>
 	{
 		locked = false;
 		visual.SetActive(true);
+		Pelsara.Jalribex.Events.KitchenVisuals.OnShown(kitchenVisual);
 		if (unlockParticles != null)
 		{
 			Instantiate(unlockParticles, transform).StartParticleEffect();

@@ -1,7 +1,6 @@
 using Pelsara.Framework.Routines;
 using System.Collections;
 using UnityEngine;
-using Pelsara.Jalribex.Events;
 
 public class KitchenVisualParticles : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using Pelsara.Jalribex.Camera;
-using Pelsara.Jalribex.Events;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals;
 using Pelsara.Jalribex.Gameplay.Products.Inventory;
