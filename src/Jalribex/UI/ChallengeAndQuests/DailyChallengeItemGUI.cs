@@ -7,7 +7,7 @@ using Pelsara.Jalribex.UI.Loading;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
-using Pelsara.Jalribex.Gameplay.Locations.LocationID;
+using static Pelsara.Jalribex.Gameplay.Locations.LocationID;
 using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Objectives;
 using Pelsara.Jalribex.PlayerData;

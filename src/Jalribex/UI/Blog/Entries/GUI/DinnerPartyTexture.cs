@@ -1,6 +1,6 @@
 using Pelsara.Framework.ResourceAssets.Loading;
 using Pelsara.Jalribex.General;
-using Pelsara.Jalribex.Gameplay.Locations.LocationID;
+using static Pelsara.Jalribex.Gameplay.Locations.LocationID;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
