@@ -57,6 +57,7 @@ namespace UnityEngine
 		public T GetComponentInParent<T>( bool includeInactive ) { return m_GameObject.GetComponentInParent<T>( includeInactive ); }
 		public Component GetComponentInParent( Type type ) { return m_GameObject.GetComponentInParent( type ); }
 		public T[] GetComponentsInParent<T>( bool includeInactive = false ) { return m_GameObject.GetComponentsInParent<T>( includeInactive ); }
+		public void GetComponentsInParent<T>( bool includeInactive, List<T> results ) { m_GameObject.GetComponentsInParent( includeInactive, results ); }
 
 		public void SendMessage( string methodName ) { m_GameObject.SendMessage( methodName ); }
 		public void SendMessage( string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver ) { m_GameObject.SendMessage( methodName, value, options ); }

@@ -156,6 +156,7 @@ namespace UnityEngine
 				if( includeInactive || t.m_GameObject.ActiveInTree ) t.m_GameObject.CollectTyped( list, false, true );
 			return list.ToArray();
 		}
+		public void GetComponentsInParent<T>( bool includeInactive, List<T> results ) { results.Clear(); results.AddRange( GetComponentsInParent<T>( includeInactive ) ); }
 
 		void CollectTyped<T>( List<T> results, bool children, bool includeInactive )
 		{

@@ -1,13 +1,27 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Pelsara.Framework.Enums
 {
 	/// <summary>
+	/// An enum asset read as a list of its items, whatever their type.
+	/// </summary>
+	public abstract class Enum : EnumBase
+	{
+		public abstract int Count { get; }
+
+		public EnumItem this[ int index ]
+		{
+			get { return GetItems().ElementAt( index ); }
+		}
+	}
+
+	/// <summary>
 	/// An enum asset whose items are T: it reads as the list of its items, in their order.
 	/// </summary>
-	public abstract class Enum<T> : EnumBase, IList<T> where T : EnumItem
+	public abstract class Enum<T> : Enum, IList<T> where T : EnumItem
 	{
 		[SerializeField]
 		private List<T> items = new List<T>();
@@ -20,7 +34,15 @@ namespace Pelsara.Framework.Enums
 			return (T)base.GetEnumItem( itemGuid );
 		}
 
-		public int Count
+		/// <summary>
+		/// The loaded enum asset whose items are T, or null when none is loaded.
+		/// </summary>
+		public static Enum<T> Values
+		{
+			get { return EnumRegistry.GetEnum<T>(); }
+		}
+
+		public override int Count
 		{
 			get { return items.Count; }
 		}
@@ -30,7 +52,7 @@ namespace Pelsara.Framework.Enums
 			get { return false; }
 		}
 
-		public T this[ int index ]
+		public new T this[ int index ]
 		{
 			get { return items[ index ]; }
 			set { items[ index ] = value; }

@@ -40,6 +40,26 @@ namespace Pelsara.Framework.Enums
 		/// Loaded before the scene, so assets that refer to enum items by their
 		/// "Enums/&lt;file&gt;/&lt;name&gt;" path find them.
 		/// </summary>
+		/// <summary>
+		/// The loaded enum asset whose items are T, or null when none is.
+		/// </summary>
+		public static Enum<T> GetEnum<T>() where T : EnumItem
+		{
+			if( enums == null )
+			{
+				Load();
+			}
+			foreach( var enumAsset in enums.Values )
+			{
+				var typedEnum = enumAsset as Enum<T>;
+				if( typedEnum != null )
+				{
+					return typedEnum;
+				}
+			}
+			return null;
+		}
+
 		[RuntimeInitializeOnLoadMethod( RuntimeInitializeLoadType.BeforeSceneLoad )]
 		private static void LoadOnStart()
 		{
