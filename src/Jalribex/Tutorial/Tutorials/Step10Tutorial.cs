@@ -9,7 +9,7 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
     using Pelsara.Jalribex.UI.Tutorial;
     using System;
     using System.Collections;
-    using Tutorial.Highlight;
+    using Pelsara.Jalribex.Tutorial.Highlight;
     using UnityEngine;
     using UnityEngine.Serialization;
     using UnityEngine.UI;

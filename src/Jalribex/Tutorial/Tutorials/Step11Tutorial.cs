@@ -21,7 +21,7 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using Tutorial.Highlight;
+    using Pelsara.Jalribex.Tutorial.Highlight;
     using UnityEngine;
     using UnityEngine.Serialization;
     using UnityEngine.UI;

@@ -6,7 +6,6 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface.Windows;
 using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Dialog;
-using Pelsara.Jalribex.Gameplay.DinnerParty.Configs;
 using Pelsara.Jalribex.Gameplay.Locations.Camera;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;

@@ -1,6 +1,5 @@
 using System.Collections;
 using Pelsara.Framework.Routines;
-using Pelsara.Jalribex.Analytics;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Locations.Buttons;
 using Pelsara.Jalribex.Gameplay.Locations.Camera;

@@ -1,0 +1,71 @@
+using Jalribex.Tests.Data;
+using Pelsara.Framework.UserInterface;
+using Pelsara.Jalribex.Audio;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Jalribex.Tests.Audio
+{
+	[Collection( "Engine" )]
+	public class AudioTests
+	{
+		public AudioTests()
+		{
+			EngineLoop.Reset();
+			new GameObject( "AudioController" ).AddComponent<AudioController>();
+			AudioController.Played.Clear();
+		}
+
+		private static AudioItemReference Reference( string clip )
+		{
+			var reference = new AudioItemReference();
+			Fields.Set( reference, "audioClip", Resources.Load<AudioClip>( "Audio/Clips/" + clip ) );
+			return reference;
+		}
+
+		[Fact]
+		public void AButtonClickPlaysTheItemOfItsClip()
+		{
+			var go = new GameObject( "Button" );
+			var button = go.AddComponent<Button>();
+			var player = go.AddComponent<PlayAudioOnButtonClick>();
+			Fields.Set( player, "audioItemReference", Reference( "menu_general_button_select" ) );
+			EngineLoop.Frame( 0.02f );
+
+			button.onClick.Invoke();
+			Assert.Equal( new[] { "menu_general_button_select" }, AudioController.Played );
+		}
+
+		[Fact]
+		public void OnlyTheChosenWindowEventPlaysAndAMissingClipPlaysVoid()
+		{
+			var player = new GameObject( "Window" ).AddComponent<PlayAudioOnWindowEvent>();
+			Fields.Set( player, "audioItemReference", Reference( "menu_pop-up_popping_up" ) );
+			Fields.Set( player, "playOnInterfaceName", nameof( IOnWindowShown ) );
+
+			player.OnWindowShow();
+			player.OnWindowShown();
+			Assert.Equal( new[] { "menu_pop-up_popping_up" }, AudioController.Played );
+
+			var missing = new AudioItemReference();
+			Assert.False( missing.IsValid );
+			var audioObject = missing.Play();
+			Assert.NotNull( audioObject );
+			Assert.Equal( "void", AudioController.Played[1] );
+		}
+
+		[Fact]
+		public void APlayedObjectStopsAfterItsClipUnlessItLoops()
+		{
+			var shot = AudioController.Play( "menu_general_button_close" );
+			var loop = AudioController.Play( "game_score_star_counter_loop" );
+			EngineLoop.RunFor( 2f, 0.1f );
+			Assert.True( shot == null );
+			Assert.True( loop.IsPlaying() );
+			loop.Stop();
+			Assert.False( loop.IsPlaying() );
+			Assert.Null( AudioController.Play( "no_such_item" ) );
+		}
+	}
+}
