@@ -30,7 +30,7 @@ namespace Pelsara.Jalribex.Chalk
             juicedText.SetPlayForever(true);
             juicedText.Play(false);
 
-            labelText.transform.DoScaleInTween(0);
+            UiKitConfiguration.DoScaleInTween(labelText.transform, 0);
             // Finishes once the fade-in is done; the scale-in runs alongside it.
             yield return labelText.DOFade(1, 0.3f).WaitForCompletionEnumerator();
         }
