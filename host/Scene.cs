@@ -1,30 +1,192 @@
+using System;
+using System.Collections.Generic;
+using Pelsara.Framework.UserInterface;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace Host
 {
 	/// <summary>
-	/// What the main scene file would hold, built in code: the camera, the UI canvas and the game's root.
+	/// What the main scene file holds, built in code: the camera, the event system, the game root with
+	/// GeneralServiceReporter and the services it registers (inactive children it wakes once they are registered),
+	/// the kitchen, and the UI root with UIServiceReporter, the TouchController, the WindowManager and the windows.
+	/// Scripts whose classes are out of the build are left out and listed in Missing.
 	/// </summary>
 	public class Scene
 	{
-		public GameObject Camera, Canvas, Game;
+		public GameObject Camera, EventSystem, Game, Kitchen, UI;
+		public List<string> Missing;
 
+		/// <summary>The services the scene's reporters and self-registering scripts publish, by the type asked for.</summary>
+		public static readonly string[] Services =
+		{
+			"Pelsara.Framework.UserData.IUserDataService",
+			"Pelsara.Framework.Time.ITimeScaleController",
+			"Pelsara.Jalribex.Timers.PersistentTimerService",
+			"Pelsara.Jalribex.Backend.Facebook.SaraFacebookService",
+			"Pelsara.Jalribex.PlayerData.FriendsService",
+			"Pelsara.Jalribex.Gameplay.DinnerParty.DinnerPartyService",
+			"Pelsara.Jalribex.GameState.GameStateService",
+			"Pelsara.Jalribex.General.Progress.ProgressionService",
+			"Pelsara.Jalribex.Notifications.SaraNotificationService",
+			"Pelsara.Jalribex.Gameplay.Quests.QuestService",
+			"Pelsara.Jalribex.Gameplay.Achievements.AchievementService",
+			"Pelsara.Jalribex.GameConfig.GameConfigService",
+			"Pelsara.Jalribex.PlayerData.FakePlayers.FakePlayerService",
+			"Pelsara.Jalribex.Backend.Daltavik.SpilEventTrackingService",
+			"Pelsara.Jalribex.Gameplay.DishInventory.DishInventoryService",
+			"Pelsara.Jalribex.StateMachine.Game.GameStateMachine",
+			"Pelsara.Jalribex.GameActivities.SaraGameActivitiesService",
+			"Pelsara.Jalribex.Backend.IAP.IInAppPurchaseService",
+			"Pelsara.Framework.Pooling.IPoolService",
+			"Pelsara.Jalribex.ObjectRenderer.IObjectRenderToTextureService",
+			"Pelsara.Jalribex.Gameplay.Locations.LocatorService",
+			"Pelsara.Jalribex.Gameplay.Minigames.MinigameService",
+			"Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService",
+			"Pelsara.Framework.UserInterface.IWindowService",
+			"Pelsara.Jalribex.UI.Touch.TouchController",
+			"Pelsara.Jalribex.UI.Floaters.FloaterService",
+		};
+
+		/// <summary>The services GeneralServiceReporter registers, each on its own child of the game root.</summary>
+		static readonly string[] GameServices =
+		{
+			"Pelsara.Framework.UserData.PlayerPrefsUserDataService",
+			"Pelsara.Jalribex.Backend.IAP.UnityIAPService",
+			"Pelsara.Framework.Time.TimeScaleController",
+			"Pelsara.Jalribex.Timers.PersistentTimerService",
+			"Pelsara.Jalribex.Backend.Facebook.SaraFacebookService",
+			"Pelsara.Jalribex.PlayerData.FriendsService",
+			"Pelsara.Jalribex.GameState.GameStateService",
+			"Pelsara.Jalribex.Gameplay.DinnerParty.DinnerPartyService",
+			"Pelsara.Jalribex.Notifications.SaraNotificationService",
+			"Pelsara.Jalribex.Gameplay.Quests.QuestService",
+			"Pelsara.Jalribex.Gameplay.Achievements.AchievementService",
+			"Pelsara.Jalribex.PlayerData.FakePlayers.FakePlayerService",
+			"Pelsara.Jalribex.Backend.Daltavik.SpilEventTrackingService",
+			"Pelsara.Jalribex.Gameplay.DishInventory.DishInventoryService",
+			"Pelsara.Jalribex.General.Progress.ProgressionService",
+		};
+
+		/// <summary>The game's windows under the UI root: class, window id, layer.</summary>
+		static readonly (string window, Func<WindowID> id, string layer)[] Windows =
+		{
+			( "Pelsara.Jalribex.UI.Windows.NavigationWindow", () => WindowID.Main.Navigation, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.Home.HomeTabletWindow", () => WindowID.Main.Home, "Default" ),
+			( "Pelsara.Jalribex.UI.ChallengeAndQuests.ChallengesTabletWindow", () => WindowID.Main.Challenges, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.DinnerPartyResult.DinnerPartyResultWindow", () => WindowID.Main.DinnerPartyResult, "Default" ),
+			( "Pelsara.Jalribex.UI.Achievements.AchievementsTabletWindow", () => WindowID.Main.Achievements, "Default" ),
+			( "Pelsara.Jalribex.UI.Quests.QuestsTabletWindow", () => WindowID.Main.Quests, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.FriendsList.FriendsListTabletWindow", () => WindowID.Main.FriendsList, "Default" ),
+			( "Pelsara.Jalribex.UI.Blog.BlogTabletWindow", () => WindowID.Main.Blog, "Default" ),
+			( "Pelsara.Jalribex.UI.Inventory.InventoryWindow", () => WindowID.Main.Inventory, "Default" ),
+			( "Pelsara.Jalribex.UI.RecipeResults.RecipeResultsWindow", () => WindowID.Main.RecipeResults, "Default" ),
+			( "Pelsara.Jalribex.UI.TableCustomization.TableCustomizationWindow", () => WindowID.Main.TableCustomization, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.Rewards.RewardTabletWindow", () => WindowID.Main.Reward, "Popup" ),
+			( "Pelsara.Jalribex.UI.Tablet.RecipesSelectionWindow", () => WindowID.Main.RecipeSelection, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.RecipeDetail.RecipeDetailsWindow", () => WindowID.Main.RecipeDetails, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.GuestInviteWindow", () => WindowID.Main.GuestInvite, "Default" ),
+			( "Pelsara.Jalribex.UI.DishInventory.DishInventoryWindow", () => WindowID.Main.DishInventory, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.CuisinesSelectionWindow", () => WindowID.Main.CuisineSelection, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeader, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderRecipeWindow", () => WindowID.TabletHeaderRecipeSelection, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
+		};
+
+		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
 		public static Scene Build()
 		{
-			var scene = new Scene();
-			scene.Camera = new GameObject( "Main Camera", typeof( Camera ) ) { tag = "MainCamera" };
+			var builder = new SceneBuilder();
+			var scene = new Scene { Missing = builder.Missing };
+
+			scene.Camera = builder.Object( "Main Camera", null, true, typeof( Camera ) );
+			scene.Camera.tag = "MainCamera";
 			scene.Camera.transform.position = new Vector3( 0f, 1f, -10f );
-			// An overlay canvas: it covers the screen, one world unit a pixel.
-			scene.Canvas = new GameObject( "Canvas", typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
-			scene.Game = new GameObject( "Game" );
+			scene.EventSystem = builder.Object( "EventSystem", null, true, typeof( EventSystem ) );
+
+			// The game root: the services stay inactive until GeneralServiceReporter has registered them.
+			scene.Game = builder.Object( "Game" );
+			foreach( string service in GameServices )
+				builder.Add( builder.Object( service.Substring( service.LastIndexOf( '.' ) + 1 ), scene.Game, false ), service );
+			builder.Add( builder.Object( "GameConfigService", scene.Game, false ), "Pelsara.Jalribex.GameConfig.GameConfigService",
+				( "generalSheet", new SceneBuilder.Asset( "Sheets/GeneralSheet" ) ),
+				( "passiveTimersSheet", new SceneBuilder.Asset( "Sheets/PassiveTimersSheet" ) ) );
+			SceneBuilder.Link( builder.Add( scene.Game, "Pelsara.Jalribex.General.GeneralServiceReporter" ), scene.Game );
+			builder.Add( builder.Object( "PoolService", scene.Game ), "Pelsara.Framework.Pooling.PoolService" );
+			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
+			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Game );
+			var template = builder.Object( "AnimatingObjectRenderer", renderer );
+			builder.Add( template, "Pelsara.Jalribex.ObjectRenderer.AnimatingObjectRenderer",
+				( "renderCamera", builder.Object( "RenderCamera", template, true, typeof( Camera ) ) ),
+				( "objectSpot", builder.Object( "ObjectSpot", template ).transform ) );
+			builder.Add( renderer, "Pelsara.Jalribex.ObjectRenderer.ObjectRenderToTextureService",
+				( "renderCamera", builder.Object( "RenderCamera", renderer, true, typeof( Camera ) ) ),
+				( "objectSpot", builder.Object( "ObjectSpot", renderer ).transform ),
+				( "animatingRendererTemplate", template ) );
+
+			// The kitchen: where the minigames are played, found through the locator.
+			scene.Kitchen = builder.Object( "Kitchen", scene.Game, false );
+			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Locations.LocatorService" );
+			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService" );
+			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
+			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Tutorial.TutorialSystem" );
+
+			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
+			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
+			var touch = builder.Add( builder.Object( "Touch", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Touch.TouchController" );
+			builder.Add( scene.UI, "Pelsara.Jalribex.UI.UIServiceReporter", ( "touchController", touch ) );
+			foreach( var (window, id, layer) in Windows )
+			{
+				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, false, typeof( RectTransform ) );
+				builder.Add( windowObject, window,
+					( "windowId", id() ),
+					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) );
+			}
+			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
+			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
+			builder.Add( scene.UI, "Pelsara.Framework.UserInterface.WindowManager",
+				( "uiCamera", scene.Camera ),
+				( "openOnStart", new[] { WindowID.Main.Navigation } ) );
+
+			builder.Activate();
 			return scene;
 		}
 
-		public int CountComponents()
+		/// <summary>
+		/// The start as the engine does it: builds and loads the scene, runs the [RuntimeInitializeOnLoadMethod]
+		/// methods, then runs frames (30 a second) until the services are ready or the frames run out.
+		/// </summary>
+		public static Scene Boot( int frames = 90 )
 		{
-			int count = 0;
-			foreach( var root in EngineLoop.SceneRoots() ) count += root.GetComponentsInChildren<Component>( true ).Length;
-			return count;
+			var scene = Build();
+			scene.Initializers = EngineLoop.RunRuntimeInitializeMethods( typeof( WindowManager ).Assembly );
+			EngineLoop.Frames( frames, FrameTime );
+			return scene;
+		}
+
+		public const float FrameTime = 1f / 30f;
+		public int Initializers;
+
+		/// <summary>The game state machine's current state (registered by GeneralServiceReporter), or null while it is out.</summary>
+		public static string GameState()
+		{
+			Type type = SceneBuilder.GameType( "Pelsara.Jalribex.StateMachine.Game.GameStateMachine" );
+			if( type == null ) return null;
+			object machine = typeof( Pelsara.Framework.Core.ServiceLocator.ServiceLocator ).GetMethod( "GetService" ).MakeGenericMethod( type )
+				.Invoke( Pelsara.Framework.Core.ServiceLocator.ServiceLocator.Instance, new object[] { true } );
+			object state = machine?.GetType().GetProperty( "CurrentState" )?.GetValue( machine );
+			return state == null ? "none" : state.GetType().Name;
+		}
+
+		/// <summary>Each service of Services: "ready", "registered" (not ready yet), "missing", or "out of the build".</summary>
+		public static string ServiceState( string service )
+		{
+			Type type = SceneBuilder.GameType( service );
+			var locator = Pelsara.Framework.Core.ServiceLocator.ServiceLocator.Instance;
+			if( type == null ) return "out of the build";
+			if( locator.IsServiceReady( type ) ) return "ready";
+			bool registered = (bool)typeof( Pelsara.Framework.Core.ServiceLocator.ServiceLocator ).GetMethod( "HasService" ).MakeGenericMethod( type ).Invoke( locator, null );
+			return registered ? "registered" : "missing";
 		}
 	}
 }

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+	/// <summary>
+	/// What a scene file holds and Unity reads at load: objects by path, the game's scripts by class name, their
+	/// serialized fields by name. A script whose class is not in the build is skipped and listed in Missing, so the
+	/// scene grows with the build. Objects are made under inactive roots; Activate wakes them in scene order, after
+	/// every field is set, as a scene load does.
+	/// </summary>
+	public class SceneBuilder
+	{
+		static readonly Assembly Game = typeof( Pelsara.Framework.Core.ServiceLocator.ServiceLocator ).Assembly;
+
+		/// <summary>A Resources path for an asset field: loaded as the field's type.</summary>
+		public class Asset
+		{
+			public readonly string Path;
+			public Asset( string path ) { Path = path; }
+		}
+
+		readonly List<GameObject> roots = new List<GameObject>();
+		readonly List<KeyValuePair<GameObject, bool>> activeSelf = new List<KeyValuePair<GameObject, bool>>();
+		public readonly List<string> Missing = new List<string>();
+
+		public static Type GameType( string fullName )
+		{
+			return Game.GetType( fullName ) ?? typeof( GameObject ).Assembly.GetType( fullName );
+		}
+
+		/// <summary>A new object under parent (a root when parent is null); active says how the scene keeps it.</summary>
+		public GameObject Object( string name, GameObject parent = null, bool active = true, params Type[] components )
+		{
+			var go = new GameObject( name );
+			if( parent == null )
+			{
+				go.SetActive( false );
+				roots.Add( go );
+			}
+			else
+			{
+				go.transform.SetParent( parent.transform, false );
+				go.SetActive( active );
+			}
+			activeSelf.Add( new KeyValuePair<GameObject, bool>( go, active ) );
+			foreach( var type in components ) go.AddComponent( type );
+			return go;
+		}
+
+		/// <summary>The script named by its full class name, with its fields; null (and listed in Missing) when the class is out of the build.</summary>
+		public Component Add( GameObject go, string className, params (string field, object value)[] fields )
+		{
+			Type type = GameType( className );
+			if( type == null )
+			{
+				Missing.Add( Path( go ) + ": " + className );
+				return null;
+			}
+			Component component = go.GetComponent( type ) ?? go.AddComponent( type );
+			foreach( var (field, value) in fields ) Set( component, field, value );
+			return component;
+		}
+
+		/// <summary>
+		/// Sets a serialized field by name, as the scene file does. An Asset value loads from Resources as the field's
+		/// type; a component or object given for a component field of another type gives that object's component of
+		/// the field's type; an array fills an array field of the field's element type.
+		/// </summary>
+		public static void Set( object target, string name, object value )
+		{
+			if( target == null ) return;
+			FieldInfo field = null;
+			for( Type type = target.GetType(); type != null && field == null; type = type.BaseType )
+				field = type.GetField( name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly );
+			if( field == null ) throw new ArgumentException( target.GetType().Name + " has no field " + name );
+			field.SetValue( target, Convert( value, field.FieldType ) );
+		}
+
+		static object Convert( object value, Type type )
+		{
+			if( value is Asset asset ) return Resources.Load( asset.Path, type );
+			if( type.IsArray && value is Array items && !type.IsInstanceOfType( value ) )
+			{
+				Array array = Array.CreateInstance( type.GetElementType(), items.Length );
+				for( int i = 0; i < items.Length; i++ ) array.SetValue( Convert( items.GetValue( i ), type.GetElementType() ), i );
+				return array;
+			}
+			if( value != null && !type.IsInstanceOfType( value ) && typeof( Component ).IsAssignableFrom( type ) )
+			{
+				GameObject go = value is Component c ? c.gameObject : value as GameObject;
+				return go != null ? go.GetComponent( type ) : null;
+			}
+			return value;
+		}
+
+		/// <summary>
+		/// Sets each still empty serialized field of a component whose type is a component found under root: the links a
+		/// service reporter's scene entry holds to the services beside it.
+		/// </summary>
+		public static void Link( Component component, GameObject root )
+		{
+			if( component == null ) return;
+			for( Type type = component.GetType(); type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( FieldInfo field in type.GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+				{
+					bool serialized = field.IsPublic || field.IsDefined( typeof( SerializeField ) );
+					if( !serialized || !typeof( Component ).IsAssignableFrom( field.FieldType ) || field.GetValue( component ) as Component != null ) continue;
+					Component found = root.GetComponentInChildren( field.FieldType, true );
+					if( found != null ) field.SetValue( component, found );
+				}
+		}
+
+		/// <summary>Loads the scene: the roots become active in order, each object as the scene keeps it.</summary>
+		public void Activate()
+		{
+			foreach( var root in roots ) root.SetActive( activeSelf.Find( e => e.Key == root ).Value );
+		}
+
+		public static string Path( GameObject go )
+		{
+			return go.transform.parent == null ? go.name : Path( go.transform.parent.gameObject ) + "/" + go.name;
+		}
+
+		/// <summary>The object at a scene path such as "UI/Navigation/Play" (inactive ones too), or null.</summary>
+		public static GameObject Find( string path )
+		{
+			string[] names = path.Split( '/' );
+			foreach( var root in EngineLoop.SceneRoots() )
+			{
+				if( root.name != names[0] ) continue;
+				Transform at = root.transform;
+				for( int i = 1; i < names.Length && at != null; i++ ) at = at.Find( names[i] );
+				if( at != null ) return at.gameObject;
+			}
+			return null;
+		}
+	}
+}
