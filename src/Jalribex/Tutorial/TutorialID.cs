@@ -223,6 +223,14 @@ namespace Pelsara.Jalribex.Tutorial
         }
 
         /// <summary>
+        /// Orders the steps by their number: below zero when this step comes before the other.
+        /// </summary>
+        public int CompareTo(TutorialID other)
+        {
+            return this.stepNumber.CompareTo(other.stepNumber);
+        }
+
+        /// <summary>
         /// Resolved lazily through the tutorial system singleton, so it must not be read before
         /// that singleton exists.
         /// </summary>

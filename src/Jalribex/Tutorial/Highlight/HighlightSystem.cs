@@ -13,6 +13,8 @@ using UnityEngine.UI;
 
 namespace Pelsara.Jalribex.Tutorial.Highlight
 {
+    using Camera = UnityEngine.Camera;
+
     /// <summary>
     /// Dims the screen around a target rect and shows a directional pointer; opening and closing go
     /// through the attached Window, and fading goes through the CanvasGroup.
@@ -317,7 +319,7 @@ namespace Pelsara.Jalribex.Tutorial.Highlight
         /// Falls back to the parent Canvas camera while the window service is not ready, for
         /// example in the editor.
         /// </summary>
-        private UnityEngine.Camera UICamera
+        private Camera UICamera
         {
             get
             {
