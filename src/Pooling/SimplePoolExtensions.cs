@@ -15,5 +15,20 @@ namespace Pelsara.Pooling
 			t.gameObject.SetActive(true);
 			return t;
 		}
+
+		public static GameObject Spawn(this GameObject prefab)
+		{
+			return SimplePool.Spawn(prefab);
+		}
+
+		public static void Despawn(this GameObject instance)
+		{
+			SimplePool.Despawn(instance);
+		}
+
+		public static void Despawn<T>(this T component) where T : Component
+		{
+			SimplePool.Despawn(component);
+		}
 	}
 }

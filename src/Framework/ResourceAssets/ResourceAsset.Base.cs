@@ -24,6 +24,11 @@ namespace Pelsara.Framework.ResourceAssets
 		/// <summary>
 		/// True when the guid has an entry in the registry.
 		/// </summary>
+		public string GUID
+		{
+			get { return guid; }
+		}
+
 		public bool IsValid
 		{
 			get
