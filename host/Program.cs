@@ -61,6 +61,8 @@ namespace Host
 			}
 			var state = Scene.GameState();
 			if( state != null ) Console.WriteLine( "Game state: " + state );
+			var tutorial = Scene.TutorialState();
+			if( tutorial != null ) Console.WriteLine( "Tutorial: " + tutorial );
 			new Device( Console.Out ).Execute( "show" );
 		}
 	}

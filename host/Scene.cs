@@ -178,6 +178,17 @@ namespace Host
 			return state == null ? "none" : state.GetType().Name;
 		}
 
+		/// <summary>The tutorial: whether it runs and the last step played, or null while TutorialSystem is out of the build.</summary>
+		public static string TutorialState()
+		{
+			Type type = SceneBuilder.GameType( "Pelsara.Jalribex.Tutorial.TutorialSystem" );
+			Component system = type != null ? UnityEngine.Object.FindObjectOfType( type ) as Component : null;
+			if( system == null ) return null;
+			object enabled = type.GetProperty( "IsTutorialEnabled" ).GetValue( system );
+			object last = type.GetMethod( "GetLastTutorialID" ).Invoke( system, null );
+			return string.Format( "{0}, last step {1}", (bool)enabled ? "running" : "off", last != null ? last.ToString() : "none" );
+		}
+
 		/// <summary>Each service of Services: "ready", "registered" (not ready yet), "missing", or "out of the build".</summary>
 		public static string ServiceState( string service )
 		{
