@@ -3,7 +3,6 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.Dialog;
 using Pelsara.Jalribex.Gameplay.Objectives;
 using Pelsara.Jalribex.Gameplay.Quests;
-using Pelsara.Jalribex.Gameplay.RewardGiver;
 using Pelsara.Jalribex.Tutorial.Highlight;
 using Pelsara.Jalribex.UI.Quests;
 using System.Collections;
