@@ -270,7 +270,7 @@ namespace Pelsara.Framework.UserInterface
 		/// The active back-press listeners handle the back button; without any, BackButtonPressed
 		/// runs.
 		/// </summary>
-		internal void BackPressed()
+		public void DispatchOnBackPressedEvent()
 		{
 			bool handled = false;
 			EnsureListeners();

@@ -79,7 +79,7 @@ namespace Pelsara.Framework.UserInterface
 		{
 			if ( allowBackButton && focussedWindow != null && Input.GetKeyDown( KeyCode.Escape ) )
 			{
-				focussedWindow.BackPressed();
+				focussedWindow.DispatchOnBackPressedEvent();
 			}
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Pelsara.Framework.Routines;
 
 namespace UnityEngine
@@ -33,6 +34,22 @@ namespace UnityEngine
 			foreach( Transform child in gameObject.transform )
 			{
 				child.gameObject.SetLayerRecursive( layer );
+			}
+		}
+
+		public static IEnumerable<Transform> GetChildren( this Transform transform )
+		{
+			foreach( Transform child in transform )
+			{
+				yield return child;
+			}
+		}
+
+		public static void SetAllChildrenActive( this Transform transform, bool active )
+		{
+			foreach( Transform child in transform )
+			{
+				child.gameObject.SetActive( active );
 			}
 		}
 

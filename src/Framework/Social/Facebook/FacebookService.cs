@@ -23,6 +23,9 @@ namespace Pelsara.Framework.Social.Facebook
 		[SerializeField]
 		private string[] readPermissions = { "public_profile", "user_friends" };
 
+		[SerializeField]
+		private string inviteMessage = "Come and cook with me!";
+
 		private FacebookUser cachedLocalUser;
 		private readonly List<FacebookUser> cachedFriends = new List<FacebookUser>();
 		private readonly List<FacebookUser> cachedLeaderboard = new List<FacebookUser>();
@@ -250,6 +253,14 @@ namespace Pelsara.Framework.Social.Facebook
 					OnScoreSubmitSuccessEvent();
 				}
 			}, formData );
+		}
+
+		/// <summary>
+		/// Opens the request dialog for the player to pick friends to invite to the game.
+		/// </summary>
+		public void Invite()
+		{
+			FB.AppRequest( inviteMessage );
 		}
 
 		/// <summary>
