@@ -1,4 +1,5 @@
 using Jalribex.Tests.Data;
+using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Audio;
 using UnityEngine;
@@ -40,18 +41,27 @@ namespace Jalribex.Tests.Audio
 		[Fact]
 		public void OnlyTheChosenWindowEventPlaysAndAMissingClipPlaysVoid()
 		{
-			var player = new GameObject( "Window" ).AddComponent<PlayAudioOnWindowEvent>();
+			var root = new GameObject( "UI" );
+			var windowObject = new GameObject( "Popup" );
+			windowObject.transform.SetParent( root.transform, false );
+			var window = windowObject.AddComponent<Window>();
+			var id = ScriptableObject.CreateInstance<WindowID>();
+			id.name = "Popup";
+			Fields.Set( window, "windowId", id );
+			Fields.Set( window, "layer", ScriptableObject.CreateInstance<WindowLayer>() );
+			var player = windowObject.AddComponent<PlayAudioOnWindowEvent>();
 			Fields.Set( player, "audioItemReference", Reference( "menu_pop-up_popping_up" ) );
 			Fields.Set( player, "playOnInterfaceName", nameof( IOnWindowShown ) );
+			root.AddComponent<WindowManager>();
+			EngineLoop.Frame( 0.02f );
+			Assert.Empty( AudioController.Played );
 
-			player.OnWindowShow();
-			player.OnWindowShown();
+			ServiceLocator.Instance.GetService<IWindowService>().Open( id );
 			Assert.Equal( new[] { "menu_pop-up_popping_up" }, AudioController.Played );
 
 			var missing = new AudioItemReference();
 			Assert.False( missing.IsValid );
-			var audioObject = missing.Play();
-			Assert.NotNull( audioObject );
+			Assert.NotNull( missing.Play() );
 			Assert.Equal( "void", AudioController.Played[1] );
 		}
 
