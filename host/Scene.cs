@@ -138,9 +138,9 @@ namespace Host
 			foreach( var (window, id, layer) in Windows )
 			{
 				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, false, typeof( RectTransform ) );
-				builder.Add( windowObject, window,
+				builder.Fill( builder.Add( windowObject, window,
 					( "windowId", id() ),
-					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) );
+					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 2 );
 			}
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );

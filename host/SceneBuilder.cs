@@ -113,6 +113,30 @@ namespace Host
 				}
 		}
 
+		/// <summary>
+		/// The content a window's prefab holds, as blank placeholders: each still empty serialized field that names a
+		/// GameObject or a concrete component (Text, Button, Image, CanvasGroup, a game script...; not another window) gets a child object
+		/// named after the field holding it; a game script made this way gets its own content too, depth levels down.
+		/// </summary>
+		public void Fill( Component component, int depth )
+		{
+			if( component == null ) return;
+			for( Type type = component.GetType(); type != null && type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( FieldInfo field in type.GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+				{
+					Type fieldType = field.FieldType;
+					bool serialized = field.IsPublic || field.IsDefined( typeof( SerializeField ) );
+					bool placeable = fieldType == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( fieldType ) && !fieldType.IsAbstract
+						&& !typeof( Pelsara.Framework.UserInterface.Window ).IsAssignableFrom( fieldType );
+					if( !serialized || !placeable || field.GetValue( component ) as UnityEngine.Object != null ) continue;
+					GameObject child = Object( field.Name, component.gameObject, true, typeof( RectTransform ) );
+					if( fieldType == typeof( GameObject ) ) { field.SetValue( component, child ); continue; }
+					Component made = child.GetComponent( fieldType ) ?? child.AddComponent( fieldType );
+					field.SetValue( component, made );
+					if( depth > 0 && fieldType.Assembly == Game ) Fill( made, depth - 1 );
+				}
+		}
+
 		/// <summary>Loads the scene: the roots become active in order, each object as the scene keeps it.</summary>
 		public void Activate()
 		{
