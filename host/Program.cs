@@ -52,7 +52,7 @@ namespace Host
 		static void Report( Scene scene )
 		{
 			Console.WriteLine( "Services:" );
-			foreach( string service in Scene.Services )
+			foreach( string service in Scene.ServiceTypes )
 				Console.WriteLine( "  {0}: {1}", service.Substring( service.LastIndexOf( '.' ) + 1 ), Scene.ServiceState( service ) );
 			if( scene.Missing.Count > 0 )
 			{

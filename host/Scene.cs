@@ -8,17 +8,17 @@ namespace Host
 {
 	/// <summary>
 	/// What the main scene file holds, built in code: the camera, the event system, the game root with
-	/// GeneralServiceReporter and the services it registers (inactive children it wakes once they are registered),
-	/// the kitchen, and the UI root with UIServiceReporter, the TouchController, the WindowManager and the windows.
+	/// GeneralServiceReporter and the services it registers, the kitchen and the tutorial (inactive children it wakes
+	/// once the services are registered), the self-registering services, and the UI root with UIServiceReporter, the TouchController, the WindowManager and the windows.
 	/// Scripts whose classes are out of the build are left out and listed in Missing.
 	/// </summary>
 	public class Scene
 	{
-		public GameObject Camera, EventSystem, Game, Kitchen, UI;
+		public GameObject Camera, EventSystem, Game, Services, Kitchen, UI;
 		public List<string> Missing;
 
 		/// <summary>The services the scene's reporters and self-registering scripts publish, by the type asked for.</summary>
-		public static readonly string[] Services =
+		public static readonly string[] ServiceTypes =
 		{
 			"Pelsara.Framework.UserData.IUserDataService",
 			"Pelsara.Framework.Time.ITimeScaleController",
@@ -112,9 +112,12 @@ namespace Host
 				( "generalSheet", new SceneBuilder.Asset( "Sheets/GeneralSheet" ) ),
 				( "passiveTimersSheet", new SceneBuilder.Asset( "Sheets/PassiveTimersSheet" ) ) );
 			SceneBuilder.Link( builder.Add( scene.Game, "Pelsara.Jalribex.General.GeneralServiceReporter" ), scene.Game );
-			builder.Add( builder.Object( "PoolService", scene.Game ), "Pelsara.Framework.Pooling.PoolService" );
+
+			// The services that register themselves, beside the game root.
+			scene.Services = builder.Object( "Services" );
+			builder.Add( builder.Object( "PoolService", scene.Services ), "Pelsara.Framework.Pooling.PoolService" );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
-			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Game );
+			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
 			builder.Add( template, "Pelsara.Jalribex.ObjectRenderer.AnimatingObjectRenderer",
 				( "renderCamera", builder.Object( "RenderCamera", template, true, typeof( Camera ) ) ),
@@ -129,7 +132,12 @@ namespace Host
 			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Locations.LocatorService" );
 			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService" );
 			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
-			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Tutorial.TutorialSystem" );
+
+			// The tutorial: the system and its steps, each step registering itself when it wakes.
+			var tutorial = builder.Object( "Tutorial", scene.Game, false );
+			builder.Add( tutorial, "Pelsara.Jalribex.Tutorial.TutorialSystem" );
+			for( int step = 1; step <= 14; step++ )
+				builder.Fill( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ), 1 );
 
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
 			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
@@ -189,7 +197,7 @@ namespace Host
 			return string.Format( "{0}, last step {1}", (bool)enabled ? "running" : "off", last != null ? last.ToString() : "none" );
 		}
 
-		/// <summary>Each service of Services: "ready", "registered" (not ready yet), "missing", or "out of the build".</summary>
+		/// <summary>Each service of ServiceTypes: "ready", "registered" (not ready yet), "missing", or "out of the build".</summary>
 		public static string ServiceState( string service )
 		{
 			Type type = SceneBuilder.GameType( service );
