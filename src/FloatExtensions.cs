@@ -24,4 +24,9 @@ public static class FloatExtensions
 	{
 		return System.TimeSpan.FromMilliseconds (value * 1000f);
 	}
+
+	public static System.TimeSpan ToTimeSpan (this int value)
+	{
+		return ((float)value).ToTimeSpan ();
+	}
 }

@@ -1,7 +1,6 @@
 using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals;
-using Pelsara.Jalribex.Gameplay.Products.Inventory;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.PlayerData;
 using UnityEngine;

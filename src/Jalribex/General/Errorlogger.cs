@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using Debug = UnityEngine.Debug;
 using Mindscape.Raygun4Unity;
 using Mindscape.Raygun4Unity.Messages;
 using Pelsara.Framework.Core.ServiceLocator;

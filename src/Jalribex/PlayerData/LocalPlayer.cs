@@ -30,7 +30,6 @@ using Pelsara.Jalribex.Rewards;
 using Pelsara.Jalribex.Sheets;
 using Pelsara.Jalribex.Timers;
 using Pelsara.Jalribex.Tools;
-using Pelsara.Jalribex.UI.Notifications;
 using Pelsara.Jalribex.UI.Phone.Notification;
 using UnityEngine;
 

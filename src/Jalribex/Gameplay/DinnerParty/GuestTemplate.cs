@@ -14,7 +14,6 @@ namespace Pelsara.Jalribex.Gameplay.DinnerParty
   #region Using Directives
 
 
-  using Pelsara.Jalribex.Gameplay.Avatars;
   using Pelsara.Jalribex.Sheets;
 
   #endregion

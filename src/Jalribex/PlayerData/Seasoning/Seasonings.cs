@@ -8,7 +8,6 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.Backend.Facebook;
 using System.Linq;
 using Pelsara.Jalribex.UI.Phone.Notification;
-using Pelsara.Jalribex.UI.Notifications;
 using Pelsara.Jalribex.UI.Tablet;
 using Pelsara.Jalribex.Timers;
 using Pelsara.Jalribex.PlayerData;

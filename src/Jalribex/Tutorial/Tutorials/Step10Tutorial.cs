@@ -6,7 +6,6 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
     using Pelsara.Framework.UserInterface;
     using Pelsara.Jalribex.Gameplay.DinnerParty;
     using Pelsara.Jalribex.PlayerData;
-    using Pelsara.Jalribex.UI.Tutorial;
     using System;
     using System.Collections;
     using Pelsara.Jalribex.Tutorial.Highlight;

@@ -18,7 +18,6 @@ using Pelsara.Jalribex.TableVisuals.Themes;
 using Pelsara.Jalribex.UI.Phone;
 using Pelsara.Jalribex.UI.Loading;
 using Pelsara.Jalribex.UI.Tablet;
-using Pelsara.Jalribex.UI.Tutorial;
 using Pelsara.Jalribex.UI.Windows;
 using Pelsara.Jalribex.Gameplay.Locations;
 using SpilGames.Unity;

@@ -53,7 +53,7 @@ namespace Pelsara.Jalribex.UI.Generic
         #region Public Methods
 
         public IWindow ShowPopup(string title, string description, string confirmText, string inprogressText,
-                                 Action confirmCallback, Action closeCallback = null, bool cantClosePopUp = false, PopUpSize size = PopUpSize.medium)
+                                 Action confirmCallback = null, Action closeCallback = null, bool cantClosePopUp = false, PopUpSize size = PopUpSize.medium)
         {
             // With no confirm callback, confirming just closes the popup.
             this.confirmCallback = confirmCallback ?? Close;

@@ -1,4 +1,5 @@
 using Pelsara.Pooling;
+using Pelsara.Jalribex.UI.DishInventory;
 using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.UI.Generic;
 using Pelsara.Jalribex.UI.UIKit.Items.Recipes;

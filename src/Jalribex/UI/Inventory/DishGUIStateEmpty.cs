@@ -1,5 +1,6 @@
 namespace Pelsara.Jalribex.UI.Inventory
 {
+    using Pelsara.Jalribex.UI.DishInventory;
     using UnityEngine.EventSystems;
     using Pelsara.Framework.Core.ServiceLocator;
 

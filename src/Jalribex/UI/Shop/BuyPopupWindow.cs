@@ -74,7 +74,7 @@ namespace Pelsara.Jalribex.UI.Shop
             public string reasonDetails;
 
             public PurchaseInfo(Package package, int amount, string title, string description,
-                                TrackLocation location, System.Action successfullCallback, System.Action onClickCallback, System.Action closeCallback, string specialReason = null, string reasonDetails = null)
+                                TrackLocation location, System.Action successfullCallback, System.Action onClickCallback = null, System.Action closeCallback = null, string specialReason = null, string reasonDetails = null)
             {
                 this.package = package;
                 this.title = title;

@@ -329,7 +329,7 @@ namespace Pelsara.Jalribex.UI.Tablet
 
             dinnerParty.AddRecipe(selectedRecipe);
 
-            aon.Reference.Open(this, true);
+            windowService.Reference.Open(this, true);
         }
 
         private void OnRecipeSelectedCallbackReload(StoredDish storedDish)
@@ -373,7 +373,7 @@ namespace Pelsara.Jalribex.UI.Tablet
 
             cameraService.Reference.MoveToCameraID(LocationID.CameraIDs.SectionOverviewIDs.Sorting);
 
-            aon.Reference.Close(this);
+            windowService.Reference.Close(this);
 
             // When StartSession reports true, the flow continues at the ingredient sorting
             // minigame. Otherwise it goes straight to the result window.
@@ -383,7 +383,7 @@ namespace Pelsara.Jalribex.UI.Tablet
             }
             else
             {
-                aon.Reference.Open(WindowID.Main.DinnerPartyResult, false);
+                windowService.Reference.Open(WindowID.Main.DinnerPartyResult, false);
             }
 
             // The session is dropped after starting, so reopening the window begins a new party.

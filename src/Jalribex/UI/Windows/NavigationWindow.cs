@@ -601,7 +601,7 @@ namespace Pelsara.Jalribex.UI.Windows
 			this.inputController.SetInputRestriction(clickHandlers);
 		}
 
-		public void RestrictInputToButton(params EnvironmentButtonID[] buttonsButtonIds)
+		public void RestrictInputToButton(EnvironmentButtonID[] buttonsButtonIds)
 		{
 			IPointerClickHandler[] buttons = new IPointerClickHandler[buttonsButtonIds.Length];
 

@@ -60,8 +60,8 @@ namespace Pelsara.Jalribex.UI.Windows
 
         public void ShowSaraDialog(TextBalloonInTablet.SaraExpression saraExpression, string text, Vector2 screenPosition, bool tipLeft, Action onTouchCallback)
         {
-            // The cast throws if the TabletSara slot does not hold a TextBalloonInTablet.
-            TextBalloonInTablet textBalloon = (TextBalloonInTablet)textBalloons[(int)TextBalloonType.TabletSara];
+            // The cast throws if the SpeechInTablet slot does not hold a TextBalloonInTablet.
+            TextBalloonInTablet textBalloon = (TextBalloonInTablet)textBalloons[(int)TextBalloonType.SpeechInTablet];
             textBalloon.gameObject.SetActive(true);
             textBalloon.ShowText(text, screenPosition, tipLeft, saraExpression);
             windowService.Reference.Open(ID, false);

@@ -340,7 +340,7 @@ namespace Pelsara.Jalribex.Gameplay.Products.Recipes
 					return null;
 				}				
 								
-				PassiveTimerID id = minigameProduct.GetPassiveTimerID();
+				string id = minigameProduct.GetPassiveTimerID();
 				return gameConfigService.Reference.GetPassiveTimerRecord(id);
 			}
 		}

@@ -46,7 +46,7 @@ namespace Pelsara.Jalribex.Gameplay.Products.Recipes
 		protected override void OnEnable()
 		{
 			base.OnEnable();
-			TweakPanel.TweakPanel.RegisterTweakableObject( this );
+			TweakPanel.RegisterTweakableObject( this );
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace Pelsara.Jalribex.UI.Tablet.DinnerPartyResult
         private void OnClickNext()
         {
             AudioController.Play("menu_general_button_next");
-            this.aon.Reference.Close(ID, false);
+            this.windowService.Reference.Close(ID, false);
             this.afterDinnerPartyDialog.ShowDialog(delegate ()
             {
                 WindowID.Main.Navigation.GetWindow().Open();

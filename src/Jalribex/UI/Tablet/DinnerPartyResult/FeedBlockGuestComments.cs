@@ -99,7 +99,7 @@ namespace Pelsara.Jalribex.UI.Tablet.DinnerPartyResult
                 yield return waitTime;
                 // The sound plays after the wait, so it follows each comment instead of starting
                 // with it.
-                if (opinion.Happiness == Happiness.Bad)
+                if (opinion.Happiness == Guest.Happiness.Sad)
                 {
                     neutralAudio.Play();
                 }

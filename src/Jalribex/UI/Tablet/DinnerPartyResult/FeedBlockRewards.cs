@@ -2,13 +2,13 @@
 
 using System.Collections;
 using System.Collections.Generic;
+using DG.Tweening;
 
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.Routines;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Localizations;
 using Pelsara.Jalribex.Camera;
-using Pelsara.Jalribex.Extensions;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.PlayerData;

@@ -5,7 +5,6 @@ namespace Pelsara.Jalribex.UI.Tablet.RecipeDetail
     using Loading;
     using PlayerData;
     using PlayerData.IngredientBags;
-    using PlayerData.Recipes;
     using UIKit.Items.IngredientBags;
     using Framework.Core.ServiceLocator;
     using Framework.ResourceAssets.Loading;

@@ -48,5 +48,10 @@ namespace Pelsara.Jalribex.UI.UIKit.Buttons
                 gameObject.SetActive(false);
             }
         }
+
+        public void SetInteractible(bool interactible)
+        {
+            Button.interactable = interactible;
+        }
     }
 }

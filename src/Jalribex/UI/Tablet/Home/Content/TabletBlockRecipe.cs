@@ -27,7 +27,7 @@ namespace Pelsara.Jalribex.UI.Tablet.Home.Content
 		public override void OnPointerClick( PointerEventData eventData )
 		{
 			base.OnPointerClick(eventData);
-			global::Tablet.ShowRecipe();
+			global::Pelsara.Jalribex.UI.Tablet.Tablet.ShowRecipe();
 		}
 		#endregion
 		

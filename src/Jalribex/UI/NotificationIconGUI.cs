@@ -1,6 +1,7 @@
+using Pelsara.Jalribex.UI.UIKit;
 using UnityEngine;
 
-namespace Pelsara.Jalribex.UI.UIKit
+namespace Pelsara.Jalribex.UI
 {
     /// <summary>
     /// The badge that tells something waits to be seen; it pops in when it turns visible.
