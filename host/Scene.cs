@@ -93,6 +93,25 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
 		};
 
+		static readonly string[] Minigames =
+		{
+			"Pelsara.Jalribex.Gameplay.Minigames.Baking.Baking",
+			"Pelsara.Jalribex.Gameplay.Minigames.Blending.Blending",
+			"Pelsara.Jalribex.Gameplay.Minigames.Boiling.Boiling",
+			"Pelsara.Jalribex.Gameplay.Minigames.Kneading.Kneading",
+			"Pelsara.Jalribex.Gameplay.Minigames.Mixing.Mixing",
+			"Pelsara.Jalribex.Gameplay.Minigames.PastaMaking.PastaMaking",
+			"Pelsara.Jalribex.Gameplay.Minigames.Peeling.Peeling",
+			"Pelsara.Jalribex.Gameplay.Minigames.Processing.Processing",
+			"Pelsara.Jalribex.Gameplay.Minigames.Refrigerating.Refrigerating",
+			"Pelsara.Jalribex.Gameplay.Minigames.Resting.Resting",
+			"Pelsara.Jalribex.Gameplay.Minigames.Rolling.Rolling",
+			"Pelsara.Jalribex.Gameplay.Minigames.Slicing.Slicing",
+			"Pelsara.Jalribex.Gameplay.Minigames.Straining.Straining",
+			"Pelsara.Jalribex.Gameplay.Minigames.Whisking.Whisking",
+			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
+		};
+
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
 		public static Scene Build()
 		{
@@ -131,7 +150,7 @@ namespace Host
 			scene.Kitchen = builder.Object( "Kitchen", scene.Game, false );
 			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Locations.LocatorService" );
 			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService" );
-			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
+			var minigameService = builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
 
 			// The tutorial: the system and its steps, each step registering itself when it wakes.
 			var tutorial = builder.Object( "Tutorial", scene.Game, false );
@@ -150,6 +169,17 @@ namespace Host
 					( "windowId", id() ),
 					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 2 );
 			}
+			// The minigames: a window each, opened by the MinigameService that lists them.
+			var minigames = new List<Component>();
+			foreach( string minigame in Minigames )
+			{
+				GameObject minigameObject = builder.Object( minigame.Substring( minigame.LastIndexOf( '.' ) + 1 ), scene.UI, false, typeof( RectTransform ) );
+				Component controller = builder.Add( minigameObject, minigame, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) );
+				builder.Fill( controller, 2 );
+				if( controller != null ) minigames.Add( controller );
+			}
+			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
+
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
 			builder.Add( scene.UI, "Pelsara.Framework.UserInterface.WindowManager",
