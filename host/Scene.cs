@@ -93,6 +93,19 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
 		};
 
+		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>
+		static readonly string[] Equipment =
+		{
+			"Pelsara.Jalribex.Gameplay.Kitchen.Oven.Oven",
+			"Pelsara.Jalribex.Gameplay.Kitchen.Fridge.Fridge",
+			"Pelsara.Jalribex.Gameplay.Kitchen.Stove.Stove",
+			"Pelsara.Jalribex.Gameplay.Minigames.Blending.Blender",
+			"Pelsara.Jalribex.Gameplay.Minigames.PastaMaking.PastaMachine",
+			"Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl",
+			"Pelsara.Jalribex.Gameplay.Minigames.Mixing.Mixer",
+			"Pelsara.Jalribex.Gameplay.Minigames.Processing.Processor",
+		};
+
 		static readonly string[] Minigames =
 		{
 			"Pelsara.Jalribex.Gameplay.Minigames.Baking.Baking",
@@ -151,6 +164,8 @@ namespace Host
 			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Locations.LocatorService" );
 			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService" );
 			var minigameService = builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
+			foreach( string equipment in Equipment )
+				builder.Fill( builder.Add( builder.Object( equipment.Substring( equipment.LastIndexOf( '.' ) + 1 ), scene.Kitchen ), equipment ), 1 );
 
 			// The tutorial: the system and its steps, each step registering itself when it wakes.
 			var tutorial = builder.Object( "Tutorial", scene.Game, false );
