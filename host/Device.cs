@@ -85,7 +85,7 @@ namespace Host
 		void Tap( GameObject target )
 		{
 			GameObject clicked = PointerInput.Click( target, Position( target ) );
-			output.WriteLine( clicked != null ? "tapped " + SceneBuilder.Path( clicked ) : "tapped " + SceneBuilder.Path( target ) + " (no click handler)" );
+			output.WriteLine( "tapped " + SceneBuilder.Path( target ) + ( clicked != null ? ", clicked " + SceneBuilder.Path( clicked ) : "" ) );
 			EngineLoop.Frame( Scene.FrameTime );
 		}
 
