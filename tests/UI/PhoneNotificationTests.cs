@@ -49,7 +49,7 @@ namespace Jalribex.Tests.UI
 			return template.transform.parent.GetComponentsInChildren<PhoneNotificationGUI>( false );
 		}
 
-		[Fact( Skip = "Needs the localization data (Resources/LocalizationData) the Localizations area ships" )]
+		[Fact]
 		public void NotificationsAreListedNewestFirstAndPressingOneRunsItAndTakesItAway()
 		{
 			int opened = 0;
@@ -73,7 +73,7 @@ namespace Jalribex.Tests.UI
 			Assert.Single( Listed() );
 		}
 
-		[Fact( Skip = "Needs the localization data (Resources/LocalizationData) the Localizations area ships" )]
+		[Fact]
 		public void AFloatingNotificationShowsOnlyWhenAskedForAndGoesAfterAWhile()
 		{
 			PhoneActionCenter.AddNotification( new PhoneNotification( "NotificationAchievement", null ) );

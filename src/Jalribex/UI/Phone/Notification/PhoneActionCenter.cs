@@ -104,6 +104,8 @@ namespace Pelsara.Jalribex.UI.Phone.Notification
         {
             foreach (PhoneNotificationGUI entry in entries)
             {
+                // Destroy takes effect at the end of the frame: hide the old entry now.
+                entry.gameObject.SetActive(false);
                 Destroy(entry.gameObject);
             }
             entries.Clear();
