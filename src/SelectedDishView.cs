@@ -30,11 +30,20 @@ public class SelectedDishView : MonoBehaviour
 
     private Pelsara.Framework.Core.ServiceLocator.ServiceReference<Pelsara.Jalribex.Gameplay.DishInventory.DishInventoryService> dishInventoryService = new Pelsara.Framework.Core.ServiceLocator.ServiceReference<Pelsara.Jalribex.Gameplay.DishInventory.DishInventoryService>();
     private Pelsara.Jalribex.Gameplay.DishInventory.StoredDish dish;
-    private Pelsara.Jalribex.UI.Inventory.InventoryWindow dishInventoryWindow;
+    private Pelsara.Jalribex.UI.Tablet.TabletContentWindow dishInventoryWindow;
 
     public void Initialize()
     {
         dishInventoryWindow = Pelsara.Framework.UserInterface.WindowID.Main.Inventory.GetWindow() as Pelsara.Jalribex.UI.Inventory.InventoryWindow;
+        sellDishButton.onClick.AddListener(OnClickSell);
+    }
+
+    /// <summary>
+    /// The window that holds this view is reloaded after a sale.
+    /// </summary>
+    public void Initialize(Pelsara.Jalribex.UI.Tablet.TabletContentWindow window)
+    {
+        dishInventoryWindow = window;
         sellDishButton.onClick.AddListener(OnClickSell);
     }
 

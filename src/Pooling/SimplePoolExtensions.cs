@@ -21,6 +21,11 @@ namespace Pelsara.Pooling
 			return SimplePool.Spawn(prefab);
 		}
 
+		public static T Spawn<T>(this T prefab, Transform parent) where T : Component
+		{
+			return SimplePool.Spawn(prefab, parent);
+		}
+
 		public static void Despawn(this GameObject instance)
 		{
 			SimplePool.Despawn(instance);

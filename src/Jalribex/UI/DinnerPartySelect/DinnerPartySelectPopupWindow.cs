@@ -7,7 +7,7 @@ using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.UI.DinnerPartySelect;
-using Pelsara.Jalribex.UI.Inventory;
+using Pelsara.Jalribex.UI.DishInventory;
 using Pelsara.Jalribex.UI.UIKit.Items;
 using Pelsara.Jalribex.UI.UIKit.Items.Dishes;
 using UnityEngine;

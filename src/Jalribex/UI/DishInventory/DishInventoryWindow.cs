@@ -122,7 +122,7 @@ namespace Pelsara.Jalribex.UI.DishInventory
       // nothing.
       for (int i = 0, n = dishCount - storedDishes.Count; i < n; i++)
       {
-        this.dishesGuis.AddItem(new StoredDish(null));
+        this.dishesGuis.AddItem(new StoredDish());
       }
 
       var nextUnlockItem = LocalPlayer.Instance.Locks.GetNextInventoryDishSlotPackage();

@@ -89,7 +89,7 @@ namespace Pelsara.Jalribex.UI.Inventory
             var numberEmptySlots = numberSlot - dishesInMyInventory.Count;
             for (var i= 0; i<numberEmptySlots; ++i)
             {
-                dishesGuis.AddItem(new StoredDish(null));
+                dishesGuis.AddItem(new StoredDish());
             }
 
             var package = LocalPlayer.Instance.Locks.GetNextInventoryDishSlotPackage();

@@ -64,7 +64,7 @@ namespace Pelsara.Jalribex.UI.Navigation
             {
                 if (hasCallToActionIcons)
                 {
-                    callToActionIcon.DOAppear(0.5f, Ease.OutBack);
+                    callToActionIcon.transform.DOAppear(0.5f, Ease.OutBack);
                     EnvironmentButtonID.Button.SetHighlighting(true);
                 }
             }

@@ -67,7 +67,7 @@ namespace Pelsara.Jalribex.UI.Shop
             AnimatedTexture.Load();
 
             missingSoftCurrency = softCurrencyPrice.CurrencyAmount * amount - spilService.Reference.Inventory.SoftCurrency.Value;
-            price = Inventory.GetHardCurrencyNeededToConvertTo(missingSoftCurrency);
+            price = Backend.Daltavik.Inventory.GetHardCurrencyNeededToConvertTo(missingSoftCurrency);
             ShowPopupWindow();
         }
 

@@ -53,7 +53,7 @@ namespace Pelsara.Jalribex.UI.TableCustomization
                 timerText.text = string.Empty;
                 return;
             }
-            TimeSpan left = item.Timer.RemainingTime;
+            TimeSpan left = TimeSpan.FromSeconds(item.Timer.RemainingTimeAsSeconds);
             timerText.text = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)left.TotalHours, left.Minutes, left.Seconds);
         }
     }

@@ -142,7 +142,7 @@ namespace Pelsara.Jalribex.UI.Tablet.DinnerPartyResult
                     var item = unlockedItems[i];
                     // Only Level unlocks trigger the popup; other unlock types are passed along
                     // but do not set the flag.
-                    if (item.UnlockType == UnlockType.Level)
+                    if (item.UnlockType == UnlockItem.Type.LevelUp)
                     {
                         hasLeveledUp = true;
                     }

@@ -204,7 +204,7 @@ namespace Pelsara.Jalribex.UI.Tablet.DinnerPartyResult
 			foreach (var item in unlockedItems)
 			{
 				// Don't show the last unlock item, as that is what prompted the level up popup
-				if (item.UnlockType != UnlockItem.Type.LastOne)
+				if (item.UnlockType != UnlockItem.Type.LevelUp)
 					unlockGuisSubPrefab.Instance.AddItem(item);
 			}
 
