@@ -1,6 +1,7 @@
 // Stand-in for FullSerializer (FullSerializer): a small replacement that hands the JSON work to Newtonsoft.Json; fsData is a JSON value, fsJsonParser/fsJsonPrinter read and write it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -92,6 +93,10 @@ namespace FullSerializer
 					return new fsData( (long)token );
 				case JTokenType.Float:
 					return new fsData( (double)token );
+				case JTokenType.Date:
+					// Round-trippable (ISO 8601, to the tick, with the kind), as FullSerializer writes dates.
+					var date = ( (JValue)token ).Value;
+					return new fsData( date is DateTimeOffset ? ( (DateTimeOffset)date ).ToString( "o", CultureInfo.InvariantCulture ) : ( (DateTime)date ).ToString( "o", CultureInfo.InvariantCulture ) );
 				case JTokenType.Null:
 				case JTokenType.Undefined:
 					return new fsData();

@@ -1,4 +1,4 @@
-// Stand-in for FullSerializer (FullSerializer): fsSerializer turns objects into fsData and back through Newtonsoft.Json, with FullSerializer's member rules (public fields, [SerializeField] fields, public auto-properties; [NonSerialized] left out), enums by name, and Unity's serialization callbacks.
+// Stand-in for FullSerializer (FullSerializer): fsSerializer turns objects into fsData and back through Newtonsoft.Json, with FullSerializer's member rules (public fields, [SerializeField] fields, public auto-properties; [NonSerialized] left out), enums by name, Unity's serialization callbacks, and the converter a type names with [fsObject( Converter = ... )].
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,6 +50,25 @@ namespace FullSerializer
 			}
 			return this;
 		}
+	}
+
+	/// <summary>
+	/// Turns values of one kind of type into fsData and back in place of the member rules.
+	/// </summary>
+	public abstract class fsBaseConverter
+	{
+		public abstract fsResult TrySerialize( object instance, out fsData serialized, Type storageType );
+
+		public abstract fsResult TryDeserialize( fsData data, ref object instance, Type storageType );
+	}
+
+	/// <summary>
+	/// Names the converter for a type and the types made from it.
+	/// </summary>
+	[AttributeUsage( AttributeTargets.Class | AttributeTargets.Struct, Inherited = true )]
+	public sealed class fsObjectAttribute : Attribute
+	{
+		public Type Converter;
 	}
 
 	public class fsSerializer
@@ -164,6 +183,32 @@ namespace FullSerializer
 				return properties;
 			}
 
+			internal static fsBaseConverter ConverterFor( Type type )
+			{
+				var attribute = type == null ? null : (fsObjectAttribute)Attribute.GetCustomAttribute( type, typeof( fsObjectAttribute ), true );
+				return attribute != null && attribute.Converter != null ? (fsBaseConverter)Activator.CreateInstance( attribute.Converter, true ) : null;
+			}
+
+			protected override JsonConverter ResolveContractConverter( Type objectType )
+			{
+				fsBaseConverter converter = ConverterFor( objectType );
+				return converter != null ? new ConverterAdapter( converter ) : base.ResolveContractConverter( objectType );
+			}
+
+			/// <summary>
+			/// A dictionary whose keys have a converter is an object named by the keys' converted strings.
+			/// </summary>
+			protected override JsonDictionaryContract CreateDictionaryContract( Type objectType )
+			{
+				JsonDictionaryContract contract = base.CreateDictionaryContract( objectType );
+				fsBaseConverter converter = ConverterFor( contract.DictionaryKeyType );
+				if( converter != null && contract.Converter == null )
+				{
+					contract.Converter = new KeyConverterAdapter( converter, contract.DictionaryKeyType, contract.DictionaryValueType );
+				}
+				return contract;
+			}
+
 			protected override JsonObjectContract CreateObjectContract( Type objectType )
 			{
 				JsonObjectContract contract = base.CreateObjectContract( objectType );
@@ -175,6 +220,89 @@ namespace FullSerializer
 				}
 
 				return contract;
+			}
+		}
+
+		private class ConverterAdapter : JsonConverter
+		{
+			private readonly fsBaseConverter converter;
+
+			public ConverterAdapter( fsBaseConverter converter )
+			{
+				this.converter = converter;
+			}
+
+			public override bool CanConvert( Type objectType )
+			{
+				return true;
+			}
+
+			public override void WriteJson( JsonWriter writer, object value, JsonSerializer serializer )
+			{
+				fsData data;
+				converter.TrySerialize( value, out data, value.GetType() ).AssertSuccess();
+				data.ToToken().WriteTo( writer );
+			}
+
+			public override object ReadJson( JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer )
+			{
+				JToken token = JToken.Load( reader );
+				if( token.Type == JTokenType.Null )
+				{
+					return null;
+				}
+				object instance = existingValue;
+				converter.TryDeserialize( fsData.FromToken( token ), ref instance, objectType ).AssertSuccess();
+				return instance;
+			}
+		}
+
+		private class KeyConverterAdapter : JsonConverter
+		{
+			private readonly fsBaseConverter converter;
+			private readonly Type keyType;
+			private readonly Type valueType;
+
+			public KeyConverterAdapter( fsBaseConverter converter, Type keyType, Type valueType )
+			{
+				this.converter = converter;
+				this.keyType = keyType;
+				this.valueType = valueType;
+			}
+
+			public override bool CanConvert( Type objectType )
+			{
+				return true;
+			}
+
+			public override void WriteJson( JsonWriter writer, object value, JsonSerializer serializer )
+			{
+				writer.WriteStartObject();
+				foreach( System.Collections.DictionaryEntry entry in (System.Collections.IDictionary)value )
+				{
+					fsData key;
+					converter.TrySerialize( entry.Key, out key, keyType ).AssertSuccess();
+					writer.WritePropertyName( key.AsString );
+					serializer.Serialize( writer, entry.Value, valueType );
+				}
+				writer.WriteEndObject();
+			}
+
+			public override object ReadJson( JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer )
+			{
+				JToken token = JToken.Load( reader );
+				if( token.Type == JTokenType.Null )
+				{
+					return null;
+				}
+				var dictionary = (System.Collections.IDictionary)Activator.CreateInstance( objectType );
+				foreach( JProperty property in ( (JObject)token ).Properties() )
+				{
+					object key = null;
+					converter.TryDeserialize( new fsData( property.Name ), ref key, keyType ).AssertSuccess();
+					dictionary[key] = property.Value.ToObject( valueType, serializer );
+				}
+				return dictionary;
 			}
 		}
 	}

@@ -1,3 +1,4 @@
+using FullSerializer;
 using UnityEngine;
 
 namespace Pelsara.Framework.Enums
@@ -6,7 +7,9 @@ namespace Pelsara.Framework.Enums
 	/// One value of an enum asset: a data asset of its own, known by a GUID that stays the same
 	/// when it is renamed. Its name may hold a category path ("Category/Item"): FullName is the
 	/// whole name, Name the part after the last '/'.
+	/// Saved data refers to it by its GUID (EnumItemConverter), so it is read back as the registry's item.
 	/// </summary>
+	[fsObject( Converter = typeof( EnumItemConverter ) )]
 	public class EnumItem : ScriptableObject
 	{
 		[SerializeField]

@@ -37,6 +37,36 @@ namespace Pelsara.Framework.Enums
 		}
 
 		/// <summary>
+		/// The enum item with the given GUID, whichever enum holds it, or null when none does.
+		/// </summary>
+		public static EnumItem GetEnumItem( string itemGuid )
+		{
+			for( int pass = 0; pass < 2; pass++ )
+			{
+				bool destroyed = enums == null;
+				if( !destroyed )
+				{
+					foreach( var enumAsset in enums.Values )
+					{
+						destroyed |= enumAsset == null;
+						var item = destroyed ? null : enumAsset.GetEnumItem( itemGuid );
+						if( item != null )
+						{
+							return item;
+						}
+					}
+				}
+				if( !destroyed )
+				{
+					break;
+				}
+				// Read again when the assets were destroyed since (the engine was reset).
+				Load();
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// Loaded before the scene, so assets that refer to enum items by their
 		/// "Enums/&lt;file&gt;/&lt;name&gt;" path find them.
 		/// </summary>
