@@ -58,10 +58,10 @@ namespace Pelsara.Jalribex.UI.Achievements
 
 		public void UpdateStatusDisplay()
 		{
-			// A state of Obtained is shown as in progress; any other state counts as done, split
-			// by whether the reward was given.
+			// An achievement still in progress shows its progress; a finished one is split by whether
+			// the reward was given.
 			AchievementGUIState achievementState = AchievementGUIState.None;
-			if (achievement.State == AchievementState.Obtained)
+			if (achievement.State == Gameplay.Objectives.ObjectiveState.InProgress)
 			{
 				achievementState = AchievementGUIState.InProgress;
 			}

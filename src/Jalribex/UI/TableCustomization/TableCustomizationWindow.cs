@@ -159,7 +159,7 @@ namespace Pelsara.Jalribex.UI.TableCustomization
                 // Load item bonuses
                 foreach (TableItem tbItem in category.SortedItems)
                 {
-                    ItemBonus itemBonus = null;
+                    ItemBonus itemBonus = default(ItemBonus);
                     if (this.itemBonuses.TryGetValue(tbItem.Name, out itemBonus))
                     {
                         tbItem.Bonus = itemBonus.itemDiscount;
