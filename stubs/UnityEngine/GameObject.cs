@@ -95,6 +95,15 @@ namespace UnityEngine
 				foreach( var needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 } )
 					if( needed != null && GetComponent( needed ) == null ) AddComponent( needed );
 			var component = Component.Construct( componentType, this );
+			// As Unity does, an empty serialized field of a [Serializable] plain class gets a new instance.
+			foreach( var field in SerializedFields.Fields( componentType ) )
+			{
+				var type = field.FieldType;
+				if( type.IsClass && !type.IsArray && !type.IsGenericType && type.IsDefined( typeof( SerializableAttribute ), false )
+					&& type.Assembly != typeof( object ).Assembly && !typeof( Object ).IsAssignableFrom( type )
+					&& type.GetConstructor( Type.EmptyTypes ) != null && field.GetValue( component ) == null )
+					field.SetValue( component, Activator.CreateInstance( type ) );
+			}
 			EngineLoop.Attached( component );
 			return component;
 		}
