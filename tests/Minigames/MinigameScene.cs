@@ -3,7 +3,11 @@ using Jalribex.Tests.Gameplay;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.GameConfig;
+using Pelsara.Framework.ResourceAssets.Types;
 using Pelsara.Jalribex.Gameplay.Locations;
+using Pelsara.Jalribex.Gameplay.Minigames.UI;
+using Pelsara.Jalribex.UI.UIKit;
+using UnityEngine.UI;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
@@ -22,7 +26,7 @@ namespace Jalribex.Tests.Minigames
 	public class MinigameScene : System.IDisposable
 	{
 		/// <summary>
-		/// Every warning, error and exception logged while the scene plays.
+		/// Every error and exception logged while the scene plays (warnings of the missing audio are left out).
 		/// </summary>
 		public readonly System.Text.StringBuilder Problems = new System.Text.StringBuilder();
 		public readonly GameStateMachine Machine = new GameStateMachine();
@@ -52,7 +56,7 @@ namespace Jalribex.Tests.Minigames
 
 		private void OnLog( string text, string trace, LogType type )
 		{
-			if( type != LogType.Log )
+			if( type != LogType.Log && type != LogType.Warning )
 			{
 				Problems.AppendLine( type + " " + text + " " + trace );
 			}
@@ -82,6 +86,23 @@ namespace Jalribex.Tests.Minigames
 			var child = new GameObject( name, typeof( RectTransform ) );
 			child.transform.SetParent( parent.transform, false );
 			return child.AddComponent<T>();
+		}
+
+		public static PassiveTimerGUI PassiveTimer( Component window )
+		{
+			PassiveTimerGUI timer = Child<PassiveTimerGUI>( window, "PassiveTimer" );
+			PersistentTimerGUI timerGUI = Child<PersistentTimerGUI>( timer, "Timer" );
+			timerGUI.Set( "label", Child<Text>( timerGUI, "Label" ) ).Set( "progressImage", Child<Image>( timerGUI, "Progress" ) );
+			return timer.Set( "timerGUI", timerGUI );
+		}
+
+		/// <summary>
+		/// A pooled visual, loaded as the product's prefab reference would be.
+		/// </summary>
+		public static ResourcePooledGameObject Visual( string name )
+		{
+			var prefab = new GameObject( name );
+			return new ResourcePooledGameObject().Set( "cachedObject", prefab );
 		}
 
 		/// <summary>

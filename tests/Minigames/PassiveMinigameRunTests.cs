@@ -2,6 +2,9 @@ using Jalribex.Tests.Gameplay;
 using Pelsara.Framework.ResourceAssets.Types;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Minigames;
+using Pelsara.Jalribex.Gameplay.Kitchen;
+using Pelsara.Jalribex.Gameplay.Kitchen.Fridge;
+using Pelsara.Jalribex.Gameplay.Minigames.Refrigerating;
 using Pelsara.Jalribex.Gameplay.Minigames.Resting;
 using Pelsara.Jalribex.Gameplay.Minigames.UI;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
@@ -21,23 +24,6 @@ namespace Jalribex.Tests.Minigames
 	[Collection( "Engine" )]
 	public class PassiveMinigameRunTests
 	{
-		private static PassiveTimerGUI PassiveTimer( Component window )
-		{
-			PassiveTimerGUI timer = MinigameScene.Child<PassiveTimerGUI>( window, "PassiveTimer" );
-			PersistentTimerGUI timerGUI = MinigameScene.Child<PersistentTimerGUI>( timer, "Timer" );
-			timerGUI.Set( "label", MinigameScene.Child<Text>( timerGUI, "Label" ) ).Set( "progressImage", MinigameScene.Child<Image>( timerGUI, "Progress" ) );
-			return timer.Set( "timerGUI", timerGUI );
-		}
-
-		/// <summary>
-		/// A pooled visual, loaded as the product's prefab reference would be.
-		/// </summary>
-		private static ResourcePooledGameObject Visual( string name )
-		{
-			var prefab = new GameObject( name );
-			return new ResourcePooledGameObject().Set( "cachedObject", prefab );
-		}
-
 		[Fact]
 		public void RestingMovesTheDishInSuspendsAndEndsWithThreeStarsOnceTheTimerIsDone()
 		{
@@ -51,10 +37,10 @@ namespace Jalribex.Tests.Minigames
 			windowSpot.SetActive( true );
 
 			Resting resting = scene.AddMinigame<Resting>( "Resting" );
-			resting.Set( "passiveTimer", PassiveTimer( resting ) );
+			resting.Set( "passiveTimer", MinigameScene.PassiveTimer( resting ) );
 			var rested = ScriptableObject.CreateInstance<RestedProduct>();
 			rested.name = "RestedDough";
-			rested.Set( "overrideInputVisual", Visual( "Dough" ) );
+			rested.Set( "overrideInputVisual", MinigameScene.Visual( "Dough" ) );
 			RecipeStep step = scene.AddStep( rested, 0 );
 			scene.AddStep( ScriptableObject.CreateInstance<RestedProduct>() );
 			MinigameService minigames = scene.Start( resting );
@@ -74,6 +60,42 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( RecipeStepState.Completed, step.State );
 			Assert.Equal( 3, step.MinigameResult.StarCount );
 			Assert.Equal( 100f, step.MinigameResult.Score );
+			Assert.Equal( "", scene.Problems.ToString() );
+		}
+
+		[Fact]
+		public void RefrigeratingPutsTheDishOnAFreeTraySuspendsAndTakesItOutCooledOnceTheTimerIsDone()
+		{
+			using var scene = new MinigameScene();
+			MinigameScene.Location( LocationID.RefrigeratingLocationIDs.FridgeProductSpawn );
+			var fridgeObject = new GameObject( "Fridge" );
+			fridgeObject.SetActive( false );
+			var tray = MinigameScene.Child<TrayBase>( fridgeObject.transform, "Tray" );
+			tray.PlacementTarget = tray.transform;
+			var fridge = fridgeObject.AddComponent<Fridge>().Set( "trays", new[] { tray } );
+			fridge.EquipmentAnimator = fridgeObject.AddComponent<Animator>();
+			fridgeObject.SetActive( true );
+
+			Refrigerating refrigerating = scene.AddMinigame<Refrigerating>( "Refrigerating" );
+			refrigerating.Set( "passiveTimer", MinigameScene.PassiveTimer( refrigerating ) );
+			var chilled = ScriptableObject.CreateInstance<RefrigeratedProduct>();
+			chilled.name = "ChilledCream";
+			chilled.Set( "overrideInputVisual", MinigameScene.Visual( "Cream" ) ).Set( "prefab", MinigameScene.Visual( "ChilledCream" ) );
+			RecipeStep step = scene.AddStep( chilled, 0 );
+			scene.AddStep( ScriptableObject.CreateInstance<RefrigeratedProduct>() );
+			MinigameService minigames = scene.Start( refrigerating );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+			Assert.Equal( RecipeStepState.InProgress, step.State );
+			Assert.False( fridge.IsTrayAvailable );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+
+			Assert.Equal( RecipeStepState.Completed, step.State );
+			Assert.Equal( 3, step.MinigameResult.StarCount );
+			Assert.True( fridge.IsTrayAvailable );
 			Assert.Equal( "", scene.Problems.ToString() );
 		}
 	}
