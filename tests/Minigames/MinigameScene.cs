@@ -4,9 +4,12 @@ using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.GameConfig;
 using Pelsara.Framework.ResourceAssets.Types;
+using Pelsara.Jalribex.Chalk;
+using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Minigames.UI;
 using Pelsara.Jalribex.UI.UIKit;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
@@ -43,6 +46,7 @@ namespace Jalribex.Tests.Minigames
 			ServiceLocator.Instance.RegisterInstance( Machine );
 			Machine.Start();
 			FinishLoadingTransition.Fire( Machine );
+			new GameObject( "EventSystem" ).AddComponent<EventSystem>();
 			UIRoot = new GameObject( "UI", typeof( RectTransform ) );
 			Localization.ChangeLanguage( "english" );
 			// The scene's GeneralServiceReporter registers the game config.
@@ -103,6 +107,52 @@ namespace Jalribex.Tests.Minigames
 		{
 			var prefab = new GameObject( name );
 			return new ResourcePooledGameObject().Set( "cachedObject", prefab );
+		}
+
+		/// <summary>
+		/// The chalk lines of the screen (the "turn on" and "turn off" hints of the kitchen devices).
+		/// </summary>
+		public static ChalkSystem Chalk()
+		{
+			var prefab = new GameObject( "ChalkText" );
+			prefab.SetActive( false );
+			ChalkText text = prefab.AddComponent<ChalkText>().Set( "labelText", Child<Text>( prefab.transform, "Label" ) );
+			var chalk = new GameObject( "Chalk" );
+			chalk.SetActive( false );
+			var anchors = new[] { new GameObject( "Top" ).transform, new GameObject( "Bottom" ).transform };
+			anchors[0].SetParent( chalk.transform );
+			anchors[1].SetParent( chalk.transform );
+			ChalkSystem system = chalk.AddComponent<ChalkSystem>().Set( "chalkTextPrefab", text ).Set( "anchors", anchors );
+			chalk.SetActive( true );
+			return system;
+		}
+
+		/// <summary>
+		/// A device's power button: Collider (on while it takes input) and Animator as it requires.
+		/// </summary>
+		public static PowerButton PowerButton( Component device )
+		{
+			var button = new GameObject( "PowerButton" );
+			button.SetActive( false );
+			button.transform.SetParent( device.transform, false );
+			button.AddComponent<BoxCollider>();
+			button.AddComponent<Animator>();
+			PowerButton power = button.AddComponent<PowerButton>();
+			button.SetActive( true );
+			return power;
+		}
+
+		/// <summary>
+		/// Waits until the power button takes input, then clicks it as the EventSystem would.
+		/// </summary>
+		public static bool PressWhenOffered( PowerButton button )
+		{
+			if( !RunUntil( () => button.AcceptInput ) )
+			{
+				return false;
+			}
+			PointerInput.Click( button.gameObject );
+			return true;
 		}
 
 		/// <summary>

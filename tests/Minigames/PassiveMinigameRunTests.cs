@@ -4,6 +4,9 @@ using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Kitchen.Fridge;
+using Pelsara.Jalribex.Gameplay.Kitchen.Oven;
+using Pelsara.Jalribex.Gameplay.Minigames.Baking;
+using Pelsara.Jalribex.Locations.Minigames.Baking;
 using Pelsara.Jalribex.Gameplay.Minigames.Refrigerating;
 using Pelsara.Jalribex.Gameplay.Minigames.Resting;
 using Pelsara.Jalribex.Gameplay.Minigames.UI;
@@ -96,6 +99,50 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( RecipeStepState.Completed, step.State );
 			Assert.Equal( 3, step.MinigameResult.StarCount );
 			Assert.True( fridge.IsTrayAvailable );
+			Assert.Equal( "", scene.Problems.ToString() );
+		}
+
+		[Fact]
+		public void BakingSlidesTheDishInWaitsForThePowerButtonAndTakesItOutBakedOnceTurnedOff()
+		{
+			using var scene = new MinigameScene();
+			MinigameScene.Chalk();
+			MinigameScene.Location( BakingLocationID.OvenProductSpawn );
+			var ovenObject = new GameObject( "Oven" );
+			ovenObject.SetActive( false );
+			var tray = MinigameScene.Child<OvenTray>( ovenObject.transform, "Tray" );
+			tray.PlacementTarget = tray.transform;
+			var ovenTimer = MinigameScene.Child<OvenTimer>( ovenObject.transform, "Timer" );
+			ovenTimer.Set( "timerText", MinigameScene.Child<Text>( ovenTimer.transform, "Text" ) );
+			var oven = ovenObject.AddComponent<Oven>().Set( "trays", new[] { tray } )
+				.Set( "doorPivot", new GameObject( "Door" ).transform ).Set( "ovenTimer", ovenTimer );
+			PowerButton power = MinigameScene.PowerButton( oven );
+			ovenObject.AddComponent<EquipmentSlot>().EquipmentPowerButton = power;
+			ovenObject.SetActive( true );
+
+			Baking baking = scene.AddMinigame<Baking>( "Baking" );
+			baking.Set( "passiveTimer", MinigameScene.PassiveTimer( baking ) );
+			var baked = ScriptableObject.CreateInstance<BakedProduct>();
+			baked.name = "BakedBread";
+			baked.Set( "overrideInputVisual", MinigameScene.Visual( "Dough" ) ).Set( "prefab", MinigameScene.Visual( "Bread" ) );
+			RecipeStep step = scene.AddStep( baked, 0 );
+			scene.AddStep( ScriptableObject.CreateInstance<BakedProduct>() );
+			MinigameService minigames = scene.Start( baking );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ) );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+			Assert.Equal( RecipeStepState.InProgress, step.State );
+			Assert.False( oven.IsTrayAvailable );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ) );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+
+			Assert.Equal( RecipeStepState.Completed, step.State );
+			Assert.Equal( 3, step.MinigameResult.StarCount );
+			Assert.True( oven.IsTrayAvailable );
+			Assert.Equal( EquipmentState.TurnedOff, oven.EquipmentSlot.State );
 			Assert.Equal( "", scene.Problems.ToString() );
 		}
 	}
