@@ -5,7 +5,14 @@ using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Kitchen.Fridge;
 using Pelsara.Jalribex.Gameplay.Kitchen.Oven;
+using Pelsara.Jalribex.Gameplay.Kitchen.Stove;
 using Pelsara.Jalribex.Gameplay.Minigames.Baking;
+using Pelsara.Jalribex.Gameplay.Minigames.Boiling;
+using Pelsara.Jalribex.Gameplay.Minigames.ProductComposer;
+using Pelsara.Jalribex.Gameplay.Minigames.Visuals;
+using Pelsara.Jalribex.Locations.Minigames.Boiling;
+using Pelsara.Framework.ResourceAssets.Types;
+using System.Collections.Generic;
 using Pelsara.Jalribex.Locations.Minigames.Baking;
 using Pelsara.Jalribex.Gameplay.Minigames.Refrigerating;
 using Pelsara.Jalribex.Gameplay.Minigames.Resting;
@@ -143,6 +150,68 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( 3, step.MinigameResult.StarCount );
 			Assert.True( oven.IsTrayAvailable );
 			Assert.Equal( EquipmentState.TurnedOff, oven.EquipmentSlot.State );
+			Assert.Equal( "", scene.Problems.ToString() );
+		}
+
+		/// <summary>
+		/// The pan a boiled product plays in: its composition controller over the pan visual with
+		/// its liquid, both prefabs of the pool.
+		/// </summary>
+		private static ResourcePooledGameObject PanAnimation()
+		{
+			var panPrefab = new GameObject( "Pan" );
+			panPrefab.SetActive( false );
+			var liquid = MinigameScene.Child<MeshRenderer>( panPrefab.transform, "Liquid" );
+			liquid.material = new Material( (Shader)null );
+			panPrefab.AddComponent<LiquidContainerController>().Set( "liquidContentRenderer", liquid ).Set( "liquidContentTransform", liquid.transform )
+				.ColliderPlane = MinigameScene.Child<MeshCollider>( panPrefab.transform, "Plane" );
+			panPrefab.AddComponent<PanVisuals>().Set( "pan", liquid.gameObject );
+
+			var animation = new GameObject( "PanAnimation" );
+			animation.SetActive( false );
+			animation.AddComponent<PanCompositionController>().Set( "panPrefab", panPrefab ).Set( "liquidMaterial", new Material( (Shader)null ) );
+			return new ResourcePooledGameObject().Set( "cachedObject", animation );
+		}
+
+		[Fact]
+		public void BoilingPutsThePanOnAFreeBurnerWhenTurnedOnAndTakesItOffOnceTurnedOff()
+		{
+			using var scene = new MinigameScene();
+			MinigameScene.Chalk();
+			MinigameScene.Location( BoilingLocationID.StoveDishSpawn );
+			var stoveObject = new GameObject( "Stove" );
+			stoveObject.SetActive( false );
+			var burner = MinigameScene.Child<Burner>( stoveObject.transform, "Burner" );
+			burner.Set( "panOrientation", burner.transform ).Set( "burnerFlames", new GameObject( "Flames" ) );
+			PowerButton power = MinigameScene.PowerButton( burner );
+			burner.EquipmentPowerButton = power;
+			var ovenTimer = MinigameScene.Child<OvenTimer>( stoveObject.transform, "Timer" );
+			ovenTimer.Set( "timerText", MinigameScene.Child<Text>( ovenTimer.transform, "Text" ) );
+			var stove = stoveObject.AddComponent<Stove>().Set( "burners", new List<Burner> { burner } ).Set( "ovenTimer", ovenTimer );
+			stoveObject.SetActive( true );
+
+			Boiling boiling = scene.AddMinigame<Boiling>( "Boiling" );
+			boiling.Set( "passiveTimer", MinigameScene.PassiveTimer( boiling ) );
+			var boiled = ScriptableObject.CreateInstance<BoiledProduct>();
+			boiled.name = "BoiledPotatoes";
+			boiled.Set( "animationPrefab", PanAnimation() );
+			RecipeStep step = scene.AddStep( boiled, 0 );
+			scene.AddStep( ScriptableObject.CreateInstance<BoiledProduct>() );
+			MinigameService minigames = scene.Start( boiling );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ) );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+			Assert.Equal( RecipeStepState.InProgress, step.State );
+			Assert.False( stove.IsBurnerAvailable );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ) );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+
+			Assert.Equal( RecipeStepState.Completed, step.State );
+			Assert.Equal( 3, step.MinigameResult.StarCount );
+			Assert.True( stove.IsBurnerAvailable );
 			Assert.Equal( "", scene.Problems.ToString() );
 		}
 	}

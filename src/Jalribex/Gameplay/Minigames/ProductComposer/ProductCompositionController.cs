@@ -66,7 +66,6 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.ProductComposer
 				transform.localPosition = Vector3.zero;
 				transform.localRotation = Quaternion.identity;
 			}
-			ResetSteps();
 		}
 
 		public virtual void OnDespawn()
@@ -81,6 +80,10 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.ProductComposer
 			contents.Clear();
 		}
 
+		/// <summary>
+		/// Run as a play begins, not at spawn: the subclasses build the container visual the
+		/// alternate positions sit on after the base OnSpawn.
+		/// </summary>
 		private void ResetSteps()
 		{
 			AlternatePositions positions = GetAlternatePositions();
@@ -164,6 +167,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.ProductComposer
 		/// </summary>
 		public IEnumerator PlayEnumerator()
 		{
+			ResetSteps();
 			yield return IntroEnumerator();
 			for ( int i = 0; i < steps.Count; i++ )
 			{
@@ -182,6 +186,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.ProductComposer
 		/// </summary>
 		public IEnumerator PlayFastEnumerator()
 		{
+			ResetSteps();
 			yield return IntroEnumerator();
 			yield return PlayStepsTogetherEnumerator();
 			yield return EndEnumerator();
@@ -193,6 +198,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.ProductComposer
 		/// </summary>
 		public IEnumerator RestoreEnumerator()
 		{
+			ResetSteps();
 			yield return PlayStepsTogetherEnumerator();
 		}
 
