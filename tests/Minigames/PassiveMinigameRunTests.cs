@@ -8,6 +8,9 @@ using Pelsara.Jalribex.Gameplay.Kitchen.Oven;
 using Pelsara.Jalribex.Gameplay.Kitchen.Stove;
 using Pelsara.Jalribex.Gameplay.Minigames.Baking;
 using Pelsara.Jalribex.Gameplay.Minigames.Boiling;
+using Pelsara.Jalribex.Gameplay.Minigames.Processing;
+using Pelsara.Jalribex.Gameplay.Locations.Buttons;
+using Pelsara.Jalribex.UI.Environment;
 using Pelsara.Jalribex.Gameplay.Minigames.ProductComposer;
 using Pelsara.Jalribex.Gameplay.Minigames.Visuals;
 using Pelsara.Jalribex.Locations.Minigames.Boiling;
@@ -212,6 +215,55 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( RecipeStepState.Completed, step.State );
 			Assert.Equal( 3, step.MinigameResult.StarCount );
 			Assert.True( stove.IsBurnerAvailable );
+			Assert.Equal( "", scene.Problems.ToString() );
+		}
+
+		[Fact]
+		public void ProcessingFillsTheProcessorRunsItOnTheTimerAndEndsOnceTurnedOff()
+		{
+			using var scene = new MinigameScene();
+			MinigameScene.Chalk();
+			var processorObject = new GameObject( "Processor" );
+			processorObject.SetActive( false );
+			var liquid = MinigameScene.Child<MeshRenderer>( processorObject.transform, "Liquid" );
+			liquid.material = new Material( (Shader)null );
+			processorObject.AddComponent<LiquidContainerController>().Set( "liquidContentRenderer", liquid ).Set( "liquidContentTransform", liquid.transform )
+				.ColliderPlane = MinigameScene.Child<MeshCollider>( processorObject.transform, "Plane" );
+			processorObject.AddComponent<BoxCollider>();
+			processorObject.AddComponent<MinigameEnvironmentButton>().Set( "environmentButtonID", EnvironmentButtonID.Processing );
+			PowerButton power = MinigameScene.PowerButton( processorObject.transform );
+			processorObject.AddComponent<EquipmentSlot>().EquipmentPowerButton = power;
+			var processed = MinigameScene.Child<MeshRenderer>( processorObject.transform, "Processed" );
+			var processor = processorObject.AddComponent<Processor>()
+				.Set( "lidTransform", new GameObject( "Lid" ).transform ).Set( "bladesTransform", new GameObject( "Blades" ).transform )
+				.Set( "processedContent", processed.gameObject ).Set( "processedTopJointTransform", new GameObject( "Top" ).transform )
+				.Set( "contents", new GameObject( "Contents" ).transform );
+			processorObject.SetActive( true );
+
+			var animation = new GameObject( "ProcessingAnimation" );
+			animation.SetActive( false );
+			animation.AddComponent<ProcessingCompositionController>().Set( "processedMaterial", new Material( (Shader)null ) );
+			Processing processing = scene.AddMinigame<Processing>( "Processing" );
+			processing.Set( "passiveTimer", MinigameScene.PassiveTimer( processing ) );
+			var chopped = ScriptableObject.CreateInstance<ProcessedProduct>();
+			chopped.name = "ProcessedNuts";
+			chopped.Set( "animationPrefab", new ResourcePooledGameObject().Set( "cachedObject", animation ) );
+			RecipeStep step = scene.AddStep( chopped, 0 );
+			scene.AddStep( ScriptableObject.CreateInstance<ProcessedProduct>() );
+			MinigameService minigames = scene.Start( processing );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ), scene.Problems.ToString() );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+			Assert.Equal( RecipeStepState.InProgress, step.State );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ), scene.Problems.ToString() );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+
+			Assert.Equal( RecipeStepState.Completed, step.State );
+			Assert.Equal( 3, step.MinigameResult.StarCount );
+			Assert.Equal( EquipmentState.TurnedOff, processor.EquipmentSlot.State );
 			Assert.Equal( "", scene.Problems.ToString() );
 		}
 	}
