@@ -8,6 +8,7 @@ using Pelsara.Jalribex.Gameplay.Kitchen.Oven;
 using Pelsara.Jalribex.Gameplay.Kitchen.Stove;
 using Pelsara.Jalribex.Gameplay.Minigames.Baking;
 using Pelsara.Jalribex.Gameplay.Minigames.Boiling;
+using Pelsara.Jalribex.Gameplay.Minigames.Blending;
 using Pelsara.Jalribex.Gameplay.Minigames.Processing;
 using Pelsara.Jalribex.Gameplay.Locations.Buttons;
 using Pelsara.Jalribex.UI.Environment;
@@ -218,38 +219,43 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( "", scene.Problems.ToString() );
 		}
 
-		[Fact]
-		public void ProcessingFillsTheProcessorRunsItOnTheTimerAndEndsOnceTurnedOff()
+		/// <summary>
+		/// A processing-like device game: the device (with its liquid, lid, blades, power button)
+		/// fills, runs on the step's timer after the power button, and stops on the second press.
+		/// </summary>
+		private static void RunDeviceGame<TDevice, TComposition, TMinigame, TProduct>( EnvironmentButtonID buttonID )
+			where TDevice : ProcessorBase where TComposition : ProcessingCompositionControllerBase
+			where TMinigame : MinigameController where TProduct : MinigameProduct
 		{
 			using var scene = new MinigameScene();
 			MinigameScene.Chalk();
-			var processorObject = new GameObject( "Processor" );
+			var processorObject = new GameObject( typeof( TDevice ).Name );
 			processorObject.SetActive( false );
 			var liquid = MinigameScene.Child<MeshRenderer>( processorObject.transform, "Liquid" );
 			liquid.material = new Material( (Shader)null );
 			processorObject.AddComponent<LiquidContainerController>().Set( "liquidContentRenderer", liquid ).Set( "liquidContentTransform", liquid.transform )
 				.ColliderPlane = MinigameScene.Child<MeshCollider>( processorObject.transform, "Plane" );
 			processorObject.AddComponent<BoxCollider>();
-			processorObject.AddComponent<MinigameEnvironmentButton>().Set( "environmentButtonID", EnvironmentButtonID.Processing );
+			processorObject.AddComponent<MinigameEnvironmentButton>().Set( "environmentButtonID", buttonID );
 			PowerButton power = MinigameScene.PowerButton( processorObject.transform );
 			processorObject.AddComponent<EquipmentSlot>().EquipmentPowerButton = power;
 			var processed = MinigameScene.Child<MeshRenderer>( processorObject.transform, "Processed" );
-			var processor = processorObject.AddComponent<Processor>()
+			var processor = processorObject.AddComponent<TDevice>()
 				.Set( "lidTransform", new GameObject( "Lid" ).transform ).Set( "bladesTransform", new GameObject( "Blades" ).transform )
 				.Set( "processedContent", processed.gameObject ).Set( "processedTopJointTransform", new GameObject( "Top" ).transform )
 				.Set( "contents", new GameObject( "Contents" ).transform );
 			processorObject.SetActive( true );
 
-			var animation = new GameObject( "ProcessingAnimation" );
+			var animation = new GameObject( typeof( TComposition ).Name );
 			animation.SetActive( false );
-			animation.AddComponent<ProcessingCompositionController>().Set( "processedMaterial", new Material( (Shader)null ) );
-			Processing processing = scene.AddMinigame<Processing>( "Processing" );
+			animation.AddComponent<TComposition>().Set( "processedMaterial", new Material( (Shader)null ) );
+			TMinigame processing = scene.AddMinigame<TMinigame>( typeof( TMinigame ).Name );
 			processing.Set( "passiveTimer", MinigameScene.PassiveTimer( processing ) );
-			var chopped = ScriptableObject.CreateInstance<ProcessedProduct>();
-			chopped.name = "ProcessedNuts";
+			var chopped = ScriptableObject.CreateInstance<TProduct>();
+			chopped.name = typeof( TProduct ).Name;
 			chopped.Set( "animationPrefab", new ResourcePooledGameObject().Set( "cachedObject", animation ) );
 			RecipeStep step = scene.AddStep( chopped, 0 );
-			scene.AddStep( ScriptableObject.CreateInstance<ProcessedProduct>() );
+			scene.AddStep( ScriptableObject.CreateInstance<TProduct>() );
 			MinigameService minigames = scene.Start( processing );
 
 			minigames.Play( scene.Recipe, step );
@@ -265,6 +271,18 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( 3, step.MinigameResult.StarCount );
 			Assert.Equal( EquipmentState.TurnedOff, processor.EquipmentSlot.State );
 			Assert.Equal( "", scene.Problems.ToString() );
+		}
+
+		[Fact]
+		public void ProcessingFillsTheProcessorRunsItOnTheTimerAndEndsOnceTurnedOff()
+		{
+			RunDeviceGame<Processor, ProcessingCompositionController, Processing, ProcessedProduct>( EnvironmentButtonID.Processing );
+		}
+
+		[Fact]
+		public void BlendingFillsTheBlenderRunsItOnTheTimerAndEndsOnceTurnedOff()
+		{
+			RunDeviceGame<Blender, BlendingCompositionController, Blending, BlendedProduct>( EnvironmentButtonID.Blender );
 		}
 	}
 }
