@@ -9,6 +9,7 @@ using Pelsara.Jalribex.Gameplay.Kitchen.Stove;
 using Pelsara.Jalribex.Gameplay.Minigames.Baking;
 using Pelsara.Jalribex.Gameplay.Minigames.Boiling;
 using Pelsara.Jalribex.Gameplay.Minigames.Blending;
+using Pelsara.Jalribex.Gameplay.Minigames.Mixing;
 using Pelsara.Jalribex.Gameplay.Minigames.Processing;
 using Pelsara.Jalribex.Gameplay.Locations.Buttons;
 using Pelsara.Jalribex.UI.Environment;
@@ -283,6 +284,53 @@ namespace Jalribex.Tests.Minigames
 		public void BlendingFillsTheBlenderRunsItOnTheTimerAndEndsOnceTurnedOff()
 		{
 			RunDeviceGame<Blender, BlendingCompositionController, Blending, BlendedProduct>( EnvironmentButtonID.Blender );
+		}
+
+		[Fact]
+		public void MixingFillsTheMixerRunsItOnTheTimerAndEndsOnceTurnedOff()
+		{
+			using var scene = new MinigameScene();
+			MinigameScene.Chalk();
+			var mixerObject = new GameObject( "Mixer" );
+			mixerObject.SetActive( false );
+			var liquid = MinigameScene.Child<MeshRenderer>( mixerObject.transform, "Liquid" );
+			liquid.material = new Material( (Shader)null );
+			mixerObject.AddComponent<LiquidContainerController>().Set( "liquidContentRenderer", liquid ).Set( "liquidContentTransform", liquid.transform )
+				.ColliderPlane = MinigameScene.Child<MeshCollider>( mixerObject.transform, "Plane" );
+			mixerObject.AddComponent<BoxCollider>();
+			mixerObject.AddComponent<MinigameEnvironmentButton>().Set( "environmentButtonID", EnvironmentButtonID.Mixing );
+			PowerButton power = MinigameScene.PowerButton( mixerObject.transform );
+			mixerObject.AddComponent<EquipmentSlot>().EquipmentPowerButton = power;
+			var mixer = mixerObject.AddComponent<Mixer>().Set( "contents", new GameObject( "Contents" ).transform )
+				.Set( "startBool", "Start" ).Set( "stopBool", "Start" ).Set( "stopState", "Stop" );
+			mixer.EquipmentAnimator = mixerObject.AddComponent<Animator>();
+			mixerObject.SetActive( true );
+
+			var animation = new GameObject( "MixingAnimation" );
+			animation.SetActive( false );
+			animation.AddComponent<MixingCompositionController>();
+			Mixing mixing = scene.AddMinigame<Mixing>( "Mixing" );
+			mixing.Set( "passiveTimer", MinigameScene.PassiveTimer( mixing ) );
+			var mixed = ScriptableObject.CreateInstance<MixedProduct>();
+			mixed.name = "MixedBatter";
+			mixed.Set( "animationPrefab", new ResourcePooledGameObject().Set( "cachedObject", animation ) );
+			RecipeStep step = scene.AddStep( mixed, 0 );
+			scene.AddStep( ScriptableObject.CreateInstance<MixedProduct>() );
+			MinigameService minigames = scene.Start( mixing );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ), scene.Problems.ToString() );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+			Assert.Equal( RecipeStepState.InProgress, step.State );
+
+			minigames.Play( scene.Recipe, step );
+			Assert.True( MinigameScene.PressWhenOffered( power ), scene.Problems.ToString() );
+			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
+
+			Assert.Equal( RecipeStepState.Completed, step.State );
+			Assert.Equal( 3, step.MinigameResult.StarCount );
+			Assert.Equal( EquipmentState.TurnedOff, mixer.EquipmentSlot.State );
+			Assert.Equal( "", scene.Problems.ToString() );
 		}
 	}
 }
