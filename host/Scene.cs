@@ -161,11 +161,46 @@ namespace Host
 
 			// The kitchen: where the minigames are played, found through the locator.
 			scene.Kitchen = builder.Object( "Kitchen", scene.Game, false );
-			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Locations.LocatorService" );
-			builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService" );
+			// The locator and the recipe service are plain classes: made and registered by hand, as the game's start does.
+			var locator = Pelsara.Framework.Core.ServiceLocator.ServiceLocator.Instance;
+			locator.RegisterInstance( new Pelsara.Jalribex.Gameplay.Locations.LocatorService() );
+			locator.RegisterInstance( new Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService() );
+			// The kitchen's camera spots: one per section overview, around the room, each reported to the locator.
+			var spots = Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview.SectionOverviewID.Values;
+			for( int i = 0; i < spots.Count; i++ )
+			{
+				var spot = builder.Object( "Camera" + spots[i].name, scene.Kitchen );
+				spot.transform.rotation = Quaternion.Euler( 20f, i * 360f / spots.Count, 0f );
+				builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ),
+					( "locationID", spots[i] ) );
+			}
+			// The kitchen's clickable objects, one per EnvironmentButtonID, looking from their section's camera spot.
+			foreach( var buttonID in Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Values )
+			{
+				var button = builder.Object( "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
+				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
+				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment.EnvironmentButton",
+					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
+			}
+			// The dinner party's table visuals and light, found by the tablet windows through the locator.
+			var tableVisuals = builder.Object( "TableVisuals", scene.Kitchen );
+			var tableVisualsController = builder.Add( tableVisuals, "Pelsara.Jalribex.TableVisuals.TableVisualsController" );
+			builder.Fill( tableVisualsController, 1 );
+			builder.Add( tableVisuals, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
+			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
+			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
+			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ) );
 			var minigameService = builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
 			foreach( string equipment in Equipment )
-				builder.Fill( builder.Add( builder.Object( equipment.Substring( equipment.LastIndexOf( '.' ) + 1 ), scene.Kitchen ), equipment ), 1 );
+			{
+				var equipmentObject = builder.Object( equipment.Substring( equipment.LastIndexOf( '.' ) + 1 ), scene.Kitchen );
+				builder.Add( equipmentObject, equipment );
+				// The scripts its RequireComponent attributes added hold content of their own too.
+				foreach( var script in equipmentObject.GetComponents<MonoBehaviour>() ) builder.Fill( script, 1 );
+			}
 
 			// The tutorial: the system and its steps, each step registering itself when it wakes.
 			var tutorial = builder.Object( "Tutorial", scene.Game, false );
@@ -182,7 +217,7 @@ namespace Host
 				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, false, typeof( RectTransform ) );
 				builder.Fill( builder.Add( windowObject, window,
 					( "windowId", id() ),
-					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 2 );
+					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 3 );
 			}
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
@@ -211,10 +246,29 @@ namespace Host
 		/// </summary>
 		public static Scene Boot( int frames = 90 )
 		{
+			// As the engine does: the BeforeSceneLoad methods (the enum registry's load...) before the scene's objects are
+			// made, the AfterSceneLoad ones once they are awake.
+			int before = RunRuntimeInitializeMethods( RuntimeInitializeLoadType.BeforeSceneLoad );
 			var scene = Build();
-			scene.Initializers = EngineLoop.RunRuntimeInitializeMethods( typeof( WindowManager ).Assembly );
+			scene.Initializers = before + RunRuntimeInitializeMethods( RuntimeInitializeLoadType.AfterSceneLoad );
 			EngineLoop.Frames( frames, FrameTime );
 			return scene;
+		}
+
+		/// <summary>The game's static [RuntimeInitializeOnLoadMethod] methods of one load type; an exception is logged as Unity does.</summary>
+		static int RunRuntimeInitializeMethods( RuntimeInitializeLoadType loadType )
+		{
+			int count = 0;
+			foreach( var type in typeof( WindowManager ).Assembly.GetTypes() )
+				foreach( var method in type.GetMethods( System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly ) )
+				{
+					var attribute = (RuntimeInitializeOnLoadMethodAttribute)Attribute.GetCustomAttribute( method, typeof( RuntimeInitializeOnLoadMethodAttribute ) );
+					if( attribute == null || attribute.loadType != loadType || method.GetParameters().Length != 0 || method.ContainsGenericParameters ) continue;
+					count++;
+					try { method.Invoke( null, null ); }
+					catch( System.Reflection.TargetInvocationException e ) { Debug.LogException( e.InnerException ); }
+				}
+			return count;
 		}
 
 		public const float FrameTime = 1f / 30f;

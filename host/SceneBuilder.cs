@@ -126,15 +126,63 @@ namespace Host
 				{
 					Type fieldType = field.FieldType;
 					bool serialized = field.IsPublic || field.IsDefined( typeof( SerializeField ) );
+					if( fieldType == typeof( Renderer ) ) fieldType = typeof( MeshRenderer );
+					// A null serialized array of scene objects: the prefab's list holds one placeholder element.
+					if( fieldType.IsArray && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) == null )
+					{
+						Type element = fieldType.GetElementType();
+						bool placeableElement = element == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( element ) && !element.IsAbstract
+							&& !typeof( Pelsara.Framework.UserInterface.Window ).IsAssignableFrom( element );
+						Array array = Array.CreateInstance( element, placeableElement ? 1 : 0 );
+						if( placeableElement )
+						{
+							GameObject item = Object( field.Name + "0", component.gameObject, true, typeof( RectTransform ) );
+							Component script = element == typeof( GameObject ) ? null : item.GetComponent( element ) ?? item.AddComponent( element );
+							array.SetValue( element == typeof( GameObject ) ? (object)item : script, 0 );
+							if( script != null && depth > 0 && element.Assembly == Game ) Fill( script, depth - 1 );
+						}
+						field.SetValue( component, array );
+						continue;
+					}
+					// Unity's serializer never leaves a curve null: an unset one is given as a flat curve at 1 (no change).
+					if( fieldType == typeof( AnimationCurve ) && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) == null )
+						field.SetValue( component, new AnimationCurve( new Keyframe( 0f, 1f ), new Keyframe( 1f, 1f ) ) );
 					bool placeable = fieldType == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( fieldType ) && !fieldType.IsAbstract
 						&& !typeof( Pelsara.Framework.UserInterface.Window ).IsAssignableFrom( fieldType );
 					if( !serialized || !placeable || field.GetValue( component ) as UnityEngine.Object != null ) continue;
 					GameObject child = Object( field.Name, component.gameObject, true, typeof( RectTransform ) );
 					if( fieldType == typeof( GameObject ) ) { field.SetValue( component, child ); continue; }
 					Component made = child.GetComponent( fieldType ) ?? child.AddComponent( fieldType );
+					if( made is Renderer renderer ) renderer.sharedMaterial = new Material( Shader.Find( "Standard" ) );
 					field.SetValue( component, made );
 					if( depth > 0 && fieldType.Assembly == Game ) Fill( made, depth - 1 );
+					Prefab( made, depth );
 				}
+		}
+
+		GameObject prefabs;
+
+		/// <summary>
+		/// A SubPrefab's prefab, as the project's assets hold it: a blank object with the prefab's script and its content,
+		/// kept under an inactive root out of play (Instantiate clones it under the SubPrefab).
+		/// </summary>
+		void Prefab( Component component, int depth )
+		{
+			Type type = component.GetType();
+			while( type != null && !( type.IsGenericType && type.GetGenericTypeDefinition() == typeof( Pelsara.Framework.SubPrefab.SubPrefab<> ) ) ) type = type.BaseType;
+			if( type == null ) return;
+			Type prefabType = type.GetGenericArguments()[0];
+			if( prefabType.IsAbstract || prefabType != typeof( GameObject ) && !typeof( Component ).IsAssignableFrom( prefabType ) ) return;
+			if( prefabs == null ) prefabs = Object( "Prefabs", null, false );
+			GameObject prefab = Object( prefabType.Name, prefabs, true, typeof( RectTransform ) );
+			object value = prefab;
+			if( prefabType != typeof( GameObject ) )
+			{
+				Component script = prefab.GetComponent( prefabType ) ?? prefab.AddComponent( prefabType );
+				Fill( script, depth );
+				value = script;
+			}
+			Set( component, "prefab", value );
 		}
 
 		/// <summary>Loads the scene: the roots become active in order, each object as the scene keeps it.</summary>

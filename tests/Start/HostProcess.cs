@@ -12,7 +12,10 @@ namespace Jalribex.Tests.Start
 	{
 		public static string Run( string dataFolder, string input )
 		{
-			var info = new ProcessStartInfo( "dotnet", "\"" + typeof( Host.Program ).Assembly.Location + "\"" )
+			// The host's assembly sits in the test output without its own runtimeconfig: it runs on the test project's.
+			string host = typeof( Host.Program ).Assembly.Location;
+			string runtimeConfig = Path.Combine( Path.GetDirectoryName( host ), typeof( HostProcess ).Assembly.GetName().Name + ".runtimeconfig.json" );
+			var info = new ProcessStartInfo( "dotnet", "exec --runtimeconfig \"" + runtimeConfig + "\" \"" + host + "\"" )
 			{
 				RedirectStandardInput = true,
 				RedirectStandardOutput = true,
