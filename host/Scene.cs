@@ -39,6 +39,7 @@ namespace Host
 			"Pelsara.Jalribex.GameActivities.SaraGameActivitiesService",
 			"Pelsara.Jalribex.Backend.IAP.IInAppPurchaseService",
 			"Pelsara.Framework.Pooling.IPoolService",
+			"Pelsara.Jalribex.Backend.Daltavik.SpilService",
 			"Pelsara.Jalribex.ObjectRenderer.IObjectRenderToTextureService",
 			"Pelsara.Jalribex.Gameplay.Locations.LocatorService",
 			"Pelsara.Jalribex.Gameplay.Minigames.MinigameService",
@@ -139,15 +140,22 @@ namespace Host
 			// The game root: the services stay inactive until GeneralServiceReporter has registered them.
 			scene.Game = builder.Object( "Game" );
 			foreach( string service in GameServices )
-				builder.Add( builder.Object( service.Substring( service.LastIndexOf( '.' ) + 1 ), scene.Game, false ), service );
-			builder.Add( builder.Object( "GameConfigService", scene.Game, false ), "Pelsara.Jalribex.GameConfig.GameConfigService",
+				builder.Fill( builder.Add( builder.Object( service.Substring( service.LastIndexOf( '.' ) + 1 ), scene.Game, false ), service ), 1 );
+			SceneBuilder.Set( scene.Game.transform.Find( "ProgressionService" ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.General.Progress.ProgressionService" ) ),
+				"playerProgressionSheet", new SceneBuilder.Asset( "Sheets/PlayerProgressionSheet" ) );
+			builder.Fill( builder.Add( builder.Object( "GameConfigService", scene.Game, false ), "Pelsara.Jalribex.GameConfig.GameConfigService",
 				( "generalSheet", new SceneBuilder.Asset( "Sheets/GeneralSheet" ) ),
-				( "passiveTimersSheet", new SceneBuilder.Asset( "Sheets/PassiveTimersSheet" ) ) );
+				( "passiveTimersSheet", new SceneBuilder.Asset( "Sheets/PassiveTimersSheet" ) ) ), 0 );
 			SceneBuilder.Link( builder.Add( scene.Game, "Pelsara.Jalribex.General.GeneralServiceReporter" ), scene.Game );
 
 			// The services that register themselves, beside the game root.
 			scene.Services = builder.Object( "Services" );
 			builder.Add( builder.Object( "PoolService", scene.Services ), "Pelsara.Framework.Pooling.PoolService" );
+			// The backend service with its extensions beside it (it finds them with GetComponent).
+			var spil = builder.Object( "SpilService", scene.Services );
+			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
+				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
+			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
@@ -248,6 +256,8 @@ namespace Host
 		{
 			// As the engine does: the BeforeSceneLoad methods (the enum registry's load...) before the scene's objects are
 			// made, the AfterSceneLoad ones once they are awake.
+			// The device the host plays has no network: no backend to wait for, the save on the device is the player's.
+			Application.internetReachability = NetworkReachability.NotReachable;
 			int before = RunRuntimeInitializeMethods( RuntimeInitializeLoadType.BeforeSceneLoad );
 			var scene = Build();
 			scene.Initializers = before + RunRuntimeInitializeMethods( RuntimeInitializeLoadType.AfterSceneLoad );

@@ -127,6 +127,13 @@ namespace Host
 					Type fieldType = field.FieldType;
 					bool serialized = field.IsPublic || field.IsDefined( typeof( SerializeField ) );
 					if( fieldType == typeof( Renderer ) ) fieldType = typeof( MeshRenderer );
+					// A data sheet field: the project's sheet asset of that type (Resources/Sheets/<type name>).
+					if( typeof( ScriptableObject ).IsAssignableFrom( fieldType ) && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) as UnityEngine.Object == null )
+					{
+						var sheet = Resources.Load( "Sheets/" + fieldType.Name, fieldType );
+						if( sheet != null ) field.SetValue( component, sheet );
+						continue;
+					}
 					// A null serialized array of scene objects: the prefab's list holds one placeholder element.
 					if( fieldType.IsArray && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) == null )
 					{
