@@ -246,6 +246,9 @@ namespace Host
 				( "uiCamera", scene.Camera ),
 				( "openOnStart", new[] { WindowID.Main.Navigation } ) );
 
+			// The loading screen ends LoadingState once the saved game state is loaded.
+			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
+
 			builder.Activate();
 			return scene;
 		}
