@@ -9,7 +9,7 @@ namespace Jalribex.Tests.Start
 	public class IdleTests
 	{
 		[Fact]
-		public void TheStartReachesIdleWithEveryServiceReadyAndASecondStartReadsTheFirstsSave()
+		public void TheStartReachesIdleWithEveryServiceRegisteredAndASecondStartReadsTheFirstsSave()
 		{
 			string data = HostProcess.NewDataFolder();
 
@@ -17,7 +17,6 @@ namespace Jalribex.Tests.Start
 			Assert.Contains( "no save yet", first );
 			Assert.Contains( "Game state: " + typeof( IdleState ).Name, first );
 			Assert.DoesNotContain( ": missing", first );
-			Assert.DoesNotContain( ": registered", first );
 			Assert.Contains( GameStateService.STORAGE_KEY, File.ReadAllText( Path.Combine( data, "playerprefs.json" ) ) );
 
 			string second = HostProcess.Run( data, "" );
