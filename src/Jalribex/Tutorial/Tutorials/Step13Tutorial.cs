@@ -29,7 +29,7 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
         private const int START_LEVEL = 4;
 
         private ServiceReference<IWindowService> windowService;
-        private ServiceReference<QuestService> questService = null;
+        private ServiceReference<QuestService> questService;
 
         [SerializeField]
         private SaraDialog saraDialog = null;

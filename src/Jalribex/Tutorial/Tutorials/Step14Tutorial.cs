@@ -26,7 +26,7 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
         [SerializeField]
         private SaraDialog saraDialogQuestsComplete = null;
 
-        private ServiceReference<QuestService> questService = null;
+        private ServiceReference<QuestService> questService;
 
         public override TutorialID ID
         {

@@ -1,3 +1,4 @@
+using DG.Tweening;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.Locations.Buttons;
 using Pelsara.Jalribex.Gameplay.Minigames;

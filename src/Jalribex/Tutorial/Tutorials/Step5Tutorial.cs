@@ -144,7 +144,7 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
                 // ReadyToPop is the state the power button must reach; the highlight stays until
                 // then.
                 while (mixerButton.State !=
-                       EquipmentState.ReadyToPop)
+                       EquipmentState.WaitingForTurnOff)
                     yield
                         return null;
 

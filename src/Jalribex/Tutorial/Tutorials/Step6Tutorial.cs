@@ -1,3 +1,4 @@
+using DG.Tweening;
 using System.Collections;
 using Pelsara.Framework.Routines;
 using Pelsara.Jalribex.Gameplay.Locations;

@@ -241,8 +241,8 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
 
             // Navigation is restored once equip has happened.
             windowService.Reference
-                .SetAllowBackButton();
-            header.SetCloseButtons();
+                .SetAllowBackButton(true);
+            header.SetCloseButtons(true);
 
             HighlightSystem.Instance
                 .Highlight((RectTransform)bonusBlock.transform, 0);

@@ -22,5 +22,13 @@ namespace Pelsara.Jalribex.UI.TableCustomization
             }
             return null;
         }
+
+        /// <summary>
+        /// The GUI shown for the item; the item must be among the category's shown ones.
+        /// </summary>
+        public TableItemGUI GetTableItemGUIOfType(TableItem item)
+        {
+            return Items[item];
+        }
     }
 }

@@ -30,6 +30,9 @@ namespace Pelsara.Jalribex.UI.UIKit.Items.IngredientBags
 
         public Toggle Toggle { get { return toggle; } }
 
+        // The tutorial points at the bag's toggle under this name.
+        public Toggle ToggleButton { get { return toggle; } }
+
         public IngredientBagItem Bag { get { return bag; } }
 
         private IngredientBagGUIs Owner
