@@ -18,6 +18,9 @@ namespace Jalribex.Tests.UI
 		public UIScene()
 		{
 			EngineLoop.Reset();
+			// A fresh locator, as at an app start: waiters left by an earlier test's scene (a booted
+			// tutorial step waiting for the window service) must not run in this one.
+			typeof( ServiceLocator ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			Root = new GameObject( "UI", typeof( RectTransform ) );
 		}
 
