@@ -259,6 +259,17 @@ namespace Jalribex.Tests.Minigames
 			scene.AddStep( ScriptableObject.CreateInstance<TProduct>() );
 			MinigameService minigames = scene.Start( processing );
 
+			PlayTurningOnAndOffTwice( scene, minigames, step, power );
+			Assert.Equal( EquipmentState.TurnedOff, processor.EquipmentSlot.State );
+			Assert.Equal( "", scene.Problems.ToString() );
+		}
+
+		/// <summary>
+		/// The first play turns the device on and suspends with the step in progress; the second, once the timer
+		/// is done, turns it off and completes the step with three stars.
+		/// </summary>
+		private static void PlayTurningOnAndOffTwice( MinigameScene scene, MinigameService minigames, RecipeStep step, PowerButton power )
+		{
 			minigames.Play( scene.Recipe, step );
 			Assert.True( MinigameScene.PressWhenOffered( power ), scene.Problems.ToString() );
 			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
@@ -270,8 +281,6 @@ namespace Jalribex.Tests.Minigames
 
 			Assert.Equal( RecipeStepState.Completed, step.State );
 			Assert.Equal( 3, step.MinigameResult.StarCount );
-			Assert.Equal( EquipmentState.TurnedOff, processor.EquipmentSlot.State );
-			Assert.Equal( "", scene.Problems.ToString() );
 		}
 
 		[Fact]
@@ -318,17 +327,7 @@ namespace Jalribex.Tests.Minigames
 			scene.AddStep( ScriptableObject.CreateInstance<MixedProduct>() );
 			MinigameService minigames = scene.Start( mixing );
 
-			minigames.Play( scene.Recipe, step );
-			Assert.True( MinigameScene.PressWhenOffered( power ), scene.Problems.ToString() );
-			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
-			Assert.Equal( RecipeStepState.InProgress, step.State );
-
-			minigames.Play( scene.Recipe, step );
-			Assert.True( MinigameScene.PressWhenOffered( power ), scene.Problems.ToString() );
-			Assert.True( MinigameScene.RunUntil( () => !minigames.IsInMinigame ) );
-
-			Assert.Equal( RecipeStepState.Completed, step.State );
-			Assert.Equal( 3, step.MinigameResult.StarCount );
+			PlayTurningOnAndOffTwice( scene, minigames, step, power );
 			Assert.Equal( EquipmentState.TurnedOff, mixer.EquipmentSlot.State );
 			Assert.Equal( "", scene.Problems.ToString() );
 		}
