@@ -13,9 +13,7 @@ namespace Jalribex.Tests.Start
 	{
 		static Host.Scene Boot()
 		{
-			EngineLoop.Reset();
-			Application.persistentDataPath = HostProcess.NewDataFolder();
-			return Host.Scene.Boot();
+			return TestGame.Boot();
 		}
 
 		[Fact]
