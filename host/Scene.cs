@@ -212,11 +212,15 @@ namespace Host
 				foreach( var script in equipmentObject.GetComponents<MonoBehaviour>() ) builder.Fill( script, 1 );
 			}
 
-			// The tutorial: the system and its steps, each step registering itself when it wakes.
+			// The tutorial: the system and its steps, each step registering itself when it wakes. A step's entry links the
+			// step it follows (its sibling) and holds its Sara dialogs; its links into the windows are set once the UI is built.
 			var tutorial = builder.Object( "Tutorial", scene.Game, false );
 			builder.Add( tutorial, "Pelsara.Jalribex.Tutorial.TutorialSystem" );
+			var steps = new List<Component>();
 			for( int step = 1; step <= 14; step++ )
-				builder.Fill( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ), 1 );
+				steps.Add( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ) );
+			steps.RemoveAll( step => step == null );
+			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
 			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
@@ -249,8 +253,29 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
+			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
+			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
+			foreach( var step in steps )
+			{
+				LinkTutorialStep( step, scene.UI );
+				builder.Fill( step, 0 );
+			}
+
 			builder.Activate();
 			return scene;
+		}
+
+		/// <summary>A tutorial step's empty links: to the UI's component of a game type, and a new instance for a [Serializable] game class.</summary>
+		static void LinkTutorialStep( Component step, GameObject ui )
+		{
+			for( Type type = step.GetType(); type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( var field in type.GetFields( System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly ) )
+				{
+					Type fieldType = field.FieldType;
+					if( !field.IsDefined( typeof( SerializeField ), false ) || fieldType.Assembly != step.GetType().Assembly || field.GetValue( step ) != null ) continue;
+					if( typeof( Component ).IsAssignableFrom( fieldType ) ) field.SetValue( step, ui.GetComponentInChildren( fieldType, true ) );
+					else if( fieldType.IsDefined( typeof( SerializableAttribute ), false ) ) field.SetValue( step, Activator.CreateInstance( fieldType ) );
+				}
 		}
 
 		/// <summary>

@@ -1,4 +1,6 @@
+using Pelsara.Jalribex.Gameplay.Objectives;
 using Pelsara.Jalribex.Gameplay.Quests;
+using Pelsara.Jalribex.UI.UIKit.Objectives;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,6 +24,9 @@ namespace Pelsara.Jalribex.UI.Quests
         [SerializeField]
         private Button completeQuestButton;
 
+        [SerializeField]
+        private ObjectiveGUIs objectiveGuis;
+
         private Quest quest;
 
         public Button CompleteQuestButton { get { return completeQuestButton; } }
@@ -43,6 +48,8 @@ namespace Pelsara.Jalribex.UI.Quests
             quest = targetQuest;
             QuestFinished = false;
             gameObject.SetActive(true);
+            objectiveGuis.Clear();
+            objectiveGuis.PopulateInstantly(quest.Requirements);
             Refresh();
         }
 
@@ -52,6 +59,14 @@ namespace Pelsara.Jalribex.UI.Quests
             descriptionText.text = quest.IsCompleted ? quest.CompleteQuestDescription : quest.StartQuestDescription;
             progressBar.fillAmount = quest.Progress;
             completeQuestButton.gameObject.SetActive(quest.IsCompleted);
+        }
+
+        /// <summary>
+        /// The card of one of the shown quest's objectives.
+        /// </summary>
+        public ObjectiveGUI GetObjectiveGUI(Objective objective)
+        {
+            return objectiveGuis.Items[objective];
         }
 
         private void OnClickComplete()
