@@ -253,6 +253,12 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
+			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (their
+			// screens' classes are not in the sources: plain windows the player closes).
+			foreach( var (window, id) in new (string, WindowID)[] { ( "Pelsara.Jalribex.Tutorial.TutorialOutroWindow", WindowID.Main.TutorialOutro ),
+				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
+				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
+					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
 			foreach( var step in steps )
