@@ -218,6 +218,12 @@ namespace FullSerializer
 					contract.OnSerializingCallbacks.Add( ( o, context ) => ( (UnityEngine.ISerializationCallbackReceiver)o ).OnBeforeSerialize() );
 					contract.OnDeserializedCallbacks.Add( ( o, context ) => ( (UnityEngine.ISerializationCallbackReceiver)o ).OnAfterDeserialize() );
 				}
+				// A type with no parameterless constructor is made uninitialized, no constructor run, as FullSerializer does.
+				if( !objectType.IsAbstract && !objectType.IsValueType && objectType.GetConstructor( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null ) == null )
+				{
+					contract.OverrideCreator = null;
+					contract.DefaultCreator = () => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject( objectType );
+				}
 
 				return contract;
 			}
