@@ -236,6 +236,10 @@ namespace Host
 				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
 					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
 			}
+			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
+			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
+				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
+					Resources.Register( entry.Path, new GameObject( recipe.name ) );
 
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
 			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
