@@ -22,14 +22,14 @@ namespace Jalribex.Tests.Data
 		{
 			var progression = CreateService();
 
-			Assert.Equal( 1, progression.GetPlayerLevel( 0 ) );
-			Assert.Equal( 1, progression.GetPlayerLevel( 99 ) );
-			Assert.Equal( 2, progression.GetPlayerLevel( 100 ) );
-			Assert.Equal( 5, progression.GetPlayerLevel( 100000 ) );
-			Assert.Equal( 300, progression.GetFollowerCountRequiredForLevel( 3 ) );
-			Assert.Equal( 3, progression.GetCuisineCountUnlockLevel( 2 ) );
+			Assert.Equal( 0, progression.GetPlayerLevel( 0 ) );
+			Assert.Equal( 0, progression.GetPlayerLevel( 99 ) );
+			Assert.Equal( 1, progression.GetPlayerLevel( 100 ) );
+			Assert.Equal( 4, progression.GetPlayerLevel( 100000 ) );
+			Assert.Equal( 300, progression.GetFollowerCountRequiredForLevel( 2 ) );
+			Assert.Equal( 2, progression.GetCuisineCountUnlockLevel( 2 ) );
 			Assert.Equal( int.MaxValue, progression.GetCuisineCountUnlockLevel( 4 ) );
-			Assert.Equal( 80, progression.BlogMaxRewardRecordForLevel( 2 ) );
+			Assert.Equal( 80, progression.BlogMaxRewardRecordForLevel( 1 ) );
 			Assert.Equal( 1, progression.FirstLevelRecord.RecipeSlotCount );
 			Assert.Equal( 6, progression.MaximumLevelRecord.TableSeatCount );
 		}
