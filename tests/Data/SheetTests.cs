@@ -35,7 +35,7 @@ namespace Jalribex.Tests.Data
 			Fields.Set( config, "passiveTimersSheet", Resources.Load<PassiveTimersSheet>( "Sheets/PassiveTimersSheet" ) );
 
 			Assert.Equal( 3600, config.GeneralSettings.CollectBlogMaxTime );
-			var record = config.GetPassiveTimerRecord( "Timer..Baked Pizza.BakedPizza" );
+			var record = config.GetPassiveTimerRecord( "Timer..Baking.BakedPizza" );
 			Assert.Equal( 120, record.Duration );
 			// Collected at once: bonus A on top of the score; after 60 s bonus B; after 5 minutes none.
 			Assert.Equal( 120f, record.GetScore( DateTime.Now ) );
