@@ -107,6 +107,12 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Processing.Processor",
 		};
 
+		/// <summary>The equipment that is a minigame's environment button: its object's name and the button's.</summary>
+		static readonly (string equipment, string button)[] EquipmentButtons =
+		{
+			( "Blender", "Blender" ), ( "Mixer", "Mixing" ), ( "PastaMachine", "PastaMaking" ), ( "Processor", "Processing" ), ( "WhiskingBowl", "Whisking" ),
+		};
+
 		static readonly string[] Minigames =
 		{
 			"Pelsara.Jalribex.Gameplay.Minigames.Baking.Baking",
@@ -183,12 +189,16 @@ namespace Host
 					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ),
 					( "locationID", spots[i] ) );
 			}
-			// The kitchen's clickable objects, one per EnvironmentButtonID, looking from their section's camera spot.
+			// The kitchen's clickable objects, one per EnvironmentButtonID, looking from their section's camera spot. A minigame's
+			// button is a MinigameEnvironmentButton; the equipment that requires one (ShowableEquipment) is that button itself.
+			var minigameButtons = new List<Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID>();
+			foreach( var minigameID in Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Values ) minigameButtons.Add( minigameID.EnvironmentButtonID );
 			foreach( var buttonID in Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Values )
 			{
-				var button = builder.Object( "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
+				string equipment = Array.Find( EquipmentButtons, e => e.button == buttonID.name ).equipment;
+				var button = builder.Object( equipment ?? "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
 				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
-				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment.EnvironmentButton",
+				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame" : "" ) + "EnvironmentButton",
 					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
 			}
 			// The dinner party's table visuals and light, found by the tablet windows through the locator.
@@ -202,11 +212,13 @@ namespace Host
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
-			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ) );
+			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
+				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
 			var minigameService = builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
 			foreach( string equipment in Equipment )
 			{
-				var equipmentObject = builder.Object( equipment.Substring( equipment.LastIndexOf( '.' ) + 1 ), scene.Kitchen );
+				string equipmentName = equipment.Substring( equipment.LastIndexOf( '.' ) + 1 );
+				var equipmentObject = scene.Kitchen.transform.Find( equipmentName )?.gameObject ?? builder.Object( equipmentName, scene.Kitchen );
 				builder.Add( equipmentObject, equipment );
 				// The scripts its RequireComponent attributes added hold content of their own too.
 				foreach( var script in equipmentObject.GetComponents<MonoBehaviour>() ) builder.Fill( script, 1 );
