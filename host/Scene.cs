@@ -209,6 +209,12 @@ namespace Host
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
+			// The reward spot: reward boxes open there before its camera; the tablet's reward window finds it through the locator.
+			var reward = builder.Object( "Reward", scene.Kitchen );
+			var rewardController = builder.Add( reward, "Pelsara.Jalribex.Rewards.RewardBoxOpeningController" );
+			builder.Fill( rewardController, 1 );
+			builder.Add( reward, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "component", rewardController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.Reward ) );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
@@ -275,11 +281,30 @@ namespace Host
 			// made, the AfterSceneLoad ones once they are awake.
 			// The device the host plays has no network: no backend to wait for, the save on the device is the player's.
 			Application.internetReachability = NetworkReachability.NotReachable;
+			RegisterPrefabs();
 			int before = RunRuntimeInitializeMethods( RuntimeInitializeLoadType.BeforeSceneLoad );
 			var scene = Build();
 			scene.Initializers = before + RunRuntimeInitializeMethods( RuntimeInitializeLoadType.AfterSceneLoad );
 			EngineLoop.Frames( frames, FrameTime );
 			return scene;
+		}
+
+		/// <summary>
+		/// The prefabs the project's assets name by Resources path (Resources/Rewards/BoxVisuals, Resources/TableVisuals/Tables),
+		/// as their prefab files hold them: registered before the assets that name them load.
+		/// </summary>
+		static void RegisterPrefabs()
+		{
+			var builder = new SceneBuilder();
+			// The reward box: its animator plays shake, show and open.
+			var box = new GameObject( "RewardBox" );
+			Resources.Register( "Rewards/RewardBox", box );
+			box.AddComponent<Animator>();
+			builder.Add( box, "Pelsara.Jalribex.Rewards.RewardBoxController" );
+			// The wooden table with its highlight animator.
+			var table = new GameObject( "WoodTable" );
+			Resources.Register( "TableVisuals/Tables/WoodTable", table );
+			builder.Fill( builder.Add( table, "Pelsara.Jalribex.TableVisuals.TableConfig" ), 0 );
 		}
 
 		/// <summary>The game's static [RuntimeInitializeOnLoadMethod] methods of one load type; an exception is logged as Unity does.</summary>
