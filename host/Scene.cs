@@ -90,7 +90,10 @@ namespace Host
 			( "Pelsara.Jalribex.UI.DishInventory.DishInventoryWindow", () => WindowID.Main.DishInventory, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.CuisinesSelectionWindow", () => WindowID.Main.CuisineSelection, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeader, "HUD" ),
-			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderRecipeWindow", () => WindowID.TabletHeaderRecipeSelection, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderRecipeWindow", () => WindowID.TabletHeaderRecipeDetails, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderRecipeSelection, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderCuisineSelection, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderInventory, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
 		};
 
@@ -138,7 +141,8 @@ namespace Host
 			var builder = new SceneBuilder();
 			var scene = new Scene { Missing = builder.Missing };
 
-			scene.Camera = builder.Object( "Main Camera", null, true, typeof( Camera ) );
+			scene.Camera = builder.Object( "Main Camera", null, true, typeof( Camera ), typeof( PhysicsRaycaster ), typeof( UnityStandardAssets.ImageEffects.BlurOptimized ),
+				typeof( UnityStandardAssets.ImageEffects.DepthOfField ), typeof( UnityStandardAssets.CinematicEffects.LensAberrations ) );
 			scene.Camera.tag = "MainCamera";
 			scene.Camera.transform.position = new Vector3( 0f, 1f, -10f );
 			scene.EventSystem = builder.Object( "EventSystem", null, true, typeof( EventSystem ) );
@@ -157,6 +161,7 @@ namespace Host
 			// The services that register themselves, beside the game root.
 			scene.Services = builder.Object( "Services" );
 			builder.Add( builder.Object( "PoolService", scene.Services ), "Pelsara.Framework.Pooling.PoolService" );
+			builder.Add( builder.Object( "AudioController", scene.Services ), "AudioController" );
 			// The backend service with its extensions beside it (it finds them with GetComponent).
 			var spil = builder.Object( "SpilService", scene.Services );
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
@@ -247,6 +252,18 @@ namespace Host
 					( "windowId", id() ),
 					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 3 );
 			}
+			// The tablet headers' colour and pattern of each Theme.
+			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
+			{
+				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
+				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
+			}
+			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
+			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
+			// The tablet home's tiles, each opening its screen (the home window finds them among its children).
+			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
+				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )

@@ -198,12 +198,18 @@ namespace Host
 			foreach( var root in roots ) root.SetActive( activeSelf.Find( e => e.Key == root ).Value );
 		}
 
+		/// <summary>The object's scene path; a name that siblings before it share gets its index among them, as "item[2]".</summary>
 		public static string Path( GameObject go )
 		{
-			return go.transform.parent == null ? go.name : Path( go.transform.parent.gameObject ) + "/" + go.name;
+			Transform parent = go.transform.parent;
+			if( parent == null ) return go.name;
+			int index = 0;
+			for( int i = 0; i < parent.childCount && parent.GetChild( i ) != go.transform; i++ )
+				if( parent.GetChild( i ).name == go.name ) index++;
+			return Path( parent.gameObject ) + "/" + go.name + ( index > 0 ? "[" + index + "]" : "" );
 		}
 
-		/// <summary>The object at a scene path such as "UI/Navigation/Play" (inactive ones too), or null.</summary>
+		/// <summary>The object at a scene path such as "UI/Navigation/Play" or "UI/List/item[2]" (inactive ones too), or null.</summary>
 		public static GameObject Find( string path )
 		{
 			string[] names = path.Split( '/' );
@@ -211,9 +217,18 @@ namespace Host
 			{
 				if( root.name != names[0] ) continue;
 				Transform at = root.transform;
-				for( int i = 1; i < names.Length && at != null; i++ ) at = at.Find( names[i] );
+				for( int i = 1; i < names.Length && at != null; i++ ) at = Child( at, names[i] );
 				if( at != null ) return at.gameObject;
 			}
+			return null;
+		}
+
+		static Transform Child( Transform parent, string name )
+		{
+			int index = 0, open = name.LastIndexOf( '[' );
+			if( open > 0 && name.EndsWith( "]" ) && int.TryParse( name.Substring( open + 1, name.Length - open - 2 ), out index ) ) name = name.Substring( 0, open );
+			for( int i = 0; i < parent.childCount; i++ )
+				if( parent.GetChild( i ).name == name && index-- == 0 ) return parent.GetChild( i );
 			return null;
 		}
 	}
