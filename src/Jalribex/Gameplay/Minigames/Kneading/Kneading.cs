@@ -139,7 +139,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Kneading
             // The first target appears only after one full interval, not on the first frame.
             float kneadTimer = settings.TapInterval;
 
-            tutorialButton.transform.DoScaleInTween(0f, withEase: true, fromZero: true);
+            tutorialButton.transform.DoScaleInTween(0, fromZero: true);
             tutorialButton.onClick.AddListener(OnTutorialButtonClick);
 
 
@@ -173,7 +173,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Kneading
 
             tutorialButton.onClick.RemoveListener(OnTutorialButtonClick);
 
-            tutorialButton.transform.DoScaleOutTween(0f, withEase: true, toZero: true);
+            tutorialButton.transform.DoScaleOutTween(0);
 
             MinigameGUI.RemoveTimer();
 
