@@ -239,6 +239,7 @@ namespace Host
 				if( controller != null ) minigames.Add( controller );
 			}
 			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
+			DoughAndColanderStations( builder, scene.Kitchen, minigames );
 
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
@@ -284,6 +285,78 @@ namespace Host
 					catch( System.Reflection.TargetInvocationException e ) { Debug.LogException( e.InnerException ); }
 				}
 			return count;
+		}
+
+		/// <summary>
+		/// The kneading board and the colander of the kitchen, each reporting its location, and the prefabs the dough,
+		/// strained, whisked and pasta products name (the project's prefab assets, blank but for their scripts).
+		/// </summary>
+		static void DoughAndColanderStations( SceneBuilder builder, GameObject kitchen, List<Component> minigames )
+		{
+			// The score and star widgets of these games' windows hold a placeholder in each of their star slots.
+			foreach( Component window in minigames )
+				if( window.GetType().Namespace.EndsWith( ".Kneading" ) || window.GetType().Namespace.EndsWith( ".Straining" )
+					|| window.GetType().Namespace.EndsWith( ".Whisking" ) || window.GetType().Namespace.EndsWith( ".PastaMaking" ) )
+					foreach( MonoBehaviour script in window.GetComponentsInChildren<MonoBehaviour>( true ) )
+						FillSlots( builder, script );
+
+			// The audio toolkit's controller the games' sounds play through (a straining game holds on to its water loop).
+			if( UnityEngine.Object.FindObjectOfType<AudioController>() == null ) builder.Add( builder.Object( "AudioController", kitchen ), "AudioController" );
+			var kneading = builder.Object( "KneadingArea", kitchen );
+			builder.Add( kneading, "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadingArea", ( "doughTransform", builder.Object( "DoughSpot", kneading ).transform ) );
+			// The colander swings in its area: the moving part, the plane the finger drags on, the clips it enters and leaves with.
+			var straining = builder.Object( "StrainingArea", kitchen, true, typeof( Animation ) );
+			builder.Add( straining, "Pelsara.Jalribex.Gameplay.Minigames.Straining.StrainingArea",
+				( "animationTransform", builder.Object( "Colander", straining ).transform ),
+				( "enterExitAnimation", straining ),
+				( "enterClip", new AnimationClip { name = "ColanderEnter", length = 0.5f } ),
+				( "exitClip", new AnimationClip { name = "ColanderExit", length = 0.5f } ),
+				( "touchPlane", builder.Object( "TouchPlane", straining, true, typeof( MeshCollider ) ) ) );
+			// The whisking bowl's whisk names its animator's states.
+			var bowl = kitchen.transform.Find( "WhiskingBowl" );
+			if( bowl != null )
+				foreach( var (field, value) in new (string, object)[] { ( "whiskOutsideParameter", "WhiskOutside" ), ( "whiskNormalState", "WhiskNormal" ), ( "whiskOutsideState", "WhiskOutside" ), ( "maxWhiskMoveRadius", 0.1f ) } )
+					SceneBuilder.Set( bowl.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl" ) ), field, value );
+
+			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
+			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
+			if( strainable != null )
+			{
+				var flow = new GameObject( "Flow" ).AddComponent<ParticleSystem>();
+				flow.transform.SetParent( strainable.transform, false );
+				SceneBuilder.Set( strainable, "strainingAnimator", strainable.gameObject.AddComponent<Animator>() );
+				SceneBuilder.Set( strainable, "particleSystems", new[] { flow } );
+				SceneBuilder.Set( strainable, "particleEmissionCurve", AnimationCurve.Linear( 0f, 0f, 1f, 20f ) );
+			}
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/BatterInBowl", "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingCompositionController" ),
+				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
+		}
+
+		/// <summary>Each empty slot of a script's serialized arrays of components (stars, their holders, particles) gets a placeholder child.</summary>
+		static void FillSlots( SceneBuilder builder, MonoBehaviour script )
+		{
+			for( Type type = script.GetType(); type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( var field in type.GetFields( System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly ) )
+				{
+					Type element = field.FieldType.GetElementType();
+					if( element == null || !typeof( Component ).IsAssignableFrom( element ) || !field.IsDefined( typeof( SerializeField ), false ) || !( field.GetValue( script ) is Array slots ) ) continue;
+					for( int i = 0; i < slots.Length; i++ )
+						if( slots.GetValue( i ) as UnityEngine.Object == null )
+						{
+							GameObject slot = builder.Object( field.Name + i, script.gameObject, true, typeof( RectTransform ) );
+							slots.SetValue( slot.GetComponent( element ) ?? slot.AddComponent( element ), i );
+						}
+				}
+		}
+
+		/// <summary>A prefab asset at a Resources path with the script of the class named, its content filled; null while the class is out.</summary>
+		static Component Prefab( SceneBuilder builder, string path, string className )
+		{
+			var prefab = new GameObject( path.Substring( path.LastIndexOf( '/' ) + 1 ) );
+			Resources.Register( path, prefab );
+			Component script = builder.Add( prefab, className );
+			builder.Fill( script, 0 );
+			return script;
 		}
 
 		public const float FrameTime = 1f / 30f;
