@@ -314,6 +314,15 @@ namespace Host
 				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
+			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
+			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			var pointer = builder.Object( "pointerTransform", highlight, true, typeof( RectTransform ) );
+			var pointerImages = new List<UnityEngine.UI.Image>();
+			foreach( string direction in Enum.GetNames( typeof( Pelsara.Jalribex.Tutorial.Highlight.PointDirection ) ) )
+				pointerImages.Add( builder.Object( direction, pointer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).GetComponent<UnityEngine.UI.Image>() );
+			builder.Fill( builder.Add( highlight, "Pelsara.Jalribex.Tutorial.Highlight.HighlightSystem",
+				( "pointerTransform", pointer.transform ), ( "pointerImages", pointerImages.ToArray() ) ), 0 );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
 			foreach( var step in steps )
