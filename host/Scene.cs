@@ -258,6 +258,29 @@ namespace Host
 				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
 				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
 			}
+			// The storage's tabs (dishes, utensils: InventoryCategory.Type order), its dish rows with a view per slot state, and
+			// the slot counter in its header.
+			var storage = scene.UI.transform.Find( "InventoryWindow" );
+			UnityEngine.Object.DestroyImmediate( storage.Find( "categories0" ).gameObject );
+			var tabs = new List<Component>();
+			foreach( string tab in new[] { "Dishes", "Utensils" } )
+			{
+				tabs.Add( builder.Add( builder.Object( tab, storage.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory." + tab + "Inventory" ) );
+				builder.Fill( tabs[tabs.Count - 1], 3 );
+			}
+			SceneBuilder.Set( storage.GetComponent<Window>(), "categories", tabs.ToArray() );
+			var dishRow = storage.Find( "Dishes/dishesGuis/itemTemplate" ).gameObject;
+			var dishStates = new List<Component>();
+			foreach( string state in new[] { "Empty", "Full", "Purchasable", "Scored" } )
+			{
+				dishStates.Add( builder.Add( builder.Object( state, dishRow, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishGUIState" + state ) );
+				builder.Fill( dishStates[dishStates.Count - 1], 1 );
+			}
+			UnityEngine.Object.DestroyImmediate( dishRow.transform.Find( "guiStates0" ).gameObject );
+			SceneBuilder.Set( dishRow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Inventory.DishGUI" ) ), "guiStates", dishStates.ToArray() );
+			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
+				if( header.ID == WindowID.TabletHeaderInventory )
+					builder.Fill( builder.Add( builder.Object( "slotsAmount", header.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );
 			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
 			// The tablet home's tiles, each opening its screen (the home window finds them among its children).

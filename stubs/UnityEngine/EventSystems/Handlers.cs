@@ -43,8 +43,10 @@ namespace UnityEngine.EventSystems
 		public static bool Execute<T>( GameObject target, BaseEventData eventData, EventFunction<T> functor ) where T : IEventSystemHandler
 		{
 			List<T> handlers = Handlers<T>( target );
+			// As Unity does: a handler's exception is logged and the others still run.
 			foreach( T handler in handlers )
-				functor( handler, eventData );
+				try { functor( handler, eventData ); }
+				catch( System.Exception e ) { Debug.LogException( e ); }
 			return handlers.Count > 0;
 		}
 
