@@ -247,7 +247,7 @@ namespace Host
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.UIServiceReporter", ( "touchController", touch ) );
 			foreach( var (window, id, layer) in Windows )
 			{
-				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, false, typeof( RectTransform ) );
+				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, true, typeof( RectTransform ) );
 				builder.Fill( builder.Add( windowObject, window,
 					( "windowId", id() ),
 					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 3 );
@@ -281,6 +281,10 @@ namespace Host
 			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
 				if( header.ID == WindowID.TabletHeaderInventory )
 					builder.Fill( builder.Add( builder.Object( "slotsAmount", header.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );
+			// The buy popup: a window on the popup layer holding the purchase confirmation.
+			var buy = builder.Object( "BuyPopupWindow", scene.UI, true, typeof( RectTransform ) );
+			builder.Add( buy, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( buy, "Pelsara.Jalribex.UI.Shop.BuyPopupWindow" ), 2 );
 			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
 			// The tablet home's tiles, each opening its screen (the home window finds them among its children).
