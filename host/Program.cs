@@ -28,8 +28,6 @@ namespace Host
 			Console.WriteLine( "Jalribex host: ran {0} RuntimeInitializeOnLoadMethod methods and {1} frames ({2:F2} s of game time), {3} errors logged",
 				scene.Initializers, Time.frameCount, Time.time, errors );
 			Report( scene );
-			if( Environment.GetEnvironmentVariable( "DBG_SKIP" ) != null )
-				foreach( var id in Pelsara.Jalribex.Tutorial.TutorialID.Values ) { Pelsara.Jalribex.Tutorial.TutorialSystem.Instance.SetPlayedTutorial( id ); try { id.Tutorial.Cancel(); } catch( Exception ) { } }
 
 			var device = new Device( Console.Out );
 			Console.WriteLine( "Jalribex host: reading lines (tap <path> | drag <path> <dx> <dy> | swipe <path> left|right|up|down | wait <seconds> | frames <n> | show | quit)" );
@@ -38,20 +36,11 @@ namespace Host
 			{
 				if( interactive ) Console.Write( "> " );
 				string line = Console.ReadLine();
-				if( line != null && line.StartsWith( "tree " ) ) { Tree( SceneBuilder.Find( line.Substring( 5 ) ).transform, "" ); continue; }
 				if( line == null || !device.Execute( line ) ) break;
 			}
 			Application.Quit();
 			Console.WriteLine( "Jalribex host: quit after {0} frames; {1} errors logged", Time.frameCount, errors );
 			return 0;
-		}
-
-		static void Tree( Transform t, string indent )
-		{
-			var names = new System.Collections.Generic.List<string>();
-			foreach( var c in t.GetComponents<Component>() ) if( !( c is Transform ) ) names.Add( c.GetType().Name );
-			Console.WriteLine( "T " + indent + t.name + ( t.gameObject.activeSelf ? "" : " (off)" ) + " [" + string.Join( ",", names ) + "]" );
-			for( int i = 0; i < t.childCount; i++ ) Tree( t.GetChild( i ), indent + "  " );
 		}
 
 		static int CountSavedKeys()

@@ -134,18 +134,23 @@ namespace Host
 						if( sheet != null ) field.SetValue( component, sheet );
 						continue;
 					}
-					// A null serialized array of scene objects: the prefab's list holds one placeholder element.
+					// A null serialized array of scene objects: the prefab's list holds one placeholder element, or one per value of
+					// the enum that indexes it ([EnumAsIndex]), art elements too.
+					var enumAsIndex = field.GetCustomAttribute<Pelsara.Framework.Attributes.EnumAsIndexAttribute>();
 					if( fieldType.IsArray && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) == null )
 					{
 						Type element = fieldType.GetElementType();
 						bool placeableElement = element == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( element ) && !element.IsAbstract
 							&& !typeof( Pelsara.Framework.UserInterface.Window ).IsAssignableFrom( element );
-						Array array = Array.CreateInstance( element, placeableElement ? 1 : 0 );
-						if( placeableElement )
+						bool art = enumAsIndex != null && typeof( UnityEngine.Object ).IsAssignableFrom( element ) && !placeableElement && !typeof( ScriptableObject ).IsAssignableFrom( element );
+						int count = enumAsIndex != null ? Enum.GetValues( enumAsIndex.EnumType ).Length : 1;
+						Array array = Array.CreateInstance( element, placeableElement || art ? count : 0 );
+						for( int i = 0; i < array.Length; i++ )
 						{
-							GameObject item = Object( field.Name + "0", component.gameObject, true, typeof( RectTransform ) );
+							if( art ) { array.SetValue( Resources.Load( "UI/" + field.Name + i, element ), i ); continue; }
+							GameObject item = Object( field.Name + i, component.gameObject, true, typeof( RectTransform ) );
 							Component script = element == typeof( GameObject ) ? null : item.GetComponent( element ) ?? item.AddComponent( element );
-							array.SetValue( element == typeof( GameObject ) ? (object)item : script, 0 );
+							array.SetValue( element == typeof( GameObject ) ? (object)item : script, i );
 							if( script != null && depth > 0 && element.Assembly == Game ) Fill( script, depth - 1 );
 						}
 						field.SetValue( component, array );

@@ -291,11 +291,9 @@ namespace UnityEngine
 		static object Call( object target, MethodInfo method, object[] args )
 		{
 			try { return method.Invoke( target, args ); }
-			catch( TargetInvocationException e ) { if( target is Component dc ) System.Console.WriteLine( "DBG at " + DbgPath( dc.transform ) ); Debug.LogException( e.InnerException ?? e ); }
+			catch( TargetInvocationException e ) { Debug.LogException( e.InnerException ?? e ); }
 			catch( Exception e ) { Debug.LogException( e ); }
 			return null;
-		}
-		static string DbgPath( Transform t ) { return t.parent == null ? t.name : DbgPath( t.parent ) + "/" + t.name;
 		}
 
 		// ---- Invoke ----
