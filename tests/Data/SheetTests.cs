@@ -1,6 +1,9 @@
 using System;
+using System.Linq;
 using Pelsara.Jalribex.GameConfig;
+using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Sheets;
+using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +12,27 @@ namespace Jalribex.Tests.Data
 	[Collection( "Engine" )]
 	public class SheetTests
 	{
+		[Fact]
+		public void AnActionScoresByItsPerformanceFromTheSheetsScoreSettingsAndAlwaysPerfectInTheTutorial()
+		{
+			Jalribex.Tests.Start.TestGame.Boot();
+			ScoreSettings rolling = Resources.Load<RollingSheet>( "Sheets/RollingSheet" )[0].ScoreSettings;
+			// A new player plays the tutorial: every action counts as perfect.
+			Assert.Equal( 12.5f, rolling.GetScoreFromPerformance( PlayerPerformance.Fail ) );
+			Assert.Equal( 12.5f, rolling.GetScoreFromPerformance( PlayerPerformance.Good ) );
+
+			TutorialSystem.Instance.SetPlayedTutorial( TutorialID.Values.Last() );
+			Assert.Equal( 12.5f, rolling.GetScoreFromPerformance( PlayerPerformance.Perfect ) );
+			Assert.Equal( 8.75f, rolling.GetScoreFromPerformance( PlayerPerformance.Great ) );
+			Assert.Equal( 5f, rolling.GetScoreFromPerformance( PlayerPerformance.Good ) );
+			Assert.Equal( 0f, rolling.GetScoreFromPerformance( PlayerPerformance.Fail ) );
+			// Settings made from the sheet's stars for a count of actions (as peeling does): all perfect reach the maximum.
+			var derived = new ScoreSettings( rolling.StarSettings, rolling.MaximumScore, 8 );
+			Assert.Equal( 100f, derived.GetScoreFromPerformance( PlayerPerformance.Perfect ) * 8, 3 );
+			Assert.Equal( 70f * 1.1f / 8, derived.GetScoreFromPerformance( PlayerPerformance.Great ), 3 );
+			Assert.Equal( 40f * 1.1f / 8, derived.GetScoreFromPerformance( PlayerPerformance.Good ), 3 );
+		}
+
 		[Fact]
 		public void MinigameScoreComesFromTheSheetsTimeBasedSettings()
 		{

@@ -30,7 +30,6 @@ namespace Jalribex.Tests.Gameplay
 			Host.Scene scene = TestGame.Boot();
 			TutorialSystem tutorial = TutorialSystem.Instance;
 			foreach( TutorialID id in TutorialID.Values ) tutorial.SetPlayedTutorial( id );
-			tutorial.SetLastTutorialID( TutorialID.Step12 );
 			TutorialID.Step1.Tutorial.Cancel();
 			LocalPlayer.Instance.AddFollowers( 500 );
 			EngineLoop.Frames( 3, Host.Scene.FrameTime );
