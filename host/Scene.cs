@@ -249,8 +249,109 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
+			SwipeMinigames( builder, scene );
+
 			builder.Activate();
 			return scene;
+		}
+
+		/// <summary>A prefab of the project's assets: registered with Resources (never alive itself; its clones are).</summary>
+		static GameObject PrefabAsset( string name, params Type[] components )
+		{
+			var prefab = new GameObject( name );
+			Resources.Register( "Prefabs/Minigames/" + name, prefab );
+			foreach( var type in components ) prefab.AddComponent( type );
+			return prefab;
+		}
+
+		/// <summary>A spawner of the scene that makes its prefab when the minigame asks for it.</summary>
+		static Component Spawner( SceneBuilder builder, GameObject parent, string name, GameObject prefab, bool active = true )
+		{
+			return builder.Add( builder.Object( name, parent, active ), "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", prefab ), ( "autoSpawn", false ) );
+		}
+
+		/// <summary>The pile the products wait on, lined up by the product position controller.</summary>
+		static Component Pile( SceneBuilder builder, GameObject area )
+		{
+			var products = builder.Object( "Products", area );
+			return builder.Add( products, "Pelsara.Jalribex.Gameplay.Minigames.ProductPositionController", ( "pileLocation", builder.Object( "Pile", products ).transform ) );
+		}
+
+		/// <summary>
+		/// The swipe minigames' parts (slicing, peeling, wrapping, rolling): their areas in the kitchen, found through the
+		/// locator, with the tools the minigames bring in (knife, cutting board, rolling pin), and the swipe arrow their
+		/// windows show.
+		/// </summary>
+		static void SwipeMinigames( SceneBuilder builder, Scene scene )
+		{
+			// The chef's knife: its slice clip calls OnSliceDown as the blade comes down.
+			var knife = PrefabAsset( "ChefsKnife", typeof( Animation ) );
+			var slice = new AnimationClip { name = "Slice", length = 0.5f };
+			slice.AddEvent( new AnimationEvent { functionName = "OnSliceDown", time = 0.3f } );
+			var knifeAnimation = knife.GetComponent<Animation>();
+			knifeAnimation.clip = slice;
+			knifeAnimation.playAutomatically = false;
+			builder.Add( knife, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.ChefsKnife",
+				( "animation", knifeAnimation ), ( "genericParticles", PrefabAsset( "SliceParticles", typeof( ParticleSystem ) ) ) );
+			var slicing = builder.Object( "SlicingArea", scene.Kitchen );
+			builder.Add( slicing, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SlicingArea",
+				( "knifeSpawner", Spawner( builder, slicing, "Knife", knife ) ),
+				( "cuttingBoardSpawner", Spawner( builder, slicing, "CuttingBoard", PrefabAsset( "CuttingBoard" ) ) ),
+				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
+				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
+				( "productPositionController", Pile( builder, slicing ) ) );
+
+			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
+			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
+				( "peelLocation", builder.Object( "Peel", peeling ).transform ), ( "productPositionController", Pile( builder, peeling ) ) );
+			var wrapping = builder.Object( "WrappingArea", scene.Kitchen );
+			builder.Add( wrapping, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrappingArea",
+				( "wrapLocation", builder.Object( "Wrap", wrapping ).transform ), ( "productPositionController", Pile( builder, wrapping ) ) );
+
+			// Rolling: the spot the dough is rolled on, and the rolling pin's movement (start and end of a pass, the pin).
+			var rolling = builder.Object( "RollingArea", scene.Kitchen );
+			builder.Add( builder.Object( "Dough", rolling ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation ) );
+			var pinMovement = PrefabAsset( "RollingPinMovement" );
+			var pinPosition = new GameObject( "Pin" );
+			pinPosition.transform.SetParent( pinMovement.transform, false );
+			var pinStart = new GameObject( "Start" );
+			pinStart.transform.SetParent( pinMovement.transform, false );
+			pinStart.transform.localPosition = new Vector3( 0f, 0f, -0.15f );
+			var pinEnd = new GameObject( "End" );
+			pinEnd.transform.SetParent( pinMovement.transform, false );
+			pinEnd.transform.localPosition = new Vector3( 0f, 0f, 0.15f );
+			var pinSpawner = new GameObject( "PinSpawner" );
+			pinSpawner.transform.SetParent( pinMovement.transform, false );
+			builder.Add( pinMovement, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollingPinMovement",
+				( "rollingPinPosition", pinPosition.transform ), ( "startPinPosition", pinStart.transform ), ( "endPinPosition", pinEnd.transform ),
+				( "rollingPinPrefabSpawner", builder.Add( pinSpawner, "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", PrefabAsset( "RollingPin" ) ), ( "autoSpawn", false ) ) ),
+				( "flourCloudPrefab", PrefabAsset( "FlourCloud", typeof( ParticleSystem ) ).GetComponent<ParticleSystem>() ) );
+
+			// The arrow the swipe windows show: it fills over the time the player has for the swipe.
+			var arrow = PrefabAsset( "SwipeArrow", typeof( RectTransform ) );
+			foreach( string image in new[] { "Arrow", "Fill" } )
+				new GameObject( image, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).transform.SetParent( arrow.transform, false );
+			builder.Add( arrow, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.SwipeArrowGUI",
+				( "arrowImage", arrow.transform.Find( "Arrow" ).gameObject ), ( "fillImage", arrow.transform.Find( "Fill" ).gameObject ) );
+			foreach( string window in new[] { "Peeling", "Wrapping", "Rolling" } )
+			{
+				Transform arrowController = scene.UI.transform.Find( window + "/arrowController" );
+				UnityEngine.Object.DestroyImmediate( arrowController.Find( "swipeArrowPrefab" ).gameObject );
+				SceneBuilder.Set( arrowController.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowController" ) ), "swipeArrowPrefab", arrow );
+			}
+			// The feedback floaters the minigames show: a text per performance, and the finished floater at the end.
+			var floaterPrefabs = new List<Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab>();
+			foreach( var type in Pelsara.Jalribex.UI.Floaters.FloaterType.Values )
+				floaterPrefabs.Add( new Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab { Type = type,
+					Prefab = PrefabAsset( type.name + "Floater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ).GetComponent<Pelsara.Jalribex.UI.Floaters.Floater>() } );
+			var floaterService = scene.UI.transform.Find( "Floaters" ).GetComponent<Pelsara.Jalribex.UI.Floaters.FloaterService>();
+			SceneBuilder.Set( floaterService, "floaterPrefabs", floaterPrefabs.ToArray() );
+			SceneBuilder.Set( floaterService, "finishedFloater", PrefabAsset( "FinishedFloater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ) );
+			Component rollingWindow = scene.UI.transform.Find( "Rolling" ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Rolling.Rolling" ) );
+			SceneBuilder.Set( rollingWindow, "doughLocationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation );
+			SceneBuilder.Set( rollingWindow, "radiusRingPrefab", PrefabAsset( "RadiusRing" ) );
+			SceneBuilder.Set( rollingWindow, "rollingPinMovementSpawner", Spawner( builder, rolling, "PinMovement", pinMovement, false ) );
 		}
 
 		/// <summary>

@@ -134,18 +134,20 @@ namespace Host
 						if( sheet != null ) field.SetValue( component, sheet );
 						continue;
 					}
-					// A null serialized array of scene objects: the prefab's list holds one placeholder element.
-					if( fieldType.IsArray && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) == null )
+					// A null serialized array of scene objects: the prefab's list holds one placeholder element; an array
+					// the script makes with empty slots (new Image[3]) has a placeholder in each slot.
+					if( fieldType.IsArray && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && ( field.GetValue( component ) == null
+						|| ( (Array)field.GetValue( component ) ).Length > 0 && ( (Array)field.GetValue( component ) ).GetValue( 0 ) as UnityEngine.Object == null ) )
 					{
 						Type element = fieldType.GetElementType();
 						bool placeableElement = element == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( element ) && !element.IsAbstract
 							&& !typeof( Pelsara.Framework.UserInterface.Window ).IsAssignableFrom( element );
-						Array array = Array.CreateInstance( element, placeableElement ? 1 : 0 );
-						if( placeableElement )
+						Array array = (Array)field.GetValue( component ) ?? Array.CreateInstance( element, placeableElement ? 1 : 0 );
+						for( int i = 0; placeableElement && i < array.Length; i++ )
 						{
-							GameObject item = Object( field.Name + "0", component.gameObject, true, typeof( RectTransform ) );
+							GameObject item = Object( field.Name + i, component.gameObject, true, typeof( RectTransform ) );
 							Component script = element == typeof( GameObject ) ? null : item.GetComponent( element ) ?? item.AddComponent( element );
-							array.SetValue( element == typeof( GameObject ) ? (object)item : script, 0 );
+							array.SetValue( element == typeof( GameObject ) ? (object)item : script, i );
 							if( script != null && depth > 0 && element.Assembly == Game ) Fill( script, depth - 1 );
 						}
 						field.SetValue( component, array );

@@ -1,5 +1,6 @@
 // Stand-in for Unity (UnityEngine): animation: Animator keeps its parameters and state (nothing is played),
-// legacy Animation/AnimationClip/AnimationState keep play state over game time, AnimationCurve evaluates.
+// legacy Animation/AnimationClip/AnimationState keep play state over game time and send a clip's AnimationEvents to
+// the object's scripts as the playing time passes them (each frame, after Update), AnimationCurve evaluates.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -116,12 +117,26 @@ namespace UnityEngine
 		public bool isLooping { get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong; } }
 		// Poses the object at the clip's time: the stand-in has no curves to apply, so the object is left as it is.
 		public void SampleAnimation( GameObject go, float time ) { }
+		public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+		public void AddEvent( AnimationEvent evt ) { var list = new List<AnimationEvent>( events ) { evt }; events = list.ToArray(); }
+	}
+
+	// A call of a method by name on the animated object's scripts at a time of the clip.
+	public sealed class AnimationEvent
+	{
+		public string functionName { get; set; }
+		public float time { get; set; }
+		public float floatParameter { get; set; }
+		public int intParameter { get; set; }
+		public string stringParameter { get; set; }
+		public Object objectReferenceParameter { get; set; }
 	}
 
 	public sealed class AnimationState
 	{
 		internal Animation m_Owner;
 		internal float m_StartedAt = -1f;
+		internal float m_EventsUpTo = -1f;
 		public AnimationClip clip { get; internal set; }
 		public string name { get; set; }
 		public bool enabled { get; set; }
@@ -159,7 +174,14 @@ namespace UnityEngine
 		public bool isPlaying { get { return m_States.Exists( s => s.Playing ); } }
 		public int GetClipCount() { return m_States.Count; }
 		public AnimationState this[string name] { get { return GetState( name ); } }
-		AnimationState GetState( string name ) { return m_States.Find( s => s.name == name ); }
+		// A clone holds its default clip (a serialized field) but not the states: the clip's state is made when asked for.
+		AnimationState GetState( string name )
+		{
+			var state = m_States.Find( s => s.name == name );
+			if( state == null && m_Clip != null && m_Clip.name == name ) m_States.Add( state = new AnimationState { m_Owner = this, name = name, clip = m_Clip } );
+			return state;
+		}
+		static readonly List<Animation> s_Animating = new List<Animation>();
 
 		public void AddClip( AnimationClip clip, string newName )
 		{
@@ -179,6 +201,8 @@ namespace UnityEngine
 			foreach( var s in m_States ) s.enabled = false;
 			state.enabled = true;
 			state.time = 0f;
+			state.m_EventsUpTo = -1f;
+			if( !s_Animating.Contains( this ) ) s_Animating.Add( this );
 			return true;
 		}
 		public void CrossFade( string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer ) { Play( animation, mode ); }
@@ -189,6 +213,25 @@ namespace UnityEngine
 		public void Sample() { }
 		public bool IsPlaying( string name ) { var s = GetState( name ); return s != null && s.Playing; }
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
+
+		// Each frame after Update: the events of the playing clips whose time has come since the last frame.
+		internal static void SendEvents()
+		{
+			foreach( var animation in s_Animating.ToArray() )
+			{
+				if( animation && animation.isActiveAndEnabled )
+					foreach( var state in animation.m_States.ToArray() )
+					{
+						if( !state.enabled || state.clip == null ) continue;
+						float from = state.m_EventsUpTo, to = Mathf.Min( state.time, state.length );
+						state.m_EventsUpTo = to;
+						foreach( var evt in state.clip.events )
+							if( evt.time > from && evt.time <= to && state.enabled )
+								animation.gameObject.SendMessage( evt.functionName, null, SendMessageOptions.DontRequireReceiver );
+					}
+				if( !animation || !animation.isActiveAndEnabled || !animation.isPlaying ) s_Animating.Remove( animation );
+			}
+		}
 
 		// Plays its default clip when its object becomes active, as Unity's playAutomatically does.
 		void OnEnable() { if( playAutomatically && !isPlaying ) Play(); }

@@ -88,6 +88,7 @@ namespace UnityEngine
 			RunStarts();
 			foreach( var b in s_Behaviours.ToArray() )
 				if( b.m_Started && b.m_OnEnableCalled && !b.m_Destroyed ) Send( b, "Update" );
+			Animation.SendEvents();
 			RunInvokes();
 			StepCoroutines( false );
 			foreach( var b in s_Behaviours.ToArray() )

@@ -166,11 +166,13 @@ namespace Pelsara.Jalribex.UI.Minigame
 
 			this.UpdateScoreText(instant);
 
-			// In instant mode currentSequence is null here, because it was cleared above and only
-			// recreated when not instant.
-			this.currentSequence.AppendCallback(this.SequenceComplete);
+			// In instant mode there is no sequence: it was cleared above and only recreated when
+			// not instant.
 			if (!instant)
+			{
+				this.currentSequence.AppendCallback(this.SequenceComplete);
 				this.currentSequence.Play();
+			}
 		}
 
 		private void PlayStarCompleteSound(int starComplete)
