@@ -304,6 +304,7 @@ namespace Host
 			}
 
 			SwipeMinigames( builder, scene );
+			PassiveMinigameStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -419,6 +420,111 @@ namespace Host
 			SceneBuilder.Set( rollingWindow, "doughLocationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation );
 			SceneBuilder.Set( rollingWindow, "radiusRingPrefab", PrefabAsset( "RadiusRing" ) );
 			SceneBuilder.Set( rollingWindow, "rollingPinMovementSpawner", Spawner( builder, rolling, "PinMovement", pinMovement, false ) );
+		}
+
+		/// <summary>A spot of the kitchen reported to the locator under its id.</summary>
+		static GameObject Spot( SceneBuilder builder, GameObject parent, Pelsara.Jalribex.Gameplay.Locations.LocationID id )
+		{
+			GameObject spot = builder.Object( id.name, parent );
+			builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", id ) );
+			return spot;
+		}
+
+		/// <summary>A device's power button: its collider (on while it takes input) and animator; the slot it turns on and off.</summary>
+		static Component PowerButton( SceneBuilder builder, GameObject device, Component slot )
+		{
+			Component button = builder.Add( builder.Object( "PowerButton", device, true, typeof( BoxCollider ), typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Kitchen.PowerButton" );
+			SceneBuilder.Set( slot, "powerButton", button );
+			return button;
+		}
+
+		/// <summary>A device holding liquid: the liquid's renderer and the plane its surface is measured on.</summary>
+		static void Liquid( SceneBuilder builder, GameObject device )
+		{
+			var liquid = builder.Object( "Liquid", device, true, typeof( MeshRenderer ) );
+			liquid.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( device, "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.LiquidContainerController",
+				( "liquidContentRenderer", liquid ), ( "liquidContentTransform", liquid.transform ),
+				( "colliderPlane", builder.Object( "Plane", device, true, typeof( MeshCollider ) ) ) );
+		}
+
+		/// <summary>
+		/// The passive minigames' parts: the spots the dishes are brought to and from, the kitchen window the dish
+		/// rests in, the fridge's and oven's trays, the stove's burner, the oven and stove timers, the devices' power
+		/// buttons and liquids, and the chalk lines that tell the player to turn a device on or off.
+		/// </summary>
+		static void PassiveMinigameStations( SceneBuilder builder, Scene scene )
+		{
+			var spots = builder.Object( "Spots", scene.Kitchen );
+			foreach( var id in new Pelsara.Jalribex.Gameplay.Locations.LocationID[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishTarget, Pelsara.Jalribex.Gameplay.Locations.LocationID.RefrigeratingLocationIDs.FridgeProductSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.BakingLocationIDs.OvenProductSpawn, Pelsara.Jalribex.Gameplay.Locations.LocationID.BoilingLocationIDs.StoveDishSpawn } )
+				Spot( builder, spots, id );
+			builder.Add( builder.Object( "KitchenWindow", scene.Kitchen, true, typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Minigames.Resting.KitchenEnvironmentWindow",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.KitchenWindow ) );
+
+			// The chalk lines: their text prefab and the two spots they are written at.
+			var chalkText = PrefabAsset( "ChalkText" );
+			var label = new GameObject( "Label", typeof( RectTransform ), typeof( UnityEngine.UI.Text ) );
+			label.transform.SetParent( chalkText.transform, false );
+			var chalk = builder.Object( "Chalk", scene.Kitchen );
+			builder.Add( chalk, "Pelsara.Jalribex.Chalk.ChalkSystem",
+				( "chalkTextPrefab", builder.Add( chalkText, "Pelsara.Jalribex.Chalk.ChalkText", ( "labelText", label ) ) ),
+				( "anchors", new[] { builder.Object( "Top", chalk ).transform, builder.Object( "Bottom", chalk ).transform } ) );
+
+			Transform kitchen = scene.Kitchen.transform;
+			// The fridge's and oven's tray, each placing its dish on itself.
+			var fridge = kitchen.Find( "Fridge" ).gameObject;
+			var fridgeTray = builder.Object( "Tray", fridge );
+			builder.Add( fridgeTray, "Pelsara.Jalribex.Gameplay.Kitchen.TrayBase", ( "placementTarget", fridgeTray.transform ) );
+			Component fridgeScript = fridge.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Fridge.Fridge" ) );
+			SceneBuilder.Set( fridgeScript, "trays", new[] { fridgeTray } );
+			SceneBuilder.Set( fridgeScript, "animator", fridge.GetComponent<Animator>() ?? fridge.AddComponent<Animator>() );
+			var oven = kitchen.Find( "Oven" ).gameObject;
+			Component ovenScript = oven.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Oven.Oven" ) );
+			var ovenTray = builder.Object( "Tray", oven );
+			builder.Add( ovenTray, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTray", ( "placementTarget", ovenTray.transform ) );
+			var ovenTimer = builder.Object( "Timer", oven );
+			SceneBuilder.Set( ovenScript, "trays", new[] { ovenTray } );
+			SceneBuilder.Set( ovenScript, "doorPivot", builder.Object( "Door", oven ).transform );
+			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+
+			// The stove's burner: the pan sits on it, its flames burn while it is on.
+			var stove = kitchen.Find( "Stove" ).gameObject;
+			var burner = builder.Object( "Burner", stove );
+			Component burnerScript = builder.Add( burner, "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner",
+				( "panOrientation", burner.transform ), ( "burnerFlames", builder.Object( "Flames", burner ) ) );
+			PowerButton( builder, burner, burnerScript );
+			var stoveTimer = builder.Object( "Timer", stove );
+			Component stoveScript = stove.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Stove" ) );
+			SceneBuilder.Set( stoveScript, "burners", new List<Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner> { (Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner)burnerScript } );
+			SceneBuilder.Set( stoveScript, "ovenTimer", builder.Add( stoveTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", stoveTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+
+			// The processor, the blender and the mixer: tapped to be shown, their liquid, power button and parts.
+			foreach( var (name, button) in new[] { ( "Processor", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Processing ),
+				( "Blender", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Blender ), ( "Mixer", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Mixing ) } )
+			{
+				var device = kitchen.Find( name ).gameObject;
+				Liquid( builder, device );
+				if( device.GetComponent<Collider>() == null ) device.AddComponent<BoxCollider>();
+				SceneBuilder.Set( device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.MinigameEnvironmentButton" ) ), "environmentButtonID", button );
+				PowerButton( builder, device, device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) ) ?? builder.Add( device, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+				Component script = device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.LiquidContainerEquipment" ) );
+				SceneBuilder.Set( script, "contents", builder.Object( "Contents", device ).transform );
+				if( name == "Mixer" )
+				{
+					SceneBuilder.Set( script, "animator", device.GetComponent<Animator>() ?? device.AddComponent<Animator>() );
+					foreach( var (field, value) in new[] { ( "startBool", "Start" ), ( "stopBool", "Start" ), ( "stopState", "Stop" ) } ) SceneBuilder.Set( script, field, value );
+					continue;
+				}
+				var processed = builder.Object( "Processed", device, true, typeof( MeshRenderer ) );
+				foreach( var (field, value) in new (string, object)[] { ( "lidTransform", builder.Object( "Lid", device ).transform ), ( "bladesTransform", builder.Object( "Blades", device ).transform ),
+					( "processedContent", processed ), ( "processedTopJointTransform", builder.Object( "Top", device ).transform ) } )
+					SceneBuilder.Set( script, field, value );
+			}
 		}
 
 		/// <summary>
