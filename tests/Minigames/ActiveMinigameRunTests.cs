@@ -14,6 +14,7 @@ using Pelsara.Jalribex.Gameplay.Products.Ingredients;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.StateMachine.Game;
+using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 using Xunit;
 
@@ -105,10 +106,10 @@ namespace Jalribex.Tests.Minigames
 		}
 
 		/// <summary>
-		/// A player following the arrows: each arrow the screen shows gets a drag of 200 pixels its way on the touch
-		/// surface (up is 0 degrees, counter-clockwise), until the minigame is over.
+		/// A player following the arrows: each arrow the screen shows gets a drag of 200 pixels its way (or the opposite
+		/// way, against) on the touch surface (up is 0 degrees, counter-clockwise), until the minigame is over.
 		/// </summary>
-		static bool FollowArrows( MinigameService minigames, string surface )
+		static bool FollowArrows( MinigameService minigames, string surface, bool against = false )
 		{
 			var device = new Host.Device( TextWriter.Null );
 			GameObject ui = Host.SceneBuilder.Find( "UI" );
@@ -117,7 +118,7 @@ namespace Jalribex.Tests.Minigames
 				SwipeArrowGUI arrow = ui.GetComponentInChildren<SwipeArrowGUI>();
 				if( arrow != null && Active( surface ) )
 				{
-					float angle = arrow.transform.localEulerAngles.z * Mathf.Deg2Rad;
+					float angle = ( arrow.transform.localEulerAngles.z + ( against ? 180f : 0f ) ) * Mathf.Deg2Rad;
 					device.Execute( string.Format( CultureInfo.InvariantCulture, "drag {0} {1} {2}", surface, -Mathf.Sin( angle ) * 200f, Mathf.Cos( angle ) * 200f ) );
 				}
 				device.Execute( "frames 3" );
@@ -146,10 +147,9 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( "", problems.ToString() );
 		}
 
-		[Fact]
-		public void SlicingCutsEachProductOnASwipeDownAndGivesTheStepItsStars()
+		/// <summary>An apple cut in three slices, its pieces falling in a bowl.</summary>
+		static SlicedProduct SlicedApple()
 		{
-			// An apple cut in three slices, its pieces falling in a bowl.
 			var apple = Visual( "Apple", typeof( Sliceable ) );
 			var slices = new List<SliceStep>();
 			for( int i = 0; i < 3; i++ )
@@ -162,9 +162,13 @@ namespace Jalribex.Tests.Minigames
 			apple.GetComponent<Sliceable>().Set( "steps", slices );
 			var bowl = Visual( "AppleBowl", typeof( IngredientBowl ) );
 			bowl.GetComponent<IngredientBowl>().Set( "piecePrefab", Visual( "ApplePiece" ) );
-			var sliced = Product<SlicedProduct>( apple ).Set( "bowlPrefab", Loaded( bowl ) ).Set( "slicedEffectOverride", new ResourcePooledGameObject() );
+			return Product<SlicedProduct>( apple ).Set( "bowlPrefab", Loaded( bowl ) ).Set( "slicedEffectOverride", new ResourcePooledGameObject() );
+		}
 
-			Play( Step( sliced ), minigames => SwipeUntilDone( minigames, "UI/Slicing/touchController", "down" ), 100f );
+		[Fact]
+		public void SlicingCutsEachProductOnASwipeDownAndGivesTheStepItsStars()
+		{
+			Play( Step( SlicedApple() ), minigames => SwipeUntilDone( minigames, "UI/Slicing/touchController", "down" ), 100f );
 		}
 
 		[Fact]
@@ -193,6 +197,38 @@ namespace Jalribex.Tests.Minigames
 			var rolled = Product<RolledProduct>( Visual( "Dough", typeof( RollableDough ) ) ).Set( "input", Resources.Load<Ingredient>( "Enums/Ingredients/Flour" ) );
 
 			Play( Step( rolled ), minigames => FollowArrows( minigames, "UI/Rolling/arrowController/touchController" ), 96f );
+		}
+
+		/// <summary>
+		/// After the tutorial (the game's own call as its last step is played) the clock counts: played with input that
+		/// is no action, the game ends when the clock runs out, with no stars for the step.
+		/// </summary>
+		void PlayUntilTheClockRunsOut( RecipeStep step, System.Func<MinigameService, bool> player )
+		{
+			TutorialSystem.Instance.SetPlayedTutorial( TutorialID.Values[TutorialID.Values.Count - 1] );
+			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
+			minigames.Play( recipe, step );
+			Assert.True( player( minigames ), problems.ToString() );
+			Assert.IsType<IdleState>( ServiceLocator.Instance.GetService<GameStateMachine>().CurrentState );
+			Assert.Equal( RecipeStepState.Completed, step.State );
+			Assert.Equal( 0, step.MinigameResult.StarCount );
+			Assert.Equal( 0f, step.MinigameResult.Score );
+			Assert.Equal( "", problems.ToString() );
+		}
+
+		[Fact]
+		public void SlicingTakesNoCutFromASwipeUpAndEndsWithNoStarsWhenTheClockRunsOut()
+		{
+			PlayUntilTheClockRunsOut( Step( SlicedApple() ), minigames => SwipeUntilDone( minigames, "UI/Slicing/touchController", "up" ) );
+		}
+
+		[Fact]
+		public void WrappingScoresNoSwipeAgainstTheArrowAndEndsWithNoStarsWhenTheClockRunsOut()
+		{
+			var roll = AnimatedVisual( "SpringRoll", typeof( WrapSteps ) );
+			roll.GetComponent<WrapSteps>().Set( "swipeDirections", new List<SwipeArrowDirection> { SwipeArrowDirection.Up, SwipeArrowDirection.Left } );
+
+			PlayUntilTheClockRunsOut( Step( Product<WrappedProduct>( roll ) ), minigames => FollowArrows( minigames, "UI/Wrapping/arrowController/touchController", against: true ) );
 		}
 	}
 }
