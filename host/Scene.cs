@@ -376,6 +376,9 @@ namespace Host
 				builder.Fill( step, 0 );
 			}
 
+			SwipeMinigames( builder, scene );
+			PassiveMinigameStations( builder, scene );
+
 			builder.Activate();
 			return scene;
 		}
@@ -391,6 +394,210 @@ namespace Host
 					if( typeof( Component ).IsAssignableFrom( fieldType ) ) field.SetValue( step, ui.GetComponentInChildren( fieldType, true ) );
 					else if( fieldType.IsDefined( typeof( SerializableAttribute ), false ) ) field.SetValue( step, Activator.CreateInstance( fieldType ) );
 				}
+		}
+
+		/// <summary>A prefab of the project's assets: registered with Resources (never alive itself; its clones are).</summary>
+		static GameObject PrefabAsset( string name, params Type[] components )
+		{
+			var prefab = new GameObject( name );
+			Resources.Register( "Prefabs/Minigames/" + name, prefab );
+			foreach( var type in components ) prefab.AddComponent( type );
+			return prefab;
+		}
+
+		/// <summary>A spawner of the scene that makes its prefab when the minigame asks for it.</summary>
+		static Component Spawner( SceneBuilder builder, GameObject parent, string name, GameObject prefab, bool active = true )
+		{
+			return builder.Add( builder.Object( name, parent, active ), "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", prefab ), ( "autoSpawn", false ) );
+		}
+
+		/// <summary>The pile the products wait on, lined up by the product position controller.</summary>
+		static Component Pile( SceneBuilder builder, GameObject area )
+		{
+			var products = builder.Object( "Products", area );
+			return builder.Add( products, "Pelsara.Jalribex.Gameplay.Minigames.ProductPositionController", ( "pileLocation", builder.Object( "Pile", products ).transform ) );
+		}
+
+		/// <summary>
+		/// The swipe minigames' parts (slicing, peeling, wrapping, rolling): their areas in the kitchen, found through the
+		/// locator, with the tools the minigames bring in (knife, cutting board, rolling pin), and the swipe arrow their
+		/// windows show.
+		/// </summary>
+		static void SwipeMinigames( SceneBuilder builder, Scene scene )
+		{
+			// The chef's knife: its slice clip calls OnSliceDown as the blade comes down.
+			var knife = PrefabAsset( "ChefsKnife", typeof( Animation ) );
+			var slice = new AnimationClip { name = "Slice", length = 0.5f };
+			slice.AddEvent( new AnimationEvent { functionName = "OnSliceDown", time = 0.3f } );
+			var knifeAnimation = knife.GetComponent<Animation>();
+			knifeAnimation.clip = slice;
+			knifeAnimation.playAutomatically = false;
+			builder.Add( knife, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.ChefsKnife",
+				( "animation", knifeAnimation ), ( "genericParticles", PrefabAsset( "SliceParticles", typeof( ParticleSystem ) ) ) );
+			var slicing = builder.Object( "SlicingArea", scene.Kitchen );
+			builder.Add( slicing, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SlicingArea",
+				( "knifeSpawner", Spawner( builder, slicing, "Knife", knife ) ),
+				( "cuttingBoardSpawner", Spawner( builder, slicing, "CuttingBoard", PrefabAsset( "CuttingBoard" ) ) ),
+				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
+				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
+				( "productPositionController", Pile( builder, slicing ) ) );
+
+			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
+			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
+				( "peelLocation", builder.Object( "Peel", peeling ).transform ), ( "productPositionController", Pile( builder, peeling ) ) );
+			var wrapping = builder.Object( "WrappingArea", scene.Kitchen );
+			builder.Add( wrapping, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrappingArea",
+				( "wrapLocation", builder.Object( "Wrap", wrapping ).transform ), ( "productPositionController", Pile( builder, wrapping ) ) );
+
+			// Rolling: the spot the dough is rolled on, and the rolling pin's movement (start and end of a pass, the pin).
+			var rolling = builder.Object( "RollingArea", scene.Kitchen );
+			builder.Add( builder.Object( "Dough", rolling ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation ) );
+			var pinMovement = PrefabAsset( "RollingPinMovement" );
+			var pinPosition = new GameObject( "Pin" );
+			pinPosition.transform.SetParent( pinMovement.transform, false );
+			var pinStart = new GameObject( "Start" );
+			pinStart.transform.SetParent( pinMovement.transform, false );
+			pinStart.transform.localPosition = new Vector3( 0f, 0f, -0.15f );
+			var pinEnd = new GameObject( "End" );
+			pinEnd.transform.SetParent( pinMovement.transform, false );
+			pinEnd.transform.localPosition = new Vector3( 0f, 0f, 0.15f );
+			var pinSpawner = new GameObject( "PinSpawner" );
+			pinSpawner.transform.SetParent( pinMovement.transform, false );
+			builder.Add( pinMovement, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollingPinMovement",
+				( "rollingPinPosition", pinPosition.transform ), ( "startPinPosition", pinStart.transform ), ( "endPinPosition", pinEnd.transform ),
+				( "rollingPinPrefabSpawner", builder.Add( pinSpawner, "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", PrefabAsset( "RollingPin" ) ), ( "autoSpawn", false ) ) ),
+				( "flourCloudPrefab", PrefabAsset( "FlourCloud", typeof( ParticleSystem ) ).GetComponent<ParticleSystem>() ) );
+
+			// The arrow the swipe windows show: it fills over the time the player has for the swipe.
+			var arrow = PrefabAsset( "SwipeArrow", typeof( RectTransform ) );
+			foreach( string image in new[] { "Arrow", "Fill" } )
+				new GameObject( image, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).transform.SetParent( arrow.transform, false );
+			builder.Add( arrow, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.SwipeArrowGUI",
+				( "arrowImage", arrow.transform.Find( "Arrow" ).gameObject ), ( "fillImage", arrow.transform.Find( "Fill" ).gameObject ) );
+			foreach( string window in new[] { "Peeling", "Wrapping", "Rolling" } )
+			{
+				Transform arrowController = scene.UI.transform.Find( window + "/arrowController" );
+				UnityEngine.Object.DestroyImmediate( arrowController.Find( "swipeArrowPrefab" ).gameObject );
+				SceneBuilder.Set( arrowController.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowController" ) ), "swipeArrowPrefab", arrow );
+			}
+			// The feedback floaters the minigames show: a text per performance, and the finished floater at the end.
+			var floaterPrefabs = new List<Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab>();
+			foreach( var type in Pelsara.Jalribex.UI.Floaters.FloaterType.Values )
+				floaterPrefabs.Add( new Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab { Type = type,
+					Prefab = PrefabAsset( type.name + "Floater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ).GetComponent<Pelsara.Jalribex.UI.Floaters.Floater>() } );
+			var floaterService = scene.UI.transform.Find( "Floaters" ).GetComponent<Pelsara.Jalribex.UI.Floaters.FloaterService>();
+			SceneBuilder.Set( floaterService, "floaterPrefabs", floaterPrefabs.ToArray() );
+			SceneBuilder.Set( floaterService, "finishedFloater", PrefabAsset( "FinishedFloater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ) );
+			Component rollingWindow = scene.UI.transform.Find( "Rolling" ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Rolling.Rolling" ) );
+			SceneBuilder.Set( rollingWindow, "doughLocationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation );
+			SceneBuilder.Set( rollingWindow, "radiusRingPrefab", PrefabAsset( "RadiusRing" ) );
+			SceneBuilder.Set( rollingWindow, "rollingPinMovementSpawner", Spawner( builder, rolling, "PinMovement", pinMovement, false ) );
+		}
+
+		/// <summary>A spot of the kitchen reported to the locator under its id.</summary>
+		static GameObject Spot( SceneBuilder builder, GameObject parent, Pelsara.Jalribex.Gameplay.Locations.LocationID id )
+		{
+			GameObject spot = builder.Object( id.name, parent );
+			builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", id ) );
+			return spot;
+		}
+
+		/// <summary>A device's power button: its collider (on while it takes input) and animator; the slot it turns on and off.</summary>
+		static Component PowerButton( SceneBuilder builder, GameObject device, Component slot )
+		{
+			Component button = builder.Add( builder.Object( "PowerButton", device, true, typeof( BoxCollider ), typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Kitchen.PowerButton" );
+			SceneBuilder.Set( slot, "powerButton", button );
+			return button;
+		}
+
+		/// <summary>A device holding liquid: the liquid's renderer and the plane its surface is measured on.</summary>
+		static void Liquid( SceneBuilder builder, GameObject device )
+		{
+			var liquid = builder.Object( "Liquid", device, true, typeof( MeshRenderer ) );
+			liquid.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( device, "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.LiquidContainerController",
+				( "liquidContentRenderer", liquid ), ( "liquidContentTransform", liquid.transform ),
+				( "colliderPlane", builder.Object( "Plane", device, true, typeof( MeshCollider ) ) ) );
+		}
+
+		/// <summary>
+		/// The passive minigames' parts: the spots the dishes are brought to and from, the kitchen window the dish
+		/// rests in, the fridge's and oven's trays, the stove's burner, the oven and stove timers, the devices' power
+		/// buttons and liquids, and the chalk lines that tell the player to turn a device on or off.
+		/// </summary>
+		static void PassiveMinigameStations( SceneBuilder builder, Scene scene )
+		{
+			var spots = builder.Object( "Spots", scene.Kitchen );
+			foreach( var id in new Pelsara.Jalribex.Gameplay.Locations.LocationID[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishTarget, Pelsara.Jalribex.Gameplay.Locations.LocationID.RefrigeratingLocationIDs.FridgeProductSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.BakingLocationIDs.OvenProductSpawn, Pelsara.Jalribex.Gameplay.Locations.LocationID.BoilingLocationIDs.StoveDishSpawn } )
+				Spot( builder, spots, id );
+			builder.Add( builder.Object( "KitchenWindow", scene.Kitchen, true, typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Minigames.Resting.KitchenEnvironmentWindow",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.KitchenWindow ) );
+
+			// The chalk lines: their text prefab and the two spots they are written at.
+			var chalkText = PrefabAsset( "ChalkText" );
+			var label = new GameObject( "Label", typeof( RectTransform ), typeof( UnityEngine.UI.Text ) );
+			label.transform.SetParent( chalkText.transform, false );
+			var chalk = builder.Object( "Chalk", scene.Kitchen );
+			builder.Add( chalk, "Pelsara.Jalribex.Chalk.ChalkSystem",
+				( "chalkTextPrefab", builder.Add( chalkText, "Pelsara.Jalribex.Chalk.ChalkText", ( "labelText", label ) ) ),
+				( "anchors", new[] { builder.Object( "Top", chalk ).transform, builder.Object( "Bottom", chalk ).transform } ) );
+
+			Transform kitchen = scene.Kitchen.transform;
+			// The fridge's and oven's tray, each placing its dish on itself.
+			var fridge = kitchen.Find( "Fridge" ).gameObject;
+			var fridgeTray = builder.Object( "Tray", fridge );
+			builder.Add( fridgeTray, "Pelsara.Jalribex.Gameplay.Kitchen.TrayBase", ( "placementTarget", fridgeTray.transform ) );
+			Component fridgeScript = fridge.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Fridge.Fridge" ) );
+			SceneBuilder.Set( fridgeScript, "trays", new[] { fridgeTray } );
+			SceneBuilder.Set( fridgeScript, "animator", fridge.GetComponent<Animator>() ?? fridge.AddComponent<Animator>() );
+			var oven = kitchen.Find( "Oven" ).gameObject;
+			Component ovenScript = oven.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Oven.Oven" ) );
+			var ovenTray = builder.Object( "Tray", oven );
+			builder.Add( ovenTray, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTray", ( "placementTarget", ovenTray.transform ) );
+			var ovenTimer = builder.Object( "Timer", oven );
+			SceneBuilder.Set( ovenScript, "trays", new[] { ovenTray } );
+			SceneBuilder.Set( ovenScript, "doorPivot", builder.Object( "Door", oven ).transform );
+			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+
+			// The stove's burner: the pan sits on it, its flames burn while it is on.
+			var stove = kitchen.Find( "Stove" ).gameObject;
+			var burner = builder.Object( "Burner", stove );
+			Component burnerScript = builder.Add( burner, "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner",
+				( "panOrientation", burner.transform ), ( "burnerFlames", builder.Object( "Flames", burner ) ) );
+			PowerButton( builder, burner, burnerScript );
+			var stoveTimer = builder.Object( "Timer", stove );
+			Component stoveScript = stove.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Stove" ) );
+			SceneBuilder.Set( stoveScript, "burners", new List<Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner> { (Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner)burnerScript } );
+			SceneBuilder.Set( stoveScript, "ovenTimer", builder.Add( stoveTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", stoveTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+
+			// The processor, the blender and the mixer: tapped to be shown, their liquid, power button and parts.
+			foreach( var (name, button) in new[] { ( "Processor", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Processing ),
+				( "Blender", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Blender ), ( "Mixer", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Mixing ) } )
+			{
+				var device = kitchen.Find( name ).gameObject;
+				Liquid( builder, device );
+				if( device.GetComponent<Collider>() == null ) device.AddComponent<BoxCollider>();
+				SceneBuilder.Set( device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.MinigameEnvironmentButton" ) ), "environmentButtonID", button );
+				PowerButton( builder, device, device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) ) ?? builder.Add( device, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+				Component script = device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.LiquidContainerEquipment" ) );
+				SceneBuilder.Set( script, "contents", builder.Object( "Contents", device ).transform );
+				if( name == "Mixer" )
+				{
+					SceneBuilder.Set( script, "animator", device.GetComponent<Animator>() ?? device.AddComponent<Animator>() );
+					foreach( var (field, value) in new[] { ( "startBool", "Start" ), ( "stopBool", "Start" ), ( "stopState", "Stop" ) } ) SceneBuilder.Set( script, field, value );
+					continue;
+				}
+				var processed = builder.Object( "Processed", device, true, typeof( MeshRenderer ) );
+				foreach( var (field, value) in new (string, object)[] { ( "lidTransform", builder.Object( "Lid", device ).transform ), ( "bladesTransform", builder.Object( "Blades", device ).transform ),
+					( "processedContent", processed ), ( "processedTopJointTransform", builder.Object( "Top", device ).transform ) } )
+					SceneBuilder.Set( script, field, value );
+			}
 		}
 
 		/// <summary>
