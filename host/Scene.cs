@@ -210,6 +210,20 @@ namespace Host
 			var tableVisuals = builder.Object( "TableVisuals", scene.Kitchen );
 			var tableVisualsController = builder.Add( tableVisuals, "Pelsara.Jalribex.TableVisuals.TableVisualsController" );
 			builder.Fill( tableVisualsController, 1 );
+			// The wood table's prefab holds a visualizer for each place of a category (a chair, plate, cutlery, glass and
+			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
+			// The table items' models are missing art: their prefab references all name one blank model.
+			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
+			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
+				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
+					: category == Pelsara.Jalribex.TableVisuals.TableItemCategory.TableCloths || category == Pelsara.Jalribex.TableVisuals.TableItemCategory.CenterPieces ? 1 : 6 ); seat++ )
+					builder.Add( builder.Object( category.Name + seat, woodTable ), "Pelsara.Jalribex.TableVisuals.TableItemVisualizer", ( "category", category ) );
+			for( int dish = 0; dish < 6; dish++ )
+				builder.Add( builder.Object( "Serving" + dish, woodTable ), "Pelsara.Jalribex.TableVisuals.TableServingLocation" );
+			var photo = builder.Object( "Photo", woodTable );
+			builder.Add( photo, "Pelsara.Jalribex.Camera.CameraPositionComponent" );
+			builder.Add( photo, "Pelsara.Jalribex.TableVisuals.TablePhotoCamera", ( "focusPoint", woodTable.transform ) );
 			builder.Add( tableVisuals, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",

@@ -14,6 +14,29 @@ namespace Jalribex.Tests.Start
 		{
 			EngineLoop.Reset();
 			typeof( ServiceLocator ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+			// The game's own once-per-process flag: the first start's reporter registered the services.
+			typeof( Pelsara.Jalribex.General.GeneralServiceReporter ).GetField( "hasGloballyRegistered", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
+			// The shop items' registries, one per item type, filled once a process by the backend inventory.
+			foreach( System.Type type in typeof( Pelsara.Jalribex.Backend.Daltavik.Items.Item ).Assembly.GetTypes() )
+				for( System.Type at = type.BaseType; at != null; at = at.BaseType )
+					if( at.IsGenericType && !at.ContainsGenericParameters && at.GetGenericTypeDefinition() == typeof( Pelsara.Jalribex.Backend.Daltavik.Items.Item<,> ) )
+						( (System.Collections.IDictionary)at.GetField( "items", BindingFlags.Static | BindingFlags.NonPublic ).GetValue( null ) ).Clear();
+			// The enums' items, loaded again by the new start: the classes' caches of the earlier start's items are emptied.
+			foreach( System.Type type in typeof( Pelsara.Framework.Enums.EnumItem ).Assembly.GetTypes() )
+				foreach( FieldInfo field in type.IsGenericTypeDefinition ? new FieldInfo[0] : type.GetFields( BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+				{
+					System.Type[] held = field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments() : new[] { field.FieldType };
+					if( field.IsLiteral || typeof( System.Delegate ).IsAssignableFrom( field.FieldType ) || !System.Array.Exists( held, t => typeof( Pelsara.Framework.Enums.EnumItem ).IsAssignableFrom( t ) || typeof( Pelsara.Framework.Enums.EnumBase ).IsAssignableFrom( t ) ) ) continue;
+					if( !field.IsInitOnly ) field.SetValue( null, null );
+					else if( field.GetValue( null ) is System.Collections.IDictionary dictionary ) dictionary.Clear();
+				}
+			// The local player, loaded once a process by its static constructor (which waits for the new start's services).
+			System.Type localPlayer = typeof( Pelsara.Jalribex.PlayerData.LocalPlayer );
+			localPlayer.GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+			localPlayer.GetField( "hasNotifiedWaitListeners", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
+			( (System.Collections.IList)localPlayer.GetField( "callbacks", BindingFlags.Static | BindingFlags.NonPublic ).GetValue( null ) ).Clear();
+			Pelsara.Jalribex.General.DependsOnExtensions.WaitForDependencies( localPlayer, (System.Action)System.Delegate.CreateDelegate( typeof( System.Action ),
+				localPlayer.GetMethod( "LoadOrCreateInstance", BindingFlags.Static | BindingFlags.NonPublic ) ) );
 			Application.persistentDataPath = HostProcess.NewDataFolder();
 			return Host.Scene.Boot( frames );
 		}

@@ -1,0 +1,100 @@
+using System.Linq;
+using Pelsara.Jalribex;
+using Pelsara.Jalribex.Gameplay.DinnerParty;
+using Pelsara.Jalribex.Gameplay.Objectives;
+using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.Gameplay.Quests;
+using Pelsara.Jalribex.PlayerData;
+using Pelsara.Jalribex.PlayerData.IngredientBags;
+using Pelsara.Jalribex.Sheets;
+using Pelsara.Jalribex.Tutorial;
+using Jalribex.Tests.Start;
+using Xunit;
+
+namespace Jalribex.Tests.Dinner
+{
+	[Collection( "Engine" )]
+	public class QuestTests
+	{
+		[Fact]
+		public void AGuestQuestCompletesWithTheDishesCookedForItGivesItsRewardAndMakesWayForTheNext()
+		{
+			TestGame.Boot();
+			// The guests' quests come once the tutorial is over, as its last step marks it.
+			TutorialSystem.Instance.SetPlayedTutorial( TutorialID.Values.Last() );
+			var service = DinnerGame.Service<QuestService>();
+			var player = LocalPlayer.Instance;
+			service.GenerateQuests();
+
+			var guests = DinnerGame.Service<DinnerPartyService>().Guests;
+			Assert.Equal( guests, service.CurrentQuests.Select( q => q.GuestRelated ) );
+			var quest = service.CurrentQuests[0];
+			Assert.Equal( Quest.Slot.Active, quest.CurrentState );
+			int softCurrency = player.SoftCurrency.Value;
+			int followers = player.Locks.FollowerCount.Value;
+
+			// Each dish the quest asks for, cooked for it.
+			foreach( QuestObjective requirement in quest.Requirements )
+			{
+				Assert.False( quest.IsCompleted );
+				var cooking = new RecipeController();
+				cooking.LoadData( new Pelsara.Jalribex.GameState.RecipeControllerData { id = "quest-dish-" + quest.Requirements.IndexOf( requirement ) } );
+				requirement.SetController( cooking );
+				DinnerGame.Finish( "PizzaMargherita", id: cooking.ID );
+			}
+			Assert.True( quest.IsCompleted );
+			quest.Complete();
+
+			Assert.True( quest.IsRewardGiven );
+			Assert.Equal( softCurrency + quest.RewardCurrency, player.SoftCurrency.Value );
+			Assert.Equal( followers + quest.FollowersReward, player.Locks.FollowerCount.Value );
+			var next = service.CurrentQuests[0];
+			Assert.NotSame( quest, next );
+			Assert.Same( quest.GuestRelated, next.GuestRelated );
+			Assert.Equal( Quest.Slot.Refresh, next.CurrentState );
+			Assert.Equal( guests, service.CurrentQuests.Select( q => q.GuestRelated ) );
+		}
+
+		[Fact]
+		public void AnObjectiveCompletesAtItsCountOnceAndThenStopsCounting()
+		{
+			TestGame.Boot();
+			var objective = (CountableObjective)new ObjectiveSettings( ObjectiveType.ThrowDinnerParty, 2 ).CreateObjective();
+			int completions = 0;
+			objective.OnCompletedEvent += o => completions++;
+			var party = new DinnerPartySession();
+
+			Events.DinnerParties.OnCompleted( party );
+			Assert.False( objective.IsCompleted );
+			Assert.Equal( 0.5f, objective.Progress );
+
+			Events.DinnerParties.OnCompleted( party );
+			Assert.True( objective.IsCompleted );
+			Assert.Equal( 1, completions );
+
+			Events.DinnerParties.OnCompleted( party );
+			Assert.Equal( 2, objective.ObtainedCount );
+			Assert.Equal( 1, completions );
+			objective.Dispose();
+		}
+
+		[Fact]
+		public void FulfilledPreferencesOfAPartyCountTogetherUpToTheRequiredCount()
+		{
+			TestGame.Boot();
+			var objective = (CountableObjective)new ObjectiveSettings( ObjectiveType.FulfillFoodPreference, 3 ).CreateObjective();
+			var party = new DinnerPartySession();
+			party.AddGuest( DinnerGame.Guest( "guest_emma" ) );
+			party.AddGuest( DinnerGame.Guest( "guest_sofia" ) );
+			party.AddRecipe( new SelectedRecipe( DinnerGame.Recipe( "PizzaMargherita" ), IngredientQualityType.Level1 ) );
+			party.AddRecipe( new SelectedRecipe( DinnerGame.Recipe( "ApplePie" ), IngredientQualityType.Level1 ) );
+
+			Events.DinnerParties.OnCompleted( party );
+			Assert.Equal( 2, objective.ObtainedCount );
+			Events.DinnerParties.OnCompleted( party );
+			Assert.Equal( 3, objective.ObtainedCount );
+			Assert.True( objective.IsCompleted );
+			objective.Dispose();
+		}
+	}
+}
