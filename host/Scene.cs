@@ -229,6 +229,25 @@ namespace Host
 					( "windowId", id() ),
 					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 3 );
 			}
+			// The tablet: the home window's tiles, the headers' pattern and colour per Theme, and the controller over the
+			// tablet windows (background, header and loading as each one shows).
+			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			foreach( string flag in new[] { "showCloseButton", "showPlayerInformation", "showCurrencies" } )
+				SceneBuilder.Set( home.GetComponent<Window>(), flag, true );
+			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
+				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
+			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
+				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 1 );
+			foreach( string header in new[] { "TabletHeaderWindow", "TabletHeaderRecipeWindow" } )
+			{
+				Component headerWindow = scene.UI.transform.Find( header ).GetComponent<Window>();
+				if( headerWindow == null ) continue;
+				SceneBuilder.Set( headerWindow, "themeColors", new[] { new Color( 0.4f, 0.7f, 0.3f ), new Color( 0.8f, 0.2f, 0.6f ) } );
+				SceneBuilder.Set( headerWindow, "themeBackground", new[] { Sprite.Create( null, new Rect( 0, 0, 4, 4 ), Vector2.zero ), Sprite.Create( null, new Rect( 0, 0, 4, 4 ), Vector2.zero ) } );
+			}
+			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
+			// The main camera's raycaster for taps on the kitchen: off, with the camera's rendering, behind a full-screen tablet window.
+			scene.Camera.AddComponent<PhysicsRaycaster>();
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )

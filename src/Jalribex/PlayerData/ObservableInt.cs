@@ -114,6 +114,12 @@ namespace Pelsara.Jalribex.PlayerData
 			{
 				get { return owner.Value; }
 			}
+
+			// Shown as its number where a screen formats the currency itself (the tablet header).
+			public override string ToString()
+			{
+				return owner.Value.ToString();
+			}
 		}
 	}
 }
