@@ -349,6 +349,11 @@ namespace Host
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
 			// The tablet home's tiles, each opening its screen (the home window finds them among its children).
 			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			// Home shows the player, the currencies and a close button; the other tablet screens a back button.
+			foreach( string flag in new[] { "showCloseButton", "showPlayerInformation", "showCurrencies" } )
+				SceneBuilder.Set( home.GetComponent<Window>(), flag, true );
+			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
+				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.

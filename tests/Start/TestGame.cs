@@ -1,5 +1,7 @@
 using System.Reflection;
 using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Jalribex.General;
+using Pelsara.Jalribex.PlayerData;
 using UnityEngine;
 
 namespace Jalribex.Tests.Start
@@ -13,9 +15,13 @@ namespace Jalribex.Tests.Start
 		public static Host.Scene Boot( int frames = 90 )
 		{
 			EngineLoop.Reset();
+			// The game's own once-per-process statics, as a new process has them: the player type's own start (its static
+			// constructor waits, in the locator of its time, for the services it loads through), then a fresh locator.
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor( typeof( LocalPlayer ).TypeHandle );
 			typeof( ServiceLocator ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			// The game's own once-per-process flag: the first start's reporter registered the services.
 			typeof( Pelsara.Jalribex.General.GeneralServiceReporter ).GetField( "hasGloballyRegistered", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
+			typeof( Pelsara.Jalribex.TableVisuals.TableItemCategories ).GetField( "tableItemToCategory", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			// The shop items' registries, one per item type, filled once a process by the backend inventory.
 			foreach( System.Type type in typeof( Pelsara.Jalribex.Backend.Daltavik.Items.Item ).Assembly.GetTypes() )
 				for( System.Type at = type.BaseType; at != null; at = at.BaseType )
