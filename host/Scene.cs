@@ -242,6 +242,8 @@ namespace Host
 
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
+			BuildInventory( builder, scene );
+			BuildOverlays( builder, scene, floaters );
 			builder.Add( scene.UI, "Pelsara.Framework.UserInterface.WindowManager",
 				( "uiCamera", scene.Camera ),
 				( "openOnStart", new[] { WindowID.Main.Navigation } ) );
@@ -251,6 +253,114 @@ namespace Host
 
 			builder.Activate();
 			return scene;
+		}
+
+		/// <summary>
+		/// The dish inventory (UI/Inventory, the twin the game opens): its two tabs, each list's row with a view per
+		/// state, the inventory's header with the slot count, and its popups (storage full, serve a stored dish).
+		/// </summary>
+		static void BuildInventory( SceneBuilder builder, Scene scene )
+		{
+			Component inventory = builder.Add( scene.UI.transform.Find( "InventoryWindow" ).gameObject, "Pelsara.Jalribex.UI.Inventory.InventoryWindow" );
+			UnityEngine.Object.DestroyImmediate( inventory.transform.Find( "categories0" ).gameObject );
+			var tabs = new List<Component>();
+			foreach( string tab in new[] { "DishesInventory", "UtensilsInventory" } )
+			{
+				Component category = builder.Add( builder.Object( tab, inventory.gameObject, false, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory." + tab, ( "selectedColor", Color.yellow ) );
+				builder.Fill( category, 3 );
+				tabs.Add( category );
+			}
+			SceneBuilder.Set( inventory, "categories", tabs.ToArray() );
+			RowStates( builder, tabs[0].transform.Find( "dishesGuis/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			RowStates( builder, tabs[1].transform.Find( "utensilGuis/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.InventoryUtensilGUIState", "Locked", "Purchasable", "Owned" );
+
+			// Active as the scene holds it (the window service puts it away): the inventory finds its slot count in it when initialized.
+			var header = builder.Object( "TabletHeaderInventoryWindow", scene.UI, true, typeof( RectTransform ) );
+			builder.Fill( builder.Add( header, "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", ( "windowId", WindowID.TabletHeaderInventory ),
+				( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/HUD" ) ) ), 3 );
+			builder.Fill( builder.Add( builder.Object( "SlotsAmount", header, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );
+
+			foreach( string popup in new[] { "InventoryFullPopupWindow", "InventorySelectPopupWindow" } )
+			{
+				var popupObject = builder.Object( popup, scene.UI, false, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI.Inventory." + popup ), 3 );
+			}
+			RowStates( builder, scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			foreach( string row in new[] { "InventoryWindow/DishesInventory/dishesGuis", "InventorySelectPopupWindow/dishGUIs" } )
+				SceneBuilder.Set( scene.UI.transform.Find( row + "/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow", inventory );
+		}
+
+		/// <summary>
+		/// What shows over the kitchen: the floaters' prefabs, the phone with its notifications, Sara's overlay with her
+		/// spots and text boxes, and the dinner party's choice between a stored dish and cooking one.
+		/// </summary>
+		static void BuildOverlays( SceneBuilder builder, Scene scene, GameObject floaters )
+		{
+			// A floater prefab per floater type and the finished one, kept out of play (the pool clones them).
+			var floaterPrefabs = builder.Object( "FloaterPrefabs", null, false );
+			var prefabs = new List<Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab>();
+			foreach( var type in Pelsara.Jalribex.UI.Floaters.FloaterType.Values )
+				prefabs.Add( new Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab { Type = type, Prefab = (Pelsara.Jalribex.UI.Floaters.Floater)builder.Add(
+					builder.Object( type.name + "Floater", floaterPrefabs, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Floaters.Floater" ) } );
+			Component floaterService = floaters.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Floaters.FloaterService" ) );
+			SceneBuilder.Set( floaterService, "floaterPrefabs", prefabs.ToArray() );
+			SceneBuilder.Set( floaterService, "finishedFloater", builder.Add( builder.Object( "FinishedFloater", floaterPrefabs, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Floaters.Floater" ) );
+
+			// The phone at the side, hidden off screen until it slides in; its notification list inside it.
+			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
+			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
+			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
+			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
+			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
+			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
+
+			// Sara's overlay: her root and camera, a spot off and on screen for each position, a text box for each side.
+			var sara = builder.Object( "SaraUIOverlay", scene.UI, true, typeof( RectTransform ) );
+			Component overlay = builder.Add( sara, "Pelsara.Jalribex.UI.Sara.SaraUIOverlay" );
+			var positions = new List<Component>();
+			foreach( string position in new[] { "Right", "Left", "Intro" } )
+			{
+				Component spot = builder.Add( builder.Object( position, sara ), "Pelsara.Jalribex.UI.Sara.SaraUIPosition",
+					( "textboxPosition", Enum.Parse( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Sara.SaraUITextboxPosition" ), position == "Intro" ? "Center" : position ) ) );
+				builder.Fill( spot, 0 );
+				spot.transform.Find( "saraOutsideScreenPosition" ).localPosition = new Vector3( position == "Left" ? -1500f : 1500f, 0f, 0f );
+				spot.transform.Find( "saraInsideScreenPosition" ).localPosition = new Vector3( position == "Left" ? -400f : 400f, 0f, 0f );
+				positions.Add( spot );
+			}
+			var textboxes = new List<Component>();
+			foreach( string side in new[] { "Left", "Center", "Right" } )
+			{
+				Component textbox = builder.Add( builder.Object( "Textbox" + side, sara, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Sara.SaraUITextbox" );
+				builder.Fill( textbox, 0 );
+				textboxes.Add( textbox );
+			}
+			SceneBuilder.Set( overlay, "saraUIPositions", positions.ToArray() );
+			SceneBuilder.Set( overlay, "saraUITextboxes", textboxes.ToArray() );
+			builder.Fill( overlay, 1 );
+
+			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
+			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
+			{
+				var popupObject = builder.Object( popup.Replace( '.', '_' ), scene.UI, false, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI." + popup ), 3 );
+			}
+			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+		}
+
+		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>
+		static void RowStates( SceneBuilder builder, Transform row, string state, params string[] names )
+		{
+			UnityEngine.Object.DestroyImmediate( row.Find( "guiStates0" ).gameObject );
+			var states = new List<Component>();
+			foreach( string name in names )
+			{
+				Component view = builder.Add( builder.Object( name, row.gameObject, true, typeof( RectTransform ) ), state + name );
+				builder.Fill( view, 1 );
+				states.Add( view );
+			}
+			SceneBuilder.Set( row.GetComponents<MonoBehaviour>()[0], "guiStates", states.ToArray() );
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
+using Jalribex.Tests.Start;
+using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.UI.Windows;
-using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.UI
@@ -11,25 +12,23 @@ namespace Jalribex.Tests.UI
 		[Fact]
 		public void TheKitchenSectionIdsLoadAsNormalWindowIdsAndNavigationOpensOnStart()
 		{
-			var scene = new UIScene();
-			Window navigation = scene.AddWindow<Window>( "Navigation", WindowID.Main.Navigation );
-			Window home = scene.AddWindow<Window>( "Home", WindowID.Main.Home );
-			Window header = scene.AddWindow<Window>( "TabletHeader", WindowID.TabletHeader, "HUD" );
+			TestGame.Boot();
+			var service = ServiceLocator.Instance.GetService<IWindowService>();
+			IWindow navigation = service.GetWindow( WindowID.Main.Navigation );
 
 			Assert.IsType<NormalWindowID>( WindowID.Main.Navigation );
 			Assert.Same( WindowID.Main.Navigation, NormalWindowID.Navigation );
 			Assert.IsType<HUDWindowID>( WindowID.TabletHeader );
-
-			IWindowService service = scene.Start( NormalWindowID.Navigation );
+			Assert.IsType<NavigationWindow>( navigation );
 
 			Assert.Same( navigation, service.FocussedWindow );
-			Assert.True( navigation.gameObject.activeSelf );
-			Assert.False( home.gameObject.activeSelf );
-			Assert.False( header.gameObject.activeSelf );
+			Assert.Equal( WindowState.Shown, navigation.State );
+			Assert.NotEqual( WindowState.Shown, service.GetWindow( WindowID.Main.Home ).State );
+			Assert.NotEqual( WindowState.Shown, service.GetWindow( WindowID.TabletHeader ).State );
 
 			// Home opens over navigation in the same layer; going back shows navigation again.
 			service.Open( WindowID.Main.Home );
-			Assert.False( navigation.gameObject.activeSelf );
+			Assert.NotEqual( WindowState.Shown, navigation.State );
 			service.CloseLast();
 			Assert.Same( navigation, service.FocussedWindow );
 		}

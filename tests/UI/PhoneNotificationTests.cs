@@ -1,4 +1,5 @@
 using System.Linq;
+using Jalribex.Tests.Start;
 using Pelsara.Jalribex.UI.Phone.Notification;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,47 +7,31 @@ using Xunit;
 
 namespace Jalribex.Tests.UI
 {
+	/// <summary>The phone's notifications, in the scene's phone.</summary>
 	[Collection( "Engine" )]
 	public class PhoneNotificationTests
 	{
 		private readonly PhoneActionCenter center;
-		private readonly PhoneNotificationGUI template;
-		private readonly PhoneNotificationGUI floating;
 
 		public PhoneNotificationTests()
 		{
-			EngineLoop.Reset();
+			// The list is kept over the app's life: a fresh start has none of an earlier test's.
 			foreach( PhoneNotification old in PhoneActionCenter.Notifications.ToList() )
 			{
 				PhoneActionCenter.Remove( old );
 			}
-
-			var phone = new GameObject( "Phone", typeof( RectTransform ) );
-			phone.SetActive( false );
-			ScrollRect scroll = UIScene.Child<ScrollRect>( phone, "List" );
-			template = Entry( scroll.gameObject, "Notification" );
-			floating = Entry( phone, "Floating" );
-			center = phone.AddComponent<PhoneActionCenter>();
-			UIScene.Set( center, "notificationTemplate", template );
-			UIScene.Set( center, "floatingNotification", floating );
-			UIScene.Set( center, "scrollRect", scroll );
-			phone.SetActive( true );
-		}
-
-		private static PhoneNotificationGUI Entry( GameObject parent, string name )
-		{
-			var entry = UIScene.Child<PhoneNotificationGUI>( parent, name );
-			UIScene.Set( entry, "titleText", UIScene.Text( entry.gameObject, "Title" ) );
-			UIScene.Set( entry, "descriptionText", UIScene.Text( entry.gameObject, "Description" ) );
-			UIScene.Set( entry, "saraIcon", UIScene.Child<Image>( entry.gameObject, "Sara" ).gameObject );
-			UIScene.Set( entry, "achievementIcon", UIScene.Child<Image>( entry.gameObject, "Achievement" ).gameObject );
-			UIScene.Set( entry, "button", entry.gameObject.AddComponent<Button>() );
-			return entry;
+			Host.Scene scene = TestGame.Boot();
+			center = scene.UI.GetComponentInChildren<PhoneActionCenter>();
 		}
 
 		private PhoneNotificationGUI[] Listed()
 		{
-			return template.transform.parent.GetComponentsInChildren<PhoneNotificationGUI>( false );
+			return center.GetComponentsInChildren<PhoneNotificationGUI>( false );
+		}
+
+		private static string Text( PhoneNotificationGUI entry, string name )
+		{
+			return entry.transform.Find( name ).GetComponent<Text>().text;
 		}
 
 		[Fact]
@@ -59,30 +44,32 @@ namespace Jalribex.Tests.UI
 			PhoneActionCenter.AddNotification( new PhoneNotification( "NotificationSeason", "Alice", null ) );
 
 			PhoneNotificationGUI[] listed = Listed();
-			Assert.Equal( 2, listed.Length );
-			Assert.Contains( "NotificationSeason", listed[0].GetComponentsInChildren<Text>()[0].text );
-			Assert.Equal( "Alice", listed[0].GetComponentsInChildren<Text>()[1].text );
-			Assert.Contains( "NotificationCoinsReady", listed[1].GetComponentsInChildren<Text>()[0].text );
-			Assert.True( listed[1].transform.Find( "Sara" ).gameObject.activeSelf );
-			Assert.False( listed[0].transform.Find( "Sara" ).gameObject.activeSelf );
+			Assert.Equal( PhoneActionCenter.Notifications.Count, listed.Length );
+			Assert.Contains( "NotificationSeason", Text( listed[0], "titleText" ) );
+			Assert.Equal( "Alice", Text( listed[0], "descriptionText" ) );
+			Assert.Contains( "NotificationCoinsReady", Text( listed[1], "titleText" ) );
+			Assert.True( listed[1].transform.Find( "saraIcon" ).gameObject.activeSelf );
+			Assert.False( listed[0].transform.Find( "saraIcon" ).gameObject.activeSelf );
 
-			listed[1].GetComponent<Button>().onClick.Invoke();
+			listed[1].transform.Find( "button" ).GetComponent<Button>().onClick.Invoke();
 
 			Assert.Equal( 1, opened );
 			Assert.DoesNotContain( coins, PhoneActionCenter.Notifications );
-			Assert.Single( Listed() );
+			Assert.Equal( listed.Length - 1, Listed().Length );
 		}
 
 		[Fact]
 		public void AFloatingNotificationShowsOnlyWhenAskedForAndGoesAfterAWhile()
 		{
+			Transform floating = center.transform.Find( "floatingNotification" );
+			center.ShowFloatingNotifications( false );
 			PhoneActionCenter.AddNotification( new PhoneNotification( "NotificationAchievement", null ) );
 			Assert.False( floating.gameObject.activeSelf );
 
 			center.ShowFloatingNotifications();
 			PhoneActionCenter.AddNotification( new PhoneNotification( "NotificationCoinsReady", null ) );
 			Assert.True( floating.gameObject.activeSelf );
-			Assert.Contains( "NotificationCoinsReady", floating.GetComponentsInChildren<Text>()[0].text );
+			Assert.Contains( "NotificationCoinsReady", floating.Find( "titleText" ).GetComponent<Text>().text );
 
 			EngineLoop.RunFor( 3.2f, 0.1f );
 			Assert.False( floating.gameObject.activeSelf );

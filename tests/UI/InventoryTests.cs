@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Linq;
+using Jalribex.Tests.Start;
+using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.UserInterface;
+using Pelsara.Jalribex.Gameplay.DishInventory;
+using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.GameState;
+using Pelsara.Jalribex.PlayerData;
+using Pelsara.Jalribex.UI.Inventory;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Jalribex.Tests.UI
+{
+	/// <summary>The dish inventory the game opens (UI/Inventory): the cooked dishes kept, and their sale.</summary>
+	[Collection( "Engine" )]
+	public class InventoryTests
+	{
+		/// <summary>A dish kept from an earlier session, as the saved game state hands it to the service.</summary>
+		static StoredDish Keep( DishInventoryService dishes, int score )
+		{
+			var saved = new StoredDishData { recipe = Recipe.Values.First(), score = new RecipeScore( score, 0, 0, 0, 5000, new List<string>() ), masteryLevel = 1 };
+			dishes.LoadFrom( new DishInventoryServiceData { storedDishes = new List<StoredDishData> { saved } } );
+			return dishes.GetStoredDishes().Last();
+		}
+
+		[Fact]
+		public void AStoredDishIsListedWithItsNameAndTheSellButtonPaysItsPrice()
+		{
+			Host.Scene scene = TestGame.Boot();
+			var dishes = ServiceLocator.Instance.GetService<DishInventoryService>();
+			StoredDish dish = Keep( dishes, 3000 );
+			Recipe recipe = dish.Recipe;
+
+			ServiceLocator.Instance.GetService<IWindowService>().Open( WindowID.Main.Inventory );
+			EngineLoop.Frames( 10, Host.Scene.FrameTime );
+
+			Transform list = scene.UI.transform.Find( "InventoryWindow/DishesInventory/dishesGuis" );
+			DishGUI row = list.GetComponentsInChildren<DishGUI>().First();
+			Assert.Equal( recipe.DisplayName, row.transform.Find( "Full/title" ).GetComponent<Text>().text );
+			Assert.Equal( string.Format( "{0} / {1}", dishes.UnlockedDishCount, dishes.MaxDishCount ),
+				scene.UI.transform.Find( "TabletHeaderInventoryWindow/SlotsAmount/slotsAmount" ).GetComponent<Text>().text );
+
+			PointerInput.Click( row.gameObject );
+			Transform view = scene.UI.transform.Find( "InventoryWindow/DishesInventory/selectedView" );
+			Assert.True( view.gameObject.activeSelf );
+			Assert.Equal( dish.SellPrice.ToString(), view.Find( "price" ).GetComponent<Text>().text );
+
+			int coins = LocalPlayer.Instance.SoftCurrency.Value;
+			view.Find( "sellDishButton" ).GetComponent<Button>().onClick.Invoke();
+			Assert.Empty( dishes.GetStoredDishes() );
+			Assert.Equal( coins + dish.SellPrice, LocalPlayer.Instance.SoftCurrency.Value );
+		}
+	}
+}
