@@ -90,7 +90,10 @@ namespace Host
 			( "Pelsara.Jalribex.UI.DishInventory.DishInventoryWindow", () => WindowID.Main.DishInventory, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.CuisinesSelectionWindow", () => WindowID.Main.CuisineSelection, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeader, "HUD" ),
-			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderRecipeWindow", () => WindowID.TabletHeaderRecipeSelection, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderRecipeWindow", () => WindowID.TabletHeaderRecipeDetails, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderRecipeSelection, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderCuisineSelection, "HUD" ),
+			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderInventory, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
 		};
 
@@ -105,6 +108,12 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl",
 			"Pelsara.Jalribex.Gameplay.Minigames.Mixing.Mixer",
 			"Pelsara.Jalribex.Gameplay.Minigames.Processing.Processor",
+		};
+
+		/// <summary>The equipment that is a minigame's environment button: its object's name and the button's.</summary>
+		static readonly (string equipment, string button)[] EquipmentButtons =
+		{
+			( "Blender", "Blender" ), ( "Mixer", "Mixing" ), ( "PastaMachine", "PastaMaking" ), ( "Processor", "Processing" ), ( "WhiskingBowl", "Whisking" ),
 		};
 
 		static readonly string[] Minigames =
@@ -132,7 +141,8 @@ namespace Host
 			var builder = new SceneBuilder();
 			var scene = new Scene { Missing = builder.Missing };
 
-			scene.Camera = builder.Object( "Main Camera", null, true, typeof( Camera ) );
+			scene.Camera = builder.Object( "Main Camera", null, true, typeof( Camera ), typeof( PhysicsRaycaster ), typeof( UnityStandardAssets.ImageEffects.BlurOptimized ),
+				typeof( UnityStandardAssets.ImageEffects.DepthOfField ), typeof( UnityStandardAssets.CinematicEffects.LensAberrations ) );
 			scene.Camera.tag = "MainCamera";
 			scene.Camera.transform.position = new Vector3( 0f, 1f, -10f );
 			scene.EventSystem = builder.Object( "EventSystem", null, true, typeof( EventSystem ) );
@@ -151,6 +161,7 @@ namespace Host
 			// The services that register themselves, beside the game root.
 			scene.Services = builder.Object( "Services" );
 			builder.Add( builder.Object( "PoolService", scene.Services ), "Pelsara.Framework.Pooling.PoolService" );
+			builder.Add( builder.Object( "AudioController", scene.Services ), "AudioController" );
 			// The backend service with its extensions beside it (it finds them with GetComponent).
 			var spil = builder.Object( "SpilService", scene.Services );
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
@@ -183,12 +194,16 @@ namespace Host
 					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ),
 					( "locationID", spots[i] ) );
 			}
-			// The kitchen's clickable objects, one per EnvironmentButtonID, looking from their section's camera spot.
+			// The kitchen's clickable objects, one per EnvironmentButtonID, looking from their section's camera spot. A minigame's
+			// button is a MinigameEnvironmentButton; the equipment that requires one (ShowableEquipment) is that button itself.
+			var minigameButtons = new List<Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID>();
+			foreach( var minigameID in Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Values ) minigameButtons.Add( minigameID.EnvironmentButtonID );
 			foreach( var buttonID in Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Values )
 			{
-				var button = builder.Object( "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
+				string equipment = Array.Find( EquipmentButtons, e => e.button == buttonID.name ).equipment;
+				var button = builder.Object( equipment ?? "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
 				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
-				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment.EnvironmentButton",
+				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame" : "" ) + "EnvironmentButton",
 					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
 			}
 			// The dinner party's table visuals and light, found by the tablet windows through the locator.
@@ -199,24 +214,36 @@ namespace Host
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
+			// The reward spot: reward boxes open there before its camera; the tablet's reward window finds it through the locator.
+			var reward = builder.Object( "Reward", scene.Kitchen );
+			var rewardController = builder.Add( reward, "Pelsara.Jalribex.Rewards.RewardBoxOpeningController" );
+			builder.Fill( rewardController, 1 );
+			builder.Add( reward, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "component", rewardController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.Reward ) );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
-			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ) );
+			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
+				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
 			var minigameService = builder.Add( scene.Kitchen, "Pelsara.Jalribex.Gameplay.Minigames.MinigameService" );
 			foreach( string equipment in Equipment )
 			{
-				var equipmentObject = builder.Object( equipment.Substring( equipment.LastIndexOf( '.' ) + 1 ), scene.Kitchen );
+				string equipmentName = equipment.Substring( equipment.LastIndexOf( '.' ) + 1 );
+				var equipmentObject = scene.Kitchen.transform.Find( equipmentName )?.gameObject ?? builder.Object( equipmentName, scene.Kitchen );
 				builder.Add( equipmentObject, equipment );
 				// The scripts its RequireComponent attributes added hold content of their own too.
 				foreach( var script in equipmentObject.GetComponents<MonoBehaviour>() ) builder.Fill( script, 1 );
 			}
 
-			// The tutorial: the system and its steps, each step registering itself when it wakes.
+			// The tutorial: the system and its steps, each step registering itself when it wakes. A step's entry links the
+			// step it follows (its sibling) and holds its Sara dialogs; its links into the windows are set once the UI is built.
 			var tutorial = builder.Object( "Tutorial", scene.Game, false );
 			builder.Add( tutorial, "Pelsara.Jalribex.Tutorial.TutorialSystem" );
+			var steps = new List<Component>();
 			for( int step = 1; step <= 14; step++ )
-				builder.Fill( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ), 1 );
+				steps.Add( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ) );
+			steps.RemoveAll( step => step == null );
+			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
 			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
@@ -229,6 +256,18 @@ namespace Host
 					( "windowId", id() ),
 					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 3 );
 			}
+			// The tablet headers' colour and pattern of each Theme.
+			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
+			{
+				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
+				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
+			}
+			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
+			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
+			// The tablet home's tiles, each opening its screen (the home window finds them among its children).
+			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
+				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )
@@ -239,6 +278,7 @@ namespace Host
 				if( controller != null ) minigames.Add( controller );
 			}
 			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
+			DoughAndColanderStations( builder, scene.Kitchen, minigames );
 
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
@@ -251,8 +291,35 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
+			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (their
+			// screens' classes are not in the sources: plain windows the player closes).
+			foreach( var (window, id) in new (string, WindowID)[] { ( "Pelsara.Jalribex.Tutorial.TutorialOutroWindow", WindowID.Main.TutorialOutro ),
+				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
+				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
+					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
+			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
+			foreach( var step in steps )
+			{
+				LinkTutorialStep( step, scene.UI );
+				builder.Fill( step, 0 );
+			}
+
 			builder.Activate();
 			return scene;
+		}
+
+		/// <summary>A tutorial step's empty links: to the UI's component of a game type, and a new instance for a [Serializable] game class.</summary>
+		static void LinkTutorialStep( Component step, GameObject ui )
+		{
+			for( Type type = step.GetType(); type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( var field in type.GetFields( System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly ) )
+				{
+					Type fieldType = field.FieldType;
+					if( !field.IsDefined( typeof( SerializeField ), false ) || fieldType.Assembly != step.GetType().Assembly || field.GetValue( step ) != null ) continue;
+					if( typeof( Component ).IsAssignableFrom( fieldType ) ) field.SetValue( step, ui.GetComponentInChildren( fieldType, true ) );
+					else if( fieldType.IsDefined( typeof( SerializableAttribute ), false ) ) field.SetValue( step, Activator.CreateInstance( fieldType ) );
+				}
 		}
 
 		/// <summary>
@@ -373,11 +440,30 @@ namespace Host
 			// made, the AfterSceneLoad ones once they are awake.
 			// The device the host plays has no network: no backend to wait for, the save on the device is the player's.
 			Application.internetReachability = NetworkReachability.NotReachable;
+			RegisterPrefabs();
 			int before = RunRuntimeInitializeMethods( RuntimeInitializeLoadType.BeforeSceneLoad );
 			var scene = Build();
 			scene.Initializers = before + RunRuntimeInitializeMethods( RuntimeInitializeLoadType.AfterSceneLoad );
 			EngineLoop.Frames( frames, FrameTime );
 			return scene;
+		}
+
+		/// <summary>
+		/// The prefabs the project's assets name by Resources path (Resources/Rewards/BoxVisuals, Resources/TableVisuals/Tables),
+		/// as their prefab files hold them: registered before the assets that name them load.
+		/// </summary>
+		static void RegisterPrefabs()
+		{
+			var builder = new SceneBuilder();
+			// The reward box: its animator plays shake, show and open.
+			var box = new GameObject( "RewardBox" );
+			Resources.Register( "Rewards/RewardBox", box );
+			box.AddComponent<Animator>();
+			builder.Add( box, "Pelsara.Jalribex.Rewards.RewardBoxController" );
+			// The wooden table with its highlight animator.
+			var table = new GameObject( "WoodTable" );
+			Resources.Register( "TableVisuals/Tables/WoodTable", table );
+			builder.Fill( builder.Add( table, "Pelsara.Jalribex.TableVisuals.TableConfig" ), 0 );
 		}
 
 		/// <summary>The game's static [RuntimeInitializeOnLoadMethod] methods of one load type; an exception is logged as Unity does.</summary>
@@ -394,6 +480,78 @@ namespace Host
 					catch( System.Reflection.TargetInvocationException e ) { Debug.LogException( e.InnerException ); }
 				}
 			return count;
+		}
+
+		/// <summary>
+		/// The kneading board and the colander of the kitchen, each reporting its location, and the prefabs the dough,
+		/// strained, whisked and pasta products name (the project's prefab assets, blank but for their scripts).
+		/// </summary>
+		static void DoughAndColanderStations( SceneBuilder builder, GameObject kitchen, List<Component> minigames )
+		{
+			// The score and star widgets of these games' windows hold a placeholder in each of their star slots.
+			foreach( Component window in minigames )
+				if( window.GetType().Namespace.EndsWith( ".Kneading" ) || window.GetType().Namespace.EndsWith( ".Straining" )
+					|| window.GetType().Namespace.EndsWith( ".Whisking" ) || window.GetType().Namespace.EndsWith( ".PastaMaking" ) )
+					foreach( MonoBehaviour script in window.GetComponentsInChildren<MonoBehaviour>( true ) )
+						FillSlots( builder, script );
+
+			// The audio toolkit's controller the games' sounds play through (a straining game holds on to its water loop).
+			if( UnityEngine.Object.FindObjectOfType<AudioController>() == null ) builder.Add( builder.Object( "AudioController", kitchen ), "AudioController" );
+			var kneading = builder.Object( "KneadingArea", kitchen );
+			builder.Add( kneading, "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadingArea", ( "doughTransform", builder.Object( "DoughSpot", kneading ).transform ) );
+			// The colander swings in its area: the moving part, the plane the finger drags on, the clips it enters and leaves with.
+			var straining = builder.Object( "StrainingArea", kitchen, true, typeof( Animation ) );
+			builder.Add( straining, "Pelsara.Jalribex.Gameplay.Minigames.Straining.StrainingArea",
+				( "animationTransform", builder.Object( "Colander", straining ).transform ),
+				( "enterExitAnimation", straining ),
+				( "enterClip", new AnimationClip { name = "ColanderEnter", length = 0.5f } ),
+				( "exitClip", new AnimationClip { name = "ColanderExit", length = 0.5f } ),
+				( "touchPlane", builder.Object( "TouchPlane", straining, true, typeof( MeshCollider ) ) ) );
+			// The whisking bowl's whisk names its animator's states.
+			var bowl = kitchen.transform.Find( "WhiskingBowl" );
+			if( bowl != null )
+				foreach( var (field, value) in new (string, object)[] { ( "whiskOutsideParameter", "WhiskOutside" ), ( "whiskNormalState", "WhiskNormal" ), ( "whiskOutsideState", "WhiskOutside" ), ( "maxWhiskMoveRadius", 0.1f ) } )
+					SceneBuilder.Set( bowl.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl" ) ), field, value );
+
+			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
+			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
+			if( strainable != null )
+			{
+				var flow = new GameObject( "Flow" ).AddComponent<ParticleSystem>();
+				flow.transform.SetParent( strainable.transform, false );
+				SceneBuilder.Set( strainable, "strainingAnimator", strainable.gameObject.AddComponent<Animator>() );
+				SceneBuilder.Set( strainable, "particleSystems", new[] { flow } );
+				SceneBuilder.Set( strainable, "particleEmissionCurve", AnimationCurve.Linear( 0f, 0f, 1f, 20f ) );
+			}
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/BatterInBowl", "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingCompositionController" ),
+				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
+		}
+
+		/// <summary>Each empty slot of a script's serialized arrays of components (stars, their holders, particles) gets a placeholder child.</summary>
+		static void FillSlots( SceneBuilder builder, MonoBehaviour script )
+		{
+			for( Type type = script.GetType(); type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( var field in type.GetFields( System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly ) )
+				{
+					Type element = field.FieldType.GetElementType();
+					if( element == null || !typeof( Component ).IsAssignableFrom( element ) || !field.IsDefined( typeof( SerializeField ), false ) || !( field.GetValue( script ) is Array slots ) ) continue;
+					for( int i = 0; i < slots.Length; i++ )
+						if( slots.GetValue( i ) as UnityEngine.Object == null )
+						{
+							GameObject slot = builder.Object( field.Name + i, script.gameObject, true, typeof( RectTransform ) );
+							slots.SetValue( slot.GetComponent( element ) ?? slot.AddComponent( element ), i );
+						}
+				}
+		}
+
+		/// <summary>A prefab asset at a Resources path with the script of the class named, its content filled; null while the class is out.</summary>
+		static Component Prefab( SceneBuilder builder, string path, string className )
+		{
+			var prefab = new GameObject( path.Substring( path.LastIndexOf( '/' ) + 1 ) );
+			Resources.Register( path, prefab );
+			Component script = builder.Add( prefab, className );
+			builder.Fill( script, 0 );
+			return script;
 		}
 
 		public const float FrameTime = 1f / 30f;
