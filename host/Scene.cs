@@ -283,7 +283,7 @@ namespace Host
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
 			BuildInventory( builder, scene );
-			BuildOverlays( builder, scene, floaters );
+			BuildOverlays( builder, scene );
 			builder.Add( scene.UI, "Pelsara.Framework.UserInterface.WindowManager",
 				( "uiCamera", scene.Camera ),
 				( "openOnStart", new[] { WindowID.Main.Navigation } ) );
@@ -323,57 +323,28 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The dish inventory (UI/Inventory, the twin the game opens): its two tabs, each list's row with a view per
-		/// state, the inventory's header with the slot count, and its popups (storage full, serve a stored dish).
+		/// The dish inventory's popups (UI/Inventory, the twin the game opens): storage full, and serving a stored dish with
+		/// its list's row, a view per slot state.
 		/// </summary>
 		static void BuildInventory( SceneBuilder builder, Scene scene )
 		{
-			Component inventory = builder.Add( scene.UI.transform.Find( "InventoryWindow" ).gameObject, "Pelsara.Jalribex.UI.Inventory.InventoryWindow" );
-			UnityEngine.Object.DestroyImmediate( inventory.transform.Find( "categories0" ).gameObject );
-			var tabs = new List<Component>();
-			foreach( string tab in new[] { "DishesInventory", "UtensilsInventory" } )
-			{
-				Component category = builder.Add( builder.Object( tab, inventory.gameObject, false, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory." + tab, ( "selectedColor", Color.yellow ) );
-				builder.Fill( category, 3 );
-				tabs.Add( category );
-			}
-			SceneBuilder.Set( inventory, "categories", tabs.ToArray() );
-			RowStates( builder, tabs[0].transform.Find( "dishesGuis/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
-			RowStates( builder, tabs[1].transform.Find( "utensilGuis/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.InventoryUtensilGUIState", "Locked", "Purchasable", "Owned" );
-
-			// Active as the scene holds it (the window service puts it away): the inventory finds its slot count in it when initialized.
-			var header = builder.Object( "TabletHeaderInventoryWindow", scene.UI, true, typeof( RectTransform ) );
-			builder.Fill( builder.Add( header, "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", ( "windowId", WindowID.TabletHeaderInventory ),
-				( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/HUD" ) ) ), 3 );
-			builder.Fill( builder.Add( builder.Object( "SlotsAmount", header, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );
-
 			foreach( string popup in new[] { "InventoryFullPopupWindow", "InventorySelectPopupWindow" } )
 			{
-				var popupObject = builder.Object( popup, scene.UI, false, typeof( RectTransform ) );
+				var popupObject = builder.Object( popup, scene.UI, true, typeof( RectTransform ) );
 				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
 				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI.Inventory." + popup ), 3 );
 			}
 			RowStates( builder, scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
-			foreach( string row in new[] { "InventoryWindow/DishesInventory/dishesGuis", "InventorySelectPopupWindow/dishGUIs" } )
-				SceneBuilder.Set( scene.UI.transform.Find( row + "/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow", inventory );
+			SceneBuilder.Set( scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
+				scene.UI.transform.Find( "InventoryWindow" ) );
 		}
 
 		/// <summary>
-		/// What shows over the kitchen: the floaters' prefabs, the phone with its notifications, Sara's overlay with her
+		/// What shows over the kitchen: the phone with its notifications, Sara's overlay with her
 		/// spots and text boxes, and the dinner party's choice between a stored dish and cooking one.
 		/// </summary>
-		static void BuildOverlays( SceneBuilder builder, Scene scene, GameObject floaters )
+		static void BuildOverlays( SceneBuilder builder, Scene scene )
 		{
-			// A floater prefab per floater type and the finished one, kept out of play (the pool clones them).
-			var floaterPrefabs = builder.Object( "FloaterPrefabs", null, false );
-			var prefabs = new List<Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab>();
-			foreach( var type in Pelsara.Jalribex.UI.Floaters.FloaterType.Values )
-				prefabs.Add( new Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab { Type = type, Prefab = (Pelsara.Jalribex.UI.Floaters.Floater)builder.Add(
-					builder.Object( type.name + "Floater", floaterPrefabs, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Floaters.Floater" ) } );
-			Component floaterService = floaters.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Floaters.FloaterService" ) );
-			SceneBuilder.Set( floaterService, "floaterPrefabs", prefabs.ToArray() );
-			SceneBuilder.Set( floaterService, "finishedFloater", builder.Add( builder.Object( "FinishedFloater", floaterPrefabs, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Floaters.Floater" ) );
-
 			// The phone at the side, hidden off screen until it slides in; its notification list inside it.
 			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
 			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
@@ -409,11 +380,13 @@ namespace Host
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
 			{
-				var popupObject = builder.Object( popup.Replace( '.', '_' ), scene.UI, false, typeof( RectTransform ) );
+				var popupObject = builder.Object( popup.Replace( '.', '_' ), scene.UI, true, typeof( RectTransform ) );
 				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
 				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI." + popup ), 3 );
 			}
 			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
+				scene.UI.transform.Find( "DishInventoryWindow" ) );
 		}
 
 		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>

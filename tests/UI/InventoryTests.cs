@@ -22,7 +22,7 @@ namespace Jalribex.Tests.UI
 		/// <summary>A dish kept from an earlier session, as the saved game state hands it to the service.</summary>
 		static StoredDish Keep( DishInventoryService dishes, int score )
 		{
-			var saved = new StoredDishData { recipe = Recipe.Values.First(), score = new RecipeScore( score, 0, 0, 0, 5000, new List<string>() ), masteryLevel = 1 };
+			var saved = new StoredDishData { recipe = Recipe.Values.First( r => r.name == "PizzaMargherita" ), score = new RecipeScore( score, 0, 0, 0, 5000, new List<string>() ), masteryLevel = 1 };
 			dishes.LoadFrom( new DishInventoryServiceData { storedDishes = new List<StoredDishData> { saved } } );
 			return dishes.GetStoredDishes().Last();
 		}
@@ -35,17 +35,18 @@ namespace Jalribex.Tests.UI
 			StoredDish dish = Keep( dishes, 3000 );
 			Recipe recipe = dish.Recipe;
 
-			ServiceLocator.Instance.GetService<IWindowService>().Open( WindowID.Main.Inventory );
+			var windows = ServiceLocator.Instance.GetService<IWindowService>();
+			windows.Open( WindowID.Main.Inventory );
 			EngineLoop.Frames( 10, Host.Scene.FrameTime );
 
-			Transform list = scene.UI.transform.Find( "InventoryWindow/DishesInventory/dishesGuis" );
+			Transform list = scene.UI.transform.Find( "InventoryWindow/Dishes/dishesGuis" );
 			DishGUI row = list.GetComponentsInChildren<DishGUI>().First();
 			Assert.Equal( recipe.DisplayName, row.transform.Find( "Full/title" ).GetComponent<Text>().text );
 			Assert.Equal( string.Format( "{0} / {1}", dishes.UnlockedDishCount, dishes.MaxDishCount ),
-				scene.UI.transform.Find( "TabletHeaderInventoryWindow/SlotsAmount/slotsAmount" ).GetComponent<Text>().text );
+				( (Component)windows.GetWindow( WindowID.TabletHeaderInventory ) ).transform.Find( "slotsAmount/slotsAmount" ).GetComponent<Text>().text );
 
 			PointerInput.Click( row.gameObject );
-			Transform view = scene.UI.transform.Find( "InventoryWindow/DishesInventory/selectedView" );
+			Transform view = scene.UI.transform.Find( "InventoryWindow/Dishes/selectedView" );
 			Assert.True( view.gameObject.activeSelf );
 			Assert.Equal( dish.SellPrice.ToString(), view.Find( "price" ).GetComponent<Text>().text );
 
