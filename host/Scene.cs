@@ -167,6 +167,13 @@ namespace Host
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
 				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
 			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
+			// The snapshot system with the renderer it pools copies of (its two cameras).
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotTemplate = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotTemplate, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Object( "SnapshotCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ),
+				( "fullscreenCamera", builder.Object( "FullscreenCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotTemplate ) );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
@@ -214,6 +221,13 @@ namespace Host
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
+			// The snapshot spots: where the snapshot cameras look from to picture a product, a card or the table.
+			foreach( var snapshotID in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var snapshotSpot = builder.Object( "Snapshot" + snapshotID.name, scene.Kitchen );
+				builder.Add( snapshotSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( snapshotSpot, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ), ( "locationID", snapshotID ) );
+			}
 			// The reward spot: reward boxes open there before its camera; the tablet's reward window finds it through the locator.
 			var reward = builder.Object( "Reward", scene.Kitchen );
 			var rewardController = builder.Add( reward, "Pelsara.Jalribex.Rewards.RewardBoxOpeningController" );
@@ -245,13 +259,32 @@ namespace Host
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
+			// The snapshots: SnapshotSystem with the renderer it pools (its shot and fullscreen cameras), and a camera spot
+			// per SnapshotCameraLocationID, each on a pivot the shot object is put on, reported to the locator.
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotRenderer = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotRenderer, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Add( builder.Object( "SnapshotCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ),
+				( "fullscreenCamera", builder.Add( builder.Object( "FullscreenCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotRenderer ) );
+			foreach( var spot in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var camera = builder.Object( "Camera", builder.Object( "Snapshot" + spot.name, snapshots ) );
+				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
+					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
+			}
+			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
+			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
+				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
+					Resources.Register( entry.Path, new GameObject( recipe.name ) );
+
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
 			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
 			var touch = builder.Add( builder.Object( "Touch", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Touch.TouchController" );
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.UIServiceReporter", ( "touchController", touch ) );
 			foreach( var (window, id, layer) in Windows )
 			{
-				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, false, typeof( RectTransform ) );
+				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, true, typeof( RectTransform ) );
 				builder.Fill( builder.Add( windowObject, window,
 					( "windowId", id() ),
 					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 3 );
@@ -262,12 +295,52 @@ namespace Host
 				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
 				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
 			}
+			// The storage's tabs (dishes, utensils: InventoryCategory.Type order), its dish rows with a view per slot state, and
+			// the slot counter in its header.
+			var storage = scene.UI.transform.Find( "InventoryWindow" );
+			UnityEngine.Object.DestroyImmediate( storage.Find( "categories0" ).gameObject );
+			var tabs = new List<Component>();
+			foreach( string tab in new[] { "Dishes", "Utensils" } )
+			{
+				tabs.Add( builder.Add( builder.Object( tab, storage.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory." + tab + "Inventory" ) );
+				builder.Fill( tabs[tabs.Count - 1], 3 );
+			}
+			SceneBuilder.Set( storage.GetComponent<Window>(), "categories", tabs.ToArray() );
+			var dishRow = storage.Find( "Dishes/dishesGuis/itemTemplate" ).gameObject;
+			var dishStates = new List<Component>();
+			foreach( string state in new[] { "Empty", "Full", "Purchasable", "Scored" } )
+			{
+				dishStates.Add( builder.Add( builder.Object( state, dishRow, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishGUIState" + state ) );
+				builder.Fill( dishStates[dishStates.Count - 1], 1 );
+			}
+			UnityEngine.Object.DestroyImmediate( dishRow.transform.Find( "guiStates0" ).gameObject );
+			SceneBuilder.Set( dishRow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Inventory.DishGUI" ) ), "guiStates", dishStates.ToArray() );
+			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
+				if( header.ID == WindowID.TabletHeaderInventory )
+					builder.Fill( builder.Add( builder.Object( "slotsAmount", header.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );
+			// The recipe details' mystery bag belongs to the bag list it sits in.
+			var bagList = scene.UI.transform.Find( "RecipeDetailsWindow/ingredientBagGuis" );
+			UnityEngine.Object.DestroyImmediate( bagList.Find( "mysteryBagGUI/ingredientBagGuis" ).gameObject );
+			SceneBuilder.Set( bagList.Find( "mysteryBagGUI" ).GetComponent<Pelsara.Jalribex.UI.UIKit.Items.IngredientBags.MysteryBagGUI>(), "ingredientBagGuis", bagList );
+			builder.Fill( bagList.Find( "itemTemplate/packageShopGUI/priceButton" ).GetComponent<Pelsara.Jalribex.UI.Shop.PriceGUI>(), 0 );
+			// The popups: windows on the popup layer holding the purchase confirmation and the general message popup.
+			foreach( string popup in new[] { "Pelsara.Jalribex.UI.Shop.BuyPopupWindow", "Pelsara.Jalribex.UI.Generic.PopupWindowService" } )
+			{
+				var popupObject = builder.Object( popup.Substring( popup.LastIndexOf( '.' ) + 1 ), scene.UI, true, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, popup ), 2 );
+			}
+			builder.Add( builder.Object( "RewardAdGUIService", scene.Services ), "Pelsara.Jalribex.UI.RewardAd.RewardAdGUIService" );
 			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
 			// The tablet home's tiles, each opening its screen (the home window finds them among its children).
 			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
+			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
+			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
+			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( inventoryFull, "Pelsara.Jalribex.UI.Inventory.InventoryFullPopupWindow" ), 1 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )
