@@ -167,6 +167,13 @@ namespace Host
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
 				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
 			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
+			// The snapshot system with the renderer it pools copies of (its two cameras).
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotTemplate = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotTemplate, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Object( "SnapshotCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ),
+				( "fullscreenCamera", builder.Object( "FullscreenCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotTemplate ) );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
@@ -210,10 +217,31 @@ namespace Host
 			var tableVisuals = builder.Object( "TableVisuals", scene.Kitchen );
 			var tableVisualsController = builder.Add( tableVisuals, "Pelsara.Jalribex.TableVisuals.TableVisualsController" );
 			builder.Fill( tableVisualsController, 1 );
+			// The wood table's prefab holds a visualizer for each place of a category (a chair, plate, cutlery, glass and
+			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
+			// The table items' models are missing art: their prefab references all name one blank model.
+			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
+			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
+				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
+					: category == Pelsara.Jalribex.TableVisuals.TableItemCategory.TableCloths || category == Pelsara.Jalribex.TableVisuals.TableItemCategory.CenterPieces ? 1 : 6 ); seat++ )
+					builder.Add( builder.Object( category.Name + seat, woodTable ), "Pelsara.Jalribex.TableVisuals.TableItemVisualizer", ( "category", category ) );
+			for( int dish = 0; dish < 6; dish++ )
+				builder.Add( builder.Object( "Serving" + dish, woodTable ), "Pelsara.Jalribex.TableVisuals.TableServingLocation" );
+			var photo = builder.Object( "Photo", woodTable );
+			builder.Add( photo, "Pelsara.Jalribex.Camera.CameraPositionComponent" );
+			builder.Add( photo, "Pelsara.Jalribex.TableVisuals.TablePhotoCamera", ( "focusPoint", woodTable.transform ) );
 			builder.Add( tableVisuals, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
+			// The snapshot spots: where the snapshot cameras look from to picture a product, a card or the table.
+			foreach( var snapshotID in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var snapshotSpot = builder.Object( "Snapshot" + snapshotID.name, scene.Kitchen );
+				builder.Add( snapshotSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( snapshotSpot, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ), ( "locationID", snapshotID ) );
+			}
 			// The reward spot: reward boxes open there before its camera; the tablet's reward window finds it through the locator.
 			var reward = builder.Object( "Reward", scene.Kitchen );
 			var rewardController = builder.Add( reward, "Pelsara.Jalribex.Rewards.RewardBoxOpeningController" );
@@ -270,7 +298,7 @@ namespace Host
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.UIServiceReporter", ( "touchController", touch ) );
 			foreach( var (window, id, layer) in Windows )
 			{
-				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, false, typeof( RectTransform ) );
+				GameObject windowObject = builder.Object( window.Substring( window.LastIndexOf( '.' ) + 1 ), scene.UI, true, typeof( RectTransform ) );
 				builder.Fill( builder.Add( windowObject, window,
 					( "windowId", id() ),
 					( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/" + layer ) ) ), 3 );
@@ -281,12 +309,57 @@ namespace Host
 				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
 				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
 			}
+			// The storage's tabs (dishes, utensils: InventoryCategory.Type order), its dish rows with a view per slot state, and
+			// the slot counter in its header.
+			var storage = scene.UI.transform.Find( "InventoryWindow" );
+			UnityEngine.Object.DestroyImmediate( storage.Find( "categories0" ).gameObject );
+			var tabs = new List<Component>();
+			foreach( string tab in new[] { "Dishes", "Utensils" } )
+			{
+				tabs.Add( builder.Add( builder.Object( tab, storage.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory." + tab + "Inventory" ) );
+				builder.Fill( tabs[tabs.Count - 1], 3 );
+			}
+			SceneBuilder.Set( storage.GetComponent<Window>(), "categories", tabs.ToArray() );
+			var dishRow = storage.Find( "Dishes/dishesGuis/itemTemplate" ).gameObject;
+			var dishStates = new List<Component>();
+			foreach( string state in new[] { "Empty", "Full", "Purchasable", "Scored" } )
+			{
+				dishStates.Add( builder.Add( builder.Object( state, dishRow, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishGUIState" + state ) );
+				builder.Fill( dishStates[dishStates.Count - 1], 1 );
+			}
+			UnityEngine.Object.DestroyImmediate( dishRow.transform.Find( "guiStates0" ).gameObject );
+			SceneBuilder.Set( dishRow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Inventory.DishGUI" ) ), "guiStates", dishStates.ToArray() );
+			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
+				if( header.ID == WindowID.TabletHeaderInventory )
+					builder.Fill( builder.Add( builder.Object( "slotsAmount", header.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );
+			// The recipe details' mystery bag belongs to the bag list it sits in.
+			var bagList = scene.UI.transform.Find( "RecipeDetailsWindow/ingredientBagGuis" );
+			UnityEngine.Object.DestroyImmediate( bagList.Find( "mysteryBagGUI/ingredientBagGuis" ).gameObject );
+			SceneBuilder.Set( bagList.Find( "mysteryBagGUI" ).GetComponent<Pelsara.Jalribex.UI.UIKit.Items.IngredientBags.MysteryBagGUI>(), "ingredientBagGuis", bagList );
+			builder.Fill( bagList.Find( "itemTemplate/packageShopGUI/priceButton" ).GetComponent<Pelsara.Jalribex.UI.Shop.PriceGUI>(), 0 );
+			// The popups: windows on the popup layer holding the purchase confirmation and the general message popup.
+			foreach( string popup in new[] { "Pelsara.Jalribex.UI.Shop.BuyPopupWindow", "Pelsara.Jalribex.UI.Generic.PopupWindowService" } )
+			{
+				var popupObject = builder.Object( popup.Substring( popup.LastIndexOf( '.' ) + 1 ), scene.UI, true, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, popup ), 2 );
+			}
+			builder.Add( builder.Object( "RewardAdGUIService", scene.Services ), "Pelsara.Jalribex.UI.RewardAd.RewardAdGUIService" );
 			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
 			// The tablet home's tiles, each opening its screen (the home window finds them among its children).
 			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			// Home shows the player, the currencies and a close button; the other tablet screens a back button.
+			foreach( string flag in new[] { "showCloseButton", "showPlayerInformation", "showCurrencies" } )
+				SceneBuilder.Set( home.GetComponent<Window>(), flag, true );
+			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
+				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
+			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
+			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
+			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( inventoryFull, "Pelsara.Jalribex.UI.Inventory.InventoryFullPopupWindow" ), 1 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )
@@ -301,6 +374,8 @@ namespace Host
 
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
+			BuildInventory( builder, scene );
+			BuildOverlays( builder, scene );
 			builder.Add( scene.UI, "Pelsara.Framework.UserInterface.WindowManager",
 				( "uiCamera", scene.Camera ),
 				( "openOnStart", new[] { WindowID.Main.Navigation } ) );
@@ -331,6 +406,9 @@ namespace Host
 				builder.Fill( step, 0 );
 			}
 
+			SwipeMinigames( builder, scene );
+			PassiveMinigameStations( builder, scene );
+
 			builder.Activate();
 			return scene;
 		}
@@ -346,6 +424,291 @@ namespace Host
 					if( typeof( Component ).IsAssignableFrom( fieldType ) ) field.SetValue( step, ui.GetComponentInChildren( fieldType, true ) );
 					else if( fieldType.IsDefined( typeof( SerializableAttribute ), false ) ) field.SetValue( step, Activator.CreateInstance( fieldType ) );
 				}
+		}
+
+		/// <summary>A prefab of the project's assets: registered with Resources (never alive itself; its clones are).</summary>
+		static GameObject PrefabAsset( string name, params Type[] components )
+		{
+			var prefab = new GameObject( name );
+			Resources.Register( "Prefabs/Minigames/" + name, prefab );
+			foreach( var type in components ) prefab.AddComponent( type );
+			return prefab;
+		}
+
+		/// <summary>A spawner of the scene that makes its prefab when the minigame asks for it.</summary>
+		static Component Spawner( SceneBuilder builder, GameObject parent, string name, GameObject prefab, bool active = true )
+		{
+			return builder.Add( builder.Object( name, parent, active ), "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", prefab ), ( "autoSpawn", false ) );
+		}
+
+		/// <summary>The pile the products wait on, lined up by the product position controller.</summary>
+		static Component Pile( SceneBuilder builder, GameObject area )
+		{
+			var products = builder.Object( "Products", area );
+			return builder.Add( products, "Pelsara.Jalribex.Gameplay.Minigames.ProductPositionController", ( "pileLocation", builder.Object( "Pile", products ).transform ) );
+		}
+
+		/// <summary>
+		/// The swipe minigames' parts (slicing, peeling, wrapping, rolling): their areas in the kitchen, found through the
+		/// locator, with the tools the minigames bring in (knife, cutting board, rolling pin), and the swipe arrow their
+		/// windows show.
+		/// </summary>
+		static void SwipeMinigames( SceneBuilder builder, Scene scene )
+		{
+			// The chef's knife: its slice clip calls OnSliceDown as the blade comes down.
+			var knife = PrefabAsset( "ChefsKnife", typeof( Animation ) );
+			var slice = new AnimationClip { name = "Slice", length = 0.5f };
+			slice.AddEvent( new AnimationEvent { functionName = "OnSliceDown", time = 0.3f } );
+			var knifeAnimation = knife.GetComponent<Animation>();
+			knifeAnimation.clip = slice;
+			knifeAnimation.playAutomatically = false;
+			builder.Add( knife, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.ChefsKnife",
+				( "animation", knifeAnimation ), ( "genericParticles", PrefabAsset( "SliceParticles", typeof( ParticleSystem ) ) ) );
+			var slicing = builder.Object( "SlicingArea", scene.Kitchen );
+			builder.Add( slicing, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SlicingArea",
+				( "knifeSpawner", Spawner( builder, slicing, "Knife", knife ) ),
+				( "cuttingBoardSpawner", Spawner( builder, slicing, "CuttingBoard", PrefabAsset( "CuttingBoard" ) ) ),
+				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
+				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
+				( "productPositionController", Pile( builder, slicing ) ) );
+
+			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
+			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
+				( "peelLocation", builder.Object( "Peel", peeling ).transform ), ( "productPositionController", Pile( builder, peeling ) ) );
+			var wrapping = builder.Object( "WrappingArea", scene.Kitchen );
+			builder.Add( wrapping, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrappingArea",
+				( "wrapLocation", builder.Object( "Wrap", wrapping ).transform ), ( "productPositionController", Pile( builder, wrapping ) ) );
+
+			// Rolling: the spot the dough is rolled on, and the rolling pin's movement (start and end of a pass, the pin).
+			var rolling = builder.Object( "RollingArea", scene.Kitchen );
+			builder.Add( builder.Object( "Dough", rolling ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation ) );
+			var pinMovement = PrefabAsset( "RollingPinMovement" );
+			var pinPosition = new GameObject( "Pin" );
+			pinPosition.transform.SetParent( pinMovement.transform, false );
+			var pinStart = new GameObject( "Start" );
+			pinStart.transform.SetParent( pinMovement.transform, false );
+			pinStart.transform.localPosition = new Vector3( 0f, 0f, -0.15f );
+			var pinEnd = new GameObject( "End" );
+			pinEnd.transform.SetParent( pinMovement.transform, false );
+			pinEnd.transform.localPosition = new Vector3( 0f, 0f, 0.15f );
+			var pinSpawner = new GameObject( "PinSpawner" );
+			pinSpawner.transform.SetParent( pinMovement.transform, false );
+			builder.Add( pinMovement, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollingPinMovement",
+				( "rollingPinPosition", pinPosition.transform ), ( "startPinPosition", pinStart.transform ), ( "endPinPosition", pinEnd.transform ),
+				( "rollingPinPrefabSpawner", builder.Add( pinSpawner, "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", PrefabAsset( "RollingPin" ) ), ( "autoSpawn", false ) ) ),
+				( "flourCloudPrefab", PrefabAsset( "FlourCloud", typeof( ParticleSystem ) ).GetComponent<ParticleSystem>() ) );
+
+			// The arrow the swipe windows show: it fills over the time the player has for the swipe.
+			var arrow = PrefabAsset( "SwipeArrow", typeof( RectTransform ) );
+			foreach( string image in new[] { "Arrow", "Fill" } )
+				new GameObject( image, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).transform.SetParent( arrow.transform, false );
+			builder.Add( arrow, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.SwipeArrowGUI",
+				( "arrowImage", arrow.transform.Find( "Arrow" ).gameObject ), ( "fillImage", arrow.transform.Find( "Fill" ).gameObject ) );
+			foreach( string window in new[] { "Peeling", "Wrapping", "Rolling" } )
+			{
+				Transform arrowController = scene.UI.transform.Find( window + "/arrowController" );
+				UnityEngine.Object.DestroyImmediate( arrowController.Find( "swipeArrowPrefab" ).gameObject );
+				SceneBuilder.Set( arrowController.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowController" ) ), "swipeArrowPrefab", arrow );
+			}
+			// The feedback floaters the minigames show: a text per performance, and the finished floater at the end.
+			var floaterPrefabs = new List<Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab>();
+			foreach( var type in Pelsara.Jalribex.UI.Floaters.FloaterType.Values )
+				floaterPrefabs.Add( new Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab { Type = type,
+					Prefab = PrefabAsset( type.name + "Floater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ).GetComponent<Pelsara.Jalribex.UI.Floaters.Floater>() } );
+			var floaterService = scene.UI.transform.Find( "Floaters" ).GetComponent<Pelsara.Jalribex.UI.Floaters.FloaterService>();
+			SceneBuilder.Set( floaterService, "floaterPrefabs", floaterPrefabs.ToArray() );
+			SceneBuilder.Set( floaterService, "finishedFloater", PrefabAsset( "FinishedFloater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ) );
+			Component rollingWindow = scene.UI.transform.Find( "Rolling" ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Rolling.Rolling" ) );
+			SceneBuilder.Set( rollingWindow, "doughLocationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation );
+			SceneBuilder.Set( rollingWindow, "radiusRingPrefab", PrefabAsset( "RadiusRing" ) );
+			SceneBuilder.Set( rollingWindow, "rollingPinMovementSpawner", Spawner( builder, rolling, "PinMovement", pinMovement, false ) );
+		}
+
+		/// <summary>A spot of the kitchen reported to the locator under its id.</summary>
+		static GameObject Spot( SceneBuilder builder, GameObject parent, Pelsara.Jalribex.Gameplay.Locations.LocationID id )
+		{
+			GameObject spot = builder.Object( id.name, parent );
+			builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", id ) );
+			return spot;
+		}
+
+		/// <summary>A device's power button: its collider (on while it takes input) and animator; the slot it turns on and off.</summary>
+		static Component PowerButton( SceneBuilder builder, GameObject device, Component slot )
+		{
+			Component button = builder.Add( builder.Object( "PowerButton", device, true, typeof( BoxCollider ), typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Kitchen.PowerButton" );
+			SceneBuilder.Set( slot, "powerButton", button );
+			return button;
+		}
+
+		/// <summary>A device holding liquid: the liquid's renderer and the plane its surface is measured on.</summary>
+		static void Liquid( SceneBuilder builder, GameObject device )
+		{
+			var liquid = builder.Object( "Liquid", device, true, typeof( MeshRenderer ) );
+			liquid.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( device, "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.LiquidContainerController",
+				( "liquidContentRenderer", liquid ), ( "liquidContentTransform", liquid.transform ),
+				( "colliderPlane", builder.Object( "Plane", device, true, typeof( MeshCollider ) ) ) );
+		}
+
+		/// <summary>
+		/// The passive minigames' parts: the spots the dishes are brought to and from, the kitchen window the dish
+		/// rests in, the fridge's and oven's trays, the stove's burner, the oven and stove timers, the devices' power
+		/// buttons and liquids, and the chalk lines that tell the player to turn a device on or off.
+		/// </summary>
+		static void PassiveMinigameStations( SceneBuilder builder, Scene scene )
+		{
+			var spots = builder.Object( "Spots", scene.Kitchen );
+			foreach( var id in new Pelsara.Jalribex.Gameplay.Locations.LocationID[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishTarget, Pelsara.Jalribex.Gameplay.Locations.LocationID.RefrigeratingLocationIDs.FridgeProductSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.BakingLocationIDs.OvenProductSpawn, Pelsara.Jalribex.Gameplay.Locations.LocationID.BoilingLocationIDs.StoveDishSpawn } )
+				Spot( builder, spots, id );
+			builder.Add( builder.Object( "KitchenWindow", scene.Kitchen, true, typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Minigames.Resting.KitchenEnvironmentWindow",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.KitchenWindow ) );
+
+			// The chalk lines: their text prefab and the two spots they are written at.
+			var chalkText = PrefabAsset( "ChalkText" );
+			var label = new GameObject( "Label", typeof( RectTransform ), typeof( UnityEngine.UI.Text ) );
+			label.transform.SetParent( chalkText.transform, false );
+			var chalk = builder.Object( "Chalk", scene.Kitchen );
+			builder.Add( chalk, "Pelsara.Jalribex.Chalk.ChalkSystem",
+				( "chalkTextPrefab", builder.Add( chalkText, "Pelsara.Jalribex.Chalk.ChalkText", ( "labelText", label ) ) ),
+				( "anchors", new[] { builder.Object( "Top", chalk ).transform, builder.Object( "Bottom", chalk ).transform } ) );
+
+			Transform kitchen = scene.Kitchen.transform;
+			// The fridge's and oven's tray, each placing its dish on itself.
+			var fridge = kitchen.Find( "Fridge" ).gameObject;
+			var fridgeTray = builder.Object( "Tray", fridge );
+			builder.Add( fridgeTray, "Pelsara.Jalribex.Gameplay.Kitchen.TrayBase", ( "placementTarget", fridgeTray.transform ) );
+			Component fridgeScript = fridge.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Fridge.Fridge" ) );
+			SceneBuilder.Set( fridgeScript, "trays", new[] { fridgeTray } );
+			SceneBuilder.Set( fridgeScript, "animator", fridge.GetComponent<Animator>() ?? fridge.AddComponent<Animator>() );
+			var oven = kitchen.Find( "Oven" ).gameObject;
+			Component ovenScript = oven.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Oven.Oven" ) );
+			var ovenTray = builder.Object( "Tray", oven );
+			builder.Add( ovenTray, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTray", ( "placementTarget", ovenTray.transform ) );
+			var ovenTimer = builder.Object( "Timer", oven );
+			SceneBuilder.Set( ovenScript, "trays", new[] { ovenTray } );
+			SceneBuilder.Set( ovenScript, "doorPivot", builder.Object( "Door", oven ).transform );
+			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+
+			// The stove's burner: the pan sits on it, its flames burn while it is on.
+			var stove = kitchen.Find( "Stove" ).gameObject;
+			var burner = builder.Object( "Burner", stove );
+			Component burnerScript = builder.Add( burner, "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner",
+				( "panOrientation", burner.transform ), ( "burnerFlames", builder.Object( "Flames", burner ) ) );
+			PowerButton( builder, burner, burnerScript );
+			var stoveTimer = builder.Object( "Timer", stove );
+			Component stoveScript = stove.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Stove" ) );
+			SceneBuilder.Set( stoveScript, "burners", new List<Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner> { (Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner)burnerScript } );
+			SceneBuilder.Set( stoveScript, "ovenTimer", builder.Add( stoveTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", stoveTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+
+			// The processor, the blender and the mixer: tapped to be shown, their liquid, power button and parts.
+			foreach( var (name, button) in new[] { ( "Processor", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Processing ),
+				( "Blender", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Blender ), ( "Mixer", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Mixing ) } )
+			{
+				var device = kitchen.Find( name ).gameObject;
+				Liquid( builder, device );
+				if( device.GetComponent<Collider>() == null ) device.AddComponent<BoxCollider>();
+				SceneBuilder.Set( device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.MinigameEnvironmentButton" ) ), "environmentButtonID", button );
+				PowerButton( builder, device, device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) ) ?? builder.Add( device, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+				Component script = device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.LiquidContainerEquipment" ) );
+				SceneBuilder.Set( script, "contents", builder.Object( "Contents", device ).transform );
+				if( name == "Mixer" )
+				{
+					SceneBuilder.Set( script, "animator", device.GetComponent<Animator>() ?? device.AddComponent<Animator>() );
+					foreach( var (field, value) in new[] { ( "startBool", "Start" ), ( "stopBool", "Start" ), ( "stopState", "Stop" ) } ) SceneBuilder.Set( script, field, value );
+					continue;
+				}
+				var processed = builder.Object( "Processed", device, true, typeof( MeshRenderer ) );
+				foreach( var (field, value) in new (string, object)[] { ( "lidTransform", builder.Object( "Lid", device ).transform ), ( "bladesTransform", builder.Object( "Blades", device ).transform ),
+					( "processedContent", processed ), ( "processedTopJointTransform", builder.Object( "Top", device ).transform ) } )
+					SceneBuilder.Set( script, field, value );
+			}
+		}
+
+		/// <summary>
+		/// The dish inventory's popups (UI/Inventory, the twin the game opens): storage full, and serving a stored dish with
+		/// its list's row, a view per slot state.
+		/// </summary>
+		static void BuildInventory( SceneBuilder builder, Scene scene )
+		{
+			foreach( string popup in new[] { "InventoryFullPopupWindow", "InventorySelectPopupWindow" } )
+			{
+				var popupObject = builder.Object( popup, scene.UI, true, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI.Inventory." + popup ), 3 );
+			}
+			RowStates( builder, scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			SceneBuilder.Set( scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
+				scene.UI.transform.Find( "InventoryWindow" ) );
+		}
+
+		/// <summary>
+		/// What shows over the kitchen: the phone with its notifications, Sara's overlay with her
+		/// spots and text boxes, and the dinner party's choice between a stored dish and cooking one.
+		/// </summary>
+		static void BuildOverlays( SceneBuilder builder, Scene scene )
+		{
+			// The phone at the side, hidden off screen until it slides in; its notification list inside it.
+			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
+			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
+			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
+			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
+			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
+			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
+
+			// Sara's overlay: her root and camera, a spot off and on screen for each position, a text box for each side.
+			var sara = builder.Object( "SaraUIOverlay", scene.UI, true, typeof( RectTransform ) );
+			Component overlay = builder.Add( sara, "Pelsara.Jalribex.UI.Sara.SaraUIOverlay" );
+			var positions = new List<Component>();
+			foreach( string position in new[] { "Right", "Left", "Intro" } )
+			{
+				Component spot = builder.Add( builder.Object( position, sara ), "Pelsara.Jalribex.UI.Sara.SaraUIPosition",
+					( "textboxPosition", Enum.Parse( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Sara.SaraUITextboxPosition" ), position == "Intro" ? "Center" : position ) ) );
+				builder.Fill( spot, 0 );
+				spot.transform.Find( "saraOutsideScreenPosition" ).localPosition = new Vector3( position == "Left" ? -1500f : 1500f, 0f, 0f );
+				spot.transform.Find( "saraInsideScreenPosition" ).localPosition = new Vector3( position == "Left" ? -400f : 400f, 0f, 0f );
+				positions.Add( spot );
+			}
+			var textboxes = new List<Component>();
+			foreach( string side in new[] { "Left", "Center", "Right" } )
+			{
+				Component textbox = builder.Add( builder.Object( "Textbox" + side, sara, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Sara.SaraUITextbox" );
+				builder.Fill( textbox, 0 );
+				textboxes.Add( textbox );
+			}
+			SceneBuilder.Set( overlay, "saraUIPositions", positions.ToArray() );
+			SceneBuilder.Set( overlay, "saraUITextboxes", textboxes.ToArray() );
+			builder.Fill( overlay, 1 );
+
+			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
+			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
+			{
+				var popupObject = builder.Object( popup.Replace( '.', '_' ), scene.UI, true, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI." + popup ), 3 );
+			}
+			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
+				scene.UI.transform.Find( "DishInventoryWindow" ) );
+		}
+
+		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>
+		static void RowStates( SceneBuilder builder, Transform row, string state, params string[] names )
+		{
+			UnityEngine.Object.DestroyImmediate( row.Find( "guiStates0" ).gameObject );
+			var states = new List<Component>();
+			foreach( string name in names )
+			{
+				Component view = builder.Add( builder.Object( name, row.gameObject, true, typeof( RectTransform ) ), state + name );
+				builder.Fill( view, 1 );
+				states.Add( view );
+			}
+			SceneBuilder.Set( row.GetComponents<MonoBehaviour>()[0], "guiStates", states.ToArray() );
 		}
 
 		/// <summary>
