@@ -1,152 +1,122 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using Pelsara.Framework.UserData;
-using Pelsara.Jalribex.GameState;
-using Pelsara.Jalribex.PlayerData;
+using Jalribex.Tests.Start;
+using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.Tutorial
 {
-	/// <summary>
-	/// A tutorial step as the game's steps are: it registers with the tutorial system on Awake and
-	/// its routine waits for what it asks (here a flag the test sets) before it ends.
-	/// </summary>
-	public class WaitingStep : Pelsara.Jalribex.Tutorial.Tutorial
-	{
-		public TutorialID StepID;
-		public bool Asked;
-		public int Started;
-
-		public override TutorialID ID { get { return StepID; } }
-
-		protected override void RegisterHooks()
-		{
-		}
-
-		protected override IEnumerator PlayEnumerator()
-		{
-			Started++;
-			while( !Asked )
-			{
-				yield return null;
-			}
-		}
-	}
-
+	/// <summary>The tutorial as a new player meets it on the booted game, and its saved state read by a restarted game.</summary>
 	[Collection( "Engine" )]
 	public class TutorialStateTests
 	{
-		private static void NewPlayer()
+		/// <summary>
+		/// TestGame's start, with what a new process also starts without: the state machine the transitions' listeners
+		/// attach to (found once a process, so a later start's steps would wait on the first start's machine) and the
+		/// tutorial's mode flag.
+		/// </summary>
+		internal static Host.Scene NewProcess()
 		{
-			// The saved player as a new one loads it: nothing played yet (its constructor needs the
-			// progression service, which these tests don't start).
-			var player = (LocalPlayer)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject( typeof( LocalPlayer ) );
-			typeof( LocalPlayer ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, player );
+			typeof( Pelsara.Jalribex.StateMachine.Transition ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+			typeof( TutorialSystem ).GetField( "isTutorialEnabled", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
+			return TestGame.Boot();
 		}
 
-		private static WaitingStep Step( TutorialID id )
+		static void Seconds( float seconds )
 		{
-			var go = new GameObject( id.Name );
-			go.SetActive( false );
-			var step = go.AddComponent<WaitingStep>();
-			step.StepID = id;
-			go.SetActive( true );
-			return step;
+			EngineLoop.Frames( Mathf.CeilToInt( seconds / Host.Scene.FrameTime ), Host.Scene.FrameTime );
 		}
 
-		private static TutorialSystem NewSystem()
+		/// <summary>Step1 on a new player's boot, played to its end as the player does what each screen asks.</summary>
+		static void PlayStep1()
 		{
-			EngineLoop.Reset();
-			typeof( Pelsara.Jalribex.General.SingletonBehaviour<TutorialSystem> ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
-			return new GameObject( "TutorialSystem" ).AddComponent<TutorialSystem>();
+			// The intro card shows for its time, then the avatar creation waits for the player.
+			Seconds( 4f );
+			IWindow avatarCreation = WindowID.Main.AvatarCreation.GetWindow();
+			Assert.Equal( WindowState.Shown, avatarCreation.State );
+			avatarCreation.Close();
+			Seconds( 1f );
+			IWindow intro = WindowID.Main.TutorialIntro.GetWindow();
+			Assert.Equal( WindowState.Shown, intro.State );
+			intro.Close();
+			Seconds( 2f );
 		}
 
 		[Fact]
-		public void TheFirstStepsRunInOrderAndAPlayedStepIsSavedSoARestartDoesNotRunItAgain()
+		public void ANewPlayersStep1WaitsForWhatItAsksThenIsPlayedAndStep2Starts()
 		{
-			NewPlayer();
-			TutorialSystem system = NewSystem();
-			WaitingStep step1 = Step( TutorialID.Step1 );
-			WaitingStep step2 = Step( TutorialID.Step2 );
-			step1.OnComplete += step2.Play;
-			Assert.Same( step1, system.GetTutorialByID( TutorialID.Step1 ) );
+			NewProcess();
+			TutorialSystem system = TutorialSystem.Instance;
+			Pelsara.Jalribex.Tutorial.Tutorial step1 = TutorialID.Step1.Tutorial;
 
-			// A new player's first start: nothing played, the first step runs and waits.
-			Assert.False( system.HasPlayedTutorial() );
-			Assert.False( step1.HasPlayed );
-			step1.Play();
-			for( int i = 0; i < 5; i++ ) EngineLoop.Frame( 0.02f );
-			Assert.Equal( 1, step1.Started );
-			Assert.Equal( 0, step2.Started );
-			Assert.False( step1.HasPlayed );
 			Assert.True( system.IsTutorialEnabled );
 			Assert.Equal( TutorialID.Step1, system.GetLastTutorialID() );
+			Assert.Equal( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
+			Seconds( 4f );
+			IWindow avatarCreation = WindowID.Main.AvatarCreation.GetWindow();
+			Assert.Equal( WindowState.Shown, avatarCreation.State );
+			Assert.NotEqual( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
 
-			// What it asked for happens: it is marked played and the next step starts.
-			step1.Asked = true;
-			for( int i = 0; i < 5; i++ ) EngineLoop.Frame( 0.02f );
+			// Until the player has made the avatar, Step1 waits.
+			Seconds( 10f );
+			Assert.Equal( WindowState.Shown, avatarCreation.State );
+			Assert.False( step1.HasPlayed );
+			Assert.Equal( TutorialID.Step1, system.GetLastTutorialID() );
+
+			avatarCreation.Close();
+			Seconds( 1f );
+			IWindow intro = WindowID.Main.TutorialIntro.GetWindow();
+			Assert.Equal( WindowState.Shown, intro.State );
+			Assert.False( step1.HasPlayed );
+
+			intro.Close();
+			Seconds( 2f );
 			Assert.True( step1.HasPlayed );
-			Assert.Equal( 1, step2.Started );
-			Assert.False( step2.HasPlayed );
+			Assert.False( TutorialID.Step2.Tutorial.HasPlayed );
 			Assert.Equal( TutorialID.Step2, system.GetLastTutorialID() );
+			Assert.True( system.IsTutorialEnabled );
 			Assert.False( system.HasPlayedTutorial() );
-
-			// Saved as the game state saves it, and read back after a restart.
-			string dataPath = Path.Combine( Path.GetTempPath(), "jalribex-tutorial-tests", Guid.NewGuid().ToString( "N" ) );
-			Application.persistentDataPath = dataPath;
-			var userData = new GameObject( "UserData" ).AddComponent<PlayerPrefsUserDataService>();
-			var state = new GameStateData();
-			system.SaveTo( ref state.tutorialService );
-			userData.SetObject( GameStateService.STORAGE_KEY, state );
-
-			TutorialSystem restarted = NewSystem();
-			userData = new GameObject( "UserData" ).AddComponent<PlayerPrefsUserDataService>();
-			GameStateData loaded = null;
-			userData.GetObject( GameStateService.STORAGE_KEY, ref loaded );
-			restarted.LoadFrom( loaded.tutorialService );
-			WaitingStep again1 = Step( TutorialID.Step1 );
-			WaitingStep again2 = Step( TutorialID.Step2 );
-
-			Assert.True( restarted.HasPlayedTutorial( TutorialID.Step1 ) );
-			Assert.False( restarted.HasPlayedTutorial( TutorialID.Step2 ) );
-			Assert.Equal( TutorialID.Step2, restarted.GetLastTutorialID() );
-			again1.Play();
-			again2.Play();
-			for( int i = 0; i < 3; i++ ) EngineLoop.Frame( 0.02f );
-			Assert.Equal( 0, again1.Started );
-			Assert.Equal( 1, again2.Started );
-			Directory.Delete( dataPath, true );
 		}
 
 		[Fact]
-		public void TheWholeTutorialCountsAsPlayedFromThePlayersFlagOrStep12LastPlayed()
+		public void ARestartedGameResumesAtTheStepItSavedWithoutPlayingStep1Again()
 		{
-			NewPlayer();
-			TutorialSystem system = NewSystem();
+			NewProcess();
+			PlayStep1();
+			Application.Quit();
+
+			string restarted = HostProcess.Run( Application.persistentDataPath, "" );
+			Assert.Contains( "a save of", restarted );
+			Assert.Contains( "Tutorial: running, last step Step2", restarted );
+			Assert.DoesNotContain( "window TutorialOutro", restarted );
+		}
+
+		[Fact]
+		public void TheTutorialIsPlayedOnceStep12IsTheLastPlayedAndAFinishedOneIsSavedOnThePlayerForTheNextStart()
+		{
+			NewProcess();
+			TutorialSystem system = TutorialSystem.Instance;
 			Assert.False( system.HasPlayedTutorial() );
 
-			// Step 12 played, but a later step started after it: not done yet.
+			// Step 12 played, but a later step started after it: not done yet; done once step 12 is the last one.
 			system.SetPlayedTutorial( TutorialID.Step12 );
 			system.SetLastTutorialID( TutorialID.Step13 );
 			Assert.False( system.HasPlayedTutorial() );
 			system.SetLastTutorialID( TutorialID.Step12 );
 			Assert.True( system.HasPlayedTutorial() );
+			Assert.False( system.HasPlayedTutorial( TutorialID.Step13 ) );
 
-			// A player who finished the tutorial on an earlier start has every step played.
-			NewPlayer();
-			system = NewSystem();
-			typeof( LocalPlayer ).GetField( "hasPlayedAllTutorials", BindingFlags.Instance | BindingFlags.NonPublic ).SetValue( LocalPlayer.Instance, true );
+			// The last step played: the whole tutorial is played on the player, every step with it.
+			system.SetLastTutorialID( TutorialID.Step14 );
+			system.SetPlayedTutorial( TutorialID.Step14 );
 			Assert.True( system.HasPlayedTutorial() );
-			Assert.True( system.HasPlayedTutorial( TutorialID.Step1 ) );
-			WaitingStep step1 = Step( TutorialID.Step1 );
-			step1.Play();
-			EngineLoop.Frame( 0.02f );
-			Assert.Equal( 0, step1.Started );
+			Assert.True( system.HasPlayedTutorial( TutorialID.Step13 ) );
+			Application.Quit();
+
+			string restarted = HostProcess.Run( Application.persistentDataPath, "" );
+			Assert.Contains( "Tutorial: off", restarted );
+			Assert.DoesNotContain( "window TutorialOutro", restarted );
 		}
 	}
 }
