@@ -167,13 +167,6 @@ namespace Host
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
 				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
 			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
-			// The snapshot system with the renderer it pools copies of (its two cameras).
-			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
-			var snapshotTemplate = builder.Object( "SnapshotRenderer", snapshots );
-			builder.Add( snapshotTemplate, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
-				( "snapshotCamera", builder.Object( "SnapshotCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ),
-				( "fullscreenCamera", builder.Object( "FullscreenCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ) );
-			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotTemplate ) );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
