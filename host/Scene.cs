@@ -228,13 +228,6 @@ namespace Host
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
-			// The snapshot spots: where the snapshot cameras look from to picture a product, a card or the table.
-			foreach( var snapshotID in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
-			{
-				var snapshotSpot = builder.Object( "Snapshot" + snapshotID.name, scene.Kitchen );
-				builder.Add( snapshotSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
-					( "component", builder.Add( snapshotSpot, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ), ( "locationID", snapshotID ) );
-			}
 			// The reward spot: reward boxes open there before its camera; the tablet's reward window finds it through the locator.
 			var reward = builder.Object( "Reward", scene.Kitchen );
 			var rewardController = builder.Add( reward, "Pelsara.Jalribex.Rewards.RewardBoxOpeningController" );
@@ -349,10 +342,6 @@ namespace Host
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
-			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
-			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
-			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
-			builder.Fill( builder.Add( inventoryFull, "Pelsara.Jalribex.UI.Inventory.InventoryFullPopupWindow" ), 1 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )

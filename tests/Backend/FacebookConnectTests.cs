@@ -15,16 +15,13 @@ namespace Jalribex.Tests.Backend
 
 		public FacebookConnectTests()
 		{
-			EngineLoop.Reset();
 			FB.LogOut();
-			// The reporter registers the service, then wakes its children: the app requests among them.
-			var facebook = new GameObject( "Facebook" );
-			service = facebook.AddComponent<SaraFacebookService>();
-			ServiceLocator.Instance.RegisterInstance<SaraFacebookService>( service );
-			var child = new GameObject( "AppRequests" );
-			child.transform.SetParent( facebook.transform );
-			appRequests = child.AddComponent<FacebookAppRequests>();
-			BackendScene.Set( service, "appRequests", appRequests );
+			// The started program: the reporter registered the service and woke its children, the app requests among them.
+			Start.TestGame.Boot();
+			// A device on the network: the login goes out.
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			service = ServiceLocator.Instance.GetService<SaraFacebookService>();
+			appRequests = service.AppRequests;
 		}
 
 		[Fact]
