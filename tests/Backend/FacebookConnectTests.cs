@@ -25,7 +25,7 @@ namespace Jalribex.Tests.Backend
 		}
 
 		[Fact]
-		public void NobodyIsLoggedInUntilATestLogsAUserInAndThenAFriendsAppRequestArrives()
+		public void NobodyIsLoggedInUntilATestLogsAUserInAndThenAFriendsSeasoningArrivesAndIsTaken()
 		{
 			var friends = new List<string>();
 			service.OnFriendsLoadedSuccessEvent += users => friends = users.ConvertAll( user => user.Name );
@@ -48,7 +48,10 @@ namespace Jalribex.Tests.Backend
 			FacebookAppRequest request = Assert.Single( received );
 			Assert.Equal( "200", request.FromUserId );
 			Assert.Equal( "SEASONING", request.Data );
-			Assert.Same( request, Assert.Single( appRequests.AppRequests ) );
+			// The player's seasonings take the friend's seasoning and delete the request.
+			Assert.True( request.IsDeleted );
+			Assert.Empty( appRequests.AppRequests );
+			Assert.Equal( new[] { "200" }, Pelsara.Jalribex.PlayerData.LocalPlayer.Instance.Seasonings.PlayersReceivedFrom );
 		}
 	}
 }
