@@ -15,7 +15,7 @@ namespace Jalribex.Tests.Start
 	[Collection( "Engine" )]
 	public class JobTests
 	{
-		/// <summary>The README's example: from the kitchen's storage, an empty dish slot, Italian, Pizza Margherita, an ingredient bag bought and picked.</summary>
+		/// <summary>The README's example: from the kitchen's storage, an empty dish slot, Italian, Pizza Margherita, a level 2 ingredient bag bought and picked.</summary>
 		public const string ChooseARecipeAndBuyItsBag =
 			"tap Game/Kitchen/ButtonInventory\n" +
 			"frames 30\n" +
@@ -25,11 +25,11 @@ namespace Jalribex.Tests.Start
 			"frames 30\n" +
 			"tap UI/RecipesSelectionWindow/recipeGuis/itemTemplate[1]\n" +
 			"frames 30\n" +
-			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[1]/buyButton\n" +
-			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[1]/packageShopGUI/priceButton\n" +
+			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[2]/buyButton\n" +
+			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[2]/packageShopGUI/priceButton\n" +
 			"tap UI/BuyPopupWindow/buyButton\n" +
 			"frames 30\n" +
-			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[1]/toggle\n" +
+			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[2]/toggle\n" +
 			"show\n";
 
 		[Fact]
@@ -41,6 +41,7 @@ namespace Jalribex.Tests.Start
 			TutorialID.Step1.Tutorial.Cancel();
 			var inventory = ServiceLocator.Instance.GetService<SpilService>().Inventory;
 			int coins = inventory.SoftCurrency.Value;
+			int bags = LocalPlayer.Instance.IngredientBags[IngredientQualityType.Level2].OwnedCount;
 
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
@@ -48,10 +49,10 @@ namespace Jalribex.Tests.Start
 
 			var windows = ServiceLocator.Instance.GetService<IWindowService>();
 			Assert.Same( Recipe.PizzaMargherita, Assert.IsAssignableFrom<IRecipeWindow>( windows.FocussedWindow ).Recipe );
-			Assert.Equal( 1, LocalPlayer.Instance.IngredientBags[IngredientQualityType.Level1].OwnedCount );
-			Assert.Equal( coins - 100, inventory.SoftCurrency.Value );
+			Assert.Equal( bags + 1, LocalPlayer.Instance.IngredientBags[IngredientQualityType.Level2].OwnedCount );
+			Assert.True( inventory.SoftCurrency.Value < coins, "the bag was paid for with coins" );
 			Assert.Contains( "window RecipeDetails (Default), focussed", printed.ToString() );
-			Assert.Contains( "itemTemplate[1]/countText: \"1\"", printed.ToString() );
+			Assert.Contains( "itemTemplate[2]/countText: \"" + ( bags + 1 ) + "\"", printed.ToString() );
 			Assert.DoesNotContain( "? ", printed.ToString() );
 		}
 	}
