@@ -167,13 +167,6 @@ namespace Host
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
 				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
 			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
-			// The snapshot system with the renderer it pools copies of (its two cameras).
-			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
-			var snapshotTemplate = builder.Object( "SnapshotRenderer", snapshots );
-			builder.Add( snapshotTemplate, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
-				( "snapshotCamera", builder.Object( "SnapshotCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ),
-				( "fullscreenCamera", builder.Object( "FullscreenCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ) );
-			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotTemplate ) );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
@@ -217,6 +210,20 @@ namespace Host
 			var tableVisuals = builder.Object( "TableVisuals", scene.Kitchen );
 			var tableVisualsController = builder.Add( tableVisuals, "Pelsara.Jalribex.TableVisuals.TableVisualsController" );
 			builder.Fill( tableVisualsController, 1 );
+			// The wood table's prefab holds a visualizer for each place of a category (a chair, plate, cutlery, glass and
+			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
+			// The table items' models are missing art: their prefab references all name one blank model.
+			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
+			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
+				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
+					: category == Pelsara.Jalribex.TableVisuals.TableItemCategory.TableCloths || category == Pelsara.Jalribex.TableVisuals.TableItemCategory.CenterPieces ? 1 : 6 ); seat++ )
+					builder.Add( builder.Object( category.Name + seat, woodTable ), "Pelsara.Jalribex.TableVisuals.TableItemVisualizer", ( "category", category ) );
+			for( int dish = 0; dish < 6; dish++ )
+				builder.Add( builder.Object( "Serving" + dish, woodTable ), "Pelsara.Jalribex.TableVisuals.TableServingLocation" );
+			var photo = builder.Object( "Photo", woodTable );
+			builder.Add( photo, "Pelsara.Jalribex.Camera.CameraPositionComponent" );
+			builder.Add( photo, "Pelsara.Jalribex.TableVisuals.TablePhotoCamera", ( "focusPoint", woodTable.transform ) );
 			builder.Add( tableVisuals, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
@@ -249,11 +256,34 @@ namespace Host
 				foreach( var script in equipmentObject.GetComponents<MonoBehaviour>() ) builder.Fill( script, 1 );
 			}
 
-			// The tutorial: the system and its steps, each step registering itself when it wakes.
+			// The tutorial: the system and its steps, each step registering itself when it wakes. A step's entry links the
+			// step it follows (its sibling) and holds its Sara dialogs; its links into the windows are set once the UI is built.
 			var tutorial = builder.Object( "Tutorial", scene.Game, false );
 			builder.Add( tutorial, "Pelsara.Jalribex.Tutorial.TutorialSystem" );
+			var steps = new List<Component>();
 			for( int step = 1; step <= 14; step++ )
-				builder.Fill( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ), 1 );
+				steps.Add( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ) );
+			steps.RemoveAll( step => step == null );
+			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
+
+			// The snapshots: SnapshotSystem with the renderer it pools (its shot and fullscreen cameras), and a camera spot
+			// per SnapshotCameraLocationID, each on a pivot the shot object is put on, reported to the locator.
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotRenderer = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotRenderer, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Add( builder.Object( "SnapshotCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ),
+				( "fullscreenCamera", builder.Add( builder.Object( "FullscreenCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotRenderer ) );
+			foreach( var spot in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var camera = builder.Object( "Camera", builder.Object( "Snapshot" + spot.name, snapshots ) );
+				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
+					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
+			}
+			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
+			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
+				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
+					Resources.Register( entry.Path, new GameObject( recipe.name ) );
 
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
 			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
@@ -312,8 +342,17 @@ namespace Host
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
 			// The tablet home's tiles, each opening its screen (the home window finds them among its children).
 			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			// Home shows the player, the currencies and a close button; the other tablet screens a back button.
+			foreach( string flag in new[] { "showCloseButton", "showPlayerInformation", "showCurrencies" } )
+				SceneBuilder.Set( home.GetComponent<Window>(), flag, true );
+			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
+				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
+			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
+			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
+			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( inventoryFull, "Pelsara.Jalribex.UI.Inventory.InventoryFullPopupWindow" ), 1 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )
@@ -324,9 +363,12 @@ namespace Host
 				if( controller != null ) minigames.Add( controller );
 			}
 			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
+			DoughAndColanderStations( builder, scene.Kitchen, minigames );
 
 			var floaters = builder.Object( "Floaters", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
+			BuildInventory( builder, scene );
+			BuildOverlays( builder, scene );
 			builder.Add( scene.UI, "Pelsara.Framework.UserInterface.WindowManager",
 				( "uiCamera", scene.Camera ),
 				( "openOnStart", new[] { WindowID.Main.Navigation } ) );
@@ -334,8 +376,323 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
+			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (their
+			// screens' classes are not in the sources: plain windows the player closes).
+			foreach( var (window, id) in new (string, WindowID)[] { ( "Pelsara.Jalribex.Tutorial.TutorialOutroWindow", WindowID.Main.TutorialOutro ),
+				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
+				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
+					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
+			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
+			foreach( var step in steps )
+			{
+				LinkTutorialStep( step, scene.UI );
+				builder.Fill( step, 0 );
+			}
+
+			SwipeMinigames( builder, scene );
+			PassiveMinigameStations( builder, scene );
+
 			builder.Activate();
 			return scene;
+		}
+
+		/// <summary>A tutorial step's empty links: to the UI's component of a game type, and a new instance for a [Serializable] game class.</summary>
+		static void LinkTutorialStep( Component step, GameObject ui )
+		{
+			for( Type type = step.GetType(); type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( var field in type.GetFields( System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly ) )
+				{
+					Type fieldType = field.FieldType;
+					if( !field.IsDefined( typeof( SerializeField ), false ) || fieldType.Assembly != step.GetType().Assembly || field.GetValue( step ) != null ) continue;
+					if( typeof( Component ).IsAssignableFrom( fieldType ) ) field.SetValue( step, ui.GetComponentInChildren( fieldType, true ) );
+					else if( fieldType.IsDefined( typeof( SerializableAttribute ), false ) ) field.SetValue( step, Activator.CreateInstance( fieldType ) );
+				}
+		}
+
+		/// <summary>A prefab of the project's assets: registered with Resources (never alive itself; its clones are).</summary>
+		static GameObject PrefabAsset( string name, params Type[] components )
+		{
+			var prefab = new GameObject( name );
+			Resources.Register( "Prefabs/Minigames/" + name, prefab );
+			foreach( var type in components ) prefab.AddComponent( type );
+			return prefab;
+		}
+
+		/// <summary>A spawner of the scene that makes its prefab when the minigame asks for it.</summary>
+		static Component Spawner( SceneBuilder builder, GameObject parent, string name, GameObject prefab, bool active = true )
+		{
+			return builder.Add( builder.Object( name, parent, active ), "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", prefab ), ( "autoSpawn", false ) );
+		}
+
+		/// <summary>The pile the products wait on, lined up by the product position controller.</summary>
+		static Component Pile( SceneBuilder builder, GameObject area )
+		{
+			var products = builder.Object( "Products", area );
+			return builder.Add( products, "Pelsara.Jalribex.Gameplay.Minigames.ProductPositionController", ( "pileLocation", builder.Object( "Pile", products ).transform ) );
+		}
+
+		/// <summary>
+		/// The swipe minigames' parts (slicing, peeling, wrapping, rolling): their areas in the kitchen, found through the
+		/// locator, with the tools the minigames bring in (knife, cutting board, rolling pin), and the swipe arrow their
+		/// windows show.
+		/// </summary>
+		static void SwipeMinigames( SceneBuilder builder, Scene scene )
+		{
+			// The chef's knife: its slice clip calls OnSliceDown as the blade comes down.
+			var knife = PrefabAsset( "ChefsKnife", typeof( Animation ) );
+			var slice = new AnimationClip { name = "Slice", length = 0.5f };
+			slice.AddEvent( new AnimationEvent { functionName = "OnSliceDown", time = 0.3f } );
+			var knifeAnimation = knife.GetComponent<Animation>();
+			knifeAnimation.clip = slice;
+			knifeAnimation.playAutomatically = false;
+			builder.Add( knife, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.ChefsKnife",
+				( "animation", knifeAnimation ), ( "genericParticles", PrefabAsset( "SliceParticles", typeof( ParticleSystem ) ) ) );
+			var slicing = builder.Object( "SlicingArea", scene.Kitchen );
+			builder.Add( slicing, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SlicingArea",
+				( "knifeSpawner", Spawner( builder, slicing, "Knife", knife ) ),
+				( "cuttingBoardSpawner", Spawner( builder, slicing, "CuttingBoard", PrefabAsset( "CuttingBoard" ) ) ),
+				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
+				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
+				( "productPositionController", Pile( builder, slicing ) ) );
+
+			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
+			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
+				( "peelLocation", builder.Object( "Peel", peeling ).transform ), ( "productPositionController", Pile( builder, peeling ) ) );
+			var wrapping = builder.Object( "WrappingArea", scene.Kitchen );
+			builder.Add( wrapping, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrappingArea",
+				( "wrapLocation", builder.Object( "Wrap", wrapping ).transform ), ( "productPositionController", Pile( builder, wrapping ) ) );
+
+			// Rolling: the spot the dough is rolled on, and the rolling pin's movement (start and end of a pass, the pin).
+			var rolling = builder.Object( "RollingArea", scene.Kitchen );
+			builder.Add( builder.Object( "Dough", rolling ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation ) );
+			var pinMovement = PrefabAsset( "RollingPinMovement" );
+			var pinPosition = new GameObject( "Pin" );
+			pinPosition.transform.SetParent( pinMovement.transform, false );
+			var pinStart = new GameObject( "Start" );
+			pinStart.transform.SetParent( pinMovement.transform, false );
+			pinStart.transform.localPosition = new Vector3( 0f, 0f, -0.15f );
+			var pinEnd = new GameObject( "End" );
+			pinEnd.transform.SetParent( pinMovement.transform, false );
+			pinEnd.transform.localPosition = new Vector3( 0f, 0f, 0.15f );
+			var pinSpawner = new GameObject( "PinSpawner" );
+			pinSpawner.transform.SetParent( pinMovement.transform, false );
+			builder.Add( pinMovement, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollingPinMovement",
+				( "rollingPinPosition", pinPosition.transform ), ( "startPinPosition", pinStart.transform ), ( "endPinPosition", pinEnd.transform ),
+				( "rollingPinPrefabSpawner", builder.Add( pinSpawner, "Pelsara.Jalribex.General.PrefabSpawner", ( "prefab", PrefabAsset( "RollingPin" ) ), ( "autoSpawn", false ) ) ),
+				( "flourCloudPrefab", PrefabAsset( "FlourCloud", typeof( ParticleSystem ) ).GetComponent<ParticleSystem>() ) );
+
+			// The arrow the swipe windows show: it fills over the time the player has for the swipe.
+			var arrow = PrefabAsset( "SwipeArrow", typeof( RectTransform ) );
+			foreach( string image in new[] { "Arrow", "Fill" } )
+				new GameObject( image, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).transform.SetParent( arrow.transform, false );
+			builder.Add( arrow, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.SwipeArrowGUI",
+				( "arrowImage", arrow.transform.Find( "Arrow" ).gameObject ), ( "fillImage", arrow.transform.Find( "Fill" ).gameObject ) );
+			foreach( string window in new[] { "Peeling", "Wrapping", "Rolling" } )
+			{
+				Transform arrowController = scene.UI.transform.Find( window + "/arrowController" );
+				UnityEngine.Object.DestroyImmediate( arrowController.Find( "swipeArrowPrefab" ).gameObject );
+				SceneBuilder.Set( arrowController.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowController" ) ), "swipeArrowPrefab", arrow );
+			}
+			// The feedback floaters the minigames show: a text per performance, and the finished floater at the end.
+			var floaterPrefabs = new List<Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab>();
+			foreach( var type in Pelsara.Jalribex.UI.Floaters.FloaterType.Values )
+				floaterPrefabs.Add( new Pelsara.Jalribex.UI.Floaters.FloaterService.FloaterPrefab { Type = type,
+					Prefab = PrefabAsset( type.name + "Floater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ).GetComponent<Pelsara.Jalribex.UI.Floaters.Floater>() } );
+			var floaterService = scene.UI.transform.Find( "Floaters" ).GetComponent<Pelsara.Jalribex.UI.Floaters.FloaterService>();
+			SceneBuilder.Set( floaterService, "floaterPrefabs", floaterPrefabs.ToArray() );
+			SceneBuilder.Set( floaterService, "finishedFloater", PrefabAsset( "FinishedFloater", typeof( RectTransform ), typeof( Pelsara.Jalribex.UI.Floaters.Floater ) ) );
+			Component rollingWindow = scene.UI.transform.Find( "Rolling" ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Rolling.Rolling" ) );
+			SceneBuilder.Set( rollingWindow, "doughLocationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RollingLocationIDs.DoughLocation );
+			SceneBuilder.Set( rollingWindow, "radiusRingPrefab", PrefabAsset( "RadiusRing" ) );
+			SceneBuilder.Set( rollingWindow, "rollingPinMovementSpawner", Spawner( builder, rolling, "PinMovement", pinMovement, false ) );
+		}
+
+		/// <summary>A spot of the kitchen reported to the locator under its id.</summary>
+		static GameObject Spot( SceneBuilder builder, GameObject parent, Pelsara.Jalribex.Gameplay.Locations.LocationID id )
+		{
+			GameObject spot = builder.Object( id.name, parent );
+			builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", id ) );
+			return spot;
+		}
+
+		/// <summary>A device's power button: its collider (on while it takes input) and animator; the slot it turns on and off.</summary>
+		static Component PowerButton( SceneBuilder builder, GameObject device, Component slot )
+		{
+			Component button = builder.Add( builder.Object( "PowerButton", device, true, typeof( BoxCollider ), typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Kitchen.PowerButton" );
+			SceneBuilder.Set( slot, "powerButton", button );
+			return button;
+		}
+
+		/// <summary>A device holding liquid: the liquid's renderer and the plane its surface is measured on.</summary>
+		static void Liquid( SceneBuilder builder, GameObject device )
+		{
+			var liquid = builder.Object( "Liquid", device, true, typeof( MeshRenderer ) );
+			liquid.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( device, "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.LiquidContainerController",
+				( "liquidContentRenderer", liquid ), ( "liquidContentTransform", liquid.transform ),
+				( "colliderPlane", builder.Object( "Plane", device, true, typeof( MeshCollider ) ) ) );
+		}
+
+		/// <summary>
+		/// The passive minigames' parts: the spots the dishes are brought to and from, the kitchen window the dish
+		/// rests in, the fridge's and oven's trays, the stove's burner, the oven and stove timers, the devices' power
+		/// buttons and liquids, and the chalk lines that tell the player to turn a device on or off.
+		/// </summary>
+		static void PassiveMinigameStations( SceneBuilder builder, Scene scene )
+		{
+			var spots = builder.Object( "Spots", scene.Kitchen );
+			foreach( var id in new Pelsara.Jalribex.Gameplay.Locations.LocationID[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.DishTarget, Pelsara.Jalribex.Gameplay.Locations.LocationID.RefrigeratingLocationIDs.FridgeProductSpawn,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.BakingLocationIDs.OvenProductSpawn, Pelsara.Jalribex.Gameplay.Locations.LocationID.BoilingLocationIDs.StoveDishSpawn } )
+				Spot( builder, spots, id );
+			builder.Add( builder.Object( "KitchenWindow", scene.Kitchen, true, typeof( Animator ) ), "Pelsara.Jalribex.Gameplay.Minigames.Resting.KitchenEnvironmentWindow",
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.RestingLocationIDs.KitchenWindow ) );
+
+			// The chalk lines: their text prefab and the two spots they are written at.
+			var chalkText = PrefabAsset( "ChalkText" );
+			var label = new GameObject( "Label", typeof( RectTransform ), typeof( UnityEngine.UI.Text ) );
+			label.transform.SetParent( chalkText.transform, false );
+			var chalk = builder.Object( "Chalk", scene.Kitchen );
+			builder.Add( chalk, "Pelsara.Jalribex.Chalk.ChalkSystem",
+				( "chalkTextPrefab", builder.Add( chalkText, "Pelsara.Jalribex.Chalk.ChalkText", ( "labelText", label ) ) ),
+				( "anchors", new[] { builder.Object( "Top", chalk ).transform, builder.Object( "Bottom", chalk ).transform } ) );
+
+			Transform kitchen = scene.Kitchen.transform;
+			// The fridge's and oven's tray, each placing its dish on itself.
+			var fridge = kitchen.Find( "Fridge" ).gameObject;
+			var fridgeTray = builder.Object( "Tray", fridge );
+			builder.Add( fridgeTray, "Pelsara.Jalribex.Gameplay.Kitchen.TrayBase", ( "placementTarget", fridgeTray.transform ) );
+			Component fridgeScript = fridge.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Fridge.Fridge" ) );
+			SceneBuilder.Set( fridgeScript, "trays", new[] { fridgeTray } );
+			SceneBuilder.Set( fridgeScript, "animator", fridge.GetComponent<Animator>() ?? fridge.AddComponent<Animator>() );
+			var oven = kitchen.Find( "Oven" ).gameObject;
+			Component ovenScript = oven.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Oven.Oven" ) );
+			var ovenTray = builder.Object( "Tray", oven );
+			builder.Add( ovenTray, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTray", ( "placementTarget", ovenTray.transform ) );
+			var ovenTimer = builder.Object( "Timer", oven );
+			SceneBuilder.Set( ovenScript, "trays", new[] { ovenTray } );
+			SceneBuilder.Set( ovenScript, "doorPivot", builder.Object( "Door", oven ).transform );
+			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+
+			// The stove's burner: the pan sits on it, its flames burn while it is on.
+			var stove = kitchen.Find( "Stove" ).gameObject;
+			var burner = builder.Object( "Burner", stove );
+			Component burnerScript = builder.Add( burner, "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner",
+				( "panOrientation", burner.transform ), ( "burnerFlames", builder.Object( "Flames", burner ) ) );
+			PowerButton( builder, burner, burnerScript );
+			var stoveTimer = builder.Object( "Timer", stove );
+			Component stoveScript = stove.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.Stove.Stove" ) );
+			SceneBuilder.Set( stoveScript, "burners", new List<Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner> { (Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner)burnerScript } );
+			SceneBuilder.Set( stoveScript, "ovenTimer", builder.Add( stoveTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
+				( "timerText", builder.Object( "Text", stoveTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+
+			// The processor, the blender and the mixer: tapped to be shown, their liquid, power button and parts.
+			foreach( var (name, button) in new[] { ( "Processor", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Processing ),
+				( "Blender", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Blender ), ( "Mixer", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Mixing ) } )
+			{
+				var device = kitchen.Find( name ).gameObject;
+				Liquid( builder, device );
+				if( device.GetComponent<Collider>() == null ) device.AddComponent<BoxCollider>();
+				SceneBuilder.Set( device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.MinigameEnvironmentButton" ) ), "environmentButtonID", button );
+				PowerButton( builder, device, device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) ) ?? builder.Add( device, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+				Component script = device.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Kitchen.LiquidContainerEquipment" ) );
+				SceneBuilder.Set( script, "contents", builder.Object( "Contents", device ).transform );
+				if( name == "Mixer" )
+				{
+					SceneBuilder.Set( script, "animator", device.GetComponent<Animator>() ?? device.AddComponent<Animator>() );
+					foreach( var (field, value) in new[] { ( "startBool", "Start" ), ( "stopBool", "Start" ), ( "stopState", "Stop" ) } ) SceneBuilder.Set( script, field, value );
+					continue;
+				}
+				var processed = builder.Object( "Processed", device, true, typeof( MeshRenderer ) );
+				foreach( var (field, value) in new (string, object)[] { ( "lidTransform", builder.Object( "Lid", device ).transform ), ( "bladesTransform", builder.Object( "Blades", device ).transform ),
+					( "processedContent", processed ), ( "processedTopJointTransform", builder.Object( "Top", device ).transform ) } )
+					SceneBuilder.Set( script, field, value );
+			}
+		}
+
+		/// <summary>
+		/// The dish inventory's popups (UI/Inventory, the twin the game opens): storage full, and serving a stored dish with
+		/// its list's row, a view per slot state.
+		/// </summary>
+		static void BuildInventory( SceneBuilder builder, Scene scene )
+		{
+			foreach( string popup in new[] { "InventoryFullPopupWindow", "InventorySelectPopupWindow" } )
+			{
+				var popupObject = builder.Object( popup, scene.UI, true, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI.Inventory." + popup ), 3 );
+			}
+			RowStates( builder, scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			SceneBuilder.Set( scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
+				scene.UI.transform.Find( "InventoryWindow" ) );
+		}
+
+		/// <summary>
+		/// What shows over the kitchen: the phone with its notifications, Sara's overlay with her
+		/// spots and text boxes, and the dinner party's choice between a stored dish and cooking one.
+		/// </summary>
+		static void BuildOverlays( SceneBuilder builder, Scene scene )
+		{
+			// The phone at the side, hidden off screen until it slides in; its notification list inside it.
+			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
+			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
+			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
+			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
+			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
+			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
+
+			// Sara's overlay: her root and camera, a spot off and on screen for each position, a text box for each side.
+			var sara = builder.Object( "SaraUIOverlay", scene.UI, true, typeof( RectTransform ) );
+			Component overlay = builder.Add( sara, "Pelsara.Jalribex.UI.Sara.SaraUIOverlay" );
+			var positions = new List<Component>();
+			foreach( string position in new[] { "Right", "Left", "Intro" } )
+			{
+				Component spot = builder.Add( builder.Object( position, sara ), "Pelsara.Jalribex.UI.Sara.SaraUIPosition",
+					( "textboxPosition", Enum.Parse( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Sara.SaraUITextboxPosition" ), position == "Intro" ? "Center" : position ) ) );
+				builder.Fill( spot, 0 );
+				spot.transform.Find( "saraOutsideScreenPosition" ).localPosition = new Vector3( position == "Left" ? -1500f : 1500f, 0f, 0f );
+				spot.transform.Find( "saraInsideScreenPosition" ).localPosition = new Vector3( position == "Left" ? -400f : 400f, 0f, 0f );
+				positions.Add( spot );
+			}
+			var textboxes = new List<Component>();
+			foreach( string side in new[] { "Left", "Center", "Right" } )
+			{
+				Component textbox = builder.Add( builder.Object( "Textbox" + side, sara, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Sara.SaraUITextbox" );
+				builder.Fill( textbox, 0 );
+				textboxes.Add( textbox );
+			}
+			SceneBuilder.Set( overlay, "saraUIPositions", positions.ToArray() );
+			SceneBuilder.Set( overlay, "saraUITextboxes", textboxes.ToArray() );
+			builder.Fill( overlay, 1 );
+
+			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
+			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
+			{
+				var popupObject = builder.Object( popup.Replace( '.', '_' ), scene.UI, true, typeof( RectTransform ) );
+				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI." + popup ), 3 );
+			}
+			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
+				scene.UI.transform.Find( "DishInventoryWindow" ) );
+		}
+
+		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>
+		static void RowStates( SceneBuilder builder, Transform row, string state, params string[] names )
+		{
+			UnityEngine.Object.DestroyImmediate( row.Find( "guiStates0" ).gameObject );
+			var states = new List<Component>();
+			foreach( string name in names )
+			{
+				Component view = builder.Add( builder.Object( name, row.gameObject, true, typeof( RectTransform ) ), state + name );
+				builder.Fill( view, 1 );
+				states.Add( view );
+			}
+			SceneBuilder.Set( row.GetComponents<MonoBehaviour>()[0], "guiStates", states.ToArray() );
 		}
 
 		/// <summary>
@@ -388,6 +745,78 @@ namespace Host
 					catch( System.Reflection.TargetInvocationException e ) { Debug.LogException( e.InnerException ); }
 				}
 			return count;
+		}
+
+		/// <summary>
+		/// The kneading board and the colander of the kitchen, each reporting its location, and the prefabs the dough,
+		/// strained, whisked and pasta products name (the project's prefab assets, blank but for their scripts).
+		/// </summary>
+		static void DoughAndColanderStations( SceneBuilder builder, GameObject kitchen, List<Component> minigames )
+		{
+			// The score and star widgets of these games' windows hold a placeholder in each of their star slots.
+			foreach( Component window in minigames )
+				if( window.GetType().Namespace.EndsWith( ".Kneading" ) || window.GetType().Namespace.EndsWith( ".Straining" )
+					|| window.GetType().Namespace.EndsWith( ".Whisking" ) || window.GetType().Namespace.EndsWith( ".PastaMaking" ) )
+					foreach( MonoBehaviour script in window.GetComponentsInChildren<MonoBehaviour>( true ) )
+						FillSlots( builder, script );
+
+			// The audio toolkit's controller the games' sounds play through (a straining game holds on to its water loop).
+			if( UnityEngine.Object.FindObjectOfType<AudioController>() == null ) builder.Add( builder.Object( "AudioController", kitchen ), "AudioController" );
+			var kneading = builder.Object( "KneadingArea", kitchen );
+			builder.Add( kneading, "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadingArea", ( "doughTransform", builder.Object( "DoughSpot", kneading ).transform ) );
+			// The colander swings in its area: the moving part, the plane the finger drags on, the clips it enters and leaves with.
+			var straining = builder.Object( "StrainingArea", kitchen, true, typeof( Animation ) );
+			builder.Add( straining, "Pelsara.Jalribex.Gameplay.Minigames.Straining.StrainingArea",
+				( "animationTransform", builder.Object( "Colander", straining ).transform ),
+				( "enterExitAnimation", straining ),
+				( "enterClip", new AnimationClip { name = "ColanderEnter", length = 0.5f } ),
+				( "exitClip", new AnimationClip { name = "ColanderExit", length = 0.5f } ),
+				( "touchPlane", builder.Object( "TouchPlane", straining, true, typeof( MeshCollider ) ) ) );
+			// The whisking bowl's whisk names its animator's states.
+			var bowl = kitchen.transform.Find( "WhiskingBowl" );
+			if( bowl != null )
+				foreach( var (field, value) in new (string, object)[] { ( "whiskOutsideParameter", "WhiskOutside" ), ( "whiskNormalState", "WhiskNormal" ), ( "whiskOutsideState", "WhiskOutside" ), ( "maxWhiskMoveRadius", 0.1f ) } )
+					SceneBuilder.Set( bowl.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl" ) ), field, value );
+
+			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
+			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
+			if( strainable != null )
+			{
+				var flow = new GameObject( "Flow" ).AddComponent<ParticleSystem>();
+				flow.transform.SetParent( strainable.transform, false );
+				SceneBuilder.Set( strainable, "strainingAnimator", strainable.gameObject.AddComponent<Animator>() );
+				SceneBuilder.Set( strainable, "particleSystems", new[] { flow } );
+				SceneBuilder.Set( strainable, "particleEmissionCurve", AnimationCurve.Linear( 0f, 0f, 1f, 20f ) );
+			}
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/BatterInBowl", "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingCompositionController" ),
+				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
+		}
+
+		/// <summary>Each empty slot of a script's serialized arrays of components (stars, their holders, particles) gets a placeholder child.</summary>
+		static void FillSlots( SceneBuilder builder, MonoBehaviour script )
+		{
+			for( Type type = script.GetType(); type != typeof( MonoBehaviour ); type = type.BaseType )
+				foreach( var field in type.GetFields( System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly ) )
+				{
+					Type element = field.FieldType.GetElementType();
+					if( element == null || !typeof( Component ).IsAssignableFrom( element ) || !field.IsDefined( typeof( SerializeField ), false ) || !( field.GetValue( script ) is Array slots ) ) continue;
+					for( int i = 0; i < slots.Length; i++ )
+						if( slots.GetValue( i ) as UnityEngine.Object == null )
+						{
+							GameObject slot = builder.Object( field.Name + i, script.gameObject, true, typeof( RectTransform ) );
+							slots.SetValue( slot.GetComponent( element ) ?? slot.AddComponent( element ), i );
+						}
+				}
+		}
+
+		/// <summary>A prefab asset at a Resources path with the script of the class named, its content filled; null while the class is out.</summary>
+		static Component Prefab( SceneBuilder builder, string path, string className )
+		{
+			var prefab = new GameObject( path.Substring( path.LastIndexOf( '/' ) + 1 ) );
+			Resources.Register( path, prefab );
+			Component script = builder.Add( prefab, className );
+			builder.Fill( script, 0 );
+			return script;
 		}
 
 		public const float FrameTime = 1f / 30f;
