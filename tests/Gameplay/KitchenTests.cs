@@ -1,6 +1,5 @@
 using System;
-using Pelsara.Jalribex.Audio;
-using Pelsara.Jalribex.Gameplay.Kitchen;
+using Jalribex.Tests.Start;
 using Pelsara.Jalribex.Gameplay.Kitchen.Oven;
 using Pelsara.Jalribex.Timers;
 using UnityEngine;
@@ -12,36 +11,19 @@ namespace Jalribex.Tests.Gameplay
 	[Collection( "Engine" )]
 	public class KitchenTests
 	{
-		private static Oven BuildOven( int trayCount, out Text timerText )
+		/// <summary>The booted kitchen's oven (one tray) and the text of its timer.</summary>
+		private static Oven SceneOven( out Text timerText )
 		{
-			var ovenObject = new GameObject( "Oven" );
-			ovenObject.SetActive( false );
-			var door = new GameObject( "Door" ).transform;
-			door.SetParent( ovenObject.transform );
-			var trays = new OvenTray[trayCount];
-			for( int i = 0; i < trayCount; i++ )
-			{
-				trays[i] = new GameObject( "Tray" + i ).AddComponent<OvenTray>().Set( "moveTrayAudio", new AudioItemReference() );
-				trays[i].transform.SetParent( ovenObject.transform );
-				trays[i].PlacementTarget = new GameObject( "Placement" ).transform;
-				trays[i].PlacementTarget.SetParent( trays[i].transform );
-			}
-			var timerObject = new GameObject( "OvenTimer" );
-			timerObject.transform.SetParent( ovenObject.transform );
-			timerText = timerObject.AddComponent<Text>();
-			var ovenTimer = timerObject.AddComponent<OvenTimer>().Set( "timerText", timerText );
-			ovenObject.AddComponent<EquipmentSlot>();
-			var oven = ovenObject.AddComponent<Oven>().Set( "trays", trays ).Set( "doorPivot", door ).Set( "ovenTimer", ovenTimer )
-				.Set( "openAudio", new AudioItemReference() ).Set( "closeAudio", new AudioItemReference() );
-			ovenObject.SetActive( true );
+			Host.Scene scene = TestGame.Boot();
+			Oven oven = scene.Kitchen.transform.Find( "Oven" ).GetComponent<Oven>();
+			timerText = oven.GetComponentInChildren<OvenTimer>().GetComponentInChildren<Text>();
 			return oven;
 		}
 
 		[Fact]
 		public void ADishPutInTheOvenIsReadyAfterItsTimeAndTakenOut()
 		{
-			EngineLoop.Reset();
-			var oven = BuildOven( 1, out var timerText );
+			var oven = SceneOven( out var timerText );
 			var raw = new GameObject( "RawPizza" );
 			var baked = new GameObject( "BakedPizza" );
 			var timer = new PersistentTimer( TimeSpan.FromMinutes( 5 ) );
@@ -70,8 +52,7 @@ namespace Jalribex.Tests.Gameplay
 		[Fact]
 		public void AFullOvenTakesNoMoreDishes()
 		{
-			EngineLoop.Reset();
-			var oven = BuildOven( 1, out var timerText );
+			var oven = SceneOven( out var timerText );
 			oven.AddDish( new GameObject( "Raw" ), new GameObject( "Baked" ), new PersistentTimer( TimeSpan.FromMinutes( 5 ) ) );
 
 			var second = new GameObject( "SecondRaw" );

@@ -1,9 +1,9 @@
-using Pelsara.Framework.Core.ServiceLocator;
+using Jalribex.Tests.Start;
 using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.Gameplay.Locations.Buttons;
 using Pelsara.Jalribex.Gameplay.Locations.Camera;
-using Pelsara.Jalribex.UI.Environment;
+using Pelsara.Jalribex.Gameplay.Locations.Camera.SectionOverview;
 using UnityEngine;
 using Xunit;
 
@@ -13,41 +13,26 @@ namespace Jalribex.Tests.Gameplay
 	public class LocationTests
 	{
 		[Fact]
-		public void SpotsAndCameraPositionsAreResolvedByTheirIDs()
+		public void TheKitchensSpotsAndCameraPositionsAreResolvedByTheirIDs()
 		{
-			EngineLoop.Reset();
-			ServiceLocator.Instance.RegisterInstance( new LocatorService() );
+			Host.Scene scene = TestGame.Boot();
 
-			var dishSpawn = new GameObject( "RecipeResultDishSpawn" );
-			dishSpawn.SetActive( false );
-			dishSpawn.AddComponent<LocationReporter>().Set( "locationID", LocationID.RecipeResultDishSpawn );
-			dishSpawn.SetActive( true );
-
-			var stoveView = new GameObject( "StoveCloseUp" );
-			stoveView.SetActive( false );
-			var position = stoveView.AddComponent<CameraPositionComponent>();
-			stoveView.AddComponent<LocationReporter>().Set( "locationID", CameraID.SectionCloseUpIDs.Stove ).Set( "component", position );
-			stoveView.SetActive( true );
-
-			Assert.Same( dishSpawn.transform, LocationID.RecipeResultDishSpawn.Transform );
-			Assert.Same( position, CameraID.SectionCloseUpIDs.Stove.CameraPosition );
+			foreach( SectionOverviewID id in SectionOverviewID.Values )
+				Assert.Same( scene.Kitchen.transform.Find( "Camera" + id.name ).GetComponent<CameraPositionComponent>(), id.CameraPosition );
+			Assert.Same( scene.Kitchen.transform.Find( "TableVisuals" ).GetComponent<Pelsara.Jalribex.TableVisuals.TableVisualsController>(), LocationID.DinnerPartyLocationIDs.Visuals.Get<Pelsara.Jalribex.TableVisuals.TableVisualsController>() );
+			Assert.Same( scene.Kitchen.transform.Find( "TableLight" ), LocationID.DinnerPartyLocationIDs.Light.Transform );
 			Assert.Null( CameraID.SectionCloseUpIDs.Sink.CameraPosition );
 		}
 
 		[Fact]
-		public void AnEnvironmentButtonIsFoundByItsIDAndTellsItsListenersOfAClick()
+		public void AKitchenButtonIsFoundByItsIDAndTellsItsListenersOfATap()
 		{
-			EngineLoop.Reset();
-			ServiceLocator.Instance.RegisterInstance( new LocatorService() );
-			var inventory = new GameObject( "InventoryButton" );
-			inventory.SetActive( false );
-			inventory.AddComponent<BoxCollider>();
-			inventory.AddComponent<EnvironmentButton>().Set( "environmentButtonID", EnvironmentButtonID.Inventory );
-			inventory.SetActive( true );
+			Host.Scene scene = TestGame.Boot();
+			GameObject inventory = scene.Kitchen.transform.Find( "ButtonInventory" ).gameObject;
 			int clicks = 0;
 
 			EnvironmentButtonID.Inventory.Button.OnClickedEvent += () => clicks++;
-			EnvironmentButtonID.Inventory.Button.OnPointerClick( null );
+			new Host.Device( new System.IO.StringWriter() ).Execute( "tap Game/Kitchen/ButtonInventory" );
 
 			Assert.Same( inventory, EnvironmentButtonID.Inventory.GameObject );
 			Assert.Equal( 1, clicks );
