@@ -16,7 +16,7 @@ namespace Jalribex.Tests.Gameplay
 		{
 			Host.Scene scene = TestGame.Boot();
 			Oven oven = scene.Kitchen.transform.Find( "Oven" ).GetComponent<Oven>();
-			timerText = oven.GetComponentInChildren<OvenTimer>().GetComponentInChildren<Text>();
+			timerText = oven.transform.Find( "Timer/Text" ).GetComponent<Text>();
 			return oven;
 		}
 
