@@ -349,10 +349,6 @@ namespace Host
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
-			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
-			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
-			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
-			builder.Fill( builder.Add( inventoryFull, "Pelsara.Jalribex.UI.Inventory.InventoryFullPopupWindow" ), 1 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )
