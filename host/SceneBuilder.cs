@@ -134,18 +134,25 @@ namespace Host
 						if( sheet != null ) field.SetValue( component, sheet );
 						continue;
 					}
-					// A null serialized array of scene objects: the prefab's list holds one placeholder element.
-					if( fieldType.IsArray && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) == null )
+					// A null serialized array of scene objects: the prefab's list holds one placeholder element, or one per value of
+					// the enum that indexes it ([EnumAsIndex]), art elements too; an array the script makes with empty slots
+					// (new Image[3]) has a placeholder in each slot.
+					var enumAsIndex = field.GetCustomAttribute<Pelsara.Framework.Attributes.EnumAsIndexAttribute>();
+					if( fieldType.IsArray && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && ( field.GetValue( component ) == null
+						|| ( (Array)field.GetValue( component ) ).Length > 0 && ( (Array)field.GetValue( component ) ).GetValue( 0 ) as UnityEngine.Object == null ) )
 					{
 						Type element = fieldType.GetElementType();
 						bool placeableElement = element == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( element ) && !element.IsAbstract
 							&& !typeof( Pelsara.Framework.UserInterface.Window ).IsAssignableFrom( element );
-						Array array = Array.CreateInstance( element, placeableElement ? 1 : 0 );
-						if( placeableElement )
+						bool art = enumAsIndex != null && typeof( UnityEngine.Object ).IsAssignableFrom( element ) && !placeableElement && !typeof( ScriptableObject ).IsAssignableFrom( element );
+						int count = enumAsIndex != null ? Enum.GetValues( enumAsIndex.EnumType ).Length : 1;
+						Array array = (Array)field.GetValue( component ) ?? Array.CreateInstance( element, placeableElement || art ? count : 0 );
+						for( int i = 0; ( placeableElement || art ) && i < array.Length; i++ )
 						{
-							GameObject item = Object( field.Name + "0", component.gameObject, true, typeof( RectTransform ) );
+							if( art ) { array.SetValue( Resources.Load( "UI/" + field.Name + i, element ), i ); continue; }
+							GameObject item = Object( field.Name + i, component.gameObject, true, typeof( RectTransform ) );
 							Component script = element == typeof( GameObject ) ? null : item.GetComponent( element ) ?? item.AddComponent( element );
-							array.SetValue( element == typeof( GameObject ) ? (object)item : script, 0 );
+							array.SetValue( element == typeof( GameObject ) ? (object)item : script, i );
 							if( script != null && depth > 0 && element.Assembly == Game ) Fill( script, depth - 1 );
 						}
 						field.SetValue( component, array );
@@ -198,12 +205,18 @@ namespace Host
 			foreach( var root in roots ) root.SetActive( activeSelf.Find( e => e.Key == root ).Value );
 		}
 
+		/// <summary>The object's scene path; a name that siblings before it share gets its index among them, as "item[2]".</summary>
 		public static string Path( GameObject go )
 		{
-			return go.transform.parent == null ? go.name : Path( go.transform.parent.gameObject ) + "/" + go.name;
+			Transform parent = go.transform.parent;
+			if( parent == null ) return go.name;
+			int index = 0;
+			for( int i = 0; i < parent.childCount && parent.GetChild( i ) != go.transform; i++ )
+				if( parent.GetChild( i ).name == go.name ) index++;
+			return Path( parent.gameObject ) + "/" + go.name + ( index > 0 ? "[" + index + "]" : "" );
 		}
 
-		/// <summary>The object at a scene path such as "UI/Navigation/Play" (inactive ones too), or null.</summary>
+		/// <summary>The object at a scene path such as "UI/Navigation/Play" or "UI/List/item[2]" (inactive ones too), or null.</summary>
 		public static GameObject Find( string path )
 		{
 			string[] names = path.Split( '/' );
@@ -211,9 +224,18 @@ namespace Host
 			{
 				if( root.name != names[0] ) continue;
 				Transform at = root.transform;
-				for( int i = 1; i < names.Length && at != null; i++ ) at = at.Find( names[i] );
+				for( int i = 1; i < names.Length && at != null; i++ ) at = Child( at, names[i] );
 				if( at != null ) return at.gameObject;
 			}
+			return null;
+		}
+
+		static Transform Child( Transform parent, string name )
+		{
+			int index = 0, open = name.LastIndexOf( '[' );
+			if( open > 0 && name.EndsWith( "]" ) && int.TryParse( name.Substring( open + 1, name.Length - open - 2 ), out index ) ) name = name.Substring( 0, open );
+			for( int i = 0; i < parent.childCount; i++ )
+				if( parent.GetChild( i ).name == name && index-- == 0 ) return parent.GetChild( i );
 			return null;
 		}
 	}
