@@ -767,8 +767,6 @@ namespace Host
 					foreach( MonoBehaviour script in window.GetComponentsInChildren<MonoBehaviour>( true ) )
 						FillSlots( builder, script );
 
-			// The audio toolkit's controller the games' sounds play through (a straining game holds on to its water loop).
-			if( UnityEngine.Object.FindObjectOfType<AudioController>() == null ) builder.Add( builder.Object( "AudioController", kitchen ), "AudioController" );
 			var kneading = builder.Object( "KneadingArea", kitchen );
 			builder.Add( kneading, "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadingArea", ( "doughTransform", builder.Object( "DoughSpot", kneading ).transform ) );
 			// The colander swings in its area: the moving part, the plane the finger drags on, the clips it enters and leaves with.

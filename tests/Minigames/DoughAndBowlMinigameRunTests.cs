@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Jalribex.Tests.Gameplay;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.StateMachine;
-using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Minigames.Kneading;
@@ -25,9 +23,6 @@ namespace Jalribex.Tests.Minigames
 	[Collection( "Engine" )]
 	public class DoughAndBowlMinigameRunTests
 	{
-		/// <summary>Why the time-based games' runs wait; each passes alone (dotnet test --filter DoughAndBowlMinigameRunTests).</summary>
-		const string WaitsForAFreshStart = "waits for TestGame.Boot to start as a new process does: after the backend's ShopTests, LocalPlayer's "
-			+ "once-per-process start waits on that test's locator and the booted game stays in LoadingState";
 
 		/// <summary>
 		/// A fresh start of the game, then a Ready step making the product, of a pizza recipe played in slot 0. The
@@ -36,8 +31,6 @@ namespace Jalribex.Tests.Minigames
 		/// </summary>
 		static RecipeStep StartStep( string product )
 		{
-			// A new process starts with the reporter's once-per-process flag down; earlier boots of this one raised it.
-			typeof( GeneralServiceReporter ).GetField( "hasGloballyRegistered", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
 			Start.TestGame.Boot();
 			var recipe = new RecipeController();
 			recipe.LoadData( new RecipeControllerData { recipe = Recipe.Values.First( r => r.name == "PizzaMargherita" ), id = "pizza" } );
@@ -114,19 +107,19 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( 0f, step.MinigameResult.Score );
 		}
 
-		[Fact( Skip = WaitsForAFreshStart )]
+		[Fact]
 		public void StrainingSwungOffTheColanderRunsOutTheClockWithNoStars()
 		{
 			FingerOffTheEquipmentRunsOutTheClock( "StrainedTomato", "Straining", "300 0" );
 		}
 
-		[Fact( Skip = WaitsForAFreshStart )]
+		[Fact]
 		public void WhiskingStirredOffTheBowlRunsOutTheClockWithNoStars()
 		{
 			FingerOffTheEquipmentRunsOutTheClock( "PancakeBatter", "Whisking", "60 60" );
 		}
 
-		[Fact( Skip = WaitsForAFreshStart )]
+		[Fact]
 		public void PastaMakingCrankedOffTheMachineRunsOutTheClockWithNoStars()
 		{
 			FingerOffTheEquipmentRunsOutTheClock( "FreshPasta", "PastaMaking", "0 -200" );
