@@ -3,12 +3,12 @@ using System.IO;
 using System.Linq;
 using Jalribex.Tests.Gameplay;
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Jalribex.StateMachine;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Minigames.Kneading;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.StateMachine;
 using Pelsara.Jalribex.StateMachine.Game;
 using UnityEngine;
 using Xunit;
@@ -23,7 +23,6 @@ namespace Jalribex.Tests.Minigames
 	[Collection( "Engine" )]
 	public class DoughAndBowlMinigameRunTests
 	{
-
 		/// <summary>
 		/// A fresh start of the game, then a Ready step making the product, of a pizza recipe played in slot 0. The
 		/// controller gets the one step by hand: its own CreateSteps stops on the ingredient sorting step, which no
