@@ -67,7 +67,7 @@ namespace Jalribex.Tests.Minigames
 			return completed;
 		}
 
-		[Fact( Skip = "waits for the DOTween stand-in: AppendCallback on a null Sequence (ScoreAndFillingStarsGUI's instant update) must do nothing, as DOTween's extension does" )]
+		[Fact]
 		public void KneadingEveryTargetTappedAsItShowsGivesThreeStars()
 		{
 			RecipeStep step = StartStep( "PizzaDough" );
