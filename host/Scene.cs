@@ -234,6 +234,14 @@ namespace Host
 			builder.Fill( rewardController, 1 );
 			builder.Add( reward, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "component", rewardController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.Reward ) );
+			// The reward spot's models (blank art), as its prefab holds them: one a reward type at the type's number, one an
+			// ingredient bag quality; six places for the rewards kept in the air and on display.
+			Func<string, int, GameObject[]> rewardParts = ( name, count ) => System.Linq.Enumerable.ToArray( System.Linq.Enumerable.Select(
+				System.Linq.Enumerable.Range( 0, count ), i => builder.Object( name + i, reward, false ) ) );
+			SceneBuilder.Set( rewardController, "rewardPrefabs", rewardParts( "RewardModel", 11 ) );
+			SceneBuilder.Set( rewardController, "ingredientBagsPrefabs", rewardParts( "BagModel", 3 ) );
+			SceneBuilder.Set( rewardController, "flyingRewardsPositions", rewardParts( "KeptReward", 6 ) );
+			SceneBuilder.Set( rewardController, "flyingDisplayPositions", rewardParts( "KeptDisplay", 6 ) );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );

@@ -21,6 +21,12 @@ namespace Jalribex.Tests.Start
 				for( System.Type at = type.BaseType; at != null; at = at.BaseType )
 					if( at.IsGenericType && !at.ContainsGenericParameters && at.GetGenericTypeDefinition() == typeof( Pelsara.Jalribex.Backend.Daltavik.Items.Item<,> ) )
 						( (System.Collections.IDictionary)at.GetField( "items", BindingFlags.Static | BindingFlags.NonPublic ).GetValue( null ) ).Clear();
+			// And the lists some item types keep of their own items (the seats, the dish slots).
+			foreach( System.Type type in typeof( Pelsara.Jalribex.Backend.Daltavik.Items.Item ).Assembly.GetTypes() )
+				if( typeof( Pelsara.Jalribex.Backend.Daltavik.Items.Item ).IsAssignableFrom( type ) && !type.ContainsGenericParameters )
+					foreach( FieldInfo field in type.GetFields( BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+						if( field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof( System.Collections.Generic.List<> ) && field.FieldType.GetGenericArguments()[0] == type )
+							( (System.Collections.IList)field.GetValue( null ) ).Clear();
 			// The enums' items, loaded again by the new start: the classes' caches of the earlier start's items are emptied.
 			foreach( System.Type type in typeof( Pelsara.Framework.Enums.EnumItem ).Assembly.GetTypes() )
 				foreach( FieldInfo field in type.IsGenericTypeDefinition ? new FieldInfo[0] : type.GetFields( BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
@@ -30,6 +36,14 @@ namespace Jalribex.Tests.Start
 					if( !field.IsInitOnly ) field.SetValue( null, null );
 					else if( field.GetValue( null ) is System.Collections.IDictionary dictionary ) dictionary.Clear();
 				}
+			// The game's events, as a start makes them: no listener of an earlier start's objects.
+			var events = new System.Collections.Generic.List<System.Type>( typeof( Pelsara.Jalribex.Events ).GetNestedTypes() );
+			for( int i = 0; i < events.Count; i++ )
+			{
+				events.AddRange( events[i].GetNestedTypes() );
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor( events[i].TypeHandle );
+				events[i].TypeInitializer?.Invoke( null, null );
+			}
 			// The local player, loaded once a process by its static constructor (which waits for the new start's services).
 			System.Type localPlayer = typeof( Pelsara.Jalribex.PlayerData.LocalPlayer );
 			localPlayer.GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
