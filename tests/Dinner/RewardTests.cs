@@ -38,24 +38,22 @@ namespace Jalribex.Tests.Dinner
 		}
 
 		[Fact]
-		public void RecipeAndTipRewardsBringRecipesCloserToUnlocked()
+		public void RecipeAndTipRewardsBringRecipesOfTheCuisinesTheyHaveCloserToUnlocked()
 		{
 			TestGame.Boot();
-			// The player's levels up to the top, each unlocking its cuisines.
-			var progression = DinnerGame.Service<Pelsara.Jalribex.General.Progress.ProgressionService>();
-			LocalPlayer.Instance.AddFollowers( progression.MaximumLevelRecord.TotalFollowersRequiredCount );
-			// A recipe of a cuisine the player has, still locked.
-			var recipe = Recipe.Values.First( r => r.IsLocked && r.Cuisine != null && !r.Cuisine.IsLocked );
+			var pesto = DinnerGame.Recipe( "PestoPasta" );   // Italian, locked: two tips unlock it
+			Assert.True( pesto.IsLocked );
+			Assert.Equal( 2, pesto.TipStillNeededCount );
 
-			Obtain( "1 Recipe " + recipe.FullName );
-			Assert.False( recipe.IsLocked );
+			// Tips go to the locked recipes of the player's cuisines: the one there is.
+			var tips = (TipsReward)RewardFabric.GetReward( "3 Tips" );
+			Assert.Equal( new[] { pesto, pesto }, tips.RecipeTips.Select( t => t.Recipe ) );
+			new TipsReward( tips.RecipeTips[0] ).Obtain( "Test", TrackLocation.RewardScreen );
+			Assert.Equal( 1, pesto.TipStillNeededCount );
 
-			// Tips go to the recipes still locked in the cuisines the player has.
-			var tips = RewardFabric.GetReward( "2 Tips" );
-			int needed = Recipe.Values.Where( r => r.IsLocked && r.Cuisine != null && !r.Cuisine.IsLocked ).Sum( r => r.TipStillNeededCount );
-			Assert.Equal( Mathf.Min( 2, needed ), ( (TipsReward)tips ).RecipeTips.Count );
-			tips.Obtain( "Test", TrackLocation.RewardScreen );
-			Assert.Equal( needed - Mathf.Min( 2, needed ), Recipe.Values.Where( r => r.IsLocked && r.Cuisine != null && !r.Cuisine.IsLocked ).Sum( r => r.TipStillNeededCount ) );
+			Obtain( "1 Recipe " + pesto.FullName );
+			Assert.False( pesto.IsLocked );
+			Assert.Null( RewardFabric.GetReward( "1 Tips" ) );
 		}
 
 		[Fact]
