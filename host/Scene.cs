@@ -273,6 +273,24 @@ namespace Host
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
+			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
+			var achievementEntry = scene.UI.transform.Find( "AchievementsTabletWindow/achievementGuIs/itemTemplate" );
+			foreach( string status in new[] { "InProgress", "ReadyToBeCollected", "Collected" } )
+			{
+				Component look = builder.Add( builder.Object( status, achievementEntry.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Achievements.AchievementGUIStatus" + status );
+				if( status == "ReadyToBeCollected" ) SceneBuilder.Set( look, "achievementGui", achievementEntry );
+				builder.Fill( look, 1 );
+			}
+			// The cuisine entry's two looks, available and unavailable, each with the cuisine's name and picture.
+			var cuisineEntry = scene.UI.transform.Find( "CuisinesSelectionWindow/cuisineGuis/itemTemplate" );
+			var cuisineLooks = new List<Component>();
+			foreach( var status in new[] { Pelsara.Jalribex.UI.UIKit.Items.Cuisines.Status.Available, Pelsara.Jalribex.UI.UIKit.Items.Cuisines.Status.Unavailable } )
+			{
+				Component look = builder.Add( builder.Object( status.ToString(), cuisineEntry.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUIStatus", ( "status", status ) );
+				builder.Fill( look, 1 );
+				cuisineLooks.Add( look );
+			}
+			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )
