@@ -12,13 +12,14 @@ using Xunit;
 
 namespace Jalribex.Tests.UI
 {
-	/// <summary>The started game with its tutorial played (TutorialSystem's own call), as the tablet screens meet it.</summary>
+	/// <summary>The started game past its tutorial, as TutorialSystem marks it (every step played, the running first step stopped).</summary>
 	internal static class TabletGame
 	{
 		public static IWindowService Boot()
 		{
 			TestGame.Boot();
-			TutorialSystem.Instance.SetPlayedTutorial( TutorialID.Values.Last() );
+			foreach( TutorialID id in TutorialID.Values ) TutorialSystem.Instance.SetPlayedTutorial( id );
+			TutorialID.Step1.Tutorial.Cancel();
 			return ServiceLocator.Instance.GetService<IWindowService>();
 		}
 
