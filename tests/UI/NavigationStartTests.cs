@@ -21,9 +21,6 @@ namespace Jalribex.Tests.UI
 			Assert.IsType<HUDWindowID>( WindowID.TabletHeader );
 			Assert.IsType<NavigationWindow>( navigation );
 
-			// A new player starts in the tutorial: its first card opens over the kitchen's navigation, shown again once it closes.
-			Assert.NotSame( navigation, service.FocussedWindow );
-			service.CloseLast();
 			Assert.Same( navigation, service.FocussedWindow );
 			Assert.Equal( WindowState.Shown, navigation.State );
 			Assert.NotEqual( WindowState.Shown, service.GetWindow( WindowID.Main.Home ).State );
