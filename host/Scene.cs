@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Pelsara.Framework.UserInterface;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -203,7 +204,8 @@ namespace Host
 				string equipment = Array.Find( EquipmentButtons, e => e.button == buttonID.name ).equipment;
 				var button = builder.Object( equipment ?? "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
 				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
-				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame" : "" ) + "EnvironmentButton",
+				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame"
+					: buttonID.name == "Table" || buttonID.name == "Door" ? buttonID.name : "" ) + "EnvironmentButton",
 					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
 			}
 			// The dinner party's table visuals and light, found by the tablet windows through the locator.
@@ -617,20 +619,36 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The dish inventory's popups (UI/Inventory, the twin the game opens): storage full, and serving a stored dish with
-		/// its list's row, a view per slot state.
+		/// The dish inventory's popup for serving a stored dish (UI/Inventory, the twin the game opens) with its list's row,
+		/// a view per slot state; the table customization's camera spots, over the table and the whole table.
 		/// </summary>
 		static void BuildInventory( SceneBuilder builder, Scene scene )
 		{
-			foreach( string popup in new[] { "InventoryFullPopupWindow", "InventorySelectPopupWindow" } )
-			{
-				var popupObject = builder.Object( popup, scene.UI, true, typeof( RectTransform ) );
-				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
-				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI.Inventory." + popup ), 3 );
-			}
+			var serving = builder.Object( "InventorySelectPopupWindow", scene.UI, true, typeof( RectTransform ) );
+			builder.Add( serving, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( serving, "Pelsara.Jalribex.UI.Inventory.InventorySelectPopupWindow" ), 3 );
 			RowStates( builder, scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "InventoryWindow" ) );
+
+			Component customization = scene.UI.transform.Find( "TableCustomizationWindow" ).GetComponent<Window>();
+			// Its camera spots over the table: the overview it opens on, the full view, and the close-ups its categories name.
+			var closeUpIDs = Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.Values;
+			var closeUps = new[] { closeUpIDs.First( id => id.name == "TableOverview" ), closeUpIDs.First( id => id.name == "TableFullView" ),
+				closeUpIDs.First( id => id.name == "TablePlate" ), closeUpIDs.First( id => id.name == "TableCenterPiece" ) };
+			for( int i = 0; i < closeUps.Length; i++ )
+			{
+				var closeUp = closeUps[i];
+				var spot = builder.Object( "Camera" + closeUp.name, scene.Kitchen.transform.Find( "TableVisuals" ).gameObject );
+				spot.transform.localPosition = new Vector3( 0f, 1f + i, -3f + i * 0.5f );
+				spot.transform.localRotation = Quaternion.Euler( 30f + i * 10f, 0f, 0f );
+				builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ), ( "locationID", closeUp ) );
+			}
+			// The buy popup's conversion of gems to missing coins (it unloads its picture when the popup closes).
+			builder.Fill( builder.Add( builder.Object( "BuyCoinsForGems", scene.UI ), "Pelsara.Jalribex.UI.Shop.BuyCoinsForGems" ), 0 );
+			SceneBuilder.Set( customization, "tableFocusPoint", closeUps[0] );
+			SceneBuilder.Set( customization, "tableFullView", closeUps[1] );
 		}
 
 		/// <summary>
