@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using Jalribex.Tests.Start;
+using Jalribex.Tests.Gameplay;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.DishInventory;
+using Pelsara.Jalribex.Gameplay.Locations.Buttons;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.PlayerData;
@@ -20,24 +21,25 @@ namespace Jalribex.Tests.UI
 	public class InventoryTests
 	{
 		/// <summary>A dish kept from an earlier session, as the saved game state hands it to the service.</summary>
-		static StoredDish Keep( DishInventoryService dishes, int score )
+		internal static StoredDish Keep( DishInventoryService dishes, int score )
 		{
-			var saved = new StoredDishData { recipe = Recipe.Values.First( r => r.name == "PizzaMargherita" ), score = new RecipeScore( score, 0, 0, 0, 5000, new List<string>() ), masteryLevel = 1 };
+			var saved = new StoredDishData { recipe = Recipe.PizzaMargherita, score = new RecipeScore( score, 0, 0, 0, 5000, new List<string>() ), masteryLevel = 1 };
 			dishes.LoadFrom( new DishInventoryServiceData { storedDishes = new List<StoredDishData> { saved } } );
 			return dishes.GetStoredDishes().Last();
 		}
 
 		[Fact]
-		public void AStoredDishIsListedWithItsNameAndTheSellButtonPaysItsPrice()
+		public void TheKitchensStorageListsAStoredDishAndItsSellButtonPaysItsPrice()
 		{
-			Host.Scene scene = TestGame.Boot();
+			Host.Scene scene = Kitchen.BootPastTutorial();
 			var dishes = ServiceLocator.Instance.GetService<DishInventoryService>();
 			StoredDish dish = Keep( dishes, 3000 );
 			Recipe recipe = dish.Recipe;
 
 			var windows = ServiceLocator.Instance.GetService<IWindowService>();
-			windows.Open( WindowID.Main.Inventory );
+			PointerInput.Click( EnvironmentButtonID.Inventory.Button.gameObject );
 			EngineLoop.Frames( 10, Host.Scene.FrameTime );
+			Assert.IsType<InventoryWindow>( windows.FocussedWindow );
 
 			Transform list = scene.UI.transform.Find( "InventoryWindow/Dishes/dishesGuis" );
 			DishGUI row = list.GetComponentsInChildren<DishGUI>().First();
@@ -54,6 +56,9 @@ namespace Jalribex.Tests.UI
 			view.Find( "sellDishButton" ).GetComponent<Button>().onClick.Invoke();
 			Assert.Empty( dishes.GetStoredDishes() );
 			Assert.Equal( coins + dish.SellPrice, LocalPlayer.Instance.SoftCurrency.Value );
+			// The storage is shown again with the slot empty.
+			EngineLoop.Frames( 10, Host.Scene.FrameTime );
+			Assert.True( list.GetComponentsInChildren<DishGUI>().First().transform.Find( "Empty" ).gameObject.activeSelf );
 		}
 	}
 }
