@@ -1,16 +1,14 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Jalribex.Tests.Gameplay;
 using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Jalribex.StateMachine;
-using Pelsara.Jalribex.General;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Minigames.Kneading;
 using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.StateMachine;
 using Pelsara.Jalribex.StateMachine.Game;
 using UnityEngine;
 using Xunit;
@@ -32,8 +30,6 @@ namespace Jalribex.Tests.Minigames
 		/// </summary>
 		static RecipeStep StartStep( string product )
 		{
-			// A new process starts with the reporter's once-per-process flag down; earlier boots of this one raised it.
-			typeof( GeneralServiceReporter ).GetField( "hasGloballyRegistered", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
 			Start.TestGame.Boot();
 			var recipe = new RecipeController();
 			recipe.LoadData( new RecipeControllerData { recipe = Recipe.Values.First( r => r.name == "PizzaMargherita" ), id = "pizza" } );
@@ -71,7 +67,7 @@ namespace Jalribex.Tests.Minigames
 			return completed;
 		}
 
-		[Fact( Skip = "waits for the DOTween stand-in: AppendCallback on a null Sequence (ScoreAndFillingStarsGUI's instant update) must do nothing, as DOTween's extension does" )]
+		[Fact]
 		public void KneadingEveryTargetTappedAsItShowsGivesThreeStars()
 		{
 			RecipeStep step = StartStep( "PizzaDough" );

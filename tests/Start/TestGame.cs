@@ -42,6 +42,14 @@ namespace Jalribex.Tests.Start
 					if( !field.IsInitOnly ) field.SetValue( null, null );
 					else if( field.GetValue( null ) is System.Collections.IDictionary dictionary ) dictionary.Clear();
 				}
+			// The game's events, as a start makes them: no listener of an earlier start's objects.
+			var events = new System.Collections.Generic.List<System.Type>( typeof( Pelsara.Jalribex.Events ).GetNestedTypes() );
+			for( int i = 0; i < events.Count; i++ )
+			{
+				events.AddRange( events[i].GetNestedTypes() );
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor( events[i].TypeHandle );
+				events[i].TypeInitializer?.Invoke( null, null );
+			}
 			// The local player, loaded once a process by its static constructor (which waits for the new start's services).
 			System.Type localPlayer = typeof( Pelsara.Jalribex.PlayerData.LocalPlayer );
 			localPlayer.GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
