@@ -168,6 +168,13 @@ namespace Host
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
 				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
 			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
+			// The snapshot system with the renderer it pools copies of (its two cameras).
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotTemplate = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotTemplate, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Object( "SnapshotCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ),
+				( "fullscreenCamera", builder.Object( "FullscreenCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotTemplate ) );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
@@ -230,6 +237,13 @@ namespace Host
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
+			// The snapshot spots: where the snapshot cameras look from to picture a product, a card or the table.
+			foreach( var snapshotID in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var snapshotSpot = builder.Object( "Snapshot" + snapshotID.name, scene.Kitchen );
+				builder.Add( snapshotSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( snapshotSpot, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ), ( "locationID", snapshotID ) );
+			}
 			// The reward spot: reward boxes open there before its camera; the tablet's reward window finds it through the locator.
 			var reward = builder.Object( "Reward", scene.Kitchen );
 			var rewardController = builder.Add( reward, "Pelsara.Jalribex.Rewards.RewardBoxOpeningController" );
