@@ -21,7 +21,7 @@ namespace Jalribex.Tests.Gameplay
 		static void FinishRecipe( float score )
 		{
 			var controller = new RecipeController();
-			controller.LoadData( new RecipeControllerData { recipe = Recipe.PizzaMargherita, score = new RecipeScore( score, 0f, 0f, 0f, 1000f, new List<string>() ) } );
+			controller.LoadData( new RecipeControllerData { id = System.Guid.NewGuid().ToString(), recipe = Recipe.PizzaMargherita, score = new RecipeScore( score, 0f, 0f, 0f, 1000f, new List<string>() ) } );
 			Events.Recipes.OnCompleted.Dispatch( controller );
 		}
 
