@@ -30,6 +30,7 @@ namespace Jalribex.Tests.Start
 			"tap UI/BuyPopupWindow/buyButton\n" +
 			"frames 30\n" +
 			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[2]/toggle\n" +
+			"frames 30\n" +
 			"show\n";
 
 		[Fact]
