@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.StateMachine;
 using Pelsara.Jalribex.StateMachine.Game;
+using Jalribex.Tests.Start;
+using Pelsara.Framework.Core.ServiceLocator;
 using Xunit;
 
 namespace Jalribex.Tests.Gameplay
@@ -11,19 +13,18 @@ namespace Jalribex.Tests.Gameplay
 	public class GameStateMachineTests
 	{
 		[Fact]
-		public void GameFlowsThroughLoadingTabletMinigameAndResultsWithItsEvents()
+		public void FromTheKitchenTheGameGoesToTheTabletAndThroughAMinigameAndItsResultsWithItsEvents()
 		{
-			var machine = new GameStateMachine();
+			TestGame.Boot();
+			var machine = ServiceLocator.Instance.GetService<GameStateMachine>();
 			var log = new List<string>();
 			machine.OnTransitionEvent += ( transition, from, to ) => log.Add( from.GetType().Name + ">" + to.GetType().Name );
-			Transition<FinishLoadingTransition>.AddOnEndEvent( machine, () => log.Add( "loaded" ) );
 			InMinigameState.AddOnEnterEvent( machine, id => log.Add( "enter " + id.Name ) );
 			CompleteMinigameTransition.AddOnStartEvent( machine, id => log.Add( "complete " + id.Name ) );
 			MinigameID kneading = MinigameID.Kneading;
 
-			machine.Start();
-			Assert.IsType<LoadingState>( machine.CurrentState );
-			FinishLoadingTransition.Fire( machine );
+			// The start's loading is over: the game waits in the kitchen.
+			Assert.IsType<IdleState>( machine.CurrentState );
 			OpenTabletTransition.Fire( machine );
 			Assert.IsType<InTabletState>( machine.CurrentState );
 			CloseTabletTransition.Fire( machine );
@@ -38,7 +39,6 @@ namespace Jalribex.Tests.Gameplay
 			Assert.IsType<IdleState>( machine.CurrentState );
 			Assert.True( machine.GetState<IdleState>().IsCurrentState );
 			Assert.Equal( new[] {
-				"LoadingState>IdleState", "loaded",
 				"IdleState>InTabletState", "InTabletState>IdleState",
 				"IdleState>InMinigameState", "enter Kneading",
 				"complete Kneading", "InMinigameState>MinigameResultState", "MinigameResultState>IdleState",
@@ -48,11 +48,9 @@ namespace Jalribex.Tests.Gameplay
 		[Fact]
 		public void TransitionsFromAWrongStateAreRefusedAndChangeNothing()
 		{
-			var machine = new GameStateMachine();
-			machine.Start();
+			TestGame.Boot();
+			var machine = ServiceLocator.Instance.GetService<GameStateMachine>();
 
-			Assert.Throws<InvalidOperationException>( () => OpenTabletTransition.Fire( machine ) );
-			FinishLoadingTransition.Fire( machine );
 			Assert.Throws<InvalidOperationException>( () => FinishLoadingTransition.Fire( machine ) );
 			Assert.Throws<InvalidOperationException>( () => ResultsDoneTransition.Fire( machine ) );
 			OpenTabletTransition.Fire( machine );
