@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
+using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.Timers;
@@ -16,10 +16,8 @@ namespace Jalribex.Tests.Data
 		[Fact]
 		public void SavedGameStateIsReadBackAfterARestart()
 		{
-			EngineLoop.Reset();
-			string dataPath = Path.Combine( Path.GetTempPath(), "jalribex-data-tests", Guid.NewGuid().ToString( "N" ) );
-			Application.persistentDataPath = dataPath;
-			var userData = new GameObject( "UserData" ).AddComponent<PlayerPrefsUserDataService>();
+			Jalribex.Tests.Start.TestGame.Boot();
+			var userData = ServiceLocator.Instance.GetService<IUserDataService>();
 			var step = new RecipeStepData { state = RecipeStepState.InProgress, stepNumber = 2, completionOrder = 1, progressTimer = new PersistentTimer( TimeSpan.FromMinutes( 5 ) ) };
 			var saved = new GameStateData {
 				recipeService = new RecipeServiceData {
@@ -44,7 +42,6 @@ namespace Jalribex.Tests.Data
 			Assert.InRange( loadedStep.progressTimer.RemainingTimeAsSeconds, 290f, 300f );
 			Assert.Equal( 3, Assert.Single( loaded.dishInventoryService.storedDishes ).masteryLevel );
 			Assert.Null( loaded.dinnerPartyService );
-			Directory.Delete( dataPath, true );
 		}
 	}
 }

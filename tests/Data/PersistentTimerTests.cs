@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserData;
@@ -11,25 +10,15 @@ using Xunit;
 namespace Jalribex.Tests.Data
 {
 	[Collection( "Engine" )]
-	public class PersistentTimerTests : IDisposable
+	public class PersistentTimerTests
 	{
-		private readonly PlayerPrefsUserDataService userData;
-		private readonly string dataPath = Path.Combine( Path.GetTempPath(), "jalribex-data-tests", Guid.NewGuid().ToString( "N" ) );
+		private readonly IUserDataService userData;
 
+		/// <summary>The booted game: its persistent timer service counts, its user data service saves.</summary>
 		public PersistentTimerTests()
 		{
-			EngineLoop.Reset();
-			Application.persistentDataPath = dataPath;
-			var host = new GameObject( "Services" );
-			ServiceLocator.Instance.RegisterInstance( host.AddComponent<PersistentTimerService>() );
-			userData = host.AddComponent<PlayerPrefsUserDataService>();
-		}
-
-		public void Dispose()
-		{
-			ServiceLocator.Instance.Remove<PersistentTimerService>();
-			EngineLoop.Reset();
-			if( Directory.Exists( dataPath ) ) Directory.Delete( dataPath, true );
+			Jalribex.Tests.Start.TestGame.Boot();
+			userData = ServiceLocator.Instance.GetService<IUserDataService>();
 		}
 
 		[Fact]

@@ -1,6 +1,5 @@
+using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.General.Progress;
-using Pelsara.Jalribex.Sheets;
-using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.Data
@@ -8,13 +7,11 @@ namespace Jalribex.Tests.Data
 	[Collection( "Engine" )]
 	public class ProgressionTests
 	{
+		/// <summary>The booted game's progression service, with the sheets the scene gives it.</summary>
 		private static ProgressionService CreateService()
 		{
-			EngineLoop.Reset();
-			var progression = new GameObject( "Progression" ).AddComponent<ProgressionService>();
-			Fields.Set( progression, "playerProgressionSheet", Resources.Load<PlayerProgressionSheet>( "Sheets/PlayerProgressionSheet" ) );
-			Fields.Set( progression, "dishMasterySheet", Resources.Load<DishMasterySheet>( "Sheets/DishMasterySheet" ) );
-			return progression;
+			Jalribex.Tests.Start.TestGame.Boot();
+			return ServiceLocator.Instance.GetService<ProgressionService>();
 		}
 
 		[Fact]

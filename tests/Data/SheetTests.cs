@@ -53,11 +53,8 @@ namespace Jalribex.Tests.Data
 		[Fact]
 		public void PassiveStepScoreComesFromTheConfigRowOfItsTimer()
 		{
-			EngineLoop.Reset();
-			var config = new GameObject( "GameConfig" ).AddComponent<GameConfigService>();
-			Fields.Set( config, "generalSheet", Resources.Load<GeneralSheet>( "Sheets/GeneralSheet" ) );
-			Fields.Set( config, "passiveTimersSheet", Resources.Load<PassiveTimersSheet>( "Sheets/PassiveTimersSheet" ) );
-
+			Jalribex.Tests.Start.TestGame.Boot();
+			var config = Pelsara.Framework.Core.ServiceLocator.ServiceLocator.Instance.GetService<GameConfigService>();
 			Assert.Equal( 3600, config.GeneralSettings.CollectBlogMaxTime );
 			var record = config.GetPassiveTimerRecord( "Timer..Baking.BakedPizza" );
 			Assert.Equal( 120, record.Duration );
