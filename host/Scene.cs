@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Pelsara.Framework.UserInterface;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -167,6 +168,13 @@ namespace Host
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
 				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
 			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
+			// The snapshot system with the renderer it pools copies of (its two cameras).
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotTemplate = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotTemplate, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Object( "SnapshotCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ),
+				( "fullscreenCamera", builder.Object( "FullscreenCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotTemplate ) );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
@@ -203,7 +211,8 @@ namespace Host
 				string equipment = Array.Find( EquipmentButtons, e => e.button == buttonID.name ).equipment;
 				var button = builder.Object( equipment ?? "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
 				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
-				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame" : "" ) + "EnvironmentButton",
+				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame"
+					: buttonID.name == "Table" || buttonID.name == "Door" ? buttonID.name : "" ) + "EnvironmentButton",
 					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
 			}
 			// The dinner party's table visuals and light, found by the tablet windows through the locator.
@@ -241,6 +250,14 @@ namespace Host
 			builder.Fill( rewardController, 1 );
 			builder.Add( reward, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "component", rewardController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.Reward ) );
+			// The reward spot's models (blank art), as its prefab holds them: one a reward type at the type's number, one an
+			// ingredient bag quality; six places for the rewards kept in the air and on display.
+			Func<string, int, GameObject[]> rewardParts = ( name, count ) => System.Linq.Enumerable.ToArray( System.Linq.Enumerable.Select(
+				System.Linq.Enumerable.Range( 0, count ), i => builder.Object( name + i, reward, false ) ) );
+			SceneBuilder.Set( rewardController, "rewardPrefabs", rewardParts( "RewardModel", 11 ) );
+			SceneBuilder.Set( rewardController, "ingredientBagsPrefabs", rewardParts( "BagModel", 3 ) );
+			SceneBuilder.Set( rewardController, "flyingRewardsPositions", rewardParts( "KeptReward", 6 ) );
+			SceneBuilder.Set( rewardController, "flyingDisplayPositions", rewardParts( "KeptDisplay", 6 ) );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
@@ -266,20 +283,6 @@ namespace Host
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
-			// The snapshots: SnapshotSystem with the renderer it pools (its shot and fullscreen cameras), and a camera spot
-			// per SnapshotCameraLocationID, each on a pivot the shot object is put on, reported to the locator.
-			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
-			var snapshotRenderer = builder.Object( "SnapshotRenderer", snapshots );
-			builder.Add( snapshotRenderer, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
-				( "snapshotCamera", builder.Add( builder.Object( "SnapshotCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ),
-				( "fullscreenCamera", builder.Add( builder.Object( "FullscreenCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ) );
-			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotRenderer ) );
-			foreach( var spot in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
-			{
-				var camera = builder.Object( "Camera", builder.Object( "Snapshot" + spot.name, snapshots ) );
-				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
-					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
-			}
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
 				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
@@ -315,7 +318,9 @@ namespace Host
 			SceneBuilder.Set( storage.GetComponent<Window>(), "categories", tabs.ToArray() );
 			var dishRow = storage.Find( "Dishes/dishesGuis/itemTemplate" ).gameObject;
 			var dishStates = new List<Component>();
-			foreach( string state in new[] { "Empty", "Full", "Purchasable", "Scored" } )
+			// Each view sets the dish's scored flag, the last one's stays: the storage's rows show the dishes unscored (Full,
+			// the state its selected view and sale take), the scored view is the serving list's (InventorySelectPopupWindow).
+			foreach( string state in new[] { "Empty", "Full", "Purchasable" } )
 			{
 				dishStates.Add( builder.Add( builder.Object( state, dishRow, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishGUIState" + state ) );
 				builder.Fill( dishStates[dishStates.Count - 1], 1 );
@@ -349,6 +354,28 @@ namespace Host
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
+			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
+			var achievementEntry = scene.UI.transform.Find( "AchievementsTabletWindow/achievementGuIs/itemTemplate" );
+			foreach( string status in new[] { "InProgress", "ReadyToBeCollected", "Collected" } )
+			{
+				Component look = builder.Add( builder.Object( status, achievementEntry.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Achievements.AchievementGUIStatus" + status );
+				if( status == "ReadyToBeCollected" ) SceneBuilder.Set( look, "achievementGui", achievementEntry );
+				builder.Fill( look, 1 );
+			}
+			// The cuisine entry's two looks, available and unavailable, each with the cuisine's name and picture.
+			var cuisineEntry = scene.UI.transform.Find( "CuisinesSelectionWindow/cuisineGuis/itemTemplate" );
+			var cuisineLooks = new List<Component>();
+			foreach( var status in new[] { Pelsara.Jalribex.UI.UIKit.Items.Cuisines.Status.Available, Pelsara.Jalribex.UI.UIKit.Items.Cuisines.Status.Unavailable } )
+			{
+				Component look = builder.Add( builder.Object( status.ToString(), cuisineEntry.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUIStatus", ( "status", status ) );
+				builder.Fill( look, 1 );
+				cuisineLooks.Add( look );
+			}
+			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
+			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
+			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( inventoryFull, "Pelsara.Jalribex.UI.Inventory.InventoryFullPopupWindow" ), 1 );
 			// The minigames: a window each, opened by the MinigameService that lists them.
 			var minigames = new List<Component>();
 			foreach( string minigame in Minigames )
@@ -378,6 +405,15 @@ namespace Host
 				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
+			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
+			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			var pointer = builder.Object( "pointerTransform", highlight, true, typeof( RectTransform ) );
+			var pointerImages = new List<UnityEngine.UI.Image>();
+			foreach( string direction in Enum.GetNames( typeof( Pelsara.Jalribex.Tutorial.Highlight.PointDirection ) ) )
+				pointerImages.Add( builder.Object( direction, pointer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).GetComponent<UnityEngine.UI.Image>() );
+			builder.Fill( builder.Add( highlight, "Pelsara.Jalribex.Tutorial.Highlight.HighlightSystem",
+				( "pointerTransform", pointer.transform ), ( "pointerImages", pointerImages.ToArray() ) ), 0 );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
 			foreach( var step in steps )
@@ -611,20 +647,36 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The dish inventory's popups (UI/Inventory, the twin the game opens): storage full, and serving a stored dish with
-		/// its list's row, a view per slot state.
+		/// The dish inventory's popup for serving a stored dish (UI/Inventory, the twin the game opens) with its list's row,
+		/// a view per slot state; the table customization's camera spots, over the table and the whole table.
 		/// </summary>
 		static void BuildInventory( SceneBuilder builder, Scene scene )
 		{
-			foreach( string popup in new[] { "InventoryFullPopupWindow", "InventorySelectPopupWindow" } )
-			{
-				var popupObject = builder.Object( popup, scene.UI, true, typeof( RectTransform ) );
-				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
-				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI.Inventory." + popup ), 3 );
-			}
-			RowStates( builder, scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			var serving = builder.Object( "InventorySelectPopupWindow", scene.UI, true, typeof( RectTransform ) );
+			builder.Add( serving, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( serving, "Pelsara.Jalribex.UI.Inventory.InventorySelectPopupWindow" ), 3 );
+			RowStates( builder, scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "InventoryWindow" ) );
+
+			Component customization = scene.UI.transform.Find( "TableCustomizationWindow" ).GetComponent<Window>();
+			// Its camera spots over the table: the overview it opens on, the full view, and the close-ups its categories name.
+			var closeUpIDs = Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.Values;
+			var closeUps = new[] { closeUpIDs.First( id => id.name == "TableOverview" ), closeUpIDs.First( id => id.name == "TableFullView" ),
+				closeUpIDs.First( id => id.name == "TablePlate" ), closeUpIDs.First( id => id.name == "TableCenterPiece" ) };
+			for( int i = 0; i < closeUps.Length; i++ )
+			{
+				var closeUp = closeUps[i];
+				var spot = builder.Object( "Camera" + closeUp.name, scene.Kitchen.transform.Find( "TableVisuals" ).gameObject );
+				spot.transform.localPosition = new Vector3( 0f, 1f + i, -3f + i * 0.5f );
+				spot.transform.localRotation = Quaternion.Euler( 30f + i * 10f, 0f, 0f );
+				builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ), ( "locationID", closeUp ) );
+			}
+			// The buy popup's conversion of gems to missing coins (it unloads its picture when the popup closes).
+			builder.Fill( builder.Add( builder.Object( "BuyCoinsForGems", scene.UI ), "Pelsara.Jalribex.UI.Shop.BuyCoinsForGems" ), 0 );
+			SceneBuilder.Set( customization, "tableFocusPoint", closeUps[0] );
+			SceneBuilder.Set( customization, "tableFullView", closeUps[1] );
 		}
 
 		/// <summary>
@@ -672,7 +724,7 @@ namespace Host
 				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
 				builder.Fill( builder.Add( popupObject, "Pelsara.Jalribex.UI." + popup ), 3 );
 			}
-			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
+			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "DishInventoryWindow" ) );
 		}
@@ -756,8 +808,6 @@ namespace Host
 					foreach( MonoBehaviour script in window.GetComponentsInChildren<MonoBehaviour>( true ) )
 						FillSlots( builder, script );
 
-			// The audio toolkit's controller the games' sounds play through (a straining game holds on to its water loop).
-			if( UnityEngine.Object.FindObjectOfType<AudioController>() == null ) builder.Add( builder.Object( "AudioController", kitchen ), "AudioController" );
 			var kneading = builder.Object( "KneadingArea", kitchen );
 			builder.Add( kneading, "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadingArea", ( "doughTransform", builder.Object( "DoughSpot", kneading ).transform ) );
 			// The colander swings in its area: the moving part, the plane the finger drags on, the clips it enters and leaves with.
