@@ -214,6 +214,8 @@ namespace Host
 			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
 			// The table items' models are missing art: their prefab references all name one blank model.
 			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			// The seated guest's model: its mesh wears the body's and the skin's materials.
+			tableVisuals.GetComponentInChildren<SkinnedMeshRenderer>( true ).sharedMaterials = new[] { new Material( Shader.Find( "Standard" ) ), new Material( Shader.Find( "Standard" ) ) };
 			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
 			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
 				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
