@@ -15,20 +15,17 @@ namespace Jalribex.Tests.Backend
 
 		public FacebookConnectTests()
 		{
-			EngineLoop.Reset();
 			FB.LogOut();
-			// The reporter registers the service, then wakes its children: the app requests among them.
-			var facebook = new GameObject( "Facebook" );
-			service = facebook.AddComponent<SaraFacebookService>();
-			ServiceLocator.Instance.RegisterInstance<SaraFacebookService>( service );
-			var child = new GameObject( "AppRequests" );
-			child.transform.SetParent( facebook.transform );
-			appRequests = child.AddComponent<FacebookAppRequests>();
-			BackendScene.Set( service, "appRequests", appRequests );
+			// The started program: the reporter registered the service and woke its children, the app requests among them.
+			Start.TestGame.Boot();
+			// A device on the network: the login goes out.
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			service = ServiceLocator.Instance.GetService<SaraFacebookService>();
+			appRequests = service.AppRequests;
 		}
 
 		[Fact]
-		public void NobodyIsLoggedInUntilATestLogsAUserInAndThenAFriendsAppRequestArrives()
+		public void NobodyIsLoggedInUntilATestLogsAUserInAndThenAFriendsSeasoningArrivesAndIsTaken()
 		{
 			var friends = new List<string>();
 			service.OnFriendsLoadedSuccessEvent += users => friends = users.ConvertAll( user => user.Name );
@@ -51,7 +48,10 @@ namespace Jalribex.Tests.Backend
 			FacebookAppRequest request = Assert.Single( received );
 			Assert.Equal( "200", request.FromUserId );
 			Assert.Equal( "SEASONING", request.Data );
-			Assert.Same( request, Assert.Single( appRequests.AppRequests ) );
+			// The player's seasonings take the friend's seasoning and delete the request.
+			Assert.True( request.IsDeleted );
+			Assert.Empty( appRequests.AppRequests );
+			Assert.Equal( new[] { "200" }, Pelsara.Jalribex.PlayerData.LocalPlayer.Instance.Seasonings.PlayersReceivedFrom );
 		}
 	}
 }
