@@ -42,13 +42,13 @@ namespace Jalribex.Tests.Start
 					if( !field.IsInitOnly ) field.SetValue( null, null );
 					else if( field.GetValue( null ) is System.Collections.IDictionary dictionary ) dictionary.Clear();
 				}
-			// The game's events, as a start makes them: no listener of an earlier start's objects.
+			// The game's events, as a start makes them: each back to its first, empty handler, no listener of an earlier start.
 			var events = new System.Collections.Generic.List<System.Type>( typeof( Pelsara.Jalribex.Events ).GetNestedTypes() );
 			for( int i = 0; i < events.Count; i++ )
 			{
 				events.AddRange( events[i].GetNestedTypes() );
-				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor( events[i].TypeHandle );
-				events[i].TypeInitializer?.Invoke( null, null );
+				foreach( FieldInfo field in events[i].GetFields( BindingFlags.Static | BindingFlags.Public ) )
+					if( field.GetValue( null ) is System.Delegate handlers ) field.SetValue( null, handlers.GetInvocationList()[0] );
 			}
 			// The local player, loaded once a process by its static constructor (which waits for the new start's services).
 			System.Type localPlayer = typeof( Pelsara.Jalribex.PlayerData.LocalPlayer );
