@@ -95,6 +95,9 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderCuisineSelection, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderInventory, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
+			( "Pelsara.Jalribex.UI.Shop.ShopTabletWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.RealRecipe.RealRecipeWindow", () => null, "Default" ),
 		};
 
 		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>
@@ -367,6 +370,20 @@ namespace Host
 				cuisineLooks.Add( look );
 			}
 			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The shop packages' display models, one per package type (missing art: a blank prefab each).
+			foreach( var packageType in Pelsara.Jalribex.Backend.Daltavik.PackageType.Values )
+			{
+				var model = new GameObject( "Package" + packageType.name );
+				Resources.Register( "Shop/Packages/" + packageType.name, model );
+				SceneBuilder.Set( packageType, "prefab", model );
+			}
+			// The shop cards' content rows: a count label and an icon per PackageEntryIconType (the prefab's rows, deeper than the fill reaches).
+			foreach( var row in scene.UI.transform.Find( "ShopTabletWindow" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Shop.PackageEntryGUI>( true ) )
+			{
+				builder.Fill( row, 0 );
+				var iconTypes = System.Enum.GetNames( typeof( Pelsara.Jalribex.UI.Shop.PackageEntryIconType ) );
+				SceneBuilder.Set( row, "icons", Array.ConvertAll( iconTypes, icon => builder.Object( icon, row.gameObject, false, typeof( RectTransform ) ) ) );
+			}
 			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
 			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
 			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
