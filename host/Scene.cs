@@ -96,6 +96,9 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderCuisineSelection, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderInventory, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
+			( "Pelsara.Jalribex.UI.Shop.ShopTabletWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.RealRecipe.RealRecipeWindow", () => null, "Default" ),
 		};
 
 		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>
@@ -285,6 +288,20 @@ namespace Host
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
+			// The snapshots: SnapshotSystem with the renderer it pools (its shot and fullscreen cameras), and a camera spot
+			// per SnapshotCameraLocationID, each on a pivot the shot object is put on, reported to the locator.
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotRenderer = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotRenderer, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Add( builder.Object( "SnapshotCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ),
+				( "fullscreenCamera", builder.Add( builder.Object( "FullscreenCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotRenderer ) );
+			foreach( var spot in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var camera = builder.Object( "Camera", builder.Object( "Snapshot" + spot.name, snapshots ) );
+				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
+					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
+			}
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
 				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
@@ -374,6 +391,20 @@ namespace Host
 				cuisineLooks.Add( look );
 			}
 			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The shop packages' display models, one per package type (missing art: a blank prefab each).
+			foreach( var packageType in Pelsara.Jalribex.Backend.Daltavik.PackageType.Values )
+			{
+				var model = new GameObject( "Package" + packageType.name );
+				Resources.Register( "Shop/Packages/" + packageType.name, model );
+				SceneBuilder.Set( packageType, "prefab", model );
+			}
+			// The shop cards' content rows: a count label and an icon per PackageEntryIconType (the prefab's rows, deeper than the fill reaches).
+			foreach( var row in scene.UI.transform.Find( "ShopTabletWindow" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Shop.PackageEntryGUI>( true ) )
+			{
+				builder.Fill( row, 0 );
+				var iconTypes = System.Enum.GetNames( typeof( Pelsara.Jalribex.UI.Shop.PackageEntryIconType ) );
+				SceneBuilder.Set( row, "icons", Array.ConvertAll( iconTypes, icon => builder.Object( icon, row.gameObject, false, typeof( RectTransform ) ) ) );
+			}
 			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
 			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
 			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
