@@ -688,6 +688,18 @@ namespace Host
 			SceneBuilder.Set( overlay, "saraUIPositions", positions.ToArray() );
 			SceneBuilder.Set( overlay, "saraUITextboxes", textboxes.ToArray() );
 			builder.Fill( overlay, 1 );
+			// Her model is the sub-prefab's copy of its prefab, made when it wakes (no copy is kept in the scene).
+			Transform animator = sara.transform.Find( "saraAnimatorSubPrefab" );
+			UnityEngine.Object.DestroyImmediate( animator.Find( "instance" ).gameObject );
+			SceneBuilder.Set( animator.GetComponent<Pelsara.Jalribex.Gameplay.Characters.SaraAnimatorSubPrefab>(), "instance", null );
+			// The new player's opening talk (Step1): Sara in the middle welcomes the player.
+			var opening = new Pelsara.Jalribex.Dialog.SaraDialog();
+			var welcome = new Pelsara.Jalribex.Dialog.SaraDialogLine();
+			SceneBuilder.Set( welcome, "position", Pelsara.Jalribex.UI.Sara.SaraUIPositionType.Intro );
+			SceneBuilder.Set( welcome, "animation", Pelsara.Jalribex.Gameplay.Characters.SaraAnimationType.PoseHappy );
+			SceneBuilder.Set( welcome, "key", "TutorialWelcome" );
+			SceneBuilder.Set( opening, "lines", new[] { welcome } );
+			SceneBuilder.Set( scene.Game.transform.Find( "Tutorial/Step1" ).GetComponent<Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial>(), "openingDialog", opening );
 
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
