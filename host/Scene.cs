@@ -133,6 +133,8 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Straining.Straining",
 			"Pelsara.Jalribex.Gameplay.Minigames.Whisking.Whisking",
 			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
+			"Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSorting",
+			"Pelsara.Jalribex.Gameplay.Minigames.Grating.Grating",
 		};
 
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
@@ -392,6 +394,7 @@ namespace Host
 
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
+			SortingAndGratingStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -679,6 +682,52 @@ namespace Host
 			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Scored", "Purchasable" );
 			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "DishInventoryWindow" ) );
+		}
+
+		/// <summary>
+		/// The ingredient sorting's shelf spots and the grating area (the grater's particles, the grated pile, the products'
+		/// pile), each found through the locator; the sorting window's target bar with the slot prefab it spawns; the star
+		/// slots of both windows' score widgets; the carrot prefab the grated carrot names and the ingredients' blank model.
+		/// </summary>
+		static void SortingAndGratingStations( SceneBuilder builder, Scene scene )
+		{
+			var shelf = builder.Object( "SortingShelf", scene.Kitchen );
+			var spots = new List<Component>();
+			for( int i = 0; i < 30; i++ )
+				spots.Add( builder.Add( builder.Object( "Spot" + i, shelf, false, typeof( BoxCollider ) ), "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpot" ) );
+			builder.Add( shelf, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpotsController", ( "spots", spots.ToArray() ) );
+
+			var grating = builder.Object( "GratingArea", scene.Kitchen );
+			var particles = builder.Object( "Particles", grating, true, typeof( ParticleSystem ), typeof( MeshRenderer ) );
+			var pile = builder.Object( "GratedPile", grating, false, typeof( MeshRenderer ) );
+			foreach( var renderer in new[] { particles, pile } ) renderer.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( grating, "Pelsara.Jalribex.Gameplay.Minigames.Grating.GratingArea",
+				( "ingredientPosition", builder.Object( "Ingredient", grating ).transform ), ( "gratingParticles", particles ), ( "particlesRenderer", particles ),
+				( "gratedPile", pile ), ( "productPositionController", Pile( builder, grating ) ) );
+			Prefab( builder, "Gameplay/Prefabs/CarrotToGrate", "Pelsara.Jalribex.Gameplay.Minigames.Grating.Gratable" );
+			// The ingredients' model on the shelves: missing art, one blank prefab.
+			Resources.Register( "Gameplay/Prefabs/Ingredient", new GameObject( "Ingredient" ) );
+
+			// The bar's slot: the ingredient's picture and the tick shown once it is found, 100 wide.
+			var slot = PrefabAsset( "TargetIngredient", typeof( RectTransform ) );
+			( (RectTransform)slot.transform ).sizeDelta = new Vector2( 100f, 100f );
+			var icon = new GameObject( "Icon", typeof( RectTransform ), typeof( UnityEngine.UI.RawImage ) );
+			icon.transform.SetParent( slot.transform, false );
+			var mark = new GameObject( "FoundMark", typeof( RectTransform ) );
+			mark.transform.SetParent( slot.transform, false );
+			builder.Add( slot, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.TargetIngredientGUI", ( "icon", icon ), ( "foundMark", mark ) );
+			Transform bar = scene.UI.transform.Find( "IngredientSorting/targetIngredientsGUI" );
+			if( bar != null )
+			{
+				UnityEngine.Object.DestroyImmediate( bar.Find( "ingredientPrefab" ).gameObject );
+				SceneBuilder.Set( bar.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.MultipleTargetIngredientGUI" ) ), "ingredientPrefab", slot );
+			}
+			foreach( string window in new[] { "IngredientSorting", "Grating" } )
+			{
+				Transform windowObject = scene.UI.transform.Find( window );
+				if( windowObject != null )
+					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+			}
 		}
 
 		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>
