@@ -25,7 +25,6 @@ namespace Jalribex.Tests.Minigames
 	{
 		readonly Host.Device device = new Host.Device( TextWriter.Null );
 		readonly MinigameService minigames;
-		readonly RecipeController recipe;
 
 		public SortingAndGratingRunTests()
 		{
@@ -98,6 +97,20 @@ namespace Jalribex.Tests.Minigames
 			Assert.Equal( 100f, sorting.MinigameResult.Score, 3 );
 			// The steps that waited on the ingredients are ready now.
 			Assert.Contains( cake.RecipeSteps, step => step != sorting && step.State == RecipeStepState.Ready );
+		}
+
+		[Fact]
+		public void PickingIngredientsTheBarDoesNotAskForFindsNoneAndEndsWithNoStarsWhenTheClockRunsOut()
+		{
+			RecipeController cake = StartRecipe( "CarrotCake" );
+			RecipeStep sorting = cake.RecipeSteps[0];
+
+			Play( cake, sorting, () => Pick( wrong: true ) );
+
+			Assert.Equal( 0, sorting.MinigameResult.StarCount );
+			Assert.Equal( 0f, sorting.MinigameResult.Score );
+			// The shelf is cleared at the end.
+			Assert.Empty( Host.SceneBuilder.Find( "Game/Kitchen/SortingShelf" ).GetComponentsInChildren<IngredientSpot>() );
 		}
 
 		[Fact]
