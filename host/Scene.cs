@@ -96,6 +96,9 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderCuisineSelection, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderInventory, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
+			( "Pelsara.Jalribex.UI.Shop.ShopTabletWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.RealRecipe.RealRecipeWindow", () => null, "Default" ),
 		};
 
 		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>
@@ -134,6 +137,8 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Straining.Straining",
 			"Pelsara.Jalribex.Gameplay.Minigames.Whisking.Whisking",
 			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
+			"Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSorting",
+			"Pelsara.Jalribex.Gameplay.Minigames.Grating.Grating",
 		};
 
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
@@ -223,6 +228,8 @@ namespace Host
 			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
 			// The table items' models are missing art: their prefab references all name one blank model.
 			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			// The seated guest's model: its mesh wears the body's and the skin's materials.
+			tableVisuals.GetComponentInChildren<SkinnedMeshRenderer>( true ).sharedMaterials = new[] { new Material( Shader.Find( "Standard" ) ), new Material( Shader.Find( "Standard" ) ) };
 			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
 			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
 				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
@@ -372,6 +379,20 @@ namespace Host
 				cuisineLooks.Add( look );
 			}
 			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The shop packages' display models, one per package type (missing art: a blank prefab each).
+			foreach( var packageType in Pelsara.Jalribex.Backend.Daltavik.PackageType.Values )
+			{
+				var model = new GameObject( "Package" + packageType.name );
+				Resources.Register( "Shop/Packages/" + packageType.name, model );
+				SceneBuilder.Set( packageType, "prefab", model );
+			}
+			// The shop cards' content rows: a count label and an icon per PackageEntryIconType (the prefab's rows, deeper than the fill reaches).
+			foreach( var row in scene.UI.transform.Find( "ShopTabletWindow" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Shop.PackageEntryGUI>( true ) )
+			{
+				builder.Fill( row, 0 );
+				var iconTypes = System.Enum.GetNames( typeof( Pelsara.Jalribex.UI.Shop.PackageEntryIconType ) );
+				SceneBuilder.Set( row, "icons", Array.ConvertAll( iconTypes, icon => builder.Object( icon, row.gameObject, false, typeof( RectTransform ) ) ) );
+			}
 			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
 			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
 			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
@@ -426,6 +447,7 @@ namespace Host
 
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
+			SortingAndGratingStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -718,6 +740,18 @@ namespace Host
 			SceneBuilder.Set( overlay, "saraUIPositions", positions.ToArray() );
 			SceneBuilder.Set( overlay, "saraUITextboxes", textboxes.ToArray() );
 			builder.Fill( overlay, 1 );
+			// Her model is the sub-prefab's copy of its prefab, made when it wakes (no copy is kept in the scene).
+			Transform animator = sara.transform.Find( "saraAnimatorSubPrefab" );
+			UnityEngine.Object.DestroyImmediate( animator.Find( "instance" ).gameObject );
+			SceneBuilder.Set( animator.GetComponent<Pelsara.Jalribex.Gameplay.Characters.SaraAnimatorSubPrefab>(), "instance", null );
+			// The new player's opening talk (Step1): Sara in the middle welcomes the player.
+			var opening = new Pelsara.Jalribex.Dialog.SaraDialog();
+			var welcome = new Pelsara.Jalribex.Dialog.SaraDialogLine();
+			SceneBuilder.Set( welcome, "position", Pelsara.Jalribex.UI.Sara.SaraUIPositionType.Intro );
+			SceneBuilder.Set( welcome, "animation", Pelsara.Jalribex.Gameplay.Characters.SaraAnimationType.PoseHappy );
+			SceneBuilder.Set( welcome, "key", "TutorialWelcome" );
+			SceneBuilder.Set( opening, "lines", new[] { welcome } );
+			SceneBuilder.Set( scene.Game.transform.Find( "Tutorial/Step1" ).GetComponent<Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial>(), "openingDialog", opening );
 
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
@@ -729,6 +763,52 @@ namespace Host
 			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "DishInventoryWindow" ) );
+		}
+
+		/// <summary>
+		/// The ingredient sorting's shelf spots and the grating area (the grater's particles, the grated pile, the products'
+		/// pile), each found through the locator; the sorting window's target bar with the slot prefab it spawns; the star
+		/// slots of both windows' score widgets; the carrot prefab the grated carrot names and the ingredients' blank model.
+		/// </summary>
+		static void SortingAndGratingStations( SceneBuilder builder, Scene scene )
+		{
+			var shelf = builder.Object( "SortingShelf", scene.Kitchen );
+			var spots = new List<Component>();
+			for( int i = 0; i < 30; i++ )
+				spots.Add( builder.Add( builder.Object( "Spot" + i, shelf, false, typeof( BoxCollider ) ), "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpot" ) );
+			builder.Add( shelf, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpotsController", ( "spots", spots.ToArray() ) );
+
+			var grating = builder.Object( "GratingArea", scene.Kitchen );
+			var particles = builder.Object( "Particles", grating, true, typeof( ParticleSystem ), typeof( MeshRenderer ) );
+			var pile = builder.Object( "GratedPile", grating, false, typeof( MeshRenderer ) );
+			foreach( var renderer in new[] { particles, pile } ) renderer.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( grating, "Pelsara.Jalribex.Gameplay.Minigames.Grating.GratingArea",
+				( "ingredientPosition", builder.Object( "Ingredient", grating ).transform ), ( "gratingParticles", particles ), ( "particlesRenderer", particles ),
+				( "gratedPile", pile ), ( "productPositionController", Pile( builder, grating ) ) );
+			Prefab( builder, "Gameplay/Prefabs/CarrotToGrate", "Pelsara.Jalribex.Gameplay.Minigames.Grating.Gratable" );
+			// The ingredients' model on the shelves: missing art, one blank prefab.
+			Resources.Register( "Gameplay/Prefabs/Ingredient", new GameObject( "Ingredient" ) );
+
+			// The bar's slot: the ingredient's picture and the tick shown once it is found, 100 wide.
+			var slot = PrefabAsset( "TargetIngredient", typeof( RectTransform ) );
+			( (RectTransform)slot.transform ).sizeDelta = new Vector2( 100f, 100f );
+			var icon = new GameObject( "Icon", typeof( RectTransform ), typeof( UnityEngine.UI.RawImage ) );
+			icon.transform.SetParent( slot.transform, false );
+			var mark = new GameObject( "FoundMark", typeof( RectTransform ) );
+			mark.transform.SetParent( slot.transform, false );
+			builder.Add( slot, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.TargetIngredientGUI", ( "icon", icon ), ( "foundMark", mark ) );
+			Transform bar = scene.UI.transform.Find( "IngredientSorting/targetIngredientsGUI" );
+			if( bar != null )
+			{
+				UnityEngine.Object.DestroyImmediate( bar.Find( "ingredientPrefab" ).gameObject );
+				SceneBuilder.Set( bar.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.MultipleTargetIngredientGUI" ) ), "ingredientPrefab", slot );
+			}
+			foreach( string window in new[] { "IngredientSorting", "Grating" } )
+			{
+				Transform windowObject = scene.UI.transform.Find( window );
+				if( windowObject != null )
+					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+			}
 		}
 
 		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>
