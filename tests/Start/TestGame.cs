@@ -47,8 +47,10 @@ namespace Jalribex.Tests.Start
 			for( int i = 0; i < events.Count; i++ )
 			{
 				events.AddRange( events[i].GetNestedTypes() );
-				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor( events[i].TypeHandle );
-				events[i].TypeInitializer?.Invoke( null, null );
+				// Each back to the empty handler it starts with, the first of its listeners (running the class's initializer
+				// again leaves the fields as they are).
+				foreach( FieldInfo field in events[i].GetFields( BindingFlags.Static | BindingFlags.Public ) )
+					if( field.GetValue( null ) is System.Delegate handlers ) field.SetValue( null, handlers.GetInvocationList()[0] );
 			}
 			// The local player, loaded once a process by its static constructor (which waits for the new start's services).
 			System.Type localPlayer = typeof( Pelsara.Jalribex.PlayerData.LocalPlayer );
