@@ -13,7 +13,8 @@ namespace Host
 	/// The screen and touch device: a typed line is delivered as the device would, through the EventSystem stand-in,
 	/// and the frames run on. Lines (paths are scene paths such as UI/NavigationWindow/Play):
 	///   tap PATH                    a finger taps the object (down, up, click to its pointer handlers)
-	///   drag PATH DX DY             a finger presses the object and moves DX, DY pixels (begin drag, drag, end drag)
+	///   drag PATH DX DY [DX DY...]  a finger presses the object and moves DX, DY pixels (begin drag, drag, end drag); given
+	///                               more offsets, it goes on through each (from the press point) in turn before it lifts
 	///   swipe PATH left|right|up|down   a quick 200 pixel drag that way
 	///   wait SECONDS | frames N     time passes (30 frames a second)
 	///   show                        what the screen shows: the open windows, then the texts and images under the UI root
@@ -39,7 +40,7 @@ namespace Host
 				switch( words[0] )
 				{
 					case "tap": Tap( Target( words ) ); break;
-					case "drag": Drag( Target( words ), new Vector2( Number( words, 2 ), Number( words, 3 ) ) ); break;
+					case "drag": Drag( Target( words ), Offsets( words ) ); break;
 					case "swipe": Drag( Target( words ), Direction( words.Length > 2 ? words[2] : "" ) * SwipeLength ); break;
 					case "wait": EngineLoop.RunFor( Number( words, 1 ), Scene.FrameTime ); break;
 					case "frames": EngineLoop.Frames( (int)Number( words, 1 ), Scene.FrameTime ); break;
@@ -70,6 +71,13 @@ namespace Host
 			return value;
 		}
 
+		static Vector2[] Offsets( string[] words )
+		{
+			var offsets = new Vector2[Math.Max( 1, ( words.Length - 2 ) / 2 )];
+			for( int i = 0; i < offsets.Length; i++ ) offsets[i] = new Vector2( Number( words, 2 + 2 * i ), Number( words, 3 + 2 * i ) );
+			return offsets;
+		}
+
 		static Vector2 Direction( string name )
 		{
 			switch( name )
@@ -89,21 +97,25 @@ namespace Host
 			EngineLoop.Frame( Scene.FrameTime );
 		}
 
-		// A press held over frames, moved a step each frame, then released: as a finger does it.
-		void Drag( GameObject target, Vector2 delta )
+		// A press held over frames, moved a step each frame (six steps to each offset), then released: as a finger does it.
+		void Drag( GameObject target, params Vector2[] offsets )
 		{
 			const int steps = 6;
-			Vector2 from = Position( target );
+			Vector2 from = Position( target ), previous = Vector2.zero;
 			PointerEventData data = PointerInput.Press( target, from );
 			EngineLoop.Frame( Scene.FrameTime );
-			for( int i = 1; i <= steps; i++ )
+			foreach( Vector2 delta in offsets )
 			{
-				PointerInput.Move( data, from + delta * ( i / (float)steps ) );
-				EngineLoop.Frame( Scene.FrameTime );
+				for( int i = 1; i <= steps; i++ )
+				{
+					PointerInput.Move( data, from + Vector2.Lerp( previous, delta, i / (float)steps ) );
+					EngineLoop.Frame( Scene.FrameTime );
+				}
+				previous = delta;
 			}
 			PointerInput.Release( data );
 			EngineLoop.Frame( Scene.FrameTime );
-			output.WriteLine( "dragged {0} by {1}, {2}", SceneBuilder.Path( target ), delta.x, delta.y );
+			output.WriteLine( "dragged {0} by {1}, {2}", SceneBuilder.Path( target ), previous.x, previous.y );
 		}
 
 		// The screen point of the object: the UI is an overlay canvas, one world unit a pixel.

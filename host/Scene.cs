@@ -800,11 +800,26 @@ namespace Host
 				( "enterClip", new AnimationClip { name = "ColanderEnter", length = 0.5f } ),
 				( "exitClip", new AnimationClip { name = "ColanderExit", length = 0.5f } ),
 				( "touchPlane", builder.Object( "TouchPlane", straining, true, typeof( MeshCollider ) ) ) );
-			// The whisking bowl's whisk names its animator's states.
+			// The colander swings along the kitchen's z axis (its area's x): its touch plane stands across that way, a quad mesh.
+			straining.transform.rotation = Quaternion.Euler( 0f, -90f, 0f );
+			TouchSurface( straining.transform.Find( "TouchPlane" ) ).GetComponent<MeshCollider>().sharedMesh = new Mesh { bounds = new Bounds( Vector3.zero, new Vector3( 1f, 1f, 0f ) ) };
+			CloseUp( builder, kitchen, "ButtonStraining", straining, new Vector3( -1.5f, 0f, 0f ) );
+			// The whisking bowl's whisk names its animator's states; the finger stirs on the bowl's top, seen from above.
 			var bowl = kitchen.transform.Find( "WhiskingBowl" );
 			if( bowl != null )
+			{
 				foreach( var (field, value) in new (string, object)[] { ( "whiskOutsideParameter", "WhiskOutside" ), ( "whiskNormalState", "WhiskNormal" ), ( "whiskOutsideState", "WhiskOutside" ), ( "maxWhiskMoveRadius", 0.1f ) } )
 					SceneBuilder.Set( bowl.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl" ) ), field, value );
+				TouchSurface( bowl.Find( "touchSurface" ) ).GetComponent<BoxCollider>().size = new Vector3( 0.6f, 0f, 0.6f );
+				CloseUp( builder, kitchen, "WhiskingBowl", bowl.gameObject, new Vector3( 0f, 1f, -1.2f ) );
+			}
+			// The pasta machine's crank turns in the kitchen's z-y plane: its touch disc lies in that plane, seen from the side.
+			var pasta = kitchen.transform.Find( "PastaMachine" );
+			if( pasta != null )
+			{
+				TouchSurface( pasta.Find( "touchCollider" ) ).GetComponent<BoxCollider>().size = new Vector3( 0f, 0.6f, 0.6f );
+				CloseUp( builder, kitchen, "PastaMachine", pasta.gameObject, new Vector3( -1.5f, 0f, 0f ) );
+			}
 
 			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
 			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
@@ -818,6 +833,23 @@ namespace Host
 			}
 			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/BatterInBowl", "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingCompositionController" ),
 				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
+		}
+
+		/// <summary>A surface the minigame's finger rays hit: on the gameplay layer.</summary>
+		static Transform TouchSurface( Transform surface )
+		{
+			surface.gameObject.layer = Layers.GAMEPLAY;
+			return surface;
+		}
+
+		/// <summary>A station's close-up, looking at it from an offset: the camera spot its button takes the camera to (within the rays' reach).</summary>
+		static void CloseUp( SceneBuilder builder, GameObject kitchen, string button, GameObject station, Vector3 offset )
+		{
+			GameObject spot = builder.Object( "CloseUp", station );
+			spot.transform.position = station.transform.position + offset;
+			spot.transform.rotation = Quaternion.LookRotation( -offset );
+			SceneBuilder.Set( kitchen.transform.Find( button ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.EnvironmentButton" ) ),
+				"cameraPosition", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) );
 		}
 
 		/// <summary>Each empty slot of a script's serialized arrays of components (stars, their holders, particles) gets a placeholder child.</summary>

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Jalribex.Tests.Gameplay;
 using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.Gameplay.Minigames;
 using Pelsara.Jalribex.Gameplay.Minigames.Kneading;
@@ -10,6 +11,7 @@ using Pelsara.Jalribex.Gameplay.Products.Minigames;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.StateMachine;
 using Pelsara.Jalribex.StateMachine.Game;
+using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 using Xunit;
 
@@ -28,7 +30,7 @@ namespace Jalribex.Tests.Minigames
 		/// controller gets the one step by hand: its own CreateSteps stops on the ingredient sorting step, which no
 		/// controller of the first commit plays (CombineRecipeSteps asks every step's controller).
 		/// </summary>
-		static RecipeStep StartStep( string product )
+		static RecipeStep StartStep( string product, System.Action<MinigameID> beforeStart = null )
 		{
 			Start.TestGame.Boot();
 			var recipe = new RecipeController();
@@ -36,6 +38,7 @@ namespace Jalribex.Tests.Minigames
 			var step = new RecipeStep( recipe, Resources.Load<MinigameProduct>( "Gameplay/Products/" + product ) );
 			recipe.Set( "recipeSteps", new List<RecipeStep> { step } );
 			step.SetState( RecipeStepState.Ready );
+			beforeStart?.Invoke( step.MinigameID );
 			recipe.StartStepMinigame( step );
 			Assert.Equal( nameof( InMinigameState ), Host.Scene.GameState() );
 			return step;
@@ -86,42 +89,80 @@ namespace Jalribex.Tests.Minigames
 		}
 
 		/// <summary>
-		/// A time-based game whose finger moves stay off its equipment (they reach no collider within the game's reach):
-		/// nothing counts, the clock runs out and the step is completed with no stars.
+		/// A time-based game played at its station by a player past the tutorial (as TutorialSystem marks it; the clock
+		/// runs at its own pace): the camera taken to the close-up its button names (as the navigation does when the
+		/// station is tapped), then the finger pressed on the game's touch controller in the screen's
+		/// middle, over the equipment, and moved through the offsets given (pixels from the press) until the game is over.
 		/// </summary>
-		static void FingerOffTheEquipmentRunsOutTheClock( string product, string window, string move )
+		static RecipeStep PlayAtTheStation( string product, string window, IEnumerable<Vector2> path )
 		{
-			RecipeStep step = StartStep( product );
+			RecipeStep step = StartStep( product, id =>
+			{
+				foreach( TutorialID tutorial in TutorialID.Values ) TutorialSystem.Instance.SetPlayedTutorial( tutorial );
+				TutorialID.Step1.Tutorial.Cancel();
+				var camera = ServiceLocator.Instance.GetService<CameraController>( true );
+				camera.MoveToCameraPosition( id.EnvironmentButtonID.Button.CameraPosition );
+				while( camera.IsMoving ) EngineLoop.Frame( Host.Scene.FrameTime );
+			} );
 			var device = new Host.Device( TextWriter.Null );
 			string touch = "UI/" + window + "/touchController";
+			string drag = "drag " + touch + string.Concat( path.Select( p => System.FormattableString.Invariant( $" {p.x} {p.y}" ) ) );
 
 			List<MinigameID> completed = PlayUntilIdle( () =>
 			{
-				if( Host.SceneBuilder.Find( touch ).activeInHierarchy ) device.Execute( "drag " + touch + " " + move );
+				if( Host.SceneBuilder.Find( touch ).activeInHierarchy ) device.Execute( drag );
 			} );
 
 			Assert.Equal( new[] { step.MinigameID }, completed );
 			Assert.Equal( RecipeStepState.Completed, step.State );
+			return step;
+		}
+
+		/// <summary>A finger going round the press point: three corners a turn, counter-clockwise on the screen.</summary>
+		static IEnumerable<Vector2> Turns( int turns, float radius )
+		{
+			yield return new Vector2( radius, 0f );
+			for( int corner = 1; corner <= 3 * turns; corner++ )
+				yield return new Vector2( Mathf.Cos( corner * 120f * Mathf.Deg2Rad ), Mathf.Sin( corner * 120f * Mathf.Deg2Rad ) ) * radius;
+		}
+
+		[Fact]
+		public void StrainingTheColanderSwungFromSideToSideGivesThreeStars()
+		{
+			RecipeStep step = PlayAtTheStation( "StrainedTomato", "Straining", Enumerable.Range( 0, 12 ).Select( i => new Vector2( i % 2 == 0 ? 60f : -60f, 0f ) ) );
+
+			Assert.Equal( 3, step.MinigameResult.StarCount );
+		}
+
+		/// <summary>The finger takes six frames to each corner: the twenty rounds the sheet asks for take twelve seconds, one star's time.</summary>
+		[Fact]
+		public void WhiskingTheBatterStirredRoundTheBowlTwentyTimesGivesAStar()
+		{
+			RecipeStep step = PlayAtTheStation( "PancakeBatter", "Whisking", Turns( 22, 30f ) );
+
+			Assert.Equal( 1, step.MinigameResult.StarCount );
+		}
+
+		[Fact]
+		public void PastaMakingTheCrankTurnedForwardGivesThreeStars()
+		{
+			RecipeStep step = PlayAtTheStation( "FreshPasta", "PastaMaking", Turns( 12, 40f ) );
+
+			Assert.Equal( 3, step.MinigameResult.StarCount );
+		}
+
+		/// <summary>
+		/// Turned the other way the crank makes no pasta: the clock runs out, the step is completed with no stars and the
+		/// machine still shows its strips done (EndGame's time-out branch).
+		/// </summary>
+		[Fact]
+		public void PastaMakingTheCrankTurnedBackwardRunsOutTheClockWithNoStars()
+		{
+			RecipeStep step = PlayAtTheStation( "FreshPasta", "PastaMaking", Turns( 12, 40f ).Select( p => new Vector2( p.x, -p.y ) ) );
+
 			Assert.Equal( 0, step.MinigameResult.StarCount );
 			Assert.Equal( 0f, step.MinigameResult.Score );
-		}
-
-		[Fact]
-		public void StrainingSwungOffTheColanderRunsOutTheClockWithNoStars()
-		{
-			FingerOffTheEquipmentRunsOutTheClock( "StrainedTomato", "Straining", "300 0" );
-		}
-
-		[Fact]
-		public void WhiskingStirredOffTheBowlRunsOutTheClockWithNoStars()
-		{
-			FingerOffTheEquipmentRunsOutTheClock( "PancakeBatter", "Whisking", "60 60" );
-		}
-
-		[Fact]
-		public void PastaMakingCrankedOffTheMachineRunsOutTheClockWithNoStars()
-		{
-			FingerOffTheEquipmentRunsOutTheClock( "FreshPasta", "PastaMaking", "0 -200" );
+			Assert.Equal( 1f, Host.SceneBuilder.Find( "Game/Kitchen/PastaMachine/pastaStripsRenderer" ).GetComponent<Renderer>().material.GetFloat( "_Fade" ) );
 		}
 	}
 }
