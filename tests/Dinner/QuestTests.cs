@@ -56,6 +56,25 @@ namespace Jalribex.Tests.Dinner
 		}
 
 		[Fact]
+		public void MissingGuestQuestsAreMadeForTheGuestsWithoutOneAndTheGuestsStayInvitable()
+		{
+			TestGame.Boot();
+			TutorialSystem.Instance.SetPlayedTutorial( TutorialID.Values.Last() );
+			var service = DinnerGame.Service<QuestService>();
+			var guests = DinnerGame.Service<DinnerPartyService>().Guests.ToList();
+			service.GenerateQuests();
+			var kept = service.CurrentQuests[2];
+			LocalPlayer.Instance.ClearQuests();
+			LocalPlayer.Instance.SetQuest( kept, 0 );
+
+			service.GenerateQuests();
+
+			Assert.Equal( guests, DinnerGame.Service<DinnerPartyService>().Guests );
+			Assert.Same( kept, service.CurrentQuests[0] );
+			Assert.Equal( guests.OrderBy( g => g.ID ), service.CurrentQuests.Select( q => q.GuestRelated ).OrderBy( g => g.ID ) );
+		}
+
+		[Fact]
 		public void AnObjectiveCompletesAtItsCountOnceAndThenStopsCounting()
 		{
 			TestGame.Boot();

@@ -102,7 +102,7 @@ namespace Pelsara.Jalribex.Gameplay.Quests
         public void GenerateQuests()
         {
             IList<Quest> quests = CurrentQuests;
-            List<Guest> possibleGuestsForQuests = dinnerPartyService.Reference.Guests;
+            List<Guest> possibleGuestsForQuests = new List<Guest>(dinnerPartyService.Reference.Guests);
 
             if (quests.Count > 0 && quests[0].GuestRelated == null)
             {
