@@ -56,6 +56,42 @@ namespace Jalribex.Tests.Dinner
 		}
 
 		[Fact]
+		public void ADailyChallengeCompletesWithEachOfItsRecipesCookedForItGivesItsBoxAndIsRenewedWhenItsDayEnds()
+		{
+			TestGame.Boot();
+			var service = DinnerGame.Service<QuestService>();
+			var daily = service.DailyChallengeQuest;
+			Assert.NotEmpty( daily.Recipes );
+			Assert.All( daily.Recipes, r => Assert.True( r.IsAvailable ) );
+
+			// Each recipe cooked from the challenge's screen, which hands its cooking to the challenge.
+			foreach( var recipe in daily.Recipes.ToList() )
+			{
+				Assert.False( daily.IsCompleted );
+				Assert.Equal( ObjectiveState.Ready, daily.GetState( recipe ) );
+				var cooking = new RecipeController();
+				cooking.LoadData( new Pelsara.Jalribex.GameState.RecipeControllerData { id = "daily-" + recipe.Name, recipe = recipe } );
+				daily.Objective.SetController( cooking );
+				Assert.Equal( ObjectiveState.InProgress, daily.GetState( recipe ) );
+				DinnerGame.Finish( recipe.Name, id: cooking.ID );
+				Assert.Equal( ObjectiveState.Complete, daily.GetState( recipe ) );
+			}
+			Assert.True( daily.IsCompleted );
+			var bags = LocalPlayer.Instance.IngredientBags[IngredientQualityType.Level3];
+			int owned = bags.OwnedCount;
+			daily.GiveReward( false, Pelsara.Jalribex.Backend.Daltavik.TrackLocation.QuestScreen );
+			Assert.True( daily.IsRewardGiven );
+			Assert.Equal( owned + 1, bags.OwnedCount );
+			Assert.Same( daily, service.DailyChallengeQuest );
+
+			// Midnight: a new challenge.
+			service.DailyChallengeTimer.SetRemainingTime( 0 );
+			UnityEngine.EngineLoop.Frames( 2, Host.Scene.FrameTime );
+			Assert.NotSame( daily, service.DailyChallengeQuest );
+			Assert.False( service.DailyChallengeQuest.IsRewardGiven );
+		}
+
+		[Fact]
 		public void MissingGuestQuestsAreMadeForTheGuestsWithoutOneAndTheGuestsStayInvitable()
 		{
 			TestGame.Boot();
