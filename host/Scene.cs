@@ -375,6 +375,9 @@ namespace Host
 				cuisineLooks.Add( look );
 			}
 			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The message popup's link to its own window (it opens it for the confirmations the tablet's buttons ask).
+			var messagePopup = scene.UI.transform.Find( "PopupWindowService" );
+			SceneBuilder.Link( messagePopup.GetComponent<Pelsara.Jalribex.UI.Generic.PopupWindowService>(), messagePopup.gameObject );
 			// The shop packages' display models, one per package type (missing art: a blank prefab each).
 			foreach( var packageType in Pelsara.Jalribex.Backend.Daltavik.PackageType.Values )
 			{

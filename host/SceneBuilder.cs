@@ -196,6 +196,10 @@ namespace Host
 				Fill( script, depth );
 				value = script;
 			}
+			// The placeholder the fill made for the prefab field is no part of the scene (it would get the window's events).
+			var placeholder = type.GetField( "prefab", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( component ) as UnityEngine.Object;
+			GameObject placed = placeholder is Component c ? c.gameObject : placeholder as GameObject;
+			if( placed != null && placed.transform.parent == component.transform ) UnityEngine.Object.DestroyImmediate( placed );
 			Set( component, "prefab", value );
 		}
 
