@@ -137,6 +137,8 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Straining.Straining",
 			"Pelsara.Jalribex.Gameplay.Minigames.Whisking.Whisking",
 			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
+			"Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSorting",
+			"Pelsara.Jalribex.Gameplay.Minigames.Grating.Grating",
 		};
 
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
@@ -171,6 +173,13 @@ namespace Host
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
 				builder.Fill( builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik." + extension ), 1 );
 			builder.Add( spil, "Pelsara.Jalribex.Backend.Daltavik.SpilService" );
+			// The snapshot system with the renderer it pools copies of (its two cameras).
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotTemplate = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotTemplate, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Object( "SnapshotCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ),
+				( "fullscreenCamera", builder.Object( "FullscreenCamera", snapshotTemplate, true, typeof( Camera ), typeof( Pelsara.Jalribex.Camera.AspectCamera ) ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotTemplate ) );
 			// The render-to-texture service: its camera and object spot, and the template renderer it clones (same parts).
 			var renderer = builder.Object( "ObjectRenderToTextureService", scene.Services );
 			var template = builder.Object( "AnimatingObjectRenderer", renderer );
@@ -219,6 +228,8 @@ namespace Host
 			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
 			// The table items' models are missing art: their prefab references all name one blank model.
 			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			// The seated guest's model: its mesh wears the body's and the skin's materials.
+			tableVisuals.GetComponentInChildren<SkinnedMeshRenderer>( true ).sharedMaterials = new[] { new Material( Shader.Find( "Standard" ) ), new Material( Shader.Find( "Standard" ) ) };
 			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
 			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
 				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
@@ -233,6 +244,13 @@ namespace Host
 				( "component", tableVisualsController ), ( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Visuals ) );
 			builder.Add( builder.Object( "TableLight", scene.Kitchen ), "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.DinnerPartyLocationIDs.Light ) );
+			// The snapshot spots: where the snapshot cameras look from to picture a product, a card or the table.
+			foreach( var snapshotID in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var snapshotSpot = builder.Object( "Snapshot" + snapshotID.name, scene.Kitchen );
+				builder.Add( snapshotSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( snapshotSpot, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ), ( "locationID", snapshotID ) );
+			}
 			// The reward spot: reward boxes open there before its camera; the tablet's reward window finds it through the locator.
 			var reward = builder.Object( "Reward", scene.Kitchen );
 			var rewardController = builder.Add( reward, "Pelsara.Jalribex.Rewards.RewardBoxOpeningController" );
@@ -434,6 +452,8 @@ namespace Host
 				pointerImages.Add( builder.Object( direction, pointer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).GetComponent<UnityEngine.UI.Image>() );
 			builder.Fill( builder.Add( highlight, "Pelsara.Jalribex.Tutorial.Highlight.HighlightSystem",
 				( "pointerTransform", pointer.transform ), ( "pointerImages", pointerImages.ToArray() ) ), 0 );
+			// The cutout's 9-sliced frame: missing art, a blank sprite.
+			highlight.transform.Find( "middleImage" ).GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create( new Texture2D( 4, 4 ), new Rect( 0, 0, 4, 4 ), Vector2.zero );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
 			foreach( var step in steps )
@@ -444,6 +464,7 @@ namespace Host
 
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
+			SortingAndGratingStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -736,6 +757,18 @@ namespace Host
 			SceneBuilder.Set( overlay, "saraUIPositions", positions.ToArray() );
 			SceneBuilder.Set( overlay, "saraUITextboxes", textboxes.ToArray() );
 			builder.Fill( overlay, 1 );
+			// Her model is the sub-prefab's copy of its prefab, made when it wakes (no copy is kept in the scene).
+			Transform animator = sara.transform.Find( "saraAnimatorSubPrefab" );
+			UnityEngine.Object.DestroyImmediate( animator.Find( "instance" ).gameObject );
+			SceneBuilder.Set( animator.GetComponent<Pelsara.Jalribex.Gameplay.Characters.SaraAnimatorSubPrefab>(), "instance", null );
+			// The new player's opening talk (Step1): Sara in the middle welcomes the player.
+			var opening = new Pelsara.Jalribex.Dialog.SaraDialog();
+			var welcome = new Pelsara.Jalribex.Dialog.SaraDialogLine();
+			SceneBuilder.Set( welcome, "position", Pelsara.Jalribex.UI.Sara.SaraUIPositionType.Intro );
+			SceneBuilder.Set( welcome, "animation", Pelsara.Jalribex.Gameplay.Characters.SaraAnimationType.PoseHappy );
+			SceneBuilder.Set( welcome, "key", "TutorialWelcome" );
+			SceneBuilder.Set( opening, "lines", new[] { welcome } );
+			SceneBuilder.Set( scene.Game.transform.Find( "Tutorial/Step1" ).GetComponent<Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial>(), "openingDialog", opening );
 
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
@@ -747,6 +780,52 @@ namespace Host
 			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "DishInventoryWindow" ) );
+		}
+
+		/// <summary>
+		/// The ingredient sorting's shelf spots and the grating area (the grater's particles, the grated pile, the products'
+		/// pile), each found through the locator; the sorting window's target bar with the slot prefab it spawns; the star
+		/// slots of both windows' score widgets; the carrot prefab the grated carrot names and the ingredients' blank model.
+		/// </summary>
+		static void SortingAndGratingStations( SceneBuilder builder, Scene scene )
+		{
+			var shelf = builder.Object( "SortingShelf", scene.Kitchen );
+			var spots = new List<Component>();
+			for( int i = 0; i < 30; i++ )
+				spots.Add( builder.Add( builder.Object( "Spot" + i, shelf, false, typeof( BoxCollider ) ), "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpot" ) );
+			builder.Add( shelf, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpotsController", ( "spots", spots.ToArray() ) );
+
+			var grating = builder.Object( "GratingArea", scene.Kitchen );
+			var particles = builder.Object( "Particles", grating, true, typeof( ParticleSystem ), typeof( MeshRenderer ) );
+			var pile = builder.Object( "GratedPile", grating, false, typeof( MeshRenderer ) );
+			foreach( var renderer in new[] { particles, pile } ) renderer.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( grating, "Pelsara.Jalribex.Gameplay.Minigames.Grating.GratingArea",
+				( "ingredientPosition", builder.Object( "Ingredient", grating ).transform ), ( "gratingParticles", particles ), ( "particlesRenderer", particles ),
+				( "gratedPile", pile ), ( "productPositionController", Pile( builder, grating ) ) );
+			Prefab( builder, "Gameplay/Prefabs/CarrotToGrate", "Pelsara.Jalribex.Gameplay.Minigames.Grating.Gratable" );
+			// The ingredients' model on the shelves: missing art, one blank prefab.
+			Resources.Register( "Gameplay/Prefabs/Ingredient", new GameObject( "Ingredient" ) );
+
+			// The bar's slot: the ingredient's picture and the tick shown once it is found, 100 wide.
+			var slot = PrefabAsset( "TargetIngredient", typeof( RectTransform ) );
+			( (RectTransform)slot.transform ).sizeDelta = new Vector2( 100f, 100f );
+			var icon = new GameObject( "Icon", typeof( RectTransform ), typeof( UnityEngine.UI.RawImage ) );
+			icon.transform.SetParent( slot.transform, false );
+			var mark = new GameObject( "FoundMark", typeof( RectTransform ) );
+			mark.transform.SetParent( slot.transform, false );
+			builder.Add( slot, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.TargetIngredientGUI", ( "icon", icon ), ( "foundMark", mark ) );
+			Transform bar = scene.UI.transform.Find( "IngredientSorting/targetIngredientsGUI" );
+			if( bar != null )
+			{
+				UnityEngine.Object.DestroyImmediate( bar.Find( "ingredientPrefab" ).gameObject );
+				SceneBuilder.Set( bar.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.MultipleTargetIngredientGUI" ) ), "ingredientPrefab", slot );
+			}
+			foreach( string window in new[] { "IngredientSorting", "Grating" } )
+			{
+				Transform windowObject = scene.UI.transform.Find( window );
+				if( windowObject != null )
+					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+			}
 		}
 
 		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>
