@@ -1,5 +1,11 @@
 using System.Linq;
+using Jalribex.Tests.Dinner;
 using Jalribex.Tests.Start;
+using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.UserInterface;
+using Pelsara.Jalribex.Gameplay.DinnerParty;
+using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.PlayerData.IngredientBags;
 using Pelsara.Jalribex.UI.Phone.Notification;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,27 +41,28 @@ namespace Jalribex.Tests.UI
 		}
 
 		[Fact]
-		public void NotificationsAreListedNewestFirstAndPressingOneRunsItAndTakesItAway()
+		public void AnAchievementCompletedIsListedOnThePhoneAndPressingItOpensTheAchievements()
 		{
-			int opened = 0;
-			var coins = new PhoneNotification( "NotificationCoinsReady", () => opened++ );
-			coins.SetFromSara();
-			PhoneActionCenter.AddNotification( coins );
-			PhoneActionCenter.AddNotification( new PhoneNotification( "NotificationSeason", "Alice", null ) );
+			// The first dinner party completes the first achievement.
+			var pizza = DinnerGame.Dish( "PizzaMargherita" );
+			var party = new DinnerPartySession();
+			party.AddRecipe( new SelectedRecipe( pizza.Recipe, IngredientQualityType.Level1, RecipeCompletionStatus.Completed, pizza ) );
+			party.AddGuest( DinnerGame.Guest( "guest_emma" ) );
+			DinnerGame.Service<DinnerPartyService>().StartSession( party );
 
-			PhoneNotificationGUI[] listed = Listed();
-			Assert.Equal( PhoneActionCenter.Notifications.Count, listed.Length );
-			Assert.Contains( "NotificationSeason", Text( listed[0], "titleText" ) );
-			Assert.Equal( "Alice", Text( listed[0], "descriptionText" ) );
-			Assert.Contains( "NotificationCoinsReady", Text( listed[1], "titleText" ) );
-			Assert.True( listed[1].transform.Find( "saraIcon" ).gameObject.activeSelf );
-			Assert.False( listed[0].transform.Find( "saraIcon" ).gameObject.activeSelf );
+			PhoneNotificationGUI entry = Listed().First();
+			Assert.Equal( "Achievement unlocked!", Text( entry, "titleText" ) );
+			Assert.Equal( "Host your first dinner party", Text( entry, "descriptionText" ) );
+			Assert.True( entry.transform.Find( "achievementIcon" ).gameObject.activeSelf );
+			Assert.False( entry.transform.Find( "saraIcon" ).gameObject.activeSelf );
+			int listed = Listed().Length;
 
-			listed[1].transform.Find( "button" ).GetComponent<Button>().onClick.Invoke();
-
-			Assert.Equal( 1, opened );
-			Assert.DoesNotContain( coins, PhoneActionCenter.Notifications );
-			Assert.Equal( listed.Length - 1, Listed().Length );
+			entry.transform.Find( "button" ).GetComponent<Button>().onClick.Invoke();
+			EngineLoop.Frames( 10, Host.Scene.FrameTime );
+			var windows = ServiceLocator.Instance.GetService<IWindowService>();
+			Assert.Same( windows.GetWindow( WindowID.Main.Achievements ), windows.FocussedWindow );
+			Assert.DoesNotContain( entry.Notification, PhoneActionCenter.Notifications );
+			Assert.Equal( listed - 1, Listed().Length );
 		}
 
 		[Fact]
@@ -69,7 +76,7 @@ namespace Jalribex.Tests.UI
 			center.ShowFloatingNotifications();
 			PhoneActionCenter.AddNotification( new PhoneNotification( "NotificationCoinsReady", null ) );
 			Assert.True( floating.gameObject.activeSelf );
-			Assert.Contains( "NotificationCoinsReady", floating.Find( "titleText" ).GetComponent<Text>().text );
+			Assert.Equal( "Your blog coins are ready!", floating.Find( "titleText" ).GetComponent<Text>().text );
 
 			EngineLoop.RunFor( 3.2f, 0.1f );
 			Assert.False( floating.gameObject.activeSelf );
