@@ -96,6 +96,9 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderCuisineSelection, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderInventory, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
+			( "Pelsara.Jalribex.UI.Shop.ShopTabletWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.RealRecipe.RealRecipeWindow", () => null, "Default" ),
 		};
 
 		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>
@@ -134,6 +137,8 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Straining.Straining",
 			"Pelsara.Jalribex.Gameplay.Minigames.Whisking.Whisking",
 			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
+			"Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSorting",
+			"Pelsara.Jalribex.Gameplay.Minigames.Grating.Grating",
 		};
 
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
@@ -223,6 +228,8 @@ namespace Host
 			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
 			// The table items' models are missing art: their prefab references all name one blank model.
 			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			// The seated guest's model: its mesh wears the body's and the skin's materials.
+			tableVisuals.GetComponentInChildren<SkinnedMeshRenderer>( true ).sharedMaterials = new[] { new Material( Shader.Find( "Standard" ) ), new Material( Shader.Find( "Standard" ) ) };
 			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
 			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
 				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
@@ -283,6 +290,20 @@ namespace Host
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
+			// The snapshots: SnapshotSystem with the renderer it pools (its shot and fullscreen cameras), and a camera spot
+			// per SnapshotCameraLocationID, each on a pivot the shot object is put on, reported to the locator.
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotRenderer = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotRenderer, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Add( builder.Object( "SnapshotCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ),
+				( "fullscreenCamera", builder.Add( builder.Object( "FullscreenCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotRenderer ) );
+			foreach( var spot in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var camera = builder.Object( "Camera", builder.Object( "Snapshot" + spot.name, snapshots ) );
+				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
+					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
+			}
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
 				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
@@ -372,6 +393,20 @@ namespace Host
 				cuisineLooks.Add( look );
 			}
 			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The shop packages' display models, one per package type (missing art: a blank prefab each).
+			foreach( var packageType in Pelsara.Jalribex.Backend.Daltavik.PackageType.Values )
+			{
+				var model = new GameObject( "Package" + packageType.name );
+				Resources.Register( "Shop/Packages/" + packageType.name, model );
+				SceneBuilder.Set( packageType, "prefab", model );
+			}
+			// The shop cards' content rows: a count label and an icon per PackageEntryIconType (the prefab's rows, deeper than the fill reaches).
+			foreach( var row in scene.UI.transform.Find( "ShopTabletWindow" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Shop.PackageEntryGUI>( true ) )
+			{
+				builder.Fill( row, 0 );
+				var iconTypes = System.Enum.GetNames( typeof( Pelsara.Jalribex.UI.Shop.PackageEntryIconType ) );
+				SceneBuilder.Set( row, "icons", Array.ConvertAll( iconTypes, icon => builder.Object( icon, row.gameObject, false, typeof( RectTransform ) ) ) );
+			}
 			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
 			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
 			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
@@ -414,6 +449,8 @@ namespace Host
 				pointerImages.Add( builder.Object( direction, pointer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).GetComponent<UnityEngine.UI.Image>() );
 			builder.Fill( builder.Add( highlight, "Pelsara.Jalribex.Tutorial.Highlight.HighlightSystem",
 				( "pointerTransform", pointer.transform ), ( "pointerImages", pointerImages.ToArray() ) ), 0 );
+			// The cutout's 9-sliced frame: missing art, a blank sprite.
+			highlight.transform.Find( "middleImage" ).GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create( new Texture2D( 4, 4 ), new Rect( 0, 0, 4, 4 ), Vector2.zero );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
 			foreach( var step in steps )
@@ -424,6 +461,7 @@ namespace Host
 
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
+			SortingAndGratingStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -739,6 +777,52 @@ namespace Host
 			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "DishInventoryWindow" ) );
+		}
+
+		/// <summary>
+		/// The ingredient sorting's shelf spots and the grating area (the grater's particles, the grated pile, the products'
+		/// pile), each found through the locator; the sorting window's target bar with the slot prefab it spawns; the star
+		/// slots of both windows' score widgets; the carrot prefab the grated carrot names and the ingredients' blank model.
+		/// </summary>
+		static void SortingAndGratingStations( SceneBuilder builder, Scene scene )
+		{
+			var shelf = builder.Object( "SortingShelf", scene.Kitchen );
+			var spots = new List<Component>();
+			for( int i = 0; i < 30; i++ )
+				spots.Add( builder.Add( builder.Object( "Spot" + i, shelf, false, typeof( BoxCollider ) ), "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpot" ) );
+			builder.Add( shelf, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpotsController", ( "spots", spots.ToArray() ) );
+
+			var grating = builder.Object( "GratingArea", scene.Kitchen );
+			var particles = builder.Object( "Particles", grating, true, typeof( ParticleSystem ), typeof( MeshRenderer ) );
+			var pile = builder.Object( "GratedPile", grating, false, typeof( MeshRenderer ) );
+			foreach( var renderer in new[] { particles, pile } ) renderer.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Standard" ) );
+			builder.Add( grating, "Pelsara.Jalribex.Gameplay.Minigames.Grating.GratingArea",
+				( "ingredientPosition", builder.Object( "Ingredient", grating ).transform ), ( "gratingParticles", particles ), ( "particlesRenderer", particles ),
+				( "gratedPile", pile ), ( "productPositionController", Pile( builder, grating ) ) );
+			Prefab( builder, "Gameplay/Prefabs/CarrotToGrate", "Pelsara.Jalribex.Gameplay.Minigames.Grating.Gratable" );
+			// The ingredients' model on the shelves: missing art, one blank prefab.
+			Resources.Register( "Gameplay/Prefabs/Ingredient", new GameObject( "Ingredient" ) );
+
+			// The bar's slot: the ingredient's picture and the tick shown once it is found, 100 wide.
+			var slot = PrefabAsset( "TargetIngredient", typeof( RectTransform ) );
+			( (RectTransform)slot.transform ).sizeDelta = new Vector2( 100f, 100f );
+			var icon = new GameObject( "Icon", typeof( RectTransform ), typeof( UnityEngine.UI.RawImage ) );
+			icon.transform.SetParent( slot.transform, false );
+			var mark = new GameObject( "FoundMark", typeof( RectTransform ) );
+			mark.transform.SetParent( slot.transform, false );
+			builder.Add( slot, "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.TargetIngredientGUI", ( "icon", icon ), ( "foundMark", mark ) );
+			Transform bar = scene.UI.transform.Find( "IngredientSorting/targetIngredientsGUI" );
+			if( bar != null )
+			{
+				UnityEngine.Object.DestroyImmediate( bar.Find( "ingredientPrefab" ).gameObject );
+				SceneBuilder.Set( bar.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.MultipleTargetIngredientGUI" ) ), "ingredientPrefab", slot );
+			}
+			foreach( string window in new[] { "IngredientSorting", "Grating" } )
+			{
+				Transform windowObject = scene.UI.transform.Find( window );
+				if( windowObject != null )
+					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+			}
 		}
 
 		/// <summary>A list row's views, one per state (classes named state + name), in place of the placeholder the fill made.</summary>
