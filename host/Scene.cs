@@ -290,20 +290,6 @@ namespace Host
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
-			// The snapshots: SnapshotSystem with the renderer it pools (its shot and fullscreen cameras), and a camera spot
-			// per SnapshotCameraLocationID, each on a pivot the shot object is put on, reported to the locator.
-			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
-			var snapshotRenderer = builder.Object( "SnapshotRenderer", snapshots );
-			builder.Add( snapshotRenderer, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
-				( "snapshotCamera", builder.Add( builder.Object( "SnapshotCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ),
-				( "fullscreenCamera", builder.Add( builder.Object( "FullscreenCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ) );
-			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotRenderer ) );
-			foreach( var spot in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
-			{
-				var camera = builder.Object( "Camera", builder.Object( "Snapshot" + spot.name, snapshots ) );
-				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
-					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
-			}
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
 				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
@@ -758,14 +744,6 @@ namespace Host
 			Transform animator = sara.transform.Find( "saraAnimatorSubPrefab" );
 			UnityEngine.Object.DestroyImmediate( animator.Find( "instance" ).gameObject );
 			SceneBuilder.Set( animator.GetComponent<Pelsara.Jalribex.Gameplay.Characters.SaraAnimatorSubPrefab>(), "instance", null );
-			// The new player's opening talk (Step1): Sara in the middle welcomes the player.
-			var opening = new Pelsara.Jalribex.Dialog.SaraDialog();
-			var welcome = new Pelsara.Jalribex.Dialog.SaraDialogLine();
-			SceneBuilder.Set( welcome, "position", Pelsara.Jalribex.UI.Sara.SaraUIPositionType.Intro );
-			SceneBuilder.Set( welcome, "animation", Pelsara.Jalribex.Gameplay.Characters.SaraAnimationType.PoseHappy );
-			SceneBuilder.Set( welcome, "key", "TutorialWelcome" );
-			SceneBuilder.Set( opening, "lines", new[] { welcome } );
-			SceneBuilder.Set( scene.Game.transform.Find( "Tutorial/Step1" ).GetComponent<Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial>(), "openingDialog", opening );
 
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )

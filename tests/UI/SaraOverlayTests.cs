@@ -1,23 +1,36 @@
-using Jalribex.Tests.Start;
+using Jalribex.Tests.Gameplay;
+using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.UserInterface;
+using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.UI
 {
-	/// <summary>Sara's overlay and text box, as the new player's first tutorial step talks through them at the app's start.</summary>
+	/// <summary>Sara's overlay, as the tablet's challenges screen brings her in.</summary>
+	[Collection( "Engine" )]
 	public class SaraOverlayTests
 	{
 		[Fact]
-		public void SaraWelcomesTheNewPlayerAndATapSendsHerAway()
+		public void SaraSlidesInBesideTheChallengesAndLeavesWithThem()
 		{
-			// After the intro card Sara slides in with her welcome in the middle text box; a tap anywhere sends her away
-			// and the player's avatar is made next.
-			string printed = HostProcess.Run( HostProcess.NewDataFolder(), "wait 5\nshow\ntap UI/Touch\nwait 2\nshow\nquit\n" );
-			string[] shows = printed.Split( "tapped UI/Touch" );
+			Host.Scene scene = Kitchen.BootPastTutorial();
+			Transform overlay = scene.UI.transform.Find( "SaraUIOverlay" );
+			Transform sara = overlay.Find( "saraRoot" );
+			Assert.False( sara.gameObject.activeSelf );
 
-			Assert.Contains( "UI/SaraUIOverlay/TextboxCenter/text: \"Welcome to your kitchen, ", shows[0] );
-			Assert.Contains( "window TutorialOutro (Default), focussed", shows[0] );
-			Assert.DoesNotContain( "UI/SaraUIOverlay/TextboxCenter", shows[1] );
-			Assert.Contains( "window AvatarCreation (Default), focussed", shows[1] );
+			// Once the screen has loaded Sara slides in from the right and points at it, with no text.
+			var windows = ServiceLocator.Instance.GetService<IWindowService>();
+			windows.Open( WindowID.Main.Challenges );
+			EngineLoop.RunFor( 2f, Host.Scene.FrameTime );
+			Assert.True( sara.gameObject.activeSelf );
+			Assert.True( overlay.Find( "camera" ).gameObject.activeSelf );
+			Assert.Equal( overlay.Find( "Right/saraInsideScreenPosition" ).position, sara.position );
+			Assert.False( overlay.Find( "TextboxRight" ).gameObject.activeSelf );
+
+			// Closing the screen takes her away at once.
+			windows.Close( WindowID.Main.Challenges );
+			Assert.False( sara.gameObject.activeSelf );
+			Assert.False( overlay.Find( "camera" ).gameObject.activeSelf );
 		}
 	}
 }
