@@ -96,8 +96,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting
 			yield return transform.DOScale( 0f, swapDuration ).WaitForCompletionEnumerator();
 			product = newProduct;
 			SetFound( false );
-			// The picture is the snapshot of the product's prefab; a product without one shows none.
-			if ( icon != null && newProduct != null && newProduct.Prefab != null && newProduct.Prefab.IsValid && newProduct.GUITexture != null )
+			if ( icon != null && newProduct != null && newProduct.GUITexture != null )
 			{
 				icon.texture = newProduct.GUITexture.Texture;
 			}
