@@ -96,6 +96,9 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderCuisineSelection, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderInventory, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletBackgroundWindow", () => null, "HUD" ),
+			( "Pelsara.Jalribex.UI.Shop.ShopTabletWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.RealRecipe.RealRecipeWindow", () => null, "Default" ),
 		};
 
 		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>
@@ -225,6 +228,8 @@ namespace Host
 			// napkin at each of the six seats; one cloth, one centre piece), a serving spot for each dish, a photo spot.
 			// The table items' models are missing art: their prefab references all name one blank model.
 			Resources.Register( "TableVisuals/Models/TableItem", new GameObject( "TableItem" ) );
+			// The seated guest's model: its mesh wears the body's and the skin's materials.
+			tableVisuals.GetComponentInChildren<SkinnedMeshRenderer>( true ).sharedMaterials = new[] { new Material( Shader.Find( "Standard" ) ), new Material( Shader.Find( "Standard" ) ) };
 			var woodTable = Resources.Load<GameObject>( "TableVisuals/Tables/WoodTable" );
 			foreach( var category in Pelsara.Jalribex.TableVisuals.TableItemCategory.Values )
 				for( int seat = 0; seat < ( category == Pelsara.Jalribex.TableVisuals.TableItemCategory.Promotions ? 0
@@ -285,6 +290,20 @@ namespace Host
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
 
+			// The snapshots: SnapshotSystem with the renderer it pools (its shot and fullscreen cameras), and a camera spot
+			// per SnapshotCameraLocationID, each on a pivot the shot object is put on, reported to the locator.
+			var snapshots = builder.Object( "SnapshotSystem", scene.Services );
+			var snapshotRenderer = builder.Object( "SnapshotRenderer", snapshots );
+			builder.Add( snapshotRenderer, "Pelsara.Jalribex.Snapshots.SnapshotRenderer",
+				( "snapshotCamera", builder.Add( builder.Object( "SnapshotCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ),
+				( "fullscreenCamera", builder.Add( builder.Object( "FullscreenCamera", snapshotRenderer, true, typeof( Camera ) ), "Pelsara.Jalribex.Camera.AspectCamera" ) ) );
+			builder.Add( snapshots, "Pelsara.Jalribex.Snapshots.SnapshotSystem", ( "template", snapshotRenderer ) );
+			foreach( var spot in Pelsara.Jalribex.Snapshots.Camera.SnapshotCameraLocationID.Values )
+			{
+				var camera = builder.Object( "Camera", builder.Object( "Snapshot" + spot.name, snapshots ) );
+				builder.Add( camera, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", spot ),
+					( "component", builder.Add( camera, "Pelsara.Jalribex.Camera.SnapshotCameraPositionComponent" ) ) );
+			}
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
 				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
@@ -374,6 +393,20 @@ namespace Host
 				cuisineLooks.Add( look );
 			}
 			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The shop packages' display models, one per package type (missing art: a blank prefab each).
+			foreach( var packageType in Pelsara.Jalribex.Backend.Daltavik.PackageType.Values )
+			{
+				var model = new GameObject( "Package" + packageType.name );
+				Resources.Register( "Shop/Packages/" + packageType.name, model );
+				SceneBuilder.Set( packageType, "prefab", model );
+			}
+			// The shop cards' content rows: a count label and an icon per PackageEntryIconType (the prefab's rows, deeper than the fill reaches).
+			foreach( var row in scene.UI.transform.Find( "ShopTabletWindow" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Shop.PackageEntryGUI>( true ) )
+			{
+				builder.Fill( row, 0 );
+				var iconTypes = System.Enum.GetNames( typeof( Pelsara.Jalribex.UI.Shop.PackageEntryIconType ) );
+				SceneBuilder.Set( row, "icons", Array.ConvertAll( iconTypes, icon => builder.Object( icon, row.gameObject, false, typeof( RectTransform ) ) ) );
+			}
 			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
 			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );
 			builder.Add( inventoryFull, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
@@ -416,6 +449,8 @@ namespace Host
 				pointerImages.Add( builder.Object( direction, pointer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ).GetComponent<UnityEngine.UI.Image>() );
 			builder.Fill( builder.Add( highlight, "Pelsara.Jalribex.Tutorial.Highlight.HighlightSystem",
 				( "pointerTransform", pointer.transform ), ( "pointerImages", pointerImages.ToArray() ) ), 0 );
+			// The cutout's 9-sliced frame: missing art, a blank sprite.
+			highlight.transform.Find( "middleImage" ).GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create( new Texture2D( 4, 4 ), new Rect( 0, 0, 4, 4 ), Vector2.zero );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
 			foreach( var step in steps )
@@ -719,6 +754,18 @@ namespace Host
 			SceneBuilder.Set( overlay, "saraUIPositions", positions.ToArray() );
 			SceneBuilder.Set( overlay, "saraUITextboxes", textboxes.ToArray() );
 			builder.Fill( overlay, 1 );
+			// Her model is the sub-prefab's copy of its prefab, made when it wakes (no copy is kept in the scene).
+			Transform animator = sara.transform.Find( "saraAnimatorSubPrefab" );
+			UnityEngine.Object.DestroyImmediate( animator.Find( "instance" ).gameObject );
+			SceneBuilder.Set( animator.GetComponent<Pelsara.Jalribex.Gameplay.Characters.SaraAnimatorSubPrefab>(), "instance", null );
+			// The new player's opening talk (Step1): Sara in the middle welcomes the player.
+			var opening = new Pelsara.Jalribex.Dialog.SaraDialog();
+			var welcome = new Pelsara.Jalribex.Dialog.SaraDialogLine();
+			SceneBuilder.Set( welcome, "position", Pelsara.Jalribex.UI.Sara.SaraUIPositionType.Intro );
+			SceneBuilder.Set( welcome, "animation", Pelsara.Jalribex.Gameplay.Characters.SaraAnimationType.PoseHappy );
+			SceneBuilder.Set( welcome, "key", "TutorialWelcome" );
+			SceneBuilder.Set( opening, "lines", new[] { welcome } );
+			SceneBuilder.Set( scene.Game.transform.Find( "Tutorial/Step1" ).GetComponent<Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial>(), "openingDialog", opening );
 
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
