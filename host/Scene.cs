@@ -139,6 +139,8 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
 			"Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSorting",
 			"Pelsara.Jalribex.Gameplay.Minigames.Grating.Grating",
+			"Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining",
+			"Pelsara.Jalribex.Gameplay.Minigames.Chopping.Chopping",
 		};
 
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
@@ -448,6 +450,7 @@ namespace Host
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
 			SortingAndGratingStations( builder, scene );
+			CombiningAndChoppingStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -804,6 +807,37 @@ namespace Host
 				SceneBuilder.Set( bar.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.MultipleTargetIngredientGUI" ) ), "ingredientPrefab", slot );
 			}
 			foreach( string window in new[] { "IngredientSorting", "Grating" } )
+			{
+				Transform windowObject = scene.UI.transform.Find( window );
+				if( windowObject != null )
+					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+			}
+		}
+
+		/// <summary>
+		/// The combining and chopping minigames' parts: the spots a product is put together on and moves out to, the
+		/// chopping board (the product's spot, the bowls the pieces fall into, the pile), each found through the locator;
+		/// the combining window's own score settings (no sheet holds them); the star slots of both windows' score widgets;
+		/// the mozzarella prefab to chop and its bowl that the chopped mozzarella names.
+		/// </summary>
+		static void CombiningAndChoppingStations( SceneBuilder builder, Scene scene )
+		{
+			var combining = builder.Object( "CombiningArea", scene.Kitchen );
+			Spot( builder, combining, Pelsara.Jalribex.Gameplay.Locations.LocationID.CombiningLocationIDs.ComposePosition );
+			Spot( builder, combining, Pelsara.Jalribex.Gameplay.Locations.LocationID.CombiningLocationIDs.MoveOutPosition ).transform.localPosition = new Vector3( 0.5f, 0f, 0f );
+			var chopping = builder.Object( "ChoppingArea", scene.Kitchen );
+			builder.Add( chopping, "Pelsara.Jalribex.Gameplay.Minigames.Chopping.ChoppingArea",
+				( "ingredientPosition", builder.Object( "Ingredient", chopping ).transform ),
+				( "bowlsController", builder.Add( builder.Object( "Bowls", chopping ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
+				( "productPositionController", Pile( builder, chopping ) ) );
+			Prefab( builder, "Gameplay/Prefabs/MozzarellaToChop", "Pelsara.Jalribex.Gameplay.Minigames.Chopping.Choppable" );
+			Prefab( builder, "Gameplay/Prefabs/MozzarellaBowl", "Pelsara.Jalribex.Gameplay.Minigames.Bowls.IngredientBowl" );
+
+			Transform combiningWindow = scene.UI.transform.Find( "Combining" );
+			if( combiningWindow != null )
+				SceneBuilder.Set( combiningWindow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining" ) ), "scoreSettings", JsonUtility.FromJson<Pelsara.Jalribex.Sheets.TimeBasedScoreSettings>(
+					"{\"minimalActionDuration\": 0.5, \"threeStarFactor\": 1.5, \"twoStarFactor\": 2.0, \"oneStarFactor\": 3.0, \"gameOverFactor\": 4.0, \"maximumScore\": 100}" ) );
+			foreach( string window in new[] { "Combining", "Chopping" } )
 			{
 				Transform windowObject = scene.UI.transform.Find( window );
 				if( windowObject != null )
