@@ -31,8 +31,10 @@ namespace Jalribex.Tests.Tutorial
 		/// <summary>Step1 on a new player's boot, played to its end as the player does what each screen asks.</summary>
 		static void PlayStep1()
 		{
-			// The intro card shows for its time, then the avatar creation waits for the player.
-			Seconds( 4f );
+			// The intro card shows for its time, Sara welcomes the player until a tap, then the avatar creation waits.
+			Seconds( 5f );
+			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/Touch" );
+			Seconds( 2f );
 			IWindow avatarCreation = WindowID.Main.AvatarCreation.GetWindow();
 			Assert.Equal( WindowState.Shown, avatarCreation.State );
 			avatarCreation.Close();
@@ -53,7 +55,11 @@ namespace Jalribex.Tests.Tutorial
 			Assert.True( system.IsTutorialEnabled );
 			Assert.Equal( TutorialID.Step1, system.GetLastTutorialID() );
 			Assert.Equal( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
-			Seconds( 4f );
+			// The intro card, then Sara's welcome: the step waits for the player's tap.
+			Seconds( 8f );
+			Assert.Equal( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
+			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/Touch" );
+			Seconds( 2f );
 			IWindow avatarCreation = WindowID.Main.AvatarCreation.GetWindow();
 			Assert.Equal( WindowState.Shown, avatarCreation.State );
 			Assert.NotEqual( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
