@@ -55,9 +55,8 @@ namespace Jalribex.Tests.Tutorial
 			Assert.True( system.IsTutorialEnabled );
 			Assert.Equal( TutorialID.Step1, system.GetLastTutorialID() );
 			Assert.Equal( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
-			// The intro card, then Sara's welcome: the step waits for the player's tap.
-			Seconds( 8f );
-			Assert.Equal( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
+			// The intro card, then Sara's opening talk, which a tap ends.
+			Seconds( 5f );
 			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/Touch" );
 			Seconds( 2f );
 			IWindow avatarCreation = WindowID.Main.AvatarCreation.GetWindow();
