@@ -7,9 +7,10 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		public Ray( Vector3 origin, Vector3 direction ) { this.origin = origin; this.direction = direction.normalized; }
+		Vector3 m_Direction;
+		public Ray( Vector3 origin, Vector3 direction ) { this.origin = origin; m_Direction = direction.normalized; }
 		public Vector3 origin { get; set; }
-		public Vector3 direction { get; set; }
+		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
 		public Vector3 GetPoint( float distance ) { return origin + direction * distance; }
 	}
 

@@ -12,7 +12,7 @@ namespace UnityEngine.EventSystems
 	{
 	}
 
-	/// <summary>Raycasts the pointer into the 3D scene; the stand-in has no physics geometry, so it hits nothing.</summary>
+	/// <summary>Raycasts the pointer into the 3D scene; the stand-in's pointer events reach UI graphics only (scene objects are tapped by path), so it adds no hits.</summary>
 	public class PhysicsRaycaster : BaseRaycaster
 	{
 	}
