@@ -139,6 +139,8 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
 			"Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSorting",
 			"Pelsara.Jalribex.Gameplay.Minigames.Grating.Grating",
+			"Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining",
+			"Pelsara.Jalribex.Gameplay.Minigames.Chopping.Chopping",
 		};
 
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
@@ -379,6 +381,9 @@ namespace Host
 				cuisineLooks.Add( look );
 			}
 			SceneBuilder.Set( cuisineEntry.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Cuisines.CuisineGUI>(), "statuses", cuisineLooks.ToArray() );
+			// The message popup's link to its own window (it opens it for the confirmations the tablet's buttons ask).
+			var messagePopup = scene.UI.transform.Find( "PopupWindowService" );
+			SceneBuilder.Link( messagePopup.GetComponent<Pelsara.Jalribex.UI.Generic.PopupWindowService>(), messagePopup.gameObject );
 			// The shop packages' display models, one per package type (missing art: a blank prefab each).
 			foreach( var packageType in Pelsara.Jalribex.Backend.Daltavik.PackageType.Values )
 			{
@@ -448,6 +453,7 @@ namespace Host
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
 			SortingAndGratingStations( builder, scene );
+			CombiningAndChoppingStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -744,14 +750,6 @@ namespace Host
 			Transform animator = sara.transform.Find( "saraAnimatorSubPrefab" );
 			UnityEngine.Object.DestroyImmediate( animator.Find( "instance" ).gameObject );
 			SceneBuilder.Set( animator.GetComponent<Pelsara.Jalribex.Gameplay.Characters.SaraAnimatorSubPrefab>(), "instance", null );
-			// The new player's opening talk (Step1): Sara in the middle welcomes the player.
-			var opening = new Pelsara.Jalribex.Dialog.SaraDialog();
-			var welcome = new Pelsara.Jalribex.Dialog.SaraDialogLine();
-			SceneBuilder.Set( welcome, "position", Pelsara.Jalribex.UI.Sara.SaraUIPositionType.Intro );
-			SceneBuilder.Set( welcome, "animation", Pelsara.Jalribex.Gameplay.Characters.SaraAnimationType.PoseHappy );
-			SceneBuilder.Set( welcome, "key", "TutorialWelcome" );
-			SceneBuilder.Set( opening, "lines", new[] { welcome } );
-			SceneBuilder.Set( scene.Game.transform.Find( "Tutorial/Step1" ).GetComponent<Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial>(), "openingDialog", opening );
 
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
@@ -804,6 +802,37 @@ namespace Host
 				SceneBuilder.Set( bar.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.MultipleTargetIngredientGUI" ) ), "ingredientPrefab", slot );
 			}
 			foreach( string window in new[] { "IngredientSorting", "Grating" } )
+			{
+				Transform windowObject = scene.UI.transform.Find( window );
+				if( windowObject != null )
+					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+			}
+		}
+
+		/// <summary>
+		/// The combining and chopping minigames' parts: the spots a product is put together on and moves out to, the
+		/// chopping board (the product's spot, the bowls the pieces fall into, the pile), each found through the locator;
+		/// the combining window's own score settings (no sheet holds them); the star slots of both windows' score widgets;
+		/// the mozzarella prefab to chop and its bowl that the chopped mozzarella names.
+		/// </summary>
+		static void CombiningAndChoppingStations( SceneBuilder builder, Scene scene )
+		{
+			var combining = builder.Object( "CombiningArea", scene.Kitchen );
+			Spot( builder, combining, Pelsara.Jalribex.Gameplay.Locations.LocationID.CombiningLocationIDs.ComposePosition );
+			Spot( builder, combining, Pelsara.Jalribex.Gameplay.Locations.LocationID.CombiningLocationIDs.MoveOutPosition ).transform.localPosition = new Vector3( 0.5f, 0f, 0f );
+			var chopping = builder.Object( "ChoppingArea", scene.Kitchen );
+			builder.Add( chopping, "Pelsara.Jalribex.Gameplay.Minigames.Chopping.ChoppingArea",
+				( "ingredientPosition", builder.Object( "Ingredient", chopping ).transform ),
+				( "bowlsController", builder.Add( builder.Object( "Bowls", chopping ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
+				( "productPositionController", Pile( builder, chopping ) ) );
+			Prefab( builder, "Gameplay/Prefabs/MozzarellaToChop", "Pelsara.Jalribex.Gameplay.Minigames.Chopping.Choppable" );
+			Prefab( builder, "Gameplay/Prefabs/MozzarellaBowl", "Pelsara.Jalribex.Gameplay.Minigames.Bowls.IngredientBowl" );
+
+			Transform combiningWindow = scene.UI.transform.Find( "Combining" );
+			if( combiningWindow != null )
+				SceneBuilder.Set( combiningWindow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining" ) ), "scoreSettings", JsonUtility.FromJson<Pelsara.Jalribex.Sheets.TimeBasedScoreSettings>(
+					"{\"minimalActionDuration\": 0.5, \"threeStarFactor\": 1.5, \"twoStarFactor\": 2.0, \"oneStarFactor\": 3.0, \"gameOverFactor\": 4.0, \"maximumScore\": 100}" ) );
+			foreach( string window in new[] { "Combining", "Chopping" } )
 			{
 				Transform windowObject = scene.UI.transform.Find( window );
 				if( windowObject != null )

@@ -56,6 +56,61 @@ namespace Jalribex.Tests.Dinner
 		}
 
 		[Fact]
+		public void ADailyChallengeCompletesWithEachOfItsRecipesCookedForItGivesItsBoxAndIsRenewedWhenItsDayEnds()
+		{
+			TestGame.Boot();
+			var service = DinnerGame.Service<QuestService>();
+			var daily = service.DailyChallengeQuest;
+			Assert.NotEmpty( daily.Recipes );
+			Assert.All( daily.Recipes, r => Assert.True( r.IsAvailable ) );
+
+			// Each recipe cooked from the challenge's screen, which hands its cooking to the challenge.
+			foreach( var recipe in daily.Recipes.ToList() )
+			{
+				Assert.False( daily.IsCompleted );
+				Assert.Equal( ObjectiveState.Ready, daily.GetState( recipe ) );
+				var cooking = new RecipeController();
+				cooking.LoadData( new Pelsara.Jalribex.GameState.RecipeControllerData { id = "daily-" + recipe.Name, recipe = recipe } );
+				daily.Objective.SetController( cooking );
+				Assert.Equal( ObjectiveState.InProgress, daily.GetState( recipe ) );
+				DinnerGame.Finish( recipe.Name, id: cooking.ID );
+				Assert.Equal( ObjectiveState.Complete, daily.GetState( recipe ) );
+			}
+			Assert.True( daily.IsCompleted );
+			var bags = LocalPlayer.Instance.IngredientBags[IngredientQualityType.Level3];
+			int owned = bags.OwnedCount;
+			daily.GiveReward( false, Pelsara.Jalribex.Backend.Daltavik.TrackLocation.QuestScreen );
+			Assert.True( daily.IsRewardGiven );
+			Assert.Equal( owned + 1, bags.OwnedCount );
+			Assert.Same( daily, service.DailyChallengeQuest );
+
+			// Midnight: a new challenge.
+			service.DailyChallengeTimer.SetRemainingTime( 0 );
+			UnityEngine.EngineLoop.Frames( 2, Host.Scene.FrameTime );
+			Assert.NotSame( daily, service.DailyChallengeQuest );
+			Assert.False( service.DailyChallengeQuest.IsRewardGiven );
+		}
+
+		[Fact]
+		public void MissingGuestQuestsAreMadeForTheGuestsWithoutOneAndTheGuestsStayInvitable()
+		{
+			TestGame.Boot();
+			TutorialSystem.Instance.SetPlayedTutorial( TutorialID.Values.Last() );
+			var service = DinnerGame.Service<QuestService>();
+			var guests = DinnerGame.Service<DinnerPartyService>().Guests.ToList();
+			service.GenerateQuests();
+			var kept = service.CurrentQuests[2];
+			LocalPlayer.Instance.ClearQuests();
+			LocalPlayer.Instance.SetQuest( kept, 0 );
+
+			service.GenerateQuests();
+
+			Assert.Equal( guests, DinnerGame.Service<DinnerPartyService>().Guests );
+			Assert.Same( kept, service.CurrentQuests[0] );
+			Assert.Equal( guests.OrderBy( g => g.ID ), service.CurrentQuests.Select( q => q.GuestRelated ).OrderBy( g => g.ID ) );
+		}
+
+		[Fact]
 		public void AnObjectiveCompletesAtItsCountOnceAndThenStopsCounting()
 		{
 			TestGame.Boot();
