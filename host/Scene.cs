@@ -359,6 +359,8 @@ namespace Host
 				SceneBuilder.Set( home.GetComponent<Window>(), flag, true );
 			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
+			// The reward screen shows the currencies its rewards add to (it holds their numbers until every reward is shown).
+			SceneBuilder.Set( scene.UI.transform.Find( "RewardTabletWindow" ).GetComponent<Window>(), "showCurrencies", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
