@@ -139,6 +139,8 @@ namespace Host
 			"Pelsara.Jalribex.Gameplay.Minigames.Wrapping.Wrapping",
 			"Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSorting",
 			"Pelsara.Jalribex.Gameplay.Minigames.Grating.Grating",
+			"Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining",
+			"Pelsara.Jalribex.Gameplay.Minigames.Chopping.Chopping",
 		};
 
 		/// <summary>Builds the scene's objects and fields, then loads it (the objects wake in scene order).</summary>
@@ -453,6 +455,7 @@ namespace Host
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
 			SortingAndGratingStations( builder, scene );
+			CombiningAndChoppingStations( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -749,14 +752,6 @@ namespace Host
 			Transform animator = sara.transform.Find( "saraAnimatorSubPrefab" );
 			UnityEngine.Object.DestroyImmediate( animator.Find( "instance" ).gameObject );
 			SceneBuilder.Set( animator.GetComponent<Pelsara.Jalribex.Gameplay.Characters.SaraAnimatorSubPrefab>(), "instance", null );
-			// The new player's opening talk (Step1): Sara in the middle welcomes the player.
-			var opening = new Pelsara.Jalribex.Dialog.SaraDialog();
-			var welcome = new Pelsara.Jalribex.Dialog.SaraDialogLine();
-			SceneBuilder.Set( welcome, "position", Pelsara.Jalribex.UI.Sara.SaraUIPositionType.Intro );
-			SceneBuilder.Set( welcome, "animation", Pelsara.Jalribex.Gameplay.Characters.SaraAnimationType.PoseHappy );
-			SceneBuilder.Set( welcome, "key", "TutorialWelcome" );
-			SceneBuilder.Set( opening, "lines", new[] { welcome } );
-			SceneBuilder.Set( scene.Game.transform.Find( "Tutorial/Step1" ).GetComponent<Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial>(), "openingDialog", opening );
 
 			// The dinner party's dish choice (a stored dish or cooking one), and the stored dish list it opens.
 			foreach( string popup in new[] { "DinnerPartySelect.DinnerPartySelectPopupWindow", "DishInventory.InventorySelectPopupWindow" } )
@@ -809,6 +804,37 @@ namespace Host
 				SceneBuilder.Set( bar.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.MultipleTargetIngredientGUI" ) ), "ingredientPrefab", slot );
 			}
 			foreach( string window in new[] { "IngredientSorting", "Grating" } )
+			{
+				Transform windowObject = scene.UI.transform.Find( window );
+				if( windowObject != null )
+					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+			}
+		}
+
+		/// <summary>
+		/// The combining and chopping minigames' parts: the spots a product is put together on and moves out to, the
+		/// chopping board (the product's spot, the bowls the pieces fall into, the pile), each found through the locator;
+		/// the combining window's own score settings (no sheet holds them); the star slots of both windows' score widgets;
+		/// the mozzarella prefab to chop and its bowl that the chopped mozzarella names.
+		/// </summary>
+		static void CombiningAndChoppingStations( SceneBuilder builder, Scene scene )
+		{
+			var combining = builder.Object( "CombiningArea", scene.Kitchen );
+			Spot( builder, combining, Pelsara.Jalribex.Gameplay.Locations.LocationID.CombiningLocationIDs.ComposePosition );
+			Spot( builder, combining, Pelsara.Jalribex.Gameplay.Locations.LocationID.CombiningLocationIDs.MoveOutPosition ).transform.localPosition = new Vector3( 0.5f, 0f, 0f );
+			var chopping = builder.Object( "ChoppingArea", scene.Kitchen );
+			builder.Add( chopping, "Pelsara.Jalribex.Gameplay.Minigames.Chopping.ChoppingArea",
+				( "ingredientPosition", builder.Object( "Ingredient", chopping ).transform ),
+				( "bowlsController", builder.Add( builder.Object( "Bowls", chopping ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
+				( "productPositionController", Pile( builder, chopping ) ) );
+			Prefab( builder, "Gameplay/Prefabs/MozzarellaToChop", "Pelsara.Jalribex.Gameplay.Minigames.Chopping.Choppable" );
+			Prefab( builder, "Gameplay/Prefabs/MozzarellaBowl", "Pelsara.Jalribex.Gameplay.Minigames.Bowls.IngredientBowl" );
+
+			Transform combiningWindow = scene.UI.transform.Find( "Combining" );
+			if( combiningWindow != null )
+				SceneBuilder.Set( combiningWindow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining" ) ), "scoreSettings", JsonUtility.FromJson<Pelsara.Jalribex.Sheets.TimeBasedScoreSettings>(
+					"{\"minimalActionDuration\": 0.5, \"threeStarFactor\": 1.5, \"twoStarFactor\": 2.0, \"oneStarFactor\": 3.0, \"gameOverFactor\": 4.0, \"maximumScore\": 100}" ) );
+			foreach( string window in new[] { "Combining", "Chopping" } )
 			{
 				Transform windowObject = scene.UI.transform.Find( window );
 				if( windowObject != null )
@@ -905,11 +931,26 @@ namespace Host
 				( "enterClip", new AnimationClip { name = "ColanderEnter", length = 0.5f } ),
 				( "exitClip", new AnimationClip { name = "ColanderExit", length = 0.5f } ),
 				( "touchPlane", builder.Object( "TouchPlane", straining, true, typeof( MeshCollider ) ) ) );
-			// The whisking bowl's whisk names its animator's states.
+			// The colander swings along the kitchen's z axis (its area's x): its touch plane stands across that way, a quad mesh.
+			straining.transform.rotation = Quaternion.Euler( 0f, -90f, 0f );
+			TouchSurface( straining.transform.Find( "TouchPlane" ) ).GetComponent<MeshCollider>().sharedMesh = new Mesh { bounds = new Bounds( Vector3.zero, new Vector3( 1f, 1f, 0f ) ) };
+			CloseUp( builder, kitchen, "ButtonStraining", straining, new Vector3( -1.5f, 0f, 0f ) );
+			// The whisking bowl's whisk names its animator's states; the finger stirs on the bowl's top, seen from above.
 			var bowl = kitchen.transform.Find( "WhiskingBowl" );
 			if( bowl != null )
+			{
 				foreach( var (field, value) in new (string, object)[] { ( "whiskOutsideParameter", "WhiskOutside" ), ( "whiskNormalState", "WhiskNormal" ), ( "whiskOutsideState", "WhiskOutside" ), ( "maxWhiskMoveRadius", 0.1f ) } )
 					SceneBuilder.Set( bowl.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl" ) ), field, value );
+				TouchSurface( bowl.Find( "touchSurface" ) ).GetComponent<BoxCollider>().size = new Vector3( 0.6f, 0f, 0.6f );
+				CloseUp( builder, kitchen, "WhiskingBowl", bowl.gameObject, new Vector3( 0f, 1f, -1.2f ) );
+			}
+			// The pasta machine's crank turns in the kitchen's z-y plane: its touch disc lies in that plane, seen from the side.
+			var pasta = kitchen.transform.Find( "PastaMachine" );
+			if( pasta != null )
+			{
+				TouchSurface( pasta.Find( "touchCollider" ) ).GetComponent<BoxCollider>().size = new Vector3( 0f, 0.6f, 0.6f );
+				CloseUp( builder, kitchen, "PastaMachine", pasta.gameObject, new Vector3( -1.5f, 0f, 0f ) );
+			}
 
 			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
 			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
@@ -923,6 +964,23 @@ namespace Host
 			}
 			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/BatterInBowl", "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingCompositionController" ),
 				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
+		}
+
+		/// <summary>A surface the minigame's finger rays hit: on the gameplay layer.</summary>
+		static Transform TouchSurface( Transform surface )
+		{
+			surface.gameObject.layer = Layers.GAMEPLAY;
+			return surface;
+		}
+
+		/// <summary>A station's close-up, looking at it from an offset: the camera spot its button takes the camera to (within the rays' reach).</summary>
+		static void CloseUp( SceneBuilder builder, GameObject kitchen, string button, GameObject station, Vector3 offset )
+		{
+			GameObject spot = builder.Object( "CloseUp", station );
+			spot.transform.position = station.transform.position + offset;
+			spot.transform.rotation = Quaternion.LookRotation( -offset );
+			SceneBuilder.Set( kitchen.transform.Find( button ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.EnvironmentButton" ) ),
+				"cameraPosition", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) );
 		}
 
 		/// <summary>Each empty slot of a script's serialized arrays of components (stars, their holders, particles) gets a placeholder child.</summary>
