@@ -456,9 +456,51 @@ namespace Host
 			PassiveMinigameStations( builder, scene );
 			SortingAndGratingStations( builder, scene );
 			CombiningAndChoppingStations( builder, scene );
+			TabletScreens( builder, scene );
 
 			builder.Activate();
 			return scene;
+		}
+
+		/// <summary>
+		/// The tablet screens' nested parts as their prefabs hold them: the blog's pages of post holders (each holder linked to
+		/// its page, its post holding a view for each entry type), the table photo camera's depth of field.
+		/// </summary>
+		static void TabletScreens( SceneBuilder builder, Scene scene )
+		{
+			// The table's photo camera (a dinner party entry's picture) focuses its depth of field on the table.
+			scene.Kitchen.transform.Find( "TableVisuals/tableRenderCamera" ).gameObject.AddComponent<UnityStandardAssets.ImageEffects.DepthOfField>();
+			var blog = scene.UI.transform.Find( "BlogTabletWindow" );
+			foreach( string page in new[] { "blogPostFirstPage", "blogPostGroupTemplate" } )
+			{
+				var group = blog.Find( page ).GetComponent<Pelsara.Jalribex.UI.Blog.Entries.GUI.BlogPostGroupGUI>();
+				foreach( var holder in group.AvailableBlogPostHolderGuis )
+				{
+					UnityEngine.Object.DestroyImmediate( holder.transform.Find( "group" ).gameObject );
+					SceneBuilder.Set( holder, "group", group );
+					var post = (Component)holder.GetComponentInChildren<Pelsara.Jalribex.UI.Blog.Entries.GUI.BlogPostGUIBaseSubPrefab>( true ).PrefabObject;
+					InstancesFromPrefabs( holder );
+					InstancesFromPrefabs( post );
+					var views = new List<Component>();
+					foreach( string entry in new[] { "Achievement", "Cuisine", "DinnerParty", "Recipe" } )
+					{
+						views.Add( builder.Add( builder.Object( entry, post.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Blog.Entries.GUI." + entry + "BlogEntryGUI" ) );
+						builder.Fill( views[views.Count - 1], 1 );
+					}
+					SceneBuilder.Set( post, "availableBlogEntryGui", views.ToArray() );
+				}
+			}
+		}
+
+		/// <summary>The sub-prefabs under a part make their instance from their prefab as they wake: the fill's blank instance is no part of the scene.</summary>
+		static void InstancesFromPrefabs( Component part )
+		{
+			foreach( var subPrefab in part.GetComponentsInChildren<Pelsara.Framework.SubPrefab.SubPrefab>( true ) )
+				if( subPrefab.InstanceGameObject != null && subPrefab.InstanceGameObject.transform.parent == subPrefab.transform )
+				{
+					UnityEngine.Object.DestroyImmediate( subPrefab.InstanceGameObject );
+					SceneBuilder.Set( subPrefab, "instance", null );
+				}
 		}
 
 		/// <summary>A tutorial step's empty links: to the UI's component of a game type, and a new instance for a [Serializable] game class.</summary>

@@ -1,0 +1,46 @@
+using System.Linq;
+using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Framework.UserInterface;
+using Pelsara.Jalribex.Gameplay.DinnerParty;
+using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.PlayerData;
+using Pelsara.Jalribex.PlayerData.IngredientBags;
+using Pelsara.Jalribex.UI.Blog.Entries.GUI;
+using Jalribex.Tests.Dinner;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Jalribex.Tests.UI
+{
+	[Collection( "Engine" )]
+	public class TabletScreensTests
+	{
+		/// <summary>A party of the guests on the owned seats served one stored dish, thrown as the guest invite window throws it.</summary>
+		static DinnerPartySession ThrowParty()
+		{
+			var pizza = DinnerGame.Dish( "PizzaMargherita", 900f );
+			var party = new DinnerPartySession();
+			party.AddRecipe( new SelectedRecipe( pizza.Recipe, IngredientQualityType.Level1, RecipeCompletionStatus.Completed, pizza ) );
+			DinnerGame.Service<DinnerPartyService>().GenerateAvailableGuests().Take( LocalPlayer.Instance.Locks.TableSeatsOwnedCount ).ToList().ForEach( party.AddGuest );
+			DinnerGame.Service<DinnerPartyService>().StartSession( party );
+			return party;
+		}
+
+		[Fact]
+		public void TheBlogShowsThePartysEntryWithItsScoreAndThePlayerAndBackReturnsHome()
+		{
+			IWindowService windows = TabletGame.Boot();
+			LocalPlayer.Instance.SetName( "Ana" );
+			var party = ThrowParty();
+
+			TabletGame.Open( WindowID.Main.Home );
+			TabletGame.Open( WindowID.Main.Blog );
+
+			var entry = WindowID.Main.Blog.GetWindow<Pelsara.Jalribex.UI.Blog.BlogTabletWindow>().GetComponentsInChildren<DinnerPartyBlogEntryGUI>().Single();
+			Assert.Equal( ( (int)party.Score.TotalScore ).ToString(), entry.transform.Find( "dishScore" ).GetComponent<Text>().text );
+			Assert.Equal( "Ana", entry.transform.parent.Find( "playerNameText" ).GetComponent<Text>().text );
+			TabletGame.Play( "tap UI/TabletHeaderWindow/backButton" );
+			Assert.Equal( WindowID.Main.Home, windows.FocussedWindow.ID );
+		}
+	}
+}
