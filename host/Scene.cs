@@ -431,6 +431,8 @@ namespace Host
 				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
+			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
 			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
 			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
 			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
