@@ -18,7 +18,7 @@ namespace Jalribex.Tests.Gameplay
 			Assert.True( pizza.IsVisible );
 			Assert.Same( Cuisine.Italian, pizza.Cuisine );
 			Assert.Contains( pizza, Cuisine.Italian.Recipes );
-			Assert.Equal( new[] { MinigameID.Kneading, MinigameID.Rolling, MinigameID.Slicing, MinigameID.Combining, MinigameID.Baking },
+			Assert.Equal( new[] { MinigameID.Kneading, MinigameID.Rolling, MinigameID.Slicing, MinigameID.Chopping, MinigameID.Combining, MinigameID.Baking },
 				pizza.Dependencies.Select( product => product.MinigameID ) );
 			Assert.Equal( new[] { "Basil", "Flour", "Mozzarella", "Tomato" }, pizza.RequiredIngredients.Select( ingredient => ingredient.Name ).OrderBy( name => name ) );
 			Assert.Equal( new Utensil[] { BuyableUtensil.ChefsKnife1 }, pizza.RequiredUtensils );
