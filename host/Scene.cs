@@ -267,6 +267,10 @@ namespace Host
 			SceneBuilder.Set( rewardController, "ingredientBagsPrefabs", rewardParts( "BagModel", 3 ) );
 			SceneBuilder.Set( rewardController, "flyingRewardsPositions", rewardParts( "KeptReward", 6 ) );
 			SceneBuilder.Set( rewardController, "flyingDisplayPositions", rewardParts( "KeptDisplay", 6 ) );
+			// The reward spot's displays, one a reward type, each showing a reward as it comes out of the box.
+			foreach( var display in typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ).Assembly.GetTypes() )
+				if( display.IsSubclassOf( typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ) ) && !display.IsAbstract )
+					builder.Fill( builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName ), 1 );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
@@ -314,6 +318,17 @@ namespace Host
 				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
 				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
 			}
+			// The headers' currencies (the sub-prefab's instance and its prefab): the splash's particles and the coin that flies to a counter.
+			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
+				foreach( var sub in header.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUISubPrefab>( true ) )
+					foreach( var currencies in new[] { sub.Instance, sub.Prefab } )
+					{
+						Func<string, GameObject> part = name => (GameObject)typeof( Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUI ).GetField( name,
+							System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic ).GetValue( currencies );
+						part( "initialSplashParticles" ).AddComponent<ParticleSystem>();
+						foreach( string coin in new[] { "softCurrencyPrefab", "hardCurrencyPrefab" } )
+							builder.Fill( builder.Add( part( coin ), "CurrenciesGUIparticles" ), 0 );
+					}
 			// The storage's tabs (dishes, utensils: InventoryCategory.Type order), its dish rows with a view per slot state, and
 			// the slot counter in its header.
 			var storage = scene.UI.transform.Find( "InventoryWindow" );
@@ -361,6 +376,8 @@ namespace Host
 				SceneBuilder.Set( home.GetComponent<Window>(), flag, true );
 			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
+			// The reward window shows the currencies its rewards go to (it holds the header's counts until they are all shown).
+			SceneBuilder.Set( scene.UI.transform.Find( "RewardTabletWindow" ).GetComponent<Window>(), "showCurrencies", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
