@@ -366,6 +366,10 @@ namespace Host
 				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
 				builder.Fill( builder.Add( popupObject, popup ), 2 );
 			}
+			// The level-up popup: a window on the popup layer (no id of its own) that the popup's script opens itself.
+			var levelUp = builder.Object( "LevelUpPopup", scene.UI, true, typeof( RectTransform ) );
+			builder.Add( levelUp, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( levelUp, "Pelsara.Jalribex.UI.Tablet.DinnerPartyResult.LevelUpPopup" ), 3 );
 			builder.Add( builder.Object( "RewardAdGUIService", scene.Services ), "Pelsara.Jalribex.UI.RewardAd.RewardAdGUIService" );
 			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
