@@ -380,7 +380,7 @@ namespace Host
 				SceneBuilder.Set( home.GetComponent<Window>(), flag, true );
 			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
-			// The reward window shows the currencies its rewards go to (it holds the header's counts until they are all shown).
+			// The reward screen shows the currencies its rewards add to (it holds their numbers until every reward is shown).
 			SceneBuilder.Set( scene.UI.transform.Find( "RewardTabletWindow" ).GetComponent<Window>(), "showCurrencies", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
@@ -452,6 +452,8 @@ namespace Host
 				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
+			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
 			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
 			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
 			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
