@@ -267,6 +267,10 @@ namespace Host
 			SceneBuilder.Set( rewardController, "ingredientBagsPrefabs", rewardParts( "BagModel", 3 ) );
 			SceneBuilder.Set( rewardController, "flyingRewardsPositions", rewardParts( "KeptReward", 6 ) );
 			SceneBuilder.Set( rewardController, "flyingDisplayPositions", rewardParts( "KeptDisplay", 6 ) );
+			// The reward spot's displays, one a reward type, each showing a reward as it comes out of the box.
+			foreach( var display in typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ).Assembly.GetTypes() )
+				if( display.IsSubclassOf( typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ) ) && !display.IsAbstract )
+					builder.Fill( builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName ), 1 );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
@@ -314,6 +318,17 @@ namespace Host
 				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
 				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
 			}
+			// The headers' currencies (the sub-prefab's instance and its prefab): the splash's particles and the coin that flies to a counter.
+			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
+				foreach( var sub in header.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUISubPrefab>( true ) )
+					foreach( var currencies in new[] { sub.Instance, sub.Prefab } )
+					{
+						Func<string, GameObject> part = name => (GameObject)typeof( Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUI ).GetField( name,
+							System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic ).GetValue( currencies );
+						part( "initialSplashParticles" ).AddComponent<ParticleSystem>();
+						foreach( string coin in new[] { "softCurrencyPrefab", "hardCurrencyPrefab" } )
+							builder.Fill( builder.Add( part( coin ), "CurrenciesGUIparticles" ), 0 );
+					}
 			// The storage's tabs (dishes, utensils: InventoryCategory.Type order), its dish rows with a view per slot state, and
 			// the slot counter in its header.
 			var storage = scene.UI.transform.Find( "InventoryWindow" );
@@ -351,6 +366,10 @@ namespace Host
 				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
 				builder.Fill( builder.Add( popupObject, popup ), 2 );
 			}
+			// The level-up popup: a window on the popup layer (no id of its own) that the popup's script opens itself.
+			var levelUp = builder.Object( "LevelUpPopup", scene.UI, true, typeof( RectTransform ) );
+			builder.Add( levelUp, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Fill( builder.Add( levelUp, "Pelsara.Jalribex.UI.Tablet.DinnerPartyResult.LevelUpPopup" ), 3 );
 			builder.Add( builder.Object( "RewardAdGUIService", scene.Services ), "Pelsara.Jalribex.UI.RewardAd.RewardAdGUIService" );
 			// The tablet's controller over its windows: the background, the header and the loading of each tablet window.
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.Tablet.TabletController", ( "background", scene.UI.transform.Find( "TabletBackgroundWindow" ) ) );
@@ -433,6 +452,8 @@ namespace Host
 				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
+			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
 			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
 			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
 			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
