@@ -485,7 +485,7 @@ namespace Host
 
 		/// <summary>
 		/// The tablet screens' nested parts as their prefabs hold them: the blog's pages of post holders (each holder linked to
-		/// its page, its post holding a view for each entry type), the table photo camera's depth of field.
+		/// its page, its post holding a view for each entry type), the table photo camera's depth of field, the party result's camera spots and feed blocks.
 		/// </summary>
 		static void TabletScreens( SceneBuilder builder, Scene scene )
 		{
@@ -511,6 +511,36 @@ namespace Host
 					SceneBuilder.Set( post, "availableBlogEntryGui", views.ToArray() );
 				}
 			}
+			// The party result's camera spots over the table: the first shot and the one it moves to.
+			foreach( var shot in new[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation1,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation2 } )
+			{
+				var spot = builder.Object( "Camera" + shot.name, scene.Kitchen.transform.Find( "TableVisuals" ).gameObject );
+				spot.transform.localPosition = new Vector3( 0f, 1.5f, -2.5f );
+				spot.transform.localRotation = Quaternion.Euler( 35f, 0f, 0f );
+				builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
+					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ), ( "locationID", shot ) );
+			}
+			// The model each avatar shown in a window is put together on (the guests' comments): blank art, its animator inside.
+			var avatarObject = new GameObject( "AvatarObject" );
+			Resources.Register( "Avatars/AvatarObject", avatarObject );
+			builder.Object( "Model", avatarObject, true, typeof( Animator ) );
+			// Its animator's triggers, one an animation type, named after it.
+			builder.Fill( builder.Add( avatarObject, "Pelsara.Jalribex.Avatars.AvatarObject", ( "animationTriggers", Enum.GetNames( typeof( Pelsara.Jalribex.Avatars.AvatarObject.AnimationType ) )
+				.Select( trigger => new Pelsara.Jalribex.Avatars.AvatarObject.AnimationParameter { parameter = trigger } ).ToList() ) ), 0 );
+			// The party result's feed: its blocks in the order they run (score, seasoning, comments, followers, reward, farewells).
+			var feed = scene.UI.transform.Find( "DinnerPartyResultWindow/feedController" );
+			var blocks = new List<Component>();
+			foreach( string block in new[] { "DinnerScore", "Seasoning", "GuestComments", "Followers", "Rewards", "Farewells" } )
+			{
+				blocks.Add( builder.Add( builder.Object( block, feed.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.DinnerPartyResult.FeedBlock" + block ) );
+				builder.Fill( blocks[blocks.Count - 1], 3 );
+				InstancesFromPrefabs( blocks[blocks.Count - 1] );
+			}
+			SceneBuilder.Set( feed.GetComponent<Pelsara.Jalribex.UI.Tablet.DinnerPartyResult.DinnerPartyFeedController>(), "feedBlocks", blocks.ToArray() );
+			// A guest's comment plays its happy particles (a particle system in its prefab).
+			foreach( var opinion in feed.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.GuestOpinionGUI>( true ) )
+				opinion.transform.Find( "happyParticlesPrefab" ).gameObject.AddComponent<ParticleSystem>();
 		}
 
 		/// <summary>The sub-prefabs under a part make their instance from their prefab as they wake: the fill's blank instance is no part of the scene.</summary>

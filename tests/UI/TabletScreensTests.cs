@@ -8,6 +8,7 @@ using Pelsara.Jalribex.PlayerData.IngredientBags;
 using Pelsara.Jalribex.UI.Blog.Entries.GUI;
 using Jalribex.Tests.Dinner;
 using UnityEngine.UI;
+using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.UI
@@ -41,6 +42,29 @@ namespace Jalribex.Tests.UI
 			Assert.Equal( "Ana", entry.transform.parent.Find( "playerNameText" ).GetComponent<Text>().text );
 			TabletGame.Play( "tap UI/TabletHeaderWindow/backButton" );
 			Assert.Equal( WindowID.Main.Home, windows.FocussedWindow.ID );
+		}
+
+		[Fact]
+		public void AfterAPartyTheTabletOpensItsResultWhoseFeedShowsTheGuestsCommentsAndContinueGoesOnToTheFollowers()
+		{
+			IWindowService windows = TabletGame.Boot();
+			var party = ThrowParty();
+			var entry = LocalPlayer.Instance.GetDinnerPartyToBeDisplayed();
+			int level = LocalPlayer.Instance.Level.Value;
+
+			TabletGame.Play( "tap Game/Kitchen/Tablet" );
+			EngineLoop.RunFor( 20f, Host.Scene.FrameTime );
+
+			Assert.Equal( WindowID.Main.DinnerPartyResult, windows.FocussedWindow.ID );
+			var comments = Host.SceneBuilder.Find( "UI/DinnerPartyResultWindow/feedController/GuestComments" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.GuestOpinionGUI>()
+				.Select( guest => guest.transform.Find( "guestCommentText" ).GetComponent<Text>().text );
+			Assert.Equal( entry.Opinions.Select( opinion => opinion.Comment ).OrderBy( c => c ), comments.OrderBy( c => c ) );
+			// The comments are shown twice past the tutorial: the second continue ends the block, the followers are counted in.
+			TabletGame.Play( "tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton" );
+			EngineLoop.RunFor( 20f, Host.Scene.FrameTime );
+			TabletGame.Play( "tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton" );
+			EngineLoop.RunFor( 20f, Host.Scene.FrameTime );
+			Assert.True( LocalPlayer.Instance.Level.Value > level, "the party's followers level the player up" );
 		}
 	}
 }
