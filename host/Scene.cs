@@ -521,6 +521,29 @@ namespace Host
 				builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ), ( "locationID", shot ) );
 			}
+			// The cuisines' icon model, pictured for a cuisine objective's card (the cuisine collection's asset holds it; missing art, a blank model).
+			var cuisineIcon = new GameObject( "CuisineIcon" );
+			Resources.Register( "Gameplay/Cuisines/CuisineIcon", cuisineIcon );
+			SceneBuilder.Set( Pelsara.Jalribex.Gameplay.Cuisines.Cuisine.Values, "cuisineIconPrefab", cuisineIcon );
+			// A quest card's looks: active (tapped, it selects its quest), locked, waiting for a new quest.
+			var questCard = scene.UI.transform.Find( "QuestsTabletWindow/questGuis/itemTemplate" );
+			UnityEngine.Object.DestroyImmediate( questCard.Find( "guiStates0" ).gameObject );
+			var questStates = new List<Component>();
+			foreach( string state in new[] { "Active", "Locked", "Refresh" } )
+			{
+				questStates.Add( builder.Add( builder.Object( state, questCard.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.UIKit.Quests.QuestGUIState" + state ) );
+				builder.Fill( questStates[questStates.Count - 1], 2 );
+			}
+			SceneBuilder.Set( questCard.GetComponent<Pelsara.Jalribex.UI.UIKit.Quests.QuestGUI>(), "guiStates", questStates.ToArray() );
+			// The challenges screen's daily challenge: its recipe rows, and its reward in progress, to collect, collected.
+			var challenges = scene.UI.transform.Find( "ChallengesTabletWindow" ).gameObject;
+			builder.Fill( builder.Add( builder.Object( "DailyChallenge", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeGUI" ), 2 );
+			var collected = builder.Add( builder.Object( "Collected", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateCollected" );
+			builder.Fill( builder.Add( builder.Object( "InProgress", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateInProgress" ), 2 );
+			builder.Fill( builder.Add( builder.Object( "Complete", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateComplete",
+				( "gameChallengeStateCollected", collected ) ), 2 );
+			builder.Fill( collected, 2 );
+			foreach( Transform part in challenges.transform ) InstancesFromPrefabs( part );
 			// The model each avatar shown in a window is put together on (the guests' comments): blank art, its animator inside.
 			var avatarObject = new GameObject( "AvatarObject" );
 			Resources.Register( "Avatars/AvatarObject", avatarObject );

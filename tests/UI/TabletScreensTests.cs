@@ -66,5 +66,46 @@ namespace Jalribex.Tests.UI
 			EngineLoop.RunFor( 20f, Host.Scene.FrameTime );
 			Assert.True( LocalPlayer.Instance.Level.Value > level, "the party's followers level the player up" );
 		}
+
+		[Fact]
+		public void QuestsListTheServicesQuestsShowTheFirstOnesObjectivesAndACardSelectsItsQuest()
+		{
+			IWindowService windows = TabletGame.Boot();
+			var service = DinnerGame.Service<Pelsara.Jalribex.Gameplay.Quests.QuestService>();
+			// As the tutorial's last step does once it is played.
+			service.GenerateQuests();
+			var quests = service.CurrentQuests;
+			TabletGame.Open( WindowID.Main.Home );
+
+			TabletGame.Play( "tap UI/HomeTabletWindow/BlockQuests" );
+
+			Assert.Equal( WindowID.Main.Quests, windows.FocussedWindow.ID );
+			Assert.Equal( quests[0].Title, TabletGame.Text( "UI/QuestsTabletWindow/selectedQuestView/titleText" ) );
+			var objectives = Host.SceneBuilder.Find( "UI/QuestsTabletWindow/selectedQuestView/objectiveGuis" ).GetComponentsInChildren<Pelsara.Jalribex.UI.UIKit.Objectives.ObjectiveGUI>();
+			Assert.Equal( quests[0].Requirements.Count, objectives.Length );
+			// Tapping another active card (the locked guests' cards show locked) selects its quest.
+			var cards = Host.SceneBuilder.Find( "UI/QuestsTabletWindow/questGuis" ).GetComponentsInChildren<Pelsara.Jalribex.UI.UIKit.Quests.QuestGUIStateActive>();
+			Assert.Equal( quests.Count( quest => quest.CurrentState == Pelsara.Jalribex.Gameplay.Quests.Quest.Slot.Active ), cards.Length );
+			TabletGame.Play( "tap " + Host.SceneBuilder.Path( cards[1].gameObject ) );
+			var selected = WindowID.Main.Quests.GetWindow<Pelsara.Jalribex.UI.Quests.QuestsTabletWindow>().SelectedQuest;
+			Assert.NotSame( quests[0], selected );
+			Assert.Equal( selected.Title, TabletGame.Text( "UI/QuestsTabletWindow/selectedQuestView/titleText" ) );
+		}
+
+		[Fact]
+		public void ChallengesListTheDailyChallengesRecipesAndCookingOneOpensItsDetails()
+		{
+			IWindowService windows = TabletGame.Boot();
+			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
+			TabletGame.Open( WindowID.Main.Home );
+
+			TabletGame.Open( WindowID.Main.Challenges );
+
+			var rows = Host.SceneBuilder.Find( "UI/ChallengesTabletWindow/DailyChallenge" ).GetComponentsInChildren<Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeItemGUI>();
+			Assert.Equal( challenge.Recipes.Select( recipe => recipe.DisplayName ), rows.Select( row => row.transform.Find( "recipeNameText" ).GetComponent<Text>().text ) );
+			Assert.True( Host.SceneBuilder.Find( "UI/ChallengesTabletWindow/InProgress" ).activeSelf );
+			TabletGame.Play( "tap " + Host.SceneBuilder.Path( rows[0].gameObject ) + "/cookButton" );
+			Assert.Equal( WindowID.Main.RecipeDetails, windows.FocussedWindow.ID );
+		}
 	}
 }
