@@ -15,10 +15,7 @@ namespace Jalribex.Tests.Gameplay
 	{
 		public static Host.Scene BootPastTutorial()
 		{
-			Host.Scene scene = TestGame.Boot();
-			TutorialSystem tutorial = TutorialSystem.Instance;
-			foreach( TutorialID id in TutorialID.Values ) tutorial.SetPlayedTutorial( id );
-			TutorialID.Step1.Tutorial.Cancel();
+			Host.Scene scene = TestGame.BootPastTutorial();
 			LocalPlayer.Instance.AddFollowers( 500 );
 			EngineLoop.Frames( 3, Host.Scene.FrameTime );
 			return scene;

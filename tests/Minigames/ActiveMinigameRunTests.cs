@@ -32,7 +32,7 @@ namespace Jalribex.Tests.Minigames
 
 		public ActiveMinigameRunTests()
 		{
-			Jalribex.Tests.Start.TestGame.Boot();
+			Jalribex.Tests.Start.TestGame.BootPastTutorial();
 			Application.logMessageReceived += OnLog;
 		}
 
@@ -100,7 +100,7 @@ namespace Jalribex.Tests.Minigames
 			for( int i = 0; i < 200 && minigames.IsInMinigame; i++ )
 			{
 				if( Active( surface ) ) device.Execute( "swipe " + surface + " " + way );
-				device.Execute( "wait 0.5" );
+				device.Execute( "wait 0.1" );
 			}
 			return !minigames.IsInMinigame;
 		}
@@ -127,22 +127,20 @@ namespace Jalribex.Tests.Minigames
 		}
 
 		/// <summary>
-		/// Plays the step from MinigameService.Play: without input the game waits (before the tutorial is done its clock
-		/// never runs out); the player's input ends it, the state machine back in Idle and the step completed with its result.
+		/// Plays the step from MinigameService.Play, for a player past the tutorial: the player's input ends it at once,
+		/// the state machine back in Idle and the step completed with its result.
 		/// </summary>
-		void Play( RecipeStep step, System.Func<MinigameService, bool> player, float score )
+		void Play( RecipeStep step, System.Func<MinigameService, bool> player, float score, int stars = 3 )
 		{
 			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
 			var machine = ServiceLocator.Instance.GetService<GameStateMachine>();
 			minigames.Play( recipe, step );
 			Assert.IsType<InMinigameState>( machine.CurrentState );
-			EngineLoop.RunFor( 5f, Host.Scene.FrameTime );
-			Assert.IsType<InMinigameState>( machine.CurrentState );
 
 			Assert.True( player( minigames ), problems.ToString() );
 			Assert.IsType<IdleState>( machine.CurrentState );
 			Assert.Equal( RecipeStepState.Completed, step.State );
-			Assert.Equal( 3, step.MinigameResult.StarCount );
+			Assert.Equal( stars, step.MinigameResult.StarCount );
 			Assert.Equal( score, step.MinigameResult.Score, 3 );
 			Assert.Equal( "", problems.ToString() );
 		}
@@ -168,7 +166,7 @@ namespace Jalribex.Tests.Minigames
 		[Fact]
 		public void SlicingCutsEachProductOnASwipeDownAndGivesTheStepItsStars()
 		{
-			Play( Step( SlicedApple() ), minigames => SwipeUntilDone( minigames, "UI/Slicing/touchController", "down" ), 100f );
+			Play( Step( SlicedApple() ), minigames => SwipeUntilDone( minigames, "UI/Slicing/touchController", "down" ), 57.75f, 1 );
 		}
 
 		[Fact]

@@ -22,6 +22,10 @@ namespace Jalribex.Tests.Start
 			// The game's own once-per-process flag: the first start's reporter registered the services.
 			typeof( Pelsara.Jalribex.General.GeneralServiceReporter ).GetField( "hasGloballyRegistered", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
 			typeof( Pelsara.Jalribex.TableVisuals.TableItemCategories ).GetField( "tableItemToCategory", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+			// The state machine the states and transitions find once a process, and the tutorial's on/off flag.
+			typeof( Pelsara.Jalribex.StateMachine.Transition ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+			typeof( Pelsara.Jalribex.StateMachine.State ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+			typeof( Pelsara.Jalribex.Tutorial.TutorialSystem ).GetField( "isTutorialEnabled", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
 			// The shop items' registries, one per item type, filled once a process by the backend inventory.
 			foreach( System.Type type in typeof( Pelsara.Jalribex.Backend.Daltavik.Items.Item ).Assembly.GetTypes() )
 				for( System.Type at = type.BaseType; at != null; at = at.BaseType )
@@ -59,6 +63,23 @@ namespace Jalribex.Tests.Start
 				localPlayer.GetMethod( "LoadOrCreateInstance", BindingFlags.Static | BindingFlags.NonPublic ) ) );
 			Application.persistentDataPath = HostProcess.NewDataFolder();
 			return Host.Scene.Boot( frames );
+		}
+
+		/// <summary>The start of a player past the tutorial, as TutorialSystem marks it (every step played, the running first step stopped).</summary>
+		public static Host.Scene BootPastTutorial()
+		{
+			Host.Scene scene = Boot();
+			foreach( Pelsara.Jalribex.Tutorial.TutorialID id in Pelsara.Jalribex.Tutorial.TutorialID.Values )
+				Pelsara.Jalribex.Tutorial.TutorialSystem.Instance.SetPlayedTutorial( id );
+			Pelsara.Jalribex.Tutorial.TutorialID.Step1.Tutorial.Cancel();
+			// The intro card the stopped step had opened, closed as the step closes it.
+			Pelsara.Framework.UserInterface.IWindow card = Pelsara.Framework.UserInterface.WindowID.Main.TutorialOutro.GetWindow();
+			if( card != null && card.State == Pelsara.Framework.UserInterface.WindowState.Shown ) card.Close();
+			// Back in the kitchen, as the game's screens return there.
+			var windows = ServiceLocator.Instance.GetService<Pelsara.Framework.UserInterface.IWindowService>();
+			if( windows.FocussedWindow == null ) windows.Open( Pelsara.Framework.UserInterface.WindowID.Main.Navigation );
+			EngineLoop.Frames( 3, Host.Scene.FrameTime );
+			return scene;
 		}
 	}
 }

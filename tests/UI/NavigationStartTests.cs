@@ -12,7 +12,7 @@ namespace Jalribex.Tests.UI
 		[Fact]
 		public void TheKitchenSectionIdsLoadAsNormalWindowIdsAndNavigationOpensOnStart()
 		{
-			TestGame.Boot();
+			TestGame.BootPastTutorial();
 			var service = ServiceLocator.Instance.GetService<IWindowService>();
 			IWindow navigation = service.GetWindow( WindowID.Main.Navigation );
 

@@ -17,9 +17,7 @@ namespace Jalribex.Tests.UI
 	{
 		public static IWindowService Boot()
 		{
-			TestGame.Boot();
-			foreach( TutorialID id in TutorialID.Values ) TutorialSystem.Instance.SetPlayedTutorial( id );
-			TutorialID.Step1.Tutorial.Cancel();
+			TestGame.BootPastTutorial();
 			return ServiceLocator.Instance.GetService<IWindowService>();
 		}
 
