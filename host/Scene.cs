@@ -318,7 +318,8 @@ namespace Host
 				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
 				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
 			}
-			// The headers' currencies (the sub-prefab's instance and its prefab): the splash's particles and the coin that flies to a counter.
+			// The headers' currencies (the sub-prefab's instance and its prefab): the gems' counter, the splash's particles and the coin
+			// that flies to a counter.
 			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
 				foreach( var sub in header.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUISubPrefab>( true ) )
 					foreach( var currencies in new[] { sub.Instance, sub.Prefab } )
@@ -326,6 +327,7 @@ namespace Host
 						Func<string, GameObject> part = name => (GameObject)typeof( Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUI ).GetField( name,
 							System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic ).GetValue( currencies );
 						part( "initialSplashParticles" ).AddComponent<ParticleSystem>();
+						SceneBuilder.Set( currencies.HardCurrencyGUI, "isHardCurrency", true );
 						foreach( string coin in new[] { "softCurrencyPrefab", "hardCurrencyPrefab" } )
 							builder.Fill( builder.Add( part( coin ), "CurrenciesGUIparticles" ), 0 );
 					}

@@ -30,8 +30,9 @@ namespace Jalribex.Tests.UI
 			Assert.Equal( coins + 120, Kitchen.Wallet.SoftCurrency.Value );
 			Assert.Equal( gems + 3, Kitchen.Wallet.HardCurrency.Value );
 			Assert.False( LocalPlayer.Instance.HasRewardBoxes );
-			// No box left: back to the tablet's home.
-			Assert.Equal( WindowID.Main.Home, ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow.ID );
+			// Every reward shown, the header's counter is live again and shows the gems.
+			var header = ServiceLocator.Instance.GetService<IWindowService>().GetWindow<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>();
+			Assert.Equal( ( gems + 3 ).ToString(), header.HardCurrencyGUI.transform.Find( "text" ).GetComponent<UnityEngine.UI.Text>().text );
 		}
 	}
 }

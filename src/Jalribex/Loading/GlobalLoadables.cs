@@ -1,13 +1,15 @@
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.ResourceAssets.Loading;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.PlayerData;
 
 namespace Pelsara.Jalribex.Loading
 {
 	/// <summary>
 	/// What the running recipes need loaded, gathered in one load batch: the recipes with their
 	/// products and ingredients. The batch is loaded together, and what is in it is kept from being
-	/// unloaded while a recipe still runs.
+	/// unloaded while a recipe still runs. The player's data is part of the load: until it is
+	/// there, loading is needed.
 	/// </summary>
 	public static class GlobalLoadables
 	{
@@ -37,7 +39,7 @@ namespace Pelsara.Jalribex.Loading
 			get
 			{
 				UpdateLoadBatch();
-				return !loadBatch.IsLoaded;
+				return LocalPlayer.Instance == null || !loadBatch.IsLoaded;
 			}
 		}
 

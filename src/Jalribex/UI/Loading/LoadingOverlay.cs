@@ -18,8 +18,12 @@ namespace Pelsara.Jalribex.UI.Loading
             overlay.SetActive(true);
             // A frame passes so the overlay is up before the loading holds the frame.
             yield return null;
-            GlobalLoadables.Load();
-            yield return null;
+            // Until the player's data is there too.
+            do
+            {
+                GlobalLoadables.Load();
+                yield return null;
+            } while (GlobalLoadables.NeedsLoading);
             overlay.SetActive(false);
         }
     }
