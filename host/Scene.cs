@@ -832,11 +832,13 @@ namespace Host
 			if( combiningWindow != null )
 				SceneBuilder.Set( combiningWindow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining" ) ), "scoreSettings", JsonUtility.FromJson<Pelsara.Jalribex.Sheets.TimeBasedScoreSettings>(
 					"{\"minimalActionDuration\": 0.5, \"threeStarFactor\": 1.5, \"twoStarFactor\": 2.0, \"oneStarFactor\": 3.0, \"gameOverFactor\": 4.0, \"maximumScore\": 100}" ) );
-			foreach( string window in new[] { "Combining", "Chopping" } )
+			// Each window carries its minigame's ID (a tutorial step waits for the window of the minigame that started).
+			foreach( var id in new[] { Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Combining, Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Chopping } )
 			{
-				Transform windowObject = scene.UI.transform.Find( window );
-				if( windowObject != null )
-					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+				Transform windowObject = scene.UI.transform.Find( id.name );
+				if( windowObject == null ) continue;
+				SceneBuilder.Set( windowObject.GetComponent<Window>(), "windowId", id );
+				foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
 			}
 		}
 
