@@ -318,7 +318,8 @@ namespace Host
 				SceneBuilder.Set( header, "themeColors", new[] { Color.green, Color.magenta } );
 				SceneBuilder.Set( header, "themeBackground", new[] { new SceneBuilder.Asset( "UI/Tablet/PatternGreen" ), new SceneBuilder.Asset( "UI/Tablet/PatternMagenta" ) } );
 			}
-			// The headers' currencies (the sub-prefab's instance and its prefab): the splash's particles and the coin that flies to a counter.
+			// The headers' currencies (the sub-prefab's instance and its prefab): the gems' counter, the splash's particles and the coin
+			// that flies to a counter.
 			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
 				foreach( var sub in header.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUISubPrefab>( true ) )
 					foreach( var currencies in new[] { sub.Instance, sub.Prefab } )
@@ -326,6 +327,7 @@ namespace Host
 						Func<string, GameObject> part = name => (GameObject)typeof( Pelsara.Jalribex.UI.Tablet.Header.CurrenciesGUI ).GetField( name,
 							System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic ).GetValue( currencies );
 						part( "initialSplashParticles" ).AddComponent<ParticleSystem>();
+						SceneBuilder.Set( currencies.HardCurrencyGUI, "isHardCurrency", true );
 						foreach( string coin in new[] { "softCurrencyPrefab", "hardCurrencyPrefab" } )
 							builder.Fill( builder.Add( part( coin ), "CurrenciesGUIparticles" ), 0 );
 					}
@@ -950,11 +952,13 @@ namespace Host
 			if( combiningWindow != null )
 				SceneBuilder.Set( combiningWindow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Combining.Combining" ) ), "scoreSettings", JsonUtility.FromJson<Pelsara.Jalribex.Sheets.TimeBasedScoreSettings>(
 					"{\"minimalActionDuration\": 0.5, \"threeStarFactor\": 1.5, \"twoStarFactor\": 2.0, \"oneStarFactor\": 3.0, \"gameOverFactor\": 4.0, \"maximumScore\": 100}" ) );
-			foreach( string window in new[] { "Combining", "Chopping" } )
+			// Each window carries its minigame's ID (a tutorial step waits for the window of the minigame that started).
+			foreach( var id in new[] { Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Combining, Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Chopping } )
 			{
-				Transform windowObject = scene.UI.transform.Find( window );
-				if( windowObject != null )
-					foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
+				Transform windowObject = scene.UI.transform.Find( id.name );
+				if( windowObject == null ) continue;
+				SceneBuilder.Set( windowObject.GetComponent<Window>(), "windowId", id );
+				foreach( MonoBehaviour script in windowObject.GetComponentsInChildren<MonoBehaviour>( true ) ) FillSlots( builder, script );
 			}
 		}
 
