@@ -1,6 +1,7 @@
 using System.Linq;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
+using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
@@ -106,6 +107,30 @@ namespace Jalribex.Tests.UI
 			Assert.True( Host.SceneBuilder.Find( "UI/ChallengesTabletWindow/InProgress" ).activeSelf );
 			TabletGame.Play( "tap " + Host.SceneBuilder.Path( rows[0].gameObject ) + "/cookButton" );
 			Assert.Equal( WindowID.Main.RecipeDetails, windows.FocussedWindow.ID );
+		}
+
+		[Fact]
+		public void GuestRecipeSelectionShowsTheChosenGuestsAndBuysADishSlot()
+		{
+			IWindowService windows = TabletGame.Boot();
+			TabletGame.Open( WindowID.Main.Home );
+			// The guests chosen on the invite screen, on the owned seats.
+			var party = new DinnerPartySession();
+			var guests = DinnerGame.Service<DinnerPartyService>().GenerateAvailableGuests().Take( LocalPlayer.Instance.Locks.TableSeatsOwnedCount ).ToList();
+			guests.ForEach( party.AddGuest );
+
+			Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow.Show( party );
+			EngineLoop.RunFor( 1f, Host.Scene.FrameTime );
+
+			var window = Assert.IsType<Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow>( windows.FocussedWindow );
+			Assert.Equal( guests.Select( guest => guest.Name ), window.GetComponentsInChildren<Pelsara.Jalribex.UI.UIKit.Items.Guests.DishSelectionGuestOptionGUI>().Select( option => option.transform.Find( "nameText" ).GetComponent<Text>().text ) );
+			// A dish slot not owned yet is bought, once confirmed.
+			var slot = window.GetComponentsInChildren<Pelsara.Jalribex.UI.UIKit.Items.Dishes.DishSlotGUI>().First( gui => gui.Item.IsPurchasable );
+			LocalPlayer.Instance.AddCurrency( CurrencyType.Soft, 100000, "test", TrackLocation.TweakPanel );
+			LocalPlayer.Instance.AddCurrency( CurrencyType.Hard, 1000, "test", TrackLocation.TweakPanel );
+			TabletGame.Play( "tap " + Host.SceneBuilder.Path( slot.gameObject ) );
+			TabletGame.Play( "tap UI/PopupWindowService/confirmButton" );
+			Assert.True( slot.Item.IsOwned );
 		}
 	}
 }
