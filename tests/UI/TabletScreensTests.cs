@@ -132,5 +132,36 @@ namespace Jalribex.Tests.UI
 			TabletGame.Play( "tap UI/PopupWindowService/confirmButton" );
 			Assert.True( slot.Item.IsOwned );
 		}
+
+		[Fact]
+		public void FriendsListShowsTheLoggedInPlayersFacebookFriendsAndSendsOneASeasoning()
+		{
+			Facebook.Unity.FB.LogOut();
+			IWindowService windows = TabletGame.Boot();
+			// A device on the network. Barry, a friend, plays first: his saved game publishes his profile.
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			var facebook = DinnerGame.Service<Pelsara.Jalribex.Backend.Facebook.SaraFacebookService>();
+			Facebook.Unity.FB.TestLogIn( "200", "Barry", null, new System.Collections.Generic.Dictionary<string, string> { { "100", "Sara" } } );
+			facebook.Login();
+			EngineLoop.RunFor( 1f, Host.Scene.FrameTime );
+			LocalPlayer.Instance.SetName( "Barry" );
+			LocalPlayer.Instance.Save();
+			Facebook.Unity.FB.LogOut();
+			// Then the player logs in with Barry among her friends.
+			Facebook.Unity.FB.TestLogIn( "100", "Sara", null, new System.Collections.Generic.Dictionary<string, string> { { "200", "Barry" } } );
+			facebook.Login();
+			EngineLoop.RunFor( 1f, Host.Scene.FrameTime );
+			TabletGame.Open( WindowID.Main.Home );
+
+			TabletGame.Open( WindowID.Main.FriendsList );
+
+			var friends = WindowID.Main.FriendsList.GetWindow<Pelsara.Jalribex.UI.Tablet.FriendsList.FriendsListTabletWindow>().GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.FriendsList.FriendGUI>();
+			Assert.Equal( new[] { "Barry" }, friends.Select( friend => friend.transform.Find( "friendName" ).GetComponent<Text>().text ) );
+			// Sending him a seasoning starts its cooldown.
+			var barry = DinnerGame.Service<FriendsService>().GetFriendById( "200" );
+			Assert.Null( LocalPlayer.Instance.Seasonings.GetPlayerSeasoningTimer( barry ) );
+			TabletGame.Play( "tap " + Host.SceneBuilder.Path( friends[0].GetComponentInChildren<Pelsara.Jalribex.UI.Tablet.FriendsList.SeasoningGUI>().gameObject ) + "/sendButton" );
+			Assert.False( LocalPlayer.Instance.Seasonings.GetPlayerSeasoningTimer( barry ).IsFinished );
+		}
 	}
 }
