@@ -823,6 +823,10 @@ namespace Host
 				builder.Add( spot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter",
 					( "component", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ), ( "locationID", closeUp ) );
 			}
+			// The utensils' model the storage's utensils tab pictures: missing art, one blank prefab.
+			Resources.Register( "Gameplay/Prefabs/Utensil", new GameObject( "Utensil" ) );
+			// The storage's utensil row: a view per utensil state.
+			RowStates( builder, scene.UI.transform.Find( "InventoryWindow/Utensils/utensilGuis/itemTemplate" ), "Pelsara.Jalribex.UI.Inventory.InventoryUtensilGUIState", "Locked", "Owned", "Purchasable" );
 			// The buy popup's conversion of gems to missing coins (it unloads its picture when the popup closes).
 			builder.Fill( builder.Add( builder.Object( "BuyCoinsForGems", scene.UI ), "Pelsara.Jalribex.UI.Shop.BuyCoinsForGems" ), 0 );
 			SceneBuilder.Set( customization, "tableFocusPoint", closeUps[0] );

@@ -60,5 +60,24 @@ namespace Jalribex.Tests.UI
 			EngineLoop.Frames( 10, Host.Scene.FrameTime );
 			Assert.True( list.GetComponentsInChildren<DishGUI>().First().transform.Find( "Empty" ).gameObject.activeSelf );
 		}
+
+		[Fact]
+		public void TheStoragesUtensilsTabShowsEachUtensilInItsStateWithTheShopsPrice()
+		{
+			Kitchen.BootPastTutorial();
+			ServiceLocator.Instance.GetService<IWindowService>().Open( WindowID.Main.Inventory );
+			EngineLoop.Frames( 10, Host.Scene.FrameTime );
+
+			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/InventoryWindow/Utensils/categoryButton" );
+			EngineLoop.Frames( 10, Host.Scene.FrameTime );
+
+			var rows = Host.SceneBuilder.Find( "UI/InventoryWindow/Utensils/utensilGuis" ).GetComponentsInChildren<InventoryUtensilGUI>();
+			Assert.Equal( Pelsara.Jalribex.Gameplay.Utensils.Utensil.BuyableUtensils.Values.Count, rows.Length );
+			// The rolling pin is for sale at the player's level, at its shop price; the others wait for a level.
+			Transform pin = rows.Single( row => row.transform.Find( "Purchasable" ).gameObject.activeSelf ).transform;
+			Assert.Equal( "NOLOC:BuyableUtensilsRollingPin", pin.Find( "Purchasable/title" ).GetComponent<Text>().text );
+			Assert.Equal( "300", pin.Find( "Purchasable/price/priceText" ).GetComponent<Text>().text );
+			Assert.All( rows.Where( row => row.transform != pin ), row => Assert.True( row.transform.Find( "Locked" ).gameObject.activeSelf ) );
+		}
 	}
 }
