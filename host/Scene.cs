@@ -90,6 +90,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Tablet.GuestInviteWindow", () => WindowID.Main.GuestInvite, "Default" ),
 			( "Pelsara.Jalribex.UI.DishInventory.DishInventoryWindow", () => WindowID.Main.DishInventory, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.CuisinesSelectionWindow", () => WindowID.Main.CuisineSelection, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.CreditsWindow", () => WindowID.Main.Options, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeader, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderRecipeWindow", () => WindowID.TabletHeaderRecipeDetails, "HUD" ),
 			( "Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow", () => WindowID.TabletHeaderRecipeSelection, "HUD" ),

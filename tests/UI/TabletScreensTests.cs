@@ -163,5 +163,16 @@ namespace Jalribex.Tests.UI
 			TabletGame.Play( "tap " + Host.SceneBuilder.Path( friends[0].GetComponentInChildren<Pelsara.Jalribex.UI.Tablet.FriendsList.SeasoningGUI>().gameObject ) + "/sendButton" );
 			Assert.False( LocalPlayer.Instance.Seasonings.GetPlayerSeasoningTimer( barry ).IsFinished );
 		}
+
+		[Fact]
+		public void HomesOptionsTileOpensTheCreditsUnderTheirTitle()
+		{
+			IWindowService windows = TabletGame.Boot();
+			TabletGame.Play( "tap Game/Kitchen/Tablet" );
+
+			TabletGame.Play( "tap UI/HomeTabletWindow/BlockOptions" );
+			Assert.IsType<Pelsara.Jalribex.UI.Tablet.CreditsWindow>( windows.FocussedWindow );
+			Assert.Equal( "NOLOC:OptionsCredits", TabletGame.Text( "UI/TabletHeaderWindow/title" ) );
+		}
 	}
 }
