@@ -303,7 +303,7 @@ namespace Host
 					Resources.Register( entry.Path, new GameObject( recipe.name ) );
 
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
-			scene.UI = builder.Object( "UI", null, true, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
+			scene.UI = builder.Object( "UI", null, false, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );
 			var touch = builder.Add( builder.Object( "Touch", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Touch.TouchController" );
 			builder.Add( scene.UI, "Pelsara.Jalribex.UI.UIServiceReporter", ( "touchController", touch ) );
 			foreach( var (window, id, layer) in Windows )
@@ -995,7 +995,11 @@ namespace Host
 			int before = RunRuntimeInitializeMethods( RuntimeInitializeLoadType.BeforeSceneLoad );
 			var scene = Build();
 			scene.Initializers = before + RunRuntimeInitializeMethods( RuntimeInitializeLoadType.AfterSceneLoad );
-			EngineLoop.Frames( frames, FrameTime );
+			// The kitchen's UI loads once the saved player is there, as the game's scene loads after its loading scene.
+			int frame = 0;
+			for( ; frame < frames && Pelsara.Jalribex.PlayerData.LocalPlayer.Instance == null; frame++ ) EngineLoop.Frame( FrameTime );
+			scene.UI.SetActive( true );
+			EngineLoop.Frames( frames - frame, FrameTime );
 			return scene;
 		}
 

@@ -17,6 +17,7 @@ namespace Jalribex.Tests.Start
 			Assert.Contains( "no save yet", first );
 			Assert.Contains( "Game state: " + typeof( IdleState ).Name, first );
 			Assert.DoesNotContain( ": missing", first );
+			Assert.Contains( ", 0 errors logged", first );
 			// Every service is ready; the friends' service only once friends' data arrives, which an offline device never gets.
 			Assert.DoesNotContain( ": registered", first.Replace( "FriendsService: registered", "" ) );
 			Assert.Contains( GameStateService.STORAGE_KEY, File.ReadAllText( Path.Combine( data, "playerprefs.json" ) ) );
