@@ -10,7 +10,7 @@ namespace Host
 	/// <summary>
 	/// What the main scene file holds, built in code: the camera, the event system, the game root with
 	/// GeneralServiceReporter and the services it registers, the kitchen and the tutorial (inactive children it wakes
-	/// once the services are registered), the self-registering services, and the UI root with UIServiceReporter, the TouchController, the WindowManager and the windows.
+	/// once the services are registered), the self-registering services, and the UI root with UIServiceReporter, the TouchController, the WindowManager and the windows (woken by Boot once the saved player is loaded).
 	/// Scripts whose classes are out of the build are left out and listed in Missing.
 	/// </summary>
 	public class Scene
