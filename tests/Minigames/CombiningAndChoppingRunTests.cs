@@ -9,7 +9,6 @@ using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.PlayerData.IngredientBags;
 using Pelsara.Jalribex.StateMachine.Game;
-using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 using Xunit;
 
@@ -30,9 +29,7 @@ namespace Jalribex.Tests.Minigames
 
 		public CombiningAndChoppingRunTests()
 		{
-			Start.TestGame.Boot();
-			foreach( TutorialID id in TutorialID.Values ) TutorialSystem.Instance.SetPlayedTutorial( id );
-			TutorialID.Step1.Tutorial.Cancel();
+			Start.TestGame.BootPastTutorial();
 			minigames = ServiceLocator.Instance.GetService<MinigameService>();
 			Item<IngredientQualityType, IngredientBagItem>.GetItem( IngredientQualityType.Level1 ).Obtain( 1, "test", TrackLocation.RecipeScreen );
 			var selected = new SelectedRecipe( Recipe.Values.First( r => r.name == "PizzaMargherita" ), IngredientQualityType.Level1, RecipeCompletionStatus.InProgress );

@@ -9,7 +9,6 @@ using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.PlayerData.IngredientBags;
 using Pelsara.Jalribex.StateMachine.Game;
-using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 using Xunit;
 
@@ -28,10 +27,7 @@ namespace Jalribex.Tests.Minigames
 
 		public SortingAndGratingRunTests()
 		{
-			Start.TestGame.Boot();
-			// A player past the tutorial, as TutorialSystem marks it: every step played, the running first step stopped.
-			foreach( TutorialID id in TutorialID.Values ) TutorialSystem.Instance.SetPlayedTutorial( id );
-			TutorialID.Step1.Tutorial.Cancel();
+			Start.TestGame.BootPastTutorial();
 			minigames = ServiceLocator.Instance.GetService<MinigameService>();
 		}
 

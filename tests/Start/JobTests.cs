@@ -5,7 +5,6 @@ using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.IngredientBags;
-using Pelsara.Jalribex.Tutorial;
 using Pelsara.Jalribex.UI.Tablet;
 using Xunit;
 
@@ -36,10 +35,7 @@ namespace Jalribex.Tests.Start
 		[Fact]
 		public void FromTheKitchenTheStorageLeadsToARecipeToCookAndItsBagIsBoughtAndPicked()
 		{
-			TestGame.Boot();
-			// A player past the tutorial, as TutorialSystem marks it: every step played, the running first step stopped.
-			foreach( TutorialID id in TutorialID.Values ) TutorialSystem.Instance.SetPlayedTutorial( id );
-			TutorialID.Step1.Tutorial.Cancel();
+			TestGame.BootPastTutorial();
 			var inventory = ServiceLocator.Instance.GetService<SpilService>().Inventory;
 			int coins = inventory.SoftCurrency.Value;
 			int bags = LocalPlayer.Instance.IngredientBags[IngredientQualityType.Level2].OwnedCount;
