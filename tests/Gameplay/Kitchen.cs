@@ -2,7 +2,6 @@ using Jalribex.Tests.Start;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Jalribex.Backend.Daltavik;
 using Pelsara.Jalribex.PlayerData;
-using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 
 namespace Jalribex.Tests.Gameplay

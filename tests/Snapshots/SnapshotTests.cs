@@ -19,7 +19,7 @@ namespace Jalribex.Tests.Snapshots
 		[Fact]
 		public void ADishIsRenderedOnceAtItsSizeAndShownOnTheQuestCardThatAsksForIt()
 		{
-			Jalribex.Tests.Tutorial.TutorialStateTests.NewProcess();
+			Jalribex.Tests.Start.TestGame.Boot();
 			SnapshotTexture dish = Recipe.ApplePie.PresentationGUITexture;
 			Assert.False( dish.IsLoaded );
 

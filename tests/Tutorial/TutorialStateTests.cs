@@ -1,4 +1,3 @@
-using System.Reflection;
 using Jalribex.Tests.Start;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Tutorial;
@@ -11,18 +10,6 @@ namespace Jalribex.Tests.Tutorial
 	[Collection( "Engine" )]
 	public class TutorialStateTests
 	{
-		/// <summary>
-		/// TestGame's start, with what a new process also starts without: the state machine the transitions' listeners
-		/// attach to (found once a process, so a later start's steps would wait on the first start's machine) and the
-		/// tutorial's mode flag.
-		/// </summary>
-		internal static Host.Scene NewProcess()
-		{
-			typeof( Pelsara.Jalribex.StateMachine.Transition ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
-			typeof( TutorialSystem ).GetField( "isTutorialEnabled", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
-			return TestGame.Boot();
-		}
-
 		static void Seconds( float seconds )
 		{
 			EngineLoop.Frames( Mathf.CeilToInt( seconds / Host.Scene.FrameTime ), Host.Scene.FrameTime );
@@ -48,7 +35,7 @@ namespace Jalribex.Tests.Tutorial
 		[Fact]
 		public void ANewPlayersStep1WaitsForWhatItAsksThenIsPlayedAndStep2Starts()
 		{
-			NewProcess();
+			TestGame.Boot();
 			TutorialSystem system = TutorialSystem.Instance;
 			Pelsara.Jalribex.Tutorial.Tutorial step1 = TutorialID.Step1.Tutorial;
 
@@ -87,7 +74,7 @@ namespace Jalribex.Tests.Tutorial
 		[Fact]
 		public void ARestartedGameResumesAtTheStepItSavedWithoutPlayingStep1Again()
 		{
-			NewProcess();
+			TestGame.Boot();
 			PlayStep1();
 			Application.Quit();
 
@@ -100,7 +87,7 @@ namespace Jalribex.Tests.Tutorial
 		[Fact]
 		public void TheTutorialIsPlayedOnceStep12IsTheLastPlayedAndAFinishedOneIsSavedOnThePlayerForTheNextStart()
 		{
-			NewProcess();
+			TestGame.Boot();
 			TutorialSystem system = TutorialSystem.Instance;
 			Assert.False( system.HasPlayedTutorial() );
 
