@@ -1,3 +1,4 @@
+using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.UI.Generic;
 using Pelsara.Jalribex.UI.Phone.RecipeSteps;
@@ -9,7 +10,7 @@ namespace Pelsara.Jalribex.UI.Phone
 {
     /// <summary>
     /// A step of a running recipe on the phone: what it is, its timer while it runs, and a mark
-    /// when it can be played; a tap plays it.
+    /// when it can be played; a tap takes the camera to the station where it is played.
     /// </summary>
     public class PhoneRecipeStepGUI : MonoBehaviour, IItemGUI<RecipeStep>, IPointerClickHandler
     {
@@ -61,7 +62,7 @@ namespace Pelsara.Jalribex.UI.Phone
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            recipeStep.StartMinigame();
+            CameraController.Instance.MoveToOverViewContainingMinigame(recipeStep.MinigameID);
         }
     }
 }
