@@ -297,6 +297,9 @@ namespace Host
 				steps.Add( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ) );
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
+			// The tutorial pizza's dough and sauce in the mixer bowl: the mixing's composition prefab, its liquid's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InMixer", "Pelsara.Jalribex.Gameplay.Minigames.Mixing.MixingCompositionController" ),
+				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
@@ -458,9 +461,10 @@ namespace Host
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
 			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
 			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
-			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
+			// The tutorial's highlight over the screens: its window (on the overlay layer above all, taking no focus from the
+			// screens it points into), the dimmed cutout, and the pointer with an image a direction.
 			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
-			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Overlay" ) ) );
 			var pointer = builder.Object( "pointerTransform", highlight, true, typeof( RectTransform ) );
 			var pointerImages = new List<UnityEngine.UI.Image>();
 			foreach( string direction in Enum.GetNames( typeof( Pelsara.Jalribex.Tutorial.Highlight.PointDirection ) ) )
