@@ -438,6 +438,8 @@ namespace Host
 				Component controller = builder.Add( minigameObject, minigame, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) );
 				builder.Fill( controller, 2 );
 				if( controller != null ) minigames.Add( controller );
+				// Each window carries its minigame's ID (MinigameID is its window id).
+				if( controller != null ) SceneBuilder.Set( controller, "windowId", Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Values.FirstOrDefault( id => id.name == minigameObject.name ) );
 			}
 			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
 			DoughAndColanderStations( builder, scene.Kitchen, minigames );
@@ -849,6 +851,7 @@ namespace Host
 			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
 			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
 			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
+			builder.Fill( phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).GetComponent<Pelsara.Jalribex.UI.Phone.RecipeSteps.PhoneRecipeInProgressTimer>(), 0 );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
 			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );

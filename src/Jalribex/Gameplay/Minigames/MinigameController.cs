@@ -127,6 +127,14 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 			MinigameResult result = GetResult();
 			yield return WaitForResultEnumerator();
 			minigameService.Reference.CompleteMinigame( result );
+			yield return LeaveResultsEnumerator();
+		}
+
+		/// <summary>
+		/// Past the result: the scene is cleared, the window closes and the results are done.
+		/// </summary>
+		protected IEnumerator LeaveResultsEnumerator()
+		{
 			CleanUpMinigame();
 			yield return Close( true ).WaitForHidden();
 			minigameService.Reference.FinishResults();

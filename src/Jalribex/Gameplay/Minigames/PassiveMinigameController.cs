@@ -63,17 +63,28 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 		}
 
 		/// <summary>
-		/// The timer is done: the step's result is fixed, the scene then plays its ending.
+		/// The timer is done: the step's result is fixed and goes to the service (the step counts
+		/// as done, InMinigame -> MinigameResult), the scene then plays its ending.
 		/// </summary>
 		protected void Completed()
 		{
 			passiveTimer.Hide();
 			result = new MinigameResult( CompletedStarCount, MaximumScore );
+			minigameService.Reference.CompleteMinigame( result );
 		}
 
+		/// <summary>
+		/// The ending has played: the device stops, then the results are left.
+		/// </summary>
 		protected void EndPassiveGame()
 		{
-			Framework.Routines.Routine.Start( EndGame() );
+			Framework.Routines.Routine.Start( EndPassiveGameEnumerator() );
+		}
+
+		private IEnumerator EndPassiveGameEnumerator()
+		{
+			yield return EndGameEnumerator();
+			yield return LeaveResultsEnumerator();
 		}
 
 		protected override MinigameResult GetResult()
