@@ -16,6 +16,7 @@ namespace Host
 	///   drag PATH DX DY [DX DY...]  a finger presses the object and moves DX, DY pixels (begin drag, drag, end drag); given
 	///                               more offsets, it goes on through each (from the press point) in turn before it lifts
 	///   swipe PATH left|right|up|down   a quick 200 pixel drag that way
+	///   type PATH TEXT              the keyboard types TEXT into the text input there and ends the edit
 	///   wait SECONDS | frames N     time passes (30 frames a second)
 	///   show                        what the screen shows: the open windows, then the texts and images under the UI root
 	///   quit                        the player leaves
@@ -42,6 +43,7 @@ namespace Host
 					case "tap": Tap( Target( words ) ); break;
 					case "drag": Drag( Target( words ), Offsets( words ) ); break;
 					case "swipe": Drag( Target( words ), Direction( words.Length > 2 ? words[2] : "" ) * SwipeLength ); break;
+					case "type": Type( Target( words ), string.Join( " ", words, 2, Math.Max( 0, words.Length - 2 ) ) ); break;
 					case "wait": EngineLoop.RunFor( Number( words, 1 ), Scene.FrameTime ); break;
 					case "frames": EngineLoop.Frames( (int)Number( words, 1 ), Scene.FrameTime ); break;
 					case "show": Show(); break;
@@ -94,6 +96,17 @@ namespace Host
 		{
 			GameObject clicked = PointerInput.Click( target, Position( target ) );
 			output.WriteLine( "tapped " + SceneBuilder.Path( target ) + ( clicked != null ? ", clicked " + SceneBuilder.Path( clicked ) : "" ) );
+			EngineLoop.Frame( Scene.FrameTime );
+		}
+
+		// The input's text as typing sets it, then the edit ends (the keyboard's done key).
+		void Type( GameObject target, string text )
+		{
+			var input = target.GetComponent<InputField>();
+			if( input == null || !input.IsInteractable() ) throw new ArgumentException( "no text input at " + SceneBuilder.Path( target ) );
+			input.text = text;
+			input.onEndEdit.Invoke( text );
+			output.WriteLine( "typed \"{0}\" into {1}", text, SceneBuilder.Path( target ) );
 			EngineLoop.Frame( Scene.FrameTime );
 		}
 

@@ -449,12 +449,15 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
-			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (their
-			// screens' classes are not in the sources: plain windows the player closes).
+			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (the intro's
+			// screen class is not in the sources: a plain window, its continue button's listener closing it).
 			foreach( var (window, id) in new (string, WindowID)[] { ( "Pelsara.Jalribex.Tutorial.TutorialOutroWindow", WindowID.Main.TutorialOutro ),
-				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
+				( "Pelsara.Jalribex.UI.Tablet.AvatarCreationWindow", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			var tutorialIntro = scene.UI.transform.Find( "TutorialIntroWindow" ).GetComponent<Window>();
+			builder.Object( "continueButton", tutorialIntro.gameObject, true, typeof( RectTransform ), typeof( UnityEngine.UI.Button ) )
+				.GetComponent<UnityEngine.UI.Button>().onClick.AddListener( () => tutorialIntro.Close() );
 			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
 			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
 			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
