@@ -125,14 +125,7 @@ namespace UnityEngine
 				if( token == null )
 					foreach( var former in f.GetCustomAttributes<UnityEngine.Serialization.FormerlySerializedAsAttribute>() )
 						if( ( token = json[former.oldName] ) != null ) break;
-				if( token == null )
-				{
-					// A field the file leaves out keeps its default; a [Serializable] class's is an instance, never null.
-					Type t = f.FieldType;
-					if( f.GetValue( target ) == null && !t.IsArray && !t.IsGenericType && !IsPlainValue( t ) && !typeof( Object ).IsAssignableFrom( t ) && IsSerializableType( t ) )
-						f.SetValue( target, New( t ) );
-					continue;
-				}
+				if( token == null ) continue;
 				f.SetValue( target, ReadValue( token, f.FieldType, loadReference ) );
 			}
 		}

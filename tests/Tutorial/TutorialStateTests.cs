@@ -1,5 +1,6 @@
 using Jalribex.Tests.Start;
 using Pelsara.Framework.UserInterface;
+using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Tutorial;
 using UnityEngine;
 using Xunit;
@@ -15,21 +16,14 @@ namespace Jalribex.Tests.Tutorial
 			EngineLoop.Frames( Mathf.CeilToInt( seconds / Host.Scene.FrameTime ), Host.Scene.FrameTime );
 		}
 
-		/// <summary>Step1 on a new player's boot, played to its end as the player does what each screen asks.</summary>
+		/// <summary>Step1 on a new player's boot, played to its end by typed lines as the player does what each screen asks.</summary>
 		static void PlayStep1()
 		{
 			// The intro card shows for its time, Sara welcomes the player until a tap, then the avatar creation waits.
 			Seconds( 5f );
-			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/Touch" );
-			Seconds( 2f );
-			IWindow avatarCreation = WindowID.Main.AvatarCreation.GetWindow();
-			Assert.Equal( WindowState.Shown, avatarCreation.State );
-			avatarCreation.Close();
-			Seconds( 1f );
-			IWindow intro = WindowID.Main.TutorialIntro.GetWindow();
-			Assert.Equal( WindowState.Shown, intro.State );
-			intro.Close();
-			Seconds( 2f );
+			var device = new Host.Device( System.IO.TextWriter.Null );
+			foreach( string line in new[] { "tap UI/Touch", "wait 2", "tap UI/AvatarCreationWindow/doneButton", "wait 1", "tap UI/TutorialIntroWindow/continueButton", "wait 2" } )
+				device.Execute( line );
 		}
 
 		[Fact]
@@ -38,31 +32,35 @@ namespace Jalribex.Tests.Tutorial
 			TestGame.Boot();
 			TutorialSystem system = TutorialSystem.Instance;
 			Pelsara.Jalribex.Tutorial.Tutorial step1 = TutorialID.Step1.Tutorial;
+			var device = new Host.Device( System.IO.TextWriter.Null );
 
 			Assert.True( system.IsTutorialEnabled );
 			Assert.Equal( TutorialID.Step1, system.GetLastTutorialID() );
 			Assert.Equal( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
 			// The intro card, then Sara's opening talk, which a tap ends.
 			Seconds( 5f );
-			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/Touch" );
+			device.Execute( "tap UI/Touch" );
 			Seconds( 2f );
 			IWindow avatarCreation = WindowID.Main.AvatarCreation.GetWindow();
 			Assert.Equal( WindowState.Shown, avatarCreation.State );
 			Assert.NotEqual( WindowState.Shown, WindowID.Main.TutorialOutro.GetWindow().State );
+			Assert.False( LocalPlayer.Instance.HasAvatar );
 
-			// Until the player has made the avatar, Step1 waits.
+			// Until the player has made the avatar, Step1 waits: a look of the chosen gender, another one, a name, done.
 			Seconds( 10f );
 			Assert.Equal( WindowState.Shown, avatarCreation.State );
 			Assert.False( step1.HasPlayed );
-			Assert.Equal( TutorialID.Step1, system.GetLastTutorialID() );
-
-			avatarCreation.Close();
-			Seconds( 1f );
+			foreach( string line in new[] { "tap UI/AvatarCreationWindow/maleButton", "tap UI/AvatarCreationWindow/randomButton",
+				"type UI/AvatarCreationWindow/nameInput Alex Baker", "tap UI/AvatarCreationWindow/doneButton", "wait 1" } )
+				device.Execute( line );
+			Assert.True( LocalPlayer.Instance.HasAvatar );
+			Assert.Equal( "Alex Baker", LocalPlayer.Instance.Name );
+			Assert.Contains( "Alex Baker", PlayerPrefs.GetString( LocalPlayer.STORAGE_KEY ) );
 			IWindow intro = WindowID.Main.TutorialIntro.GetWindow();
 			Assert.Equal( WindowState.Shown, intro.State );
 			Assert.False( step1.HasPlayed );
 
-			intro.Close();
+			device.Execute( "tap UI/TutorialIntroWindow/continueButton" );
 			Seconds( 2f );
 			Assert.True( step1.HasPlayed );
 			Assert.False( TutorialID.Step2.Tutorial.HasPlayed );
