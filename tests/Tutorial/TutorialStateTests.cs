@@ -50,6 +50,7 @@ namespace Jalribex.Tests.Tutorial
 			Seconds( 10f );
 			Assert.Equal( WindowState.Shown, avatarCreation.State );
 			Assert.False( step1.HasPlayed );
+			Assert.Equal( TutorialID.Step1, system.GetLastTutorialID() );
 			foreach( string line in new[] { "tap UI/AvatarCreationWindow/maleButton", "tap UI/AvatarCreationWindow/randomButton",
 				"type UI/AvatarCreationWindow/nameInput Alex Baker", "tap UI/AvatarCreationWindow/doneButton", "wait 1" } )
 				device.Execute( line );
