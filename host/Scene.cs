@@ -81,6 +81,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Quests.QuestsTabletWindow", () => WindowID.Main.Quests, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.FriendsList.FriendsListTabletWindow", () => WindowID.Main.FriendsList, "Default" ),
 			( "Pelsara.Jalribex.UI.Blog.BlogTabletWindow", () => WindowID.Main.Blog, "Default" ),
+			( "Pelsara.Jalribex.UI.Blog.BlogCreationWindow", () => WindowID.Main.BlogCreation, "Default" ),
 			( "Pelsara.Jalribex.UI.Inventory.InventoryWindow", () => WindowID.Main.Inventory, "Default" ),
 			( "Pelsara.Jalribex.UI.RecipeResults.RecipeResultsWindow", () => WindowID.Main.RecipeResults, "Default" ),
 			( "Pelsara.Jalribex.UI.TableCustomization.TableCustomizationWindow", () => WindowID.Main.TableCustomization, "Default" ),
@@ -273,7 +274,10 @@ namespace Host
 				if( display.IsSubclassOf( typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ) ) && !display.IsAbstract )
 					builder.Fill( builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName ), 1 );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
-			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			var tablet = builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) );
+			builder.Fill( builder.Add( tablet, "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			// Its spot, which the tutorial points at (the equipment ID's transform).
+			builder.Add( tablet, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
 				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
@@ -470,6 +474,10 @@ namespace Host
 			highlight.transform.Find( "middleImage" ).GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create( new Texture2D( 4, 4 ), new Rect( 0, 0, 4, 4 ), Vector2.zero );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
+			// Step7 points at the table customization's use button, then at its set bonus.
+			var customization = scene.UI.transform.Find( "TableCustomizationWindow" );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "equipButton", customization.Find( "buyButton" ).gameObject );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "bonusBlock", customization.Find( "bonusEquiped" ).gameObject );
 			foreach( var step in steps )
 			{
 				LinkTutorialStep( step, scene.UI );
