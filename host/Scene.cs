@@ -274,6 +274,7 @@ namespace Host
 					builder.Fill( builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName ), 1 );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			builder.Add( scene.Kitchen.transform.Find( "Tablet" ).gameObject, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
 				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );

@@ -87,13 +87,18 @@ namespace Pelsara.Jalribex.UI.Quests
         }
 
         /// <summary>
-        /// Hands in the picked quest: the guest's next quest takes its place and is picked.
+        /// The picked quest is handed in (its reward replaced it with the guest's next quest): that one is picked.
         /// </summary>
         public void FinishQuest()
         {
-            Quest nextQuest = questService.Reference.ReplaceQuest(selectedQuest, false, true);
             selectedQuestView.QuestFinished = true;
-            selectedQuest = nextQuest;
+            foreach (var quest in questService.Reference.CurrentQuests)
+            {
+                if (quest.GuestRelated == selectedQuest.GuestRelated)
+                {
+                    selectedQuest = quest;
+                }
+            }
         }
 
         /// <summary>
