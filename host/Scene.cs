@@ -638,6 +638,17 @@ namespace Host
 				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
 				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
 				( "productPositionController", Pile( builder, slicing ) ) );
+			// The tomato the sliced tomato names to slice: cut in three slices (a spot on it and the knife's place each), and its bowl.
+			Component tomato = Prefab( builder, "Gameplay/Prefabs/TomatoToSlice", "Pelsara.Jalribex.Gameplay.Minigames.Slicing.Sliceable" );
+			var slices = new List<Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep>();
+			for( int i = 1; i <= 3; i++ )
+			{
+				var piece = builder.Object( "Slice" + i, tomato.gameObject, true, typeof( MeshRenderer ) );
+				piece.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Sliceable" ) );
+				slices.Add( (Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep)builder.Add( piece, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep", ( "slicePosition", 0.25f * i ), ( "knifeSliceTransform", piece.transform ) ) );
+			}
+			SceneBuilder.Set( tomato, "steps", slices );
+			Prefab( builder, "Gameplay/Prefabs/TomatoBowl", "Pelsara.Jalribex.Gameplay.Minigames.Bowls.IngredientBowl" );
 
 			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
 			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
@@ -1081,7 +1092,8 @@ namespace Host
 				CloseUp( builder, kitchen, "PastaMachine", pasta.gameObject, new Vector3( -1.5f, 0f, 0f ) );
 			}
 
-			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
+			// The kneaded dough is the dough rolled flat next (the rolling game spawns its input's visual).
+			builder.Add( Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" ).gameObject, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollableDough" );
 			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
 			if( strainable != null )
 			{

@@ -105,6 +105,10 @@ namespace Pelsara.Jalribex.UI.Phone
 
         private void Update()
         {
+            if (shown && RecipeService.Instance != null && ListedStepsChanged())
+            {
+                Refresh();
+            }
             if (!autoSlideOpen || shown || RecipeService.Instance == null)
             {
                 return;
@@ -130,6 +134,24 @@ namespace Pelsara.Jalribex.UI.Phone
             {
                 Show();
             }
+        }
+
+        // While the phone is out its list follows the running recipes' steps (a step played leaves it, the steps it readied join it).
+        private bool ListedStepsChanged()
+        {
+            int count = 0;
+            foreach (RecipeController recipe in RecipeService.Instance.RunningRecipes)
+            {
+                foreach (RecipeStep step in recipe.AvailableRecipeSteps)
+                {
+                    if (!phoneRecipeStepGuis.Items.ContainsKey(step))
+                    {
+                        return true;
+                    }
+                    count++;
+                }
+            }
+            return count != phoneRecipeStepGuis.Count;
         }
 
         private void Slide(Vector2 position, bool animated)
