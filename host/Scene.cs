@@ -771,6 +771,8 @@ namespace Host
 			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
 				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
 			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+			// The pizza going in and coming out (missing art: a blank prefab each, the products name them).
+			foreach( string pizza in new[] { "PizzaTopped", "BakedPizza" } ) Resources.Register( "Gameplay/Prefabs/" + pizza, new GameObject( pizza ) );
 
 			// The stove's burner: the pan sits on it, its flames burn while it is on.
 			var stove = kitchen.Find( "Stove" ).gameObject;
@@ -855,7 +857,9 @@ namespace Host
 			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
 			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
 			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
-			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
+			Transform progress = phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" );
+			builder.Fill( progress.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Phone.RecipeSteps.PhoneRecipeInProgressTimer" ) ), 0 );
+			progress.gameObject.SetActive( false );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
 			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
 

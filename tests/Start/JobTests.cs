@@ -1,11 +1,19 @@
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Backend.Daltavik;
+using Pelsara.Jalribex.Gameplay.DishInventory;
+using Pelsara.Jalribex.Gameplay.Minigames;
+using Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting;
+using Pelsara.Jalribex.Gameplay.Minigames.Kneading;
+using Pelsara.Jalribex.Gameplay.Minigames.Rolling;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.IngredientBags;
 using Pelsara.Jalribex.UI.Tablet;
+using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.Start
@@ -50,6 +58,89 @@ namespace Jalribex.Tests.Start
 			Assert.True( inventory.SoftCurrency.Value < coins, "the bag was paid for with coins" );
 			Assert.Contains( "window RecipeDetails (Default), focussed", printed.ToString() );
 			Assert.Contains( "itemTemplate[2]/countText: \"" + ( bags + 1 ) + "\"", printed.ToString() );
+			Assert.DoesNotContain( "? ", printed.ToString() );
+		}
+
+		/// <summary>
+		/// The recipe picked, cooked: Cook on its details, then each step the phone lists tapped (the camera goes to its
+		/// station) and played. The minigames' lines follow what the screen shows, as a player reads it: the sorting bar's
+		/// ingredients on the shelf, the kneading targets as they show, the rolling arrow's way, the knife over the
+		/// tomato, the chopping and combining taps, the oven's power button; then Continue on the results.
+		/// </summary>
+		static string NextMinigameLine()
+		{
+			GameObject ui = Host.SceneBuilder.Find( "UI" );
+			if( Active( "UI/IngredientSorting" ) )
+			{
+				var asked = ui.GetComponentsInChildren<TargetIngredientGUI>().Where( slot => slot.IsUsed && slot.Product != null ).Select( slot => slot.Product ).ToList();
+				IngredientSpot spot = Host.SceneBuilder.Find( "Game/Kitchen/SortingShelf" ).GetComponentsInChildren<IngredientSpot>().FirstOrDefault( s => asked.Contains( s.Product ) );
+				return spot != null ? "tap " + Host.SceneBuilder.Path( spot.gameObject ) + "\nwait 0.5" : "frames 3";
+			}
+			KneadTarget2D target = Object.FindObjectsOfType<KneadTarget2D>().FirstOrDefault( t => t.IsShowing );
+			if( target != null ) return "tap " + Host.SceneBuilder.Path( target.gameObject );
+			SwipeArrowGUI arrow = ui.GetComponentInChildren<SwipeArrowGUI>();
+			if( arrow != null && Active( "UI/Rolling/arrowController/touchController" ) )
+			{
+				float angle = arrow.transform.localEulerAngles.z * Mathf.Deg2Rad;
+				return string.Format( CultureInfo.InvariantCulture, "drag UI/Rolling/arrowController/touchController {0:0} {1:0}", -Mathf.Sin( angle ) * 200f, Mathf.Cos( angle ) * 200f );
+			}
+			foreach( string line in new[] { "swipe UI/Slicing/touchController down", "tap UI/Chopping/touchController", "tap UI/Combining/touchController", "tap Game/Kitchen/Oven/PowerButton" } )
+				if( Active( line.Split( ' ' )[1] ) && ( !line.Contains( "Oven" ) || Host.SceneBuilder.Find( "Game/Kitchen/Oven/PowerButton" ).GetComponent<Pelsara.Jalribex.Gameplay.Kitchen.PowerButton>().AcceptInput ) )
+					return line;
+			return "frames 3";
+		}
+
+		static bool Active( string path )
+		{
+			GameObject target = Host.SceneBuilder.Find( path );
+			return target != null && target.activeInHierarchy;
+		}
+
+		[Fact]
+		public void ThePickedRecipeIsCookedStepByStepFromThePhoneAndItsDishStored()
+		{
+			TestGame.BootPastTutorial();
+			// The pizza's oven time in the game's data is real time (two minutes): made none for the test, put back after.
+			var timers = Resources.Load<Pelsara.Jalribex.Sheets.PassiveTimersSheet>( "Sheets/PassiveTimersSheet" );
+			var duration = typeof( Pelsara.Jalribex.Sheets.PassiveTimersRecord ).GetField( "duration", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
+			var baking = Enumerable.Range( 0, timers.Count ).Select( i => timers[i] ).Single( row => row.TimerID == "Timer.RecipePizzaMargherita.Baking.BakedPizza" );
+			int minutes = baking.Duration;
+			duration.SetValue( baking, 0 );
+			var printed = new StringWriter();
+			var device = new Host.Device( printed );
+			var recipes = ServiceLocator.Instance.GetService<RecipeService>();
+			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
+			try
+			{
+				foreach( string line in ChooseARecipeAndBuyItsBag.Split( '\n' ) ) device.Execute( line );
+				device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
+				device.Execute( "frames 60" );
+				RecipeController pizza = Assert.Single( recipes.RunningRecipes );
+				for( int step = 0; step < 10 && pizza.HasStepsLeft(); step++ )
+				{
+					// The phone lists the steps to play; its first is tapped (the oven's a second time once the pizza is baked).
+					device.Execute( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" );
+					device.Execute( "frames 30" );
+					Assert.True( minigames.IsInMinigame, printed.ToString() );
+					for( int i = 0; i < 600 && minigames.IsInMinigame; i++ )
+						foreach( string line in NextMinigameLine().Split( '\n' ) ) device.Execute( line );
+					device.Execute( "frames 30" );
+				}
+			}
+			finally
+			{
+				duration.SetValue( baking, minutes );
+			}
+			Assert.Empty( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
+			device.Execute( "show" );
+			Assert.Contains( "window RecipeResults (Default), focussed", printed.ToString() );
+			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
+			device.Execute( "frames 30" );
+
+			Assert.Empty( recipes.RunningRecipes );
+			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
+			Assert.Same( Recipe.PizzaMargherita, dish.Recipe );
+			Assert.True( dish.TotalScore > 0 );
 			Assert.DoesNotContain( "? ", printed.ToString() );
 		}
 	}

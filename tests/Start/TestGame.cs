@@ -21,6 +21,8 @@ namespace Jalribex.Tests.Start
 			typeof( ServiceLocator ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			// The game's own once-per-process flag: the first start's reporter registered the services.
 			typeof( Pelsara.Jalribex.General.GeneralServiceReporter ).GetField( "hasGloballyRegistered", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
+			// The recipe service the phone and the tutorial find through its own once-a-process cache.
+			typeof( Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			typeof( Pelsara.Jalribex.TableVisuals.TableItemCategories ).GetField( "tableItemToCategory", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			// The state machine the states and transitions find once a process, and the tutorial's on/off flag.
 			typeof( Pelsara.Jalribex.StateMachine.Transition ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
