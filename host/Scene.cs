@@ -81,6 +81,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Quests.QuestsTabletWindow", () => WindowID.Main.Quests, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.FriendsList.FriendsListTabletWindow", () => WindowID.Main.FriendsList, "Default" ),
 			( "Pelsara.Jalribex.UI.Blog.BlogTabletWindow", () => WindowID.Main.Blog, "Default" ),
+			( "Pelsara.Jalribex.UI.Blog.BlogCreationWindow", () => WindowID.Main.BlogCreation, "Default" ),
 			( "Pelsara.Jalribex.UI.Inventory.InventoryWindow", () => WindowID.Main.Inventory, "Default" ),
 			( "Pelsara.Jalribex.UI.RecipeResults.RecipeResultsWindow", () => WindowID.Main.RecipeResults, "Default" ),
 			( "Pelsara.Jalribex.UI.TableCustomization.TableCustomizationWindow", () => WindowID.Main.TableCustomization, "Default" ),
@@ -274,7 +275,10 @@ namespace Host
 				if( display.IsSubclassOf( typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ) ) && !display.IsAbstract )
 					builder.Fill( builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName ), 1 );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
-			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			var tablet = builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) );
+			builder.Fill( builder.Add( tablet, "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			// Its spot, which the tutorial points at (the equipment ID's transform).
+			builder.Add( tablet, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
 				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
@@ -480,6 +484,10 @@ namespace Host
 			highlight.transform.Find( "middleImage" ).GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create( new Texture2D( 4, 4 ), new Rect( 0, 0, 4, 4 ), Vector2.zero );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
+			// Step7 points at the table customization's use button, then at its set bonus.
+			var customization = scene.UI.transform.Find( "TableCustomizationWindow" );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "equipButton", customization.Find( "buyButton" ).gameObject );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "bonusBlock", customization.Find( "bonusEquiped" ).gameObject );
 			foreach( var step in steps )
 			{
 				LinkTutorialStep( step, scene.UI );
@@ -648,6 +656,17 @@ namespace Host
 				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
 				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
 				( "productPositionController", Pile( builder, slicing ) ) );
+			// The tomato the sliced tomato names to slice: cut in three slices (a spot on it and the knife's place each), and its bowl.
+			Component tomato = Prefab( builder, "Gameplay/Prefabs/TomatoToSlice", "Pelsara.Jalribex.Gameplay.Minigames.Slicing.Sliceable" );
+			var slices = new List<Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep>();
+			for( int i = 1; i <= 3; i++ )
+			{
+				var piece = builder.Object( "Slice" + i, tomato.gameObject, true, typeof( MeshRenderer ) );
+				piece.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Sliceable" ) );
+				slices.Add( (Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep)builder.Add( piece, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep", ( "slicePosition", 0.25f * i ), ( "knifeSliceTransform", piece.transform ) ) );
+			}
+			SceneBuilder.Set( tomato, "steps", slices );
+			Prefab( builder, "Gameplay/Prefabs/TomatoBowl", "Pelsara.Jalribex.Gameplay.Minigames.Bowls.IngredientBowl" );
 
 			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
 			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
@@ -770,6 +789,8 @@ namespace Host
 			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
 				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
 			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+			// The pizza going in and coming out (missing art: a blank prefab each, the products name them).
+			foreach( string pizza in new[] { "PizzaTopped", "BakedPizza" } ) Resources.Register( "Gameplay/Prefabs/" + pizza, new GameObject( pizza ) );
 
 			// The stove's burner: the pan sits on it, its flames burn while it is on.
 			var stove = kitchen.Find( "Stove" ).gameObject;
@@ -1092,7 +1113,8 @@ namespace Host
 				CloseUp( builder, kitchen, "PastaMachine", pasta.gameObject, new Vector3( -1.5f, 0f, 0f ) );
 			}
 
-			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
+			// The kneaded dough is the dough rolled flat next (the rolling game spawns its input's visual).
+			builder.Add( Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" ).gameObject, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollableDough" );
 			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
 			if( strainable != null )
 			{
