@@ -525,9 +525,10 @@ namespace Host
 					SceneBuilder.Set( post, "availableBlogEntryGui", views.ToArray() );
 				}
 			}
-			// The party result's camera spots over the table: the first shot and the one it moves to.
+			// The party result's camera spots over the table: the first shot, the one it moves to, the followers' score shot.
 			foreach( var shot in new[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation1,
-				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation2 } )
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation2,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentationScore } )
 			{
 				var spot = builder.Object( "Camera" + shot.name, scene.Kitchen.transform.Find( "TableVisuals" ).gameObject );
 				spot.transform.localPosition = new Vector3( 0f, 1.5f, -2.5f );

@@ -161,6 +161,9 @@ namespace Host
 					// Unity's serializer never leaves a curve null: an unset one is given as a flat curve at 1 (no change).
 					if( fieldType == typeof( AnimationCurve ) && ( field.IsPublic || field.IsDefined( typeof( SerializeField ) ) ) && field.GetValue( component ) == null )
 						field.SetValue( component, new AnimationCurve( new Keyframe( 0f, 1f ), new Keyframe( 1f, 1f ) ) );
+					// Nor a list: an unset one is given empty.
+					if( fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof( List<> ) && serialized && !field.IsNotSerialized && field.GetValue( component ) == null )
+						field.SetValue( component, Activator.CreateInstance( fieldType ) );
 					bool placeable = fieldType == typeof( GameObject ) || typeof( Component ).IsAssignableFrom( fieldType ) && !fieldType.IsAbstract
 						&& !typeof( Pelsara.Framework.UserInterface.Window ).IsAssignableFrom( fieldType );
 					if( !serialized || !placeable || field.GetValue( component ) as UnityEngine.Object != null ) continue;

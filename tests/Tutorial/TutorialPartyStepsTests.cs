@@ -16,8 +16,8 @@ namespace Jalribex.Tests.Tutorial
 			// Step7: the table, lit up, opens its customization on the glasses; the floral set, then use.
 			new[] { "wait 3", "tap Game/Kitchen/ButtonTable", "wait 2", "tap UI/TableCustomizationWindow/categoryOptionsGUI/itemTemplate[3]", "wait 1",
 				"tap UI/TableCustomizationWindow/buyButton", "wait 4" },
-			// Step8: the tablet, lit up, opens on the blog's creation; create. Step9 has no party result to show yet.
-			new[] { "tap Game/Kitchen/Tablet", "wait 3", "tap UI/BlogCreationWindow/createButton", "wait 3" },
+			// Step8: the tablet, lit up, opens on the blog's creation; its name typed, create. Step9 has no party result to show yet.
+			new[] { "tap Game/Kitchen/Tablet", "wait 3", "type UI/BlogCreationWindow/nameInput Sam's Kitchen", "tap UI/BlogCreationWindow/createButton", "wait 3" },
 			// Step10: no reward box yet; the outro card until continue.
 			new[] { "tap UI/TutorialOutroWindow/continueButton", "wait 4" },
 		};
@@ -39,7 +39,7 @@ namespace Jalribex.Tests.Tutorial
 			foreach( string line in Steps7To10[1] ) device.Execute( line );
 			Assert.True( TutorialID.Step8.Tutorial.HasPlayed );
 			Assert.True( TutorialID.Step9.Tutorial.HasPlayed );
-			Assert.Equal( "'s tasty food blog", LocalPlayer.Instance.BlogName );
+			Assert.Equal( "Sam's Kitchen", LocalPlayer.Instance.BlogName );
 			Assert.False( TutorialID.Step10.Tutorial.HasPlayed );
 
 			foreach( string line in Steps7To10[2] ) device.Execute( line );

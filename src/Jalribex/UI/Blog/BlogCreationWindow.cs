@@ -8,17 +8,19 @@ namespace Pelsara.Jalribex.UI.Blog
 	using UnityEngine.UI;
 
 	/// <summary>
-	/// The tablet screen where the player starts the blog (the tutorial's Step8 opens it and waits until it is left): it
-	/// shows the blog's name, the default one made of the player's name while the blog has none; create gives the blog
-	/// that name and goes back to the screen before.
+	/// The tablet screen where the player starts the blog (the tutorial's Step8 opens it and waits until it is left): the
+	/// blog's name to type, given as the default one made of the player's name while the blog has none. Create gives the
+	/// blog the name (an empty one keeps the name given), saves and goes back to the screen before.
 	/// </summary>
 	public class BlogCreationWindow : TabletContentWindow, IOnWindowInitialized, IOnWindowShow
 	{
 		[SerializeField]
-		private Text blogNameText;
+		private InputField nameInput;
 
 		[SerializeField]
 		private Button createButton;
+
+		private string givenName;
 
 		protected override LocalizationKey WindowTitleLocalizationKey
 		{
@@ -32,15 +34,18 @@ namespace Pelsara.Jalribex.UI.Blog
 
 		public void OnWindowShow()
 		{
-			blogNameText.text = string.IsNullOrEmpty(LocalPlayer.Instance.BlogName)
+			givenName = string.IsNullOrEmpty(LocalPlayer.Instance.BlogName)
 				? string.Format(LocalizationKeys.DefaultBlogName.Localized, LocalPlayer.Instance.Name)
 				: LocalPlayer.Instance.BlogName;
+			nameInput.text = givenName;
 		}
 
 		private void OnClickCreate()
 		{
 			AudioController.Play("menu_general_button_select");
-			LocalPlayer.Instance.SetBlogName(blogNameText.text);
+			string typedName = nameInput.text.Trim();
+			LocalPlayer.Instance.SetBlogName(typedName.Length > 0 ? typedName : givenName);
+			LocalPlayer.Instance.Save();
 			Close(true);
 		}
 	}
