@@ -220,6 +220,7 @@ namespace Host
 				string equipment = Array.Find( EquipmentButtons, e => e.button == buttonID.name ).equipment;
 				var button = builder.Object( equipment ?? "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
 				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
+				SceneBuilder.Set( buttonID, "seenInSectionOverviewID", spots.FirstOrDefault( s => "Camera" + s.name == spot.name ) );
 				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame"
 					: buttonID.name == "Table" || buttonID.name == "Door" ? buttonID.name : "" ) + "EnvironmentButton",
 					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
@@ -300,6 +301,9 @@ namespace Host
 				steps.Add( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ) );
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
+			// The tutorial pizza's dough and sauce in the mixer bowl: the mixing's composition prefab, its liquid's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InMixer", "Pelsara.Jalribex.Gameplay.Minigames.Mixing.MixingCompositionController" ),
+				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
@@ -438,6 +442,8 @@ namespace Host
 				Component controller = builder.Add( minigameObject, minigame, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) );
 				builder.Fill( controller, 2 );
 				if( controller != null ) minigames.Add( controller );
+				// Each window carries its minigame's ID (MinigameID is its window id).
+				if( controller != null ) SceneBuilder.Set( controller, "windowId", Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Values.FirstOrDefault( id => id.name == minigameObject.name ) );
 			}
 			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
 			DoughAndColanderStations( builder, scene.Kitchen, minigames );
@@ -464,9 +470,10 @@ namespace Host
 				.GetComponent<UnityEngine.UI.Button>().onClick.AddListener( () => tutorialIntro.Close() );
 			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
 			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
-			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
+			// The tutorial's highlight over the screens: its window (on the overlay layer above all, taking no focus from the
+			// screens it points into), the dimmed cutout, and the pointer with an image a direction.
 			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
-			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Overlay" ) ) );
 			var pointer = builder.Object( "pointerTransform", highlight, true, typeof( RectTransform ) );
 			var pointerImages = new List<UnityEngine.UI.Image>();
 			foreach( string direction in Enum.GetNames( typeof( Pelsara.Jalribex.Tutorial.Highlight.PointDirection ) ) )
@@ -650,6 +657,17 @@ namespace Host
 				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
 				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
 				( "productPositionController", Pile( builder, slicing ) ) );
+			// The tomato the sliced tomato names to slice: cut in three slices (a spot on it and the knife's place each), and its bowl.
+			Component tomato = Prefab( builder, "Gameplay/Prefabs/TomatoToSlice", "Pelsara.Jalribex.Gameplay.Minigames.Slicing.Sliceable" );
+			var slices = new List<Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep>();
+			for( int i = 1; i <= 3; i++ )
+			{
+				var piece = builder.Object( "Slice" + i, tomato.gameObject, true, typeof( MeshRenderer ) );
+				piece.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Sliceable" ) );
+				slices.Add( (Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep)builder.Add( piece, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep", ( "slicePosition", 0.25f * i ), ( "knifeSliceTransform", piece.transform ) ) );
+			}
+			SceneBuilder.Set( tomato, "steps", slices );
+			Prefab( builder, "Gameplay/Prefabs/TomatoBowl", "Pelsara.Jalribex.Gameplay.Minigames.Bowls.IngredientBowl" );
 
 			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
 			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
@@ -772,6 +790,8 @@ namespace Host
 			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
 				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
 			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+			// The pizza going in and coming out (missing art: a blank prefab each, the products name them).
+			foreach( string pizza in new[] { "PizzaTopped", "BakedPizza" } ) Resources.Register( "Gameplay/Prefabs/" + pizza, new GameObject( pizza ) );
 
 			// The stove's burner: the pan sits on it, its flames burn while it is on.
 			var stove = kitchen.Find( "Stove" ).gameObject;
@@ -856,6 +876,7 @@ namespace Host
 			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
 			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
 			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
+			builder.Fill( phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).GetComponent<Pelsara.Jalribex.UI.Phone.RecipeSteps.PhoneRecipeInProgressTimer>(), 0 );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
 			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
@@ -1093,7 +1114,8 @@ namespace Host
 				CloseUp( builder, kitchen, "PastaMachine", pasta.gameObject, new Vector3( -1.5f, 0f, 0f ) );
 			}
 
-			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
+			// The kneaded dough is the dough rolled flat next (the rolling game spawns its input's visual).
+			builder.Add( Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" ).gameObject, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollableDough" );
 			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
 			if( strainable != null )
 			{
