@@ -482,6 +482,7 @@ namespace Host
 			SortingAndGratingStations( builder, scene );
 			CombiningAndChoppingStations( builder, scene );
 			TabletScreens( builder, scene );
+			TutorialPartyAndQuestSteps( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -568,6 +569,26 @@ namespace Host
 			// A guest's comment plays its happy particles (a particle system in its prefab).
 			foreach( var opinion in feed.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.GuestOpinionGUI>( true ) )
 				opinion.transform.Find( "happyParticlesPrefab" ).gameObject.AddComponent<ParticleSystem>();
+		}
+
+		/// <summary>
+		/// The tutorial's party and quest steps' links into the windows: the home's tile that collects the blog's coins (Step11
+		/// points at it), the party screen's bonus and its cook button that goes on (Step11), the home's quests tile (Step13).
+		/// </summary>
+		static void TutorialPartyAndQuestSteps( SceneBuilder builder, Scene scene )
+		{
+			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			var collect = builder.Add( builder.Object( "BlockBlogReadyToCollect", home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlockBlogReadyToCollect" );
+			builder.Fill( collect, 2 );
+			foreach( var (step, field, part) in new (string, string, Component)[] { ( "Step11", "tabletCollectBlog", collect ),
+				( "Step11", "bonusTransform", scene.UI.transform.Find( "GuestInviteWindow/bonusScore" ) ),
+				( "Step11", "continueButton", scene.UI.transform.Find( "GuestInviteWindow/cookButton" ) ),
+				( "Step13", "questsMenu", home.transform.Find( "BlockQuests" ) ) } )
+			{
+				var stepObject = scene.Game.transform.Find( "Tutorial/" + step );
+				UnityEngine.Object.DestroyImmediate( stepObject.Find( field ).gameObject );
+				SceneBuilder.Set( stepObject.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Tutorial.Tutorials." + step + "Tutorial" ) ), field, part );
+			}
 		}
 
 		/// <summary>The sub-prefabs under a part make their instance from their prefab as they wake: the fill's blank instance is no part of the scene.</summary>
