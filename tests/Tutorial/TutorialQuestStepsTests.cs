@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Jalribex.Tests.Start;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.PlayerData;
@@ -8,59 +9,117 @@ using Xunit;
 
 namespace Jalribex.Tests.Tutorial
 {
-	/// <summary>The tutorial's last steps played through the device's typed lines, from the step's own test start.</summary>
+	/// <summary>The tutorial's last steps (the party's preparation and review, the quest board) played through the device's typed lines.</summary>
 	[Collection( "Engine" )]
 	public class TutorialQuestStepsTests
 	{
-		/// <summary>Steps 13 and 14: the quest board from the home tile, the rigged quest handed in.</summary>
-		public const string QuestBoardAndReward =
+		/// <summary>
+		/// Step11: the tablet, the blog's coins collected, the party tile: both guests invited, the dish slot, Italian, Porchetta,
+		/// the best bag bought and picked, cook, and the party screen's cook goes on to the kitchen.
+		/// </summary>
+		public const string PartyPreparation =
+			"frames 30\n" +
+			"tap Game/Kitchen/Tablet\n" +
+			"frames 90\n" +
+			"tap UI/HomeTabletWindow/BlockBlogReadyToCollect\n" +
+			"frames 90\n" +
+			"tap UI/HomeTabletWindow/BlockDinnerParty\n" +
+			"frames 90\n" +
+			"tap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[1]\n" +
+			"tap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[2]\n" +
+			"frames 30\n" +
+			"tap UI/GuestInviteWindow/dishSlotGuis/itemTemplate[1]\n" +
 			"frames 60\n" +
+			"tap UI/CuisinesSelectionWindow/cuisineGuis/itemTemplate[1]\n" +
+			"frames 60\n" +
+			"tap UI/RecipesSelectionWindow/recipeGuis/itemTemplate[2]\n" +
+			"frames 150\n" +
+			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[3]/buyButton\n" +
+			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[3]/packageShopGUI/priceButton\n" +
+			"tap UI/BuyPopupWindow/buyButton\n" +
+			"frames 30\n" +
+			"tap UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[3]/toggle\n" +
+			"frames 30\n" +
+			"tap UI/RecipeDetailsWindow/cookButton\n" +
+			"frames 60\n" +
+			"tap UI/GuestInviteWindow/cookButton\n" +
+			"frames 90\n" +
+			"tap Game/Kitchen/ButtonSorting\n" +
+			"wait 7\n";
+
+		/// <summary>
+		/// Step12 and on: the porchetta's fennel chopped, its result, the party's result on the tablet (Step13 starts), back to
+		/// the kitchen, the home's quest board, the rigged quest handed in (Step14).
+		/// </summary>
+		public static readonly string CookingAndQuestBoard =
+			string.Concat( Enumerable.Repeat( "tap UI/Chopping/touchController\nframes 3\n", 40 ).Prepend( "tap Game/Kitchen/ButtonSlicing\nwait 3\n" ) ) +
+			"wait 5\n" +
+			"tap UI/RecipeResultsWindow/continueButton\n" +
+			"wait 5\n" +
+			"tap Game/Kitchen/Tablet\n" +
+			"wait 20\n" +
+			"tap UI/TabletHeaderWindow/backButton\n" +
+			"wait 5\n" +
 			"tap UI/HomeTabletWindow/BlockQuests\n" +
 			"frames 150\n" +
 			"tap UI/QuestsTabletWindow/selectedQuestView/completeQuestButton\n" +
 			"frames 180\n";
 
-		/// <summary>
-		/// A new player's start with the running first step stopped and the kitchen shown (as TestGame.BootPastTutorial),
-		/// then the step's own test start, the step the last one as its own start leaves it (the step is named after the boot, which loads the enums anew): the earlier steps played, it the last one.
-		/// </summary>
-		static void StartAt( System.Func<TutorialID> step )
-		{
-			TestGame.Boot();
-			TutorialID id = step();
-			TutorialID.Step1.Tutorial.Cancel();
-			WindowID.Main.TutorialOutro.GetWindow().Close();
-			WindowID.Main.Navigation.GetWindow().Open();
-			EngineLoop.Frames( 3, Host.Scene.FrameTime );
-			TutorialSystem.Instance.SetLastTutorialID( id );
-			id.Tutorial.TestPlay();
-		}
+		readonly StringWriter printed = new StringWriter();
 
-		static void Play( string lines, TextWriter output )
+		void Play( string lines )
 		{
-			var device = new Host.Device( output );
+			var device = new Host.Device( printed );
 			foreach( string line in lines.Split( '\n' ) ) device.Execute( line );
 		}
 
-		[Fact]
-		public void TheRiggedApplePieQuestIsHandedInOnTheQuestBoardAndTheTutorialIsPlayedAndSaved()
+		/// <summary>
+		/// A new player's start as Steps 1-10 leave it, through the game's own calls: the running first step stopped in the
+		/// kitchen, its starter party cooked and shown (the blog's entry, the followers), an hour on (the blog's coins ripe),
+		/// the party timer run out; then Step11's own test start, Step11 the last step as its own start makes it.
+		/// </summary>
+		static void StartAtStep11()
 		{
-			StartAt( () => TutorialID.Step13 );
-			var printed = new StringWriter();
-			string[] lines = QuestBoardAndReward.Split( '\n' );
-			Play( string.Join( "\n", lines, 0, 3 ), printed );
+			TestGame.Boot();
+			TutorialID.Step1.Tutorial.Cancel();
+			WindowID.Main.TutorialOutro.GetWindow().Close();
+			WindowID.Main.Navigation.GetWindow().Open();
+			Pelsara.Framework.Routines.Routine.Start( Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial.CreateDinnerPartyEnumerator() );
+			EngineLoop.Frames( 30, Host.Scene.FrameTime );
+			Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService.Instance.RunningRecipes[0].ForceComplete();
+			EngineLoop.Frames( 30, Host.Scene.FrameTime );
+			LocalPlayer.Instance.GetDinnerPartyToBeDisplayed().SetDisplayed( true );
+			LocalPlayer.Instance.AddFollowers( 50 );
+			LocalPlayer.Instance.FollowerRewardTimer.SetRemainingTime( 0 );
+			LocalPlayer.Instance.SetPartyTimer( new Pelsara.Jalribex.Timers.PersistentTimer( System.TimeSpan.Zero, Pelsara.Jalribex.Timers.InitialTimerState.Running ) );
+			TutorialSystem.Instance.SetLastTutorialID( TutorialID.Step11 );
+			TutorialID.Step11.Tutorial.TestPlay();
+		}
 
-			// Step13 rigged the second quest (story 7, an apple pie, done) and handed over to Step14, which waits for the hand-in.
-			var quests = Pelsara.Framework.Core.ServiceLocator.ServiceLocator.Instance.GetService<Pelsara.Jalribex.Gameplay.Quests.QuestService>().CurrentQuests;
-			Assert.Equal( 7, quests[1].QuestID );
-			Assert.True( quests[1].IsCompleted );
+		/// <summary>The sorting's picks: the shelf spot of the ingredient the bar asks for (the fennel), ten times.</summary>
+		string SortingPicks()
+		{
+			var spot = Host.SceneBuilder.Find( "Game/Kitchen/SortingShelf" ).GetComponentsInChildren<Pelsara.Jalribex.Gameplay.Minigames.IngredientSorting.IngredientSpot>()
+				.Single( s => s.Product != null && s.Product.name == "Fennel" );
+			return string.Concat( Enumerable.Repeat( "tap " + Host.SceneBuilder.Path( spot.gameObject ) + "\nwait 0.5\n", 10 ) ) + "wait 5\n";
+		}
+
+		[Fact]
+		public void ThePartysPreparationReviewAndTheQuestBoardsRiggedQuestPlayTheTutorialToItsEndWhichASaveKeeps()
+		{
+			StartAtStep11();
+			Play( PartyPreparation );
+			// Step11 is played once the party is on (it waited for the blog's coins collected): the porchetta's recipe runs.
+			Assert.True( TutorialID.Step11.Tutorial.HasPlayed );
+			Assert.Equal( "Porchetta", Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService.Instance.RunningRecipes.Single().Recipe.name );
+			Assert.False( TutorialID.Step12.Tutorial.HasPlayed );
+
+			Play( SortingPicks() + CookingAndQuestBoard );
+			Assert.True( TutorialID.Step12.Tutorial.HasPlayed );
 			Assert.True( TutorialID.Step13.Tutorial.HasPlayed );
-			Assert.False( TutorialID.Step14.Tutorial.HasPlayed );
-			Assert.False( TutorialSystem.Instance.HasPlayedTutorial() );
-
-			Play( string.Join( "\n", lines, 3, lines.Length - 3 ), printed );
 			Assert.True( TutorialID.Step14.Tutorial.HasPlayed );
 			Assert.True( LocalPlayer.Instance.HasPlayedTutorial() );
+			Assert.True( TutorialSystem.Instance.HasPlayedTutorial() );
 			Assert.False( TutorialSystem.Instance.IsTutorialEnabled );
 			Assert.DoesNotContain( "? ", printed.ToString() );
 			Application.Quit();
