@@ -81,6 +81,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Quests.QuestsTabletWindow", () => WindowID.Main.Quests, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.FriendsList.FriendsListTabletWindow", () => WindowID.Main.FriendsList, "Default" ),
 			( "Pelsara.Jalribex.UI.Blog.BlogTabletWindow", () => WindowID.Main.Blog, "Default" ),
+			( "Pelsara.Jalribex.UI.Blog.BlogCreationWindow", () => WindowID.Main.BlogCreation, "Default" ),
 			( "Pelsara.Jalribex.UI.Inventory.InventoryWindow", () => WindowID.Main.Inventory, "Default" ),
 			( "Pelsara.Jalribex.UI.RecipeResults.RecipeResultsWindow", () => WindowID.Main.RecipeResults, "Default" ),
 			( "Pelsara.Jalribex.UI.TableCustomization.TableCustomizationWindow", () => WindowID.Main.TableCustomization, "Default" ),
@@ -219,6 +220,7 @@ namespace Host
 				string equipment = Array.Find( EquipmentButtons, e => e.button == buttonID.name ).equipment;
 				var button = builder.Object( equipment ?? "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
 				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
+				SceneBuilder.Set( buttonID, "seenInSectionOverviewID", spots.FirstOrDefault( s => "Camera" + s.name == spot.name ) );
 				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame"
 					: buttonID.name == "Table" || buttonID.name == "Door" ? buttonID.name : "" ) + "EnvironmentButton",
 					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
@@ -273,8 +275,10 @@ namespace Host
 				if( display.IsSubclassOf( typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ) ) && !display.IsAbstract )
 					builder.Fill( builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName ), 1 );
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
-			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
-			builder.Add( scene.Kitchen.transform.Find( "Tablet" ).gameObject, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
+			var tablet = builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) );
+			builder.Fill( builder.Add( tablet, "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			// Its spot, which the tutorial points at (the equipment ID's transform).
+			builder.Add( tablet, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
 				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
@@ -297,6 +301,9 @@ namespace Host
 				steps.Add( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ) );
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
+			// The tutorial pizza's dough and sauce in the mixer bowl: the mixing's composition prefab, its liquid's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InMixer", "Pelsara.Jalribex.Gameplay.Minigames.Mixing.MixingCompositionController" ),
+				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
@@ -435,6 +442,8 @@ namespace Host
 				Component controller = builder.Add( minigameObject, minigame, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) );
 				builder.Fill( controller, 2 );
 				if( controller != null ) minigames.Add( controller );
+				// Each window carries its minigame's ID (MinigameID is its window id).
+				if( controller != null ) SceneBuilder.Set( controller, "windowId", Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Values.FirstOrDefault( id => id.name == minigameObject.name ) );
 			}
 			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
 			DoughAndColanderStations( builder, scene.Kitchen, minigames );
@@ -450,17 +459,21 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
-			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (their
-			// screens' classes are not in the sources: plain windows the player closes).
+			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (the intro's
+			// screen class is not in the sources: a plain window, its continue button's listener closing it).
 			foreach( var (window, id) in new (string, WindowID)[] { ( "Pelsara.Jalribex.Tutorial.TutorialOutroWindow", WindowID.Main.TutorialOutro ),
-				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
+				( "Pelsara.Jalribex.UI.Tablet.AvatarCreationWindow", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			var tutorialIntro = scene.UI.transform.Find( "TutorialIntroWindow" ).GetComponent<Window>();
+			builder.Object( "continueButton", tutorialIntro.gameObject, true, typeof( RectTransform ), typeof( UnityEngine.UI.Button ) )
+				.GetComponent<UnityEngine.UI.Button>().onClick.AddListener( () => tutorialIntro.Close() );
 			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
 			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
-			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
+			// The tutorial's highlight over the screens: its window (on the overlay layer above all, taking no focus from the
+			// screens it points into), the dimmed cutout, and the pointer with an image a direction.
 			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
-			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Overlay" ) ) );
 			var pointer = builder.Object( "pointerTransform", highlight, true, typeof( RectTransform ) );
 			var pointerImages = new List<UnityEngine.UI.Image>();
 			foreach( string direction in Enum.GetNames( typeof( Pelsara.Jalribex.Tutorial.Highlight.PointDirection ) ) )
@@ -471,6 +484,10 @@ namespace Host
 			highlight.transform.Find( "middleImage" ).GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create( new Texture2D( 4, 4 ), new Rect( 0, 0, 4, 4 ), Vector2.zero );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
+			// Step7 points at the table customization's use button, then at its set bonus.
+			var customization = scene.UI.transform.Find( "TableCustomizationWindow" );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "equipButton", customization.Find( "buyButton" ).gameObject );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "bonusBlock", customization.Find( "bonusEquiped" ).gameObject );
 			foreach( var step in steps )
 			{
 				LinkTutorialStep( step, scene.UI );
@@ -660,6 +677,17 @@ namespace Host
 				( "bowlsController", builder.Add( builder.Object( "Bowls", slicing ), "Pelsara.Jalribex.Gameplay.Minigames.Bowls.BowlsController" ) ),
 				( "ingredientPosition", builder.Object( "Ingredient", slicing ).transform ),
 				( "productPositionController", Pile( builder, slicing ) ) );
+			// The tomato the sliced tomato names to slice: cut in three slices (a spot on it and the knife's place each), and its bowl.
+			Component tomato = Prefab( builder, "Gameplay/Prefabs/TomatoToSlice", "Pelsara.Jalribex.Gameplay.Minigames.Slicing.Sliceable" );
+			var slices = new List<Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep>();
+			for( int i = 1; i <= 3; i++ )
+			{
+				var piece = builder.Object( "Slice" + i, tomato.gameObject, true, typeof( MeshRenderer ) );
+				piece.GetComponent<MeshRenderer>().sharedMaterial = new Material( Shader.Find( "Sliceable" ) );
+				slices.Add( (Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep)builder.Add( piece, "Pelsara.Jalribex.Gameplay.Minigames.Slicing.SliceStep", ( "slicePosition", 0.25f * i ), ( "knifeSliceTransform", piece.transform ) ) );
+			}
+			SceneBuilder.Set( tomato, "steps", slices );
+			Prefab( builder, "Gameplay/Prefabs/TomatoBowl", "Pelsara.Jalribex.Gameplay.Minigames.Bowls.IngredientBowl" );
 
 			var peeling = builder.Object( "PeelingArea", scene.Kitchen );
 			builder.Add( peeling, "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelingArea",
@@ -782,6 +810,8 @@ namespace Host
 			SceneBuilder.Set( ovenScript, "ovenTimer", builder.Add( ovenTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
 				( "timerText", builder.Object( "Text", ovenTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
 			PowerButton( builder, oven, builder.Add( oven, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentSlot" ) );
+			// The pizza going in and coming out (missing art: a blank prefab each, the products name them).
+			foreach( string pizza in new[] { "PizzaTopped", "BakedPizza" } ) Resources.Register( "Gameplay/Prefabs/" + pizza, new GameObject( pizza ) );
 
 			// The stove's burner: the pan sits on it, its flames burn while it is on.
 			var stove = kitchen.Find( "Stove" ).gameObject;
@@ -866,6 +896,7 @@ namespace Host
 			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
 			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
 			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
+			builder.Fill( phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).GetComponent<Pelsara.Jalribex.UI.Phone.RecipeSteps.PhoneRecipeInProgressTimer>(), 0 );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
 			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
@@ -1103,7 +1134,8 @@ namespace Host
 				CloseUp( builder, kitchen, "PastaMachine", pasta.gameObject, new Vector3( -1.5f, 0f, 0f ) );
 			}
 
-			Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" );
+			// The kneaded dough is the dough rolled flat next (the rolling game spawns its input's visual).
+			builder.Add( Prefab( builder, "Gameplay/Prefabs/Dough", "Pelsara.Jalribex.Gameplay.Minigames.Kneading.KneadableDough" ).gameObject, "Pelsara.Jalribex.Gameplay.Minigames.Rolling.RollableDough" );
 			var strainable = Prefab( builder, "Gameplay/Prefabs/TomatoInColander", "Pelsara.Jalribex.Gameplay.Minigames.Straining.Strainable" );
 			if( strainable != null )
 			{
