@@ -271,9 +271,20 @@ namespace Host
 			// The reward spot's displays, one a reward type, each showing a reward as it comes out of the box.
 			foreach( var display in typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ).Assembly.GetTypes() )
 				if( display.IsSubclassOf( typeof( Pelsara.Jalribex.UI.Rewards.RewardGUIBase ) ) && !display.IsAbstract )
-					builder.Fill( builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName ), 1 );
+				{
+					Component shown = builder.Add( builder.Object( display.Name, reward, true, typeof( RectTransform ) ), display.FullName );
+					builder.Fill( shown, 1 );
+					InstancesFromPrefabs( shown );
+				}
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
-			builder.Fill( builder.Add( builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) ), "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			var tablet = builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) );
+			builder.Fill( builder.Add( tablet, "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			// Its close-up, looking down at it (the party's farewells go back there to its home).
+			var tabletSpot = builder.Object( "CameraTablet", tablet );
+			tabletSpot.transform.localPosition = new Vector3( 0f, 0.6f, 0f );
+			tabletSpot.transform.localRotation = Quaternion.Euler( 90f, 0f, 0f );
+			builder.Add( tabletSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "component", builder.Add( tabletSpot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ),
+				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.Tablet ) );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
 				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
@@ -384,7 +395,9 @@ namespace Host
 			foreach( var screen in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletContentWindow>( true ) )
 				if( screen.gameObject != home ) SceneBuilder.Set( screen, "showBackButton", true );
 			// The reward screen shows the currencies its rewards add to (it holds their numbers until every reward is shown).
-			SceneBuilder.Set( scene.UI.transform.Find( "RewardTabletWindow" ).GetComponent<Window>(), "showCurrencies", true );
+			// So does the party result, whose reward box opens over it.
+			foreach( string window in new[] { "RewardTabletWindow", "DinnerPartyResultWindow" } )
+				SceneBuilder.Set( scene.UI.transform.Find( window ).GetComponent<Window>(), "showCurrencies", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
@@ -514,9 +527,9 @@ namespace Host
 					SceneBuilder.Set( post, "availableBlogEntryGui", views.ToArray() );
 				}
 			}
-			// The party result's camera spots over the table: the first shot and the one it moves to.
+			// The party result's camera spots over the table: the first shot, the one it moves to, the one over the score (followers).
 			foreach( var shot in new[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation1,
-				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation2 } )
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation2, Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentationScore } )
 			{
 				var spot = builder.Object( "Camera" + shot.name, scene.Kitchen.transform.Find( "TableVisuals" ).gameObject );
 				spot.transform.localPosition = new Vector3( 0f, 1.5f, -2.5f );
@@ -563,6 +576,21 @@ namespace Host
 				builder.Fill( blocks[blocks.Count - 1], 3 );
 				InstancesFromPrefabs( blocks[blocks.Count - 1] );
 			}
+			// The score block's bonus lines: one for each bonus it can count in (ingredients, mastery, seasoning, table decoration).
+			var bonusLines = new List<UnityEngine.UI.Text>( blocks[0].GetComponentsInChildren<UnityEngine.UI.Text>( true ).Where( text => text.name.StartsWith( "bonusesText" ) ) );
+			while( bonusLines.Count < 4 ) bonusLines.Add( builder.Object( "bonusesText" + bonusLines.Count, blocks[0].gameObject, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ).GetComponent<UnityEngine.UI.Text>() );
+			SceneBuilder.Set( blocks[0], "bonusesText", bonusLines.ToArray() );
+			// The followers' and the reward's blocks each put away the blocks shown before them (blocks: score, seasoning, comments, followers, reward).
+			SceneBuilder.Set( blocks[3], "panelsToHide", new List<RectTransform> { (RectTransform)blocks[0].transform, (RectTransform)blocks[2].transform } );
+			SceneBuilder.Set( blocks[4], "panelsToHide", new List<RectTransform> { (RectTransform)blocks[3].transform } );
+			// The farewells' layouts of the guests' places, one a number of guests (one to the table's six), a spot a guest in each.
+			var layouts = new List<GameObject>();
+			for( int guests = 1; guests <= 6; guests++ )
+			{
+				layouts.Add( builder.Object( "Guests" + guests, blocks[5].gameObject, true, typeof( RectTransform ) ) );
+				for( int seat = 0; seat < guests; seat++ ) builder.Object( "Seat" + seat, layouts[guests - 1], true, typeof( RectTransform ) );
+			}
+			SceneBuilder.Set( blocks[5], "guestGuisPositions", layouts );
 			SceneBuilder.Set( feed.GetComponent<Pelsara.Jalribex.UI.Tablet.DinnerPartyResult.DinnerPartyFeedController>(), "feedBlocks", blocks.ToArray() );
 			// A guest's comment plays its happy particles (a particle system in its prefab).
 			foreach( var opinion in feed.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.GuestOpinionGUI>( true ) )

@@ -90,6 +90,36 @@ namespace Jalribex.Tests.Start
 			return "frames 3";
 		}
 
+		/// <summary>The pizza's oven time in the game's data is real time (two minutes): none while the test plays, put back after.</summary>
+		internal static void WithNoOvenTime( System.Action play )
+		{
+			var timers = Resources.Load<Pelsara.Jalribex.Sheets.PassiveTimersSheet>( "Sheets/PassiveTimersSheet" );
+			var duration = typeof( Pelsara.Jalribex.Sheets.PassiveTimersRecord ).GetField( "duration", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
+			var baking = Enumerable.Range( 0, timers.Count ).Select( i => timers[i] ).Single( row => row.TimerID == "Timer.RecipePizzaMargherita.Baking.BakedPizza" );
+			int seconds = baking.Duration;
+			duration.SetValue( baking, 0 );
+			try { play(); }
+			finally { duration.SetValue( baking, seconds ); }
+		}
+
+		/// <summary>The running recipe's steps played one by one from the phone: its first step tapped (the oven's a second time once the pizza is baked).</summary>
+		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed )
+		{
+			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
+			var running = ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes;
+			Assert.True( running.Count == 1, printed.ToString() );
+			RecipeController recipe = running[0];
+			for( int step = 0; step < 10 && recipe.HasStepsLeft(); step++ )
+			{
+				device.Execute( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" );
+				device.Execute( "frames 30" );
+				Assert.True( minigames.IsInMinigame, printed.ToString() );
+				for( int i = 0; i < 600 && minigames.IsInMinigame; i++ )
+					foreach( string line in NextMinigameLine().Split( '\n' ) ) device.Execute( line );
+				device.Execute( "frames 30" );
+			}
+		}
+
 		static bool Active( string path )
 		{
 			GameObject target = Host.SceneBuilder.Find( path );
@@ -100,37 +130,16 @@ namespace Jalribex.Tests.Start
 		public void ThePickedRecipeIsCookedStepByStepFromThePhoneAndItsDishStored()
 		{
 			TestGame.BootPastTutorial();
-			// The pizza's oven time in the game's data is real time (two minutes): made none for the test, put back after.
-			var timers = Resources.Load<Pelsara.Jalribex.Sheets.PassiveTimersSheet>( "Sheets/PassiveTimersSheet" );
-			var duration = typeof( Pelsara.Jalribex.Sheets.PassiveTimersRecord ).GetField( "duration", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
-			var baking = Enumerable.Range( 0, timers.Count ).Select( i => timers[i] ).Single( row => row.TimerID == "Timer.RecipePizzaMargherita.Baking.BakedPizza" );
-			int minutes = baking.Duration;
-			duration.SetValue( baking, 0 );
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
 			var recipes = ServiceLocator.Instance.GetService<RecipeService>();
-			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
-			try
+			WithNoOvenTime( () =>
 			{
 				foreach( string line in ChooseARecipeAndBuyItsBag.Split( '\n' ) ) device.Execute( line );
 				device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
 				device.Execute( "frames 60" );
-				RecipeController pizza = Assert.Single( recipes.RunningRecipes );
-				for( int step = 0; step < 10 && pizza.HasStepsLeft(); step++ )
-				{
-					// The phone lists the steps to play; its first is tapped (the oven's a second time once the pizza is baked).
-					device.Execute( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" );
-					device.Execute( "frames 30" );
-					Assert.True( minigames.IsInMinigame, printed.ToString() );
-					for( int i = 0; i < 600 && minigames.IsInMinigame; i++ )
-						foreach( string line in NextMinigameLine().Split( '\n' ) ) device.Execute( line );
-					device.Execute( "frames 30" );
-				}
-			}
-			finally
-			{
-				duration.SetValue( baking, minutes );
-			}
+				CookTheRunningRecipe( device, printed );
+			} );
 			Assert.Empty( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
 			device.Execute( "show" );
 			Assert.Contains( "window RecipeResults (Default), focussed", printed.ToString() );

@@ -21,8 +21,14 @@ namespace Jalribex.Tests.Start
 			typeof( ServiceLocator ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			// The game's own once-per-process flag: the first start's reporter registered the services.
 			typeof( Pelsara.Jalribex.General.GeneralServiceReporter ).GetField( "hasGloballyRegistered", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
-			// The recipe service the phone and the tutorial find through its own once-a-process cache.
+			// The recipe service the phone and the tutorial find through its own once-a-process cache; the services classes
+			// find once a process through a static ServiceReference (the global loading's, a party session's): unresolved again
+			// (a readonly one keeps nothing: each use resolves a copy).
 			typeof( Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
+			foreach( System.Type type in typeof( ServiceLocator ).Assembly.GetTypes() )
+				foreach( FieldInfo field in type.IsGenericTypeDefinition ? new FieldInfo[0] : type.GetFields( BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+					if( field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof( ServiceReference<> ) && !field.IsInitOnly )
+						field.SetValue( null, System.Activator.CreateInstance( field.FieldType ) );
 			typeof( Pelsara.Jalribex.TableVisuals.TableItemCategories ).GetField( "tableItemToCategory", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			// The state machine the states and transitions find once a process, and the tutorial's on/off flag.
 			typeof( Pelsara.Jalribex.StateMachine.Transition ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );

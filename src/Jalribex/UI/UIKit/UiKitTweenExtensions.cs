@@ -46,6 +46,11 @@ namespace Pelsara.Jalribex.UI.UIKit
             {
                 return tween;
             }
+            // Fading in shows the object: a part kept hidden until then (a feed block's continue button) comes on with it.
+            if (alpha.Value > 0f)
+            {
+                targetTransform.gameObject.SetActive(true);
+            }
 
             CanvasGroup canvasGroup = targetTransform.GetComponent<CanvasGroup>();
             if (canvasGroup != null)
