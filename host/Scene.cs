@@ -81,6 +81,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Quests.QuestsTabletWindow", () => WindowID.Main.Quests, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.FriendsList.FriendsListTabletWindow", () => WindowID.Main.FriendsList, "Default" ),
 			( "Pelsara.Jalribex.UI.Blog.BlogTabletWindow", () => WindowID.Main.Blog, "Default" ),
+			( "Pelsara.Jalribex.UI.Blog.BlogCreationWindow", () => WindowID.Main.BlogCreation, "Default" ),
 			( "Pelsara.Jalribex.UI.Inventory.InventoryWindow", () => WindowID.Main.Inventory, "Default" ),
 			( "Pelsara.Jalribex.UI.RecipeResults.RecipeResultsWindow", () => WindowID.Main.RecipeResults, "Default" ),
 			( "Pelsara.Jalribex.UI.TableCustomization.TableCustomizationWindow", () => WindowID.Main.TableCustomization, "Default" ),
@@ -219,6 +220,7 @@ namespace Host
 				string equipment = Array.Find( EquipmentButtons, e => e.button == buttonID.name ).equipment;
 				var button = builder.Object( equipment ?? "Button" + buttonID.name, scene.Kitchen, true, typeof( BoxCollider ) );
 				var spot = scene.Kitchen.transform.Find( "Camera" + buttonID.name ) ?? scene.Kitchen.transform.Find( "Camera" + spots[0].name );
+				SceneBuilder.Set( buttonID, "seenInSectionOverviewID", spots.FirstOrDefault( s => "Camera" + s.name == spot.name ) );
 				builder.Fill( builder.Add( button, "Pelsara.Jalribex.UI.Environment." + ( minigameButtons.Contains( buttonID ) ? "Minigame"
 					: buttonID.name == "Table" || buttonID.name == "Door" ? buttonID.name : "" ) + "EnvironmentButton",
 					( "environmentButtonID", buttonID ), ( "cameraPosition", spot.gameObject ) ), 0 );
@@ -285,6 +287,8 @@ namespace Host
 			tabletSpot.transform.localRotation = Quaternion.Euler( 90f, 0f, 0f );
 			builder.Add( tabletSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "component", builder.Add( tabletSpot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ),
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.Tablet ) );
+			// Its spot, which the tutorial points at (the equipment ID's transform).
+			builder.Add( tablet, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
 				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
@@ -307,6 +311,9 @@ namespace Host
 				steps.Add( builder.Add( builder.Object( "Step" + step, tutorial ), "Pelsara.Jalribex.Tutorial.Tutorials.Step" + step + "Tutorial" ) );
 			steps.RemoveAll( step => step == null );
 			foreach( var step in steps ) SceneBuilder.Link( step, tutorial );
+			// The tutorial pizza's dough and sauce in the mixer bowl: the mixing's composition prefab, its liquid's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InMixer", "Pelsara.Jalribex.Gameplay.Minigames.Mixing.MixingCompositionController" ),
+				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
@@ -447,6 +454,8 @@ namespace Host
 				Component controller = builder.Add( minigameObject, minigame, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) );
 				builder.Fill( controller, 2 );
 				if( controller != null ) minigames.Add( controller );
+				// Each window carries its minigame's ID (MinigameID is its window id).
+				if( controller != null ) SceneBuilder.Set( controller, "windowId", Pelsara.Jalribex.Gameplay.Minigames.MinigameID.Values.FirstOrDefault( id => id.name == minigameObject.name ) );
 			}
 			SceneBuilder.Set( minigameService, "minigameControllers", minigames.ToArray() );
 			DoughAndColanderStations( builder, scene.Kitchen, minigames );
@@ -462,17 +471,21 @@ namespace Host
 			// The loading screen ends LoadingState once the saved game state is loaded.
 			builder.Add( builder.Object( "Loading", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingScreen" );
 
-			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (their
-			// screens' classes are not in the sources: plain windows the player closes).
+			// The tutorial's windows: the intro/outro card, and the avatar creation and intro screens Step1 opens (the intro's
+			// screen class is not in the sources: a plain window, its continue button's listener closing it).
 			foreach( var (window, id) in new (string, WindowID)[] { ( "Pelsara.Jalribex.Tutorial.TutorialOutroWindow", WindowID.Main.TutorialOutro ),
-				( "AvatarCreation", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
+				( "Pelsara.Jalribex.UI.Tablet.AvatarCreationWindow", WindowID.Main.AvatarCreation ), ( "TutorialIntro", WindowID.Main.TutorialIntro ) } )
 				builder.Fill( builder.Add( builder.Object( id.name + "Window", scene.UI, false, typeof( RectTransform ) ), window.Contains( "." ) ? window : typeof( Window ).FullName,
 					( "windowId", id ), ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Default" ) ) ), 1 );
+			var tutorialIntro = scene.UI.transform.Find( "TutorialIntroWindow" ).GetComponent<Window>();
+			builder.Object( "continueButton", tutorialIntro.gameObject, true, typeof( RectTransform ), typeof( UnityEngine.UI.Button ) )
+				.GetComponent<UnityEngine.UI.Button>().onClick.AddListener( () => tutorialIntro.Close() );
 			// The overlay shown while the running recipes' assets load (Step1's starter party, the navigation's first show).
 			builder.Fill( builder.Add( builder.Object( "LoadingOverlay", scene.UI, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Loading.LoadingOverlay" ), 0 );
-			// The tutorial's highlight over the screens: its window, the dimmed cutout, and the pointer with an image a direction.
+			// The tutorial's highlight over the screens: its window (on the overlay layer above all, taking no focus from the
+			// screens it points into), the dimmed cutout, and the pointer with an image a direction.
 			var highlight = builder.Object( "HighlightSystem", scene.UI, false, typeof( RectTransform ), typeof( CanvasGroup ) );
-			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
+			builder.Add( highlight, typeof( Window ).FullName, ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Overlay" ) ) );
 			var pointer = builder.Object( "pointerTransform", highlight, true, typeof( RectTransform ) );
 			var pointerImages = new List<UnityEngine.UI.Image>();
 			foreach( string direction in Enum.GetNames( typeof( Pelsara.Jalribex.Tutorial.Highlight.PointDirection ) ) )
@@ -483,6 +496,10 @@ namespace Host
 			highlight.transform.Find( "middleImage" ).GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create( new Texture2D( 4, 4 ), new Rect( 0, 0, 4, 4 ), Vector2.zero );
 			// The tutorial steps' links into the windows: the window part of the field's game type; the rest (a button, a
 			// highlighted spot) a placeholder under the step; a dialog as Unity's serializer gives a [Serializable] field.
+			// Step7 points at the table customization's use button, then at its set bonus.
+			var customization = scene.UI.transform.Find( "TableCustomizationWindow" );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "equipButton", customization.Find( "buyButton" ).gameObject );
+			SceneBuilder.Set( steps.Find( step => step.name == "Step7" ), "bonusBlock", customization.Find( "bonusEquiped" ).gameObject );
 			foreach( var step in steps )
 			{
 				LinkTutorialStep( step, scene.UI );
@@ -885,9 +902,8 @@ namespace Host
 			var phone = builder.Object( "Phone", scene.UI, true, typeof( RectTransform ) );
 			builder.Fill( builder.Add( phone, "Pelsara.Jalribex.UI.Phone.PhoneGUI", ( "shownPosition", new Vector2( -200f, 0f ) ), ( "hiddenPosition", new Vector2( 200f, 0f ) ) ), 2 );
 			// The step row is a template, authored hidden, its progress bar shown only while its step runs.
-			Transform progress = phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" );
-			builder.Fill( progress.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Phone.RecipeSteps.PhoneRecipeInProgressTimer" ) ), 0 );
-			progress.gameObject.SetActive( false );
+			builder.Fill( phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).GetComponent<Pelsara.Jalribex.UI.Phone.RecipeSteps.PhoneRecipeInProgressTimer>(), 0 );
+			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
 			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
 
@@ -929,6 +945,12 @@ namespace Host
 			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "DishInventoryWindow" ) );
+			// The navigation's popup of a station's steps (a grouped icon hides itself while it is open): one beside the icons, hidden
+			// until a grouped icon opens it, and its link to the navigation that moves the camera to the station.
+			Transform navigation = scene.UI.transform.Find( "NavigationWindow" ), stepsPopup = navigation.Find( "groupedProductIconTemplate/groupedProductStatusGUI" );
+			stepsPopup.SetParent( navigation, false );
+			stepsPopup.gameObject.SetActive( false );
+			SceneBuilder.Set( stepsPopup.GetComponent<Pelsara.Jalribex.UI.Navigation.GroupedProductPopupGUI>(), "navigationWindow", navigation );
 		}
 
 		/// <summary>

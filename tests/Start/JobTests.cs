@@ -102,16 +102,25 @@ namespace Jalribex.Tests.Start
 			finally { duration.SetValue( baking, seconds ); }
 		}
 
-		/// <summary>The running recipe's steps played one by one from the phone: its first step tapped (the oven's a second time once the pizza is baked).</summary>
+		/// <summary>The running recipe's steps played one by one from the phone and their stations (the oven's a second time once the pizza is baked).</summary>
 		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed )
 		{
 			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
 			var running = ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes;
 			Assert.True( running.Count == 1, printed.ToString() );
 			RecipeController recipe = running[0];
-			for( int step = 0; step < 10 && recipe.HasStepsLeft(); step++ )
+			for( int played = 0; played < 10 && recipe.HasStepsLeft(); played++ )
 			{
+				// The phone's first step tapped takes the camera to the overview holding its station; the station is tapped.
 				device.Execute( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" );
+				device.Execute( "wait 2" );
+				RecipeStep step = Host.SceneBuilder.Find( "UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" ).GetComponent<Pelsara.Jalribex.UI.Phone.PhoneRecipeStepGUI>().RecipeStep;
+				var station = Host.SceneBuilder.Find( "Game/Kitchen" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Environment.EnvironmentButton>().First( button => button.LocationID == step.MinigameID.EnvironmentButtonID );
+				device.Execute( "tap " + Host.SceneBuilder.Path( station.gameObject ) );
+				device.Execute( "wait 2" );
+				// A station with two steps ready (the knife's slicing and chopping) asks which: the step's icon is tapped.
+				var icon = Host.SceneBuilder.Find( "UI" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Navigation.ProductStatusIconGUI>().FirstOrDefault( shown => shown.RecipeStep == step );
+				if( !minigames.IsInMinigame && icon != null ) device.Execute( "tap " + Host.SceneBuilder.Path( icon.gameObject ) );
 				device.Execute( "frames 30" );
 				Assert.True( minigames.IsInMinigame, printed.ToString() );
 				for( int i = 0; i < 600 && minigames.IsInMinigame; i++ )
