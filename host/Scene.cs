@@ -967,6 +967,12 @@ namespace Host
 			RowStates( builder, scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate" ), "Pelsara.Jalribex.UI.DishInventory.DishGUIState", "Empty", "Full", "Purchasable", "Scored" );
 			SceneBuilder.Set( scene.UI.transform.Find( "DishInventory_InventorySelectPopupWindow/dishGUIs/itemTemplate/Purchasable" ).GetComponents<MonoBehaviour>()[0], "dishInventoryWindow",
 				scene.UI.transform.Find( "DishInventoryWindow" ) );
+			// The navigation's popup of a station's steps (a grouped icon hides itself while it is open): one beside the icons, hidden
+			// until a grouped icon opens it, and its link to the navigation that moves the camera to the station.
+			Transform navigation = scene.UI.transform.Find( "NavigationWindow" ), stepsPopup = navigation.Find( "groupedProductIconTemplate/groupedProductStatusGUI" );
+			stepsPopup.SetParent( navigation, false );
+			stepsPopup.gameObject.SetActive( false );
+			SceneBuilder.Set( stepsPopup.GetComponent<Pelsara.Jalribex.UI.Navigation.GroupedProductPopupGUI>(), "navigationWindow", navigation );
 		}
 
 		/// <summary>
