@@ -452,6 +452,13 @@ namespace Host
 			builder.Add( floaters, "Pelsara.Jalribex.UI.Floaters.FloaterService", ( "container", floaters ), ( "worldCamera", scene.Camera ) );
 			BuildInventory( builder, scene );
 			BuildOverlays( builder, scene );
+			// The navigation's popup of a station's several steps: one beside the icons (a grouped icon hides while it shows), hidden
+			// until one opens it, linked to its window.
+			var navigation = scene.UI.transform.Find( "NavigationWindow" );
+			var groupPopup = navigation.Find( "groupedProductIconTemplate/groupedProductStatusGUI" );
+			groupPopup.SetParent( navigation, false );
+			groupPopup.gameObject.SetActive( false );
+			SceneBuilder.Set( groupPopup.GetComponent<Pelsara.Jalribex.UI.Navigation.GroupedProductPopupGUI>(), "navigationWindow", navigation.GetComponent<Window>() );
 			builder.Add( scene.UI, "Pelsara.Framework.UserInterface.WindowManager",
 				( "uiCamera", scene.Camera ),
 				( "openOnStart", new[] { WindowID.Main.Navigation } ) );

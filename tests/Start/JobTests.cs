@@ -118,8 +118,15 @@ namespace Jalribex.Tests.Start
 				RecipeController pizza = Assert.Single( recipes.RunningRecipes );
 				for( int step = 0; step < 10 && pizza.HasStepsLeft(); step++ )
 				{
-					// The phone lists the steps to play; its first is tapped (the oven's a second time once the pizza is baked).
+					// The phone lists the steps to play; its first is tapped (the camera goes to its station), then the station (the
+					// oven's a second time once the pizza is baked), then the step's icon where the station holds several.
+					RecipeStep listed = Host.SceneBuilder.Find( "UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" ).GetComponent<Pelsara.Jalribex.UI.Phone.PhoneRecipeStepGUI>().RecipeStep;
 					device.Execute( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" );
+					device.Execute( "frames 30" );
+					device.Execute( "tap " + Host.SceneBuilder.Path( listed.MinigameID.EnvironmentButtonID.GameObject ) );
+					device.Execute( "frames 30" );
+					var icon = Host.SceneBuilder.Find( "UI/NavigationWindow/groupedProductStatusGUI" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Navigation.ProductStatusIconGUI>().FirstOrDefault( i => i.RecipeStep == listed );
+					if( icon != null ) device.Execute( "tap " + Host.SceneBuilder.Path( icon.gameObject ) );
 					device.Execute( "frames 30" );
 					Assert.True( minigames.IsInMinigame, printed.ToString() );
 					for( int i = 0; i < 600 && minigames.IsInMinigame; i++ )

@@ -28,8 +28,6 @@ namespace Jalribex.Tests.Start
 			typeof( Pelsara.Jalribex.StateMachine.Transition ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			typeof( Pelsara.Jalribex.StateMachine.State ).GetField( "defaultStateMachine", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			typeof( Pelsara.Jalribex.Tutorial.TutorialSystem ).GetField( "isTutorialEnabled", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, false );
-			// The recipe service the game's code finds once a process (a plain class: no engine reset ends it).
-			typeof( Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService ).GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
 			// The game's static service handles, empty as a new process has them (a handle keeps a plain class's instance for good).
 			foreach( System.Type type in typeof( LocalPlayer ).Assembly.GetTypes() )
 				foreach( FieldInfo field in type.IsGenericTypeDefinition ? new FieldInfo[0] : type.GetFields( BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
