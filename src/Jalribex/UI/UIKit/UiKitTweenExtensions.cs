@@ -5,16 +5,14 @@ namespace Pelsara.Jalribex.UI.UIKit
     using UnityEngine.UI;
 
     /// <summary>
-    /// UiKitConfiguration's scale tweens called on the transform. A scale-in shows the object (it
-    /// is activated as the tween starts: the feed's continue buttons wait inactive for it). With
-    /// animateAlpha the object's canvas group (or graphic) fades along with the scale. UI tweens
-    /// ignore the time scale, so they run while the game is slowed or paused; with gameLayer they
-    /// follow the game's time.
+    /// UiKitConfiguration's scale tweens called on the transform. With animateAlpha the object's
+    /// canvas group (or graphic) fades along with the scale. UI tweens ignore the time scale, so
+    /// they run while the game is slowed or paused; with gameLayer they follow the game's time.
     /// </summary>
     public static class UiKitTweenExtensions
     {
         public static Tween DoScaleInTween(this Transform targetTransform, int delayIndex = 0, bool fromZero = false,
-            bool activateOnStart = true, bool animateAlpha = false, bool gameLayer = false)
+            bool activateOnStart = false, bool animateAlpha = false, bool gameLayer = false)
         {
             Tween tween = UiKitConfiguration.DoScaleInTween(targetTransform, delayIndex, fromZero, activateOnStart);
             return Finish(tween, targetTransform, animateAlpha ? 1f : (float?)null, UiKitConfiguration.Instance.ScaleInTime,
