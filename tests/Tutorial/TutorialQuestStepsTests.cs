@@ -84,9 +84,10 @@ namespace Jalribex.Tests.Tutorial
 			TutorialID.Step1.Tutorial.Cancel();
 			WindowID.Main.TutorialOutro.GetWindow().Close();
 			WindowID.Main.Navigation.GetWindow().Open();
+			var recipes = Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService.Instance.RunningRecipes;
 			Pelsara.Framework.Routines.Routine.Start( Pelsara.Jalribex.Tutorial.Tutorials.Step1Tutorial.CreateDinnerPartyEnumerator() );
-			EngineLoop.Frames( 30, Host.Scene.FrameTime );
-			Pelsara.Jalribex.Gameplay.Products.Recipes.RecipeService.Instance.RunningRecipes[0].ForceComplete();
+			for( int i = 0; i < 300 && recipes.Count == 0; i++ ) EngineLoop.Frame( Host.Scene.FrameTime );
+			recipes[0].ForceComplete();
 			EngineLoop.Frames( 30, Host.Scene.FrameTime );
 			LocalPlayer.Instance.GetDinnerPartyToBeDisplayed().SetDisplayed( true );
 			LocalPlayer.Instance.AddFollowers( 50 );

@@ -101,11 +101,6 @@ namespace Pelsara.Framework.Enums
 			enums = new Dictionary<string, EnumBase>();
 
 			var files = Resources.LoadAll<TextAsset>( RESOURCES_FOLDER );
-			// The enums with items of their own asset come last: that data may name the other enums' items.
-			var plainFirst = new List<TextAsset>( files );
-			plainFirst.RemoveAll( file => file.text.Contains( "\"asset\"" ) );
-			plainFirst.AddRange( Array.FindAll( files, file => file.text.Contains( "\"asset\"" ) ) );
-			files = plainFirst.ToArray();
 			for( int i = 0; i < files.Length; i++ )
 			{
 				try
