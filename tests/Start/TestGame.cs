@@ -61,10 +61,6 @@ namespace Jalribex.Tests.Start
 				foreach( FieldInfo field in events[i].GetFields( BindingFlags.Static | BindingFlags.Public ) )
 					if( field.GetValue( null ) is System.Delegate handlers ) field.SetValue( null, handlers.GetInvocationList()[0] );
 			}
-			// The services a class keeps in a static reference (Step1's), found again in the new start's locator.
-			foreach( System.Type type in typeof( ServiceLocator ).Assembly.GetTypes() )
-				foreach( FieldInfo field in type.IsGenericTypeDefinition ? new FieldInfo[0] : type.GetFields( BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
-					if( field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof( ServiceReference<> ) && !field.IsInitOnly ) field.SetValue( null, null );
 			// The local player, loaded once a process by its static constructor (which waits for the new start's services).
 			System.Type localPlayer = typeof( Pelsara.Jalribex.PlayerData.LocalPlayer );
 			localPlayer.GetField( "instance", BindingFlags.Static | BindingFlags.NonPublic ).SetValue( null, null );
