@@ -48,18 +48,25 @@ namespace Jalribex.Tests.Tutorial
 			"wait 7\n";
 
 		/// <summary>
-		/// Step12 and on: the porchetta's fennel chopped, its result, the party's result on the tablet (Step13 starts), back to
-		/// the kitchen, the home's quest board, the rigged quest handed in (Step14).
+		/// Step12 and on: the porchetta's fennel chopped, its result (the party is over), the party's result on the tablet (Step13
+		/// starts): the comments read, the reward box opened, the farewells back to the kitchen (Step13 opens the home); the home's
+		/// quest board, the rigged quest handed in (Step14).
 		/// </summary>
 		public static readonly string CookingAndQuestBoard =
-			string.Concat( Enumerable.Repeat( "tap UI/Chopping/touchController\nframes 3\n", 40 ).Prepend( "tap Game/Kitchen/ButtonSlicing\nwait 3\n" ) ) +
+			"tap Game/Kitchen/ButtonSlicing\n" +
+			"wait 3\n" +
+			string.Concat( Enumerable.Repeat( "tap UI/Chopping/touchController\nframes 3\n", 40 ) ) +
 			"wait 5\n" +
 			"tap UI/RecipeResultsWindow/continueButton\n" +
 			"wait 5\n" +
 			"tap Game/Kitchen/Tablet\n" +
 			"wait 20\n" +
-			"tap UI/TabletHeaderWindow/backButton\n" +
-			"wait 5\n" +
+			"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\n" +
+			"wait 20\n" +
+			"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\n" +
+			"wait 20\n" +
+			"tap UI/DinnerPartyResultWindow/feedController/Rewards/openButton\n" +
+			"wait 40\n" +
 			"tap UI/HomeTabletWindow/BlockQuests\n" +
 			"frames 150\n" +
 			"tap UI/QuestsTabletWindow/selectedQuestView/completeQuestButton\n" +
