@@ -18,6 +18,8 @@ namespace Host
 	///   swipe PATH left|right|up|down   a quick 200 pixel drag that way
 	///   type PATH TEXT              the keyboard types TEXT into the text input there and ends the edit
 	///   wait SECONDS | frames N     time passes (30 frames a second)
+	///   sleep SECONDS               the device is left alone for SECONDS of real time: frames run at the wall clock's pace, so
+	///                               what the game times on the real clock (blog coins, persistent timers) moves on too
 	///   show                        what the screen shows: the open windows, then the texts and images under the UI root
 	///   quit                        the player leaves
 	/// </summary>
@@ -46,6 +48,7 @@ namespace Host
 					case "type": Type( Target( words ), string.Join( " ", words, 2, Math.Max( 0, words.Length - 2 ) ) ); break;
 					case "wait": EngineLoop.RunFor( Number( words, 1 ), Scene.FrameTime ); break;
 					case "frames": EngineLoop.Frames( (int)Number( words, 1 ), Scene.FrameTime ); break;
+					case "sleep": Sleep( Number( words, 1 ) ); break;
 					case "show": Show(); break;
 					case "quit": return false;
 					default: throw new ArgumentException( "unknown line: " + words[0] );
@@ -56,6 +59,17 @@ namespace Host
 				output.WriteLine( "? " + e.Message );
 			}
 			return true;
+		}
+
+		static void Sleep( float seconds )
+		{
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			for( int frame = 1; clock.Elapsed.TotalSeconds < seconds; frame++ )
+			{
+				EngineLoop.Frame( Scene.FrameTime );
+				int ahead = (int)( frame * Scene.FrameTime * 1000f - clock.ElapsedMilliseconds );
+				if( ahead > 0 ) System.Threading.Thread.Sleep( ahead );
+			}
 		}
 
 		static GameObject Target( string[] words )

@@ -30,7 +30,7 @@ namespace Host
 			Report( scene );
 
 			var device = new Device( Console.Out );
-			Console.WriteLine( "Jalribex host: reading lines (tap <path> | drag <path> <dx> <dy> | swipe <path> left|right|up|down | type <path> <text> | wait <seconds> | frames <n> | show | quit)" );
+			Console.WriteLine( "Jalribex host: reading lines (tap <path> | drag <path> <dx> <dy> | swipe <path> left|right|up|down | type <path> <text> | wait <seconds> | frames <n> | sleep <seconds> | show | quit)" );
 			bool interactive = !Console.IsInputRedirected;
 			while( true )
 			{

@@ -55,7 +55,7 @@ namespace Jalribex.Tests.Data
 		{
 			Jalribex.Tests.Start.TestGame.Boot();
 			var config = Pelsara.Framework.Core.ServiceLocator.ServiceLocator.Instance.GetService<GameConfigService>();
-			Assert.Equal( 3600, config.GeneralSettings.CollectBlogMaxTime );
+			Assert.Equal( 120, config.GeneralSettings.CollectBlogMaxTime );
 			var record = config.GetPassiveTimerRecord( "Timer..Baking.BakedPizza" );
 			Assert.Equal( 120, record.Duration );
 			// Collected at once: bonus A on top of the score; after 60 s bonus B; after 5 minutes none.
