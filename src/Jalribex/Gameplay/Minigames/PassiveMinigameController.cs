@@ -99,11 +99,15 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 		}
 
 		/// <summary>
-		/// Leaving while the timer runs suspends the game; the timer keeps counting.
+		/// Leaving while the timer runs suspends the game; the timer keeps counting. Once it is done
+		/// the result is in and the game plays on to its end.
 		/// </summary>
 		protected override void BackButtonPressed()
 		{
-			SuspendGameFromMinigame();
+			if ( result == null )
+			{
+				SuspendGameFromMinigame();
+			}
 		}
 
 		protected override void CleanUpMinigame()
