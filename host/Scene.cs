@@ -407,6 +407,8 @@ namespace Host
 				SceneBuilder.Set( scene.UI.transform.Find( window ).GetComponent<Window>(), "showCurrencies", true );
 			foreach( string block in new[] { "Recipe", "DinnerParty", "Quests", "Blog", "Achievements", "Challenge", "FriendsList", "Options" } )
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
+			// The blog tile's progress area (shown once there is a post): tapped, it opens the blog.
+			builder.Add( home.transform.Find( "BlockBlog/progressGameObject" ).gameObject, "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlockBlogProgress" );
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
 			var achievementEntry = scene.UI.transform.Find( "AchievementsTabletWindow/achievementGuIs/itemTemplate" );
 			foreach( string status in new[] { "InProgress", "ReadyToBeCollected", "Collected" } )
@@ -414,6 +416,7 @@ namespace Host
 				Component look = builder.Add( builder.Object( status, achievementEntry.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Achievements.AchievementGUIStatus" + status );
 				if( status == "ReadyToBeCollected" ) SceneBuilder.Set( look, "achievementGui", achievementEntry );
 				builder.Fill( look, 1 );
+				InstancesFromPrefabs( look );
 			}
 			// The cuisine entry's two looks, available and unavailable, each with the cuisine's name and picture.
 			var cuisineEntry = scene.UI.transform.Find( "CuisinesSelectionWindow/cuisineGuis/itemTemplate" );
@@ -441,6 +444,15 @@ namespace Host
 				builder.Fill( row, 0 );
 				var iconTypes = System.Enum.GetNames( typeof( Pelsara.Jalribex.UI.Shop.PackageEntryIconType ) );
 				SceneBuilder.Set( row, "icons", Array.ConvertAll( iconTypes, icon => builder.Object( icon, row.gameObject, false, typeof( RectTransform ) ) ) );
+			}
+			// Each shop card refreshes the shop's list it is in after a purchase (not a list of its own).
+			var shopList = scene.UI.transform.Find( "ShopTabletWindow/packageGuis" ).GetComponent<Pelsara.Jalribex.UI.Shop.PackageGUIs>();
+			foreach( var card in scene.UI.transform.Find( "ShopTabletWindow" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Shop.PackageGUI>( true ) )
+			{
+				if( card == null ) continue;   // a placeholder list's own card, taken out with it
+				Transform ownList = card.transform.Find( "packageGuis" );
+				if( ownList != null ) UnityEngine.Object.DestroyImmediate( ownList.gameObject );
+				SceneBuilder.Set( card, "packageGuis", shopList );
 			}
 			// The dish inventory's popup when a finished dish finds no free slot: sell it or go to the storage.
 			var inventoryFull = builder.Object( "InventoryFullPopupWindow", scene.UI, false, typeof( RectTransform ) );

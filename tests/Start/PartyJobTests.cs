@@ -51,6 +51,16 @@ namespace Jalribex.Tests.Start
 			"wait 40\n" +
 			"show\n";
 
+		internal static void ThrowAParty( Host.Device device, StringWriter printed )
+		{
+			JobTests.WithNoOvenTime( () =>
+			{
+				foreach( string line in InviteGuestsAndPickADish.Split( '\n' ) ) device.Execute( line );
+				JobTests.CookTheRunningRecipe( device, printed );
+			} );
+			foreach( string line in TheResultAndItsReward.Split( '\n' ) ) device.Execute( line );
+		}
+
 		[Fact]
 		public void APartyIsThrownForInvitedGuestsWithACookedDishAndItsResultBringsFollowersAndAReward()
 		{
@@ -58,12 +68,7 @@ namespace Jalribex.Tests.Start
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
 			int followers = LocalPlayer.Instance.FollowerCountAsInt, gems = LocalPlayer.Instance.HardCurrency.Value, coins = LocalPlayer.Instance.SoftCurrency.Value;
-			JobTests.WithNoOvenTime( () =>
-			{
-				foreach( string line in InviteGuestsAndPickADish.Split( '\n' ) ) device.Execute( line );
-				JobTests.CookTheRunningRecipe( device, printed );
-			} );
-			foreach( string line in TheResultAndItsReward.Split( '\n' ) ) device.Execute( line );
+			ThrowAParty( device, printed );
 
 			DinnerPartyBlogEntry party = Assert.Single( LocalPlayer.Instance.CombinedBlogEntries.OfType<DinnerPartyBlogEntry>() );
 			Assert.Equal( new[] { "Emma", "Lucas" }, party.DinnerPartySession.InvitedGuests.Select( guest => guest.Name ) );
