@@ -281,14 +281,14 @@ namespace Host
 			// The tablet lying in the kitchen: tapped, it opens the tablet's home window.
 			var tablet = builder.Object( "Tablet", scene.Kitchen, true, typeof( BoxCollider ) );
 			builder.Fill( builder.Add( tablet, "Pelsara.Jalribex.UI.Tablet.TabletEnvironmentButton" ), 0 );
+			// Its spot, which the tutorial points at (the equipment ID's transform).
+			builder.Add( tablet, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
 			// Its close-up, looking down at it (the party's farewells go back there to its home).
 			var tabletSpot = builder.Object( "CameraTablet", tablet );
 			tabletSpot.transform.localPosition = new Vector3( 0f, 0.6f, 0f );
 			tabletSpot.transform.localRotation = Quaternion.Euler( 90f, 0f, 0f );
 			builder.Add( tabletSpot, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "component", builder.Add( tabletSpot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) ),
 				( "locationID", Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.Tablet ) );
-			// Its spot, which the tutorial points at (the equipment ID's transform).
-			builder.Add( tablet, "Pelsara.Jalribex.Gameplay.Locations.LocationReporter", ( "locationID", Pelsara.Jalribex.Gameplay.Kitchen.EquipmentID.Tablet ) );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.AspectCamera" );
 			builder.Add( scene.Camera, "Pelsara.Jalribex.Camera.CameraController", ( "initialCameraID", spots[0] ),
 				( "rotationTimeTransition", AnimationCurve.EaseInOut( 0f, 0f, 1f, 1f ) ) );
@@ -523,6 +523,7 @@ namespace Host
 			SortingAndGratingStations( builder, scene );
 			CombiningAndChoppingStations( builder, scene );
 			TabletScreens( builder, scene );
+			TutorialPartyAndQuestSteps( builder, scene );
 
 			builder.Activate();
 			return scene;
@@ -556,9 +557,10 @@ namespace Host
 					SceneBuilder.Set( post, "availableBlogEntryGui", views.ToArray() );
 				}
 			}
-			// The party result's camera spots over the table: the first shot, the one it moves to, the one over the score (followers).
+			// The party result's camera spots over the table: the first shot, the one it moves to, the followers' score shot.
 			foreach( var shot in new[] { Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation1,
-				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation2, Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentationScore } )
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentation2,
+				Pelsara.Jalribex.Gameplay.Locations.LocationID.CameraIDs.SectionCloseUpIDs.TablePresentationScore } )
 			{
 				var spot = builder.Object( "Camera" + shot.name, scene.Kitchen.transform.Find( "TableVisuals" ).gameObject );
 				spot.transform.localPosition = new Vector3( 0f, 1.5f, -2.5f );
@@ -624,6 +626,26 @@ namespace Host
 			// A guest's comment plays its happy particles (a particle system in its prefab).
 			foreach( var opinion in feed.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.GuestOpinionGUI>( true ) )
 				opinion.transform.Find( "happyParticlesPrefab" ).gameObject.AddComponent<ParticleSystem>();
+		}
+
+		/// <summary>
+		/// The tutorial's party and quest steps' links into the windows: the home's tile that collects the blog's coins (Step11
+		/// points at it), the party screen's bonus and its cook button that goes on (Step11), the home's quests tile (Step13).
+		/// </summary>
+		static void TutorialPartyAndQuestSteps( SceneBuilder builder, Scene scene )
+		{
+			var home = scene.UI.transform.Find( "HomeTabletWindow" ).gameObject;
+			var collect = builder.Add( builder.Object( "BlockBlogReadyToCollect", home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlockBlogReadyToCollect" );
+			builder.Fill( collect, 2 );
+			foreach( var (step, field, part) in new (string, string, Component)[] { ( "Step11", "tabletCollectBlog", collect ),
+				( "Step11", "bonusTransform", scene.UI.transform.Find( "GuestInviteWindow/bonusScore" ) ),
+				( "Step11", "continueButton", scene.UI.transform.Find( "GuestInviteWindow/cookButton" ) ),
+				( "Step13", "questsMenu", home.transform.Find( "BlockQuests" ) ) } )
+			{
+				var stepObject = scene.Game.transform.Find( "Tutorial/" + step );
+				UnityEngine.Object.DestroyImmediate( stepObject.Find( field ).gameObject );
+				SceneBuilder.Set( stepObject.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Tutorial.Tutorials." + step + "Tutorial" ) ), field, part );
+			}
 		}
 
 		/// <summary>The sub-prefabs under a part make their instance from their prefab as they wake: the fill's blank instance is no part of the scene.</summary>
