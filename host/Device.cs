@@ -63,12 +63,13 @@ namespace Host
 
 		static void Sleep( float seconds )
 		{
+			// As many frames as a wait of the same time (the same game either way), each one not before its moment on the wall clock.
 			var clock = System.Diagnostics.Stopwatch.StartNew();
-			for( int frame = 1; clock.Elapsed.TotalSeconds < seconds; frame++ )
+			for( int frame = 1; frame * Scene.FrameTime <= seconds + Scene.FrameTime * 0.001f; frame++ )
 			{
-				EngineLoop.Frame( Scene.FrameTime );
 				int ahead = (int)( frame * Scene.FrameTime * 1000f - clock.ElapsedMilliseconds );
 				if( ahead > 0 ) System.Threading.Thread.Sleep( ahead );
+				EngineLoop.Frame( Scene.FrameTime );
 			}
 		}
 

@@ -24,6 +24,9 @@ namespace Host
 			Console.WriteLine( "Jalribex host: starting; save in {0}", Application.persistentDataPath );
 			int saved = CountSavedKeys();
 			Console.WriteLine( saved > 0 ? "Jalribex host: a save of {0} entries is there to load" : "Jalribex host: no save yet (a new player)", saved );
+			// Unity seeds its random numbers anew at each start; JALRIBEX_SEED gives this start a seed, so a typed session meets
+			// the same draws each time (which shelf spot holds which ingredient...).
+			if( int.TryParse( Environment.GetEnvironmentVariable( "JALRIBEX_SEED" ), out int seed ) ) UnityEngine.Random.InitState( seed );
 			var scene = Scene.Boot( frames );
 			Console.WriteLine( "Jalribex host: ran {0} RuntimeInitializeOnLoadMethod methods and {1} frames ({2:F2} s of game time), {3} errors logged",
 				scene.Initializers, Time.frameCount, Time.time, errors );
