@@ -24,13 +24,16 @@ namespace Host
 			Console.WriteLine( "Jalribex host: starting; save in {0}", Application.persistentDataPath );
 			int saved = CountSavedKeys();
 			Console.WriteLine( saved > 0 ? "Jalribex host: a save of {0} entries is there to load" : "Jalribex host: no save yet (a new player)", saved );
+			// Unity seeds its random numbers anew at each start; JALRIBEX_SEED gives this start a seed, so a typed session meets
+			// the same draws each time (which shelf spot holds which ingredient...).
+			if( int.TryParse( Environment.GetEnvironmentVariable( "JALRIBEX_SEED" ), out int seed ) ) UnityEngine.Random.InitState( seed );
 			var scene = Scene.Boot( frames );
 			Console.WriteLine( "Jalribex host: ran {0} RuntimeInitializeOnLoadMethod methods and {1} frames ({2:F2} s of game time), {3} errors logged",
 				scene.Initializers, Time.frameCount, Time.time, errors );
 			Report( scene );
 
 			var device = new Device( Console.Out );
-			Console.WriteLine( "Jalribex host: reading lines (tap <path> | drag <path> <dx> <dy> | swipe <path> left|right|up|down | type <path> <text> | wait <seconds> | frames <n> | show | quit)" );
+			Console.WriteLine( "Jalribex host: reading lines (tap <path> | drag <path> <dx> <dy> | swipe <path> left|right|up|down | type <path> <text> | wait <seconds> | frames <n> | sleep <seconds> | show | quit)" );
 			bool interactive = !Console.IsInputRedirected;
 			while( true )
 			{
