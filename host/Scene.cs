@@ -318,7 +318,12 @@ namespace Host
 			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
 			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
 				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
-					Resources.Register( entry.Path, new GameObject( recipe.name ) );
+				{
+					// Its placement for the snapshot camera, which the reward box's view of a recipe reward reads: the model as it stands.
+					var model = new GameObject( recipe.name );
+					SceneBuilder.Set( model.AddComponent<Pelsara.Jalribex.Snapshots.SnapshotSettings>(), "definedSettings", new[] { new Pelsara.Jalribex.Snapshots.CameraLocationPositionSettings() } );
+					Resources.Register( entry.Path, model );
+				}
 
 			// The UI root: an overlay canvas covering the screen, one world unit a pixel.
 			scene.UI = builder.Object( "UI", null, false, typeof( RectTransform ), typeof( Canvas ), typeof( CanvasGroup ) );

@@ -42,8 +42,8 @@ namespace Pelsara.Jalribex.UI.Tablet
         private bool backButtonsActivated;
 
         public CurrencyGUI SoftCurrencyGUIPrefab => currenciesGUI.Instance.SoftCurrencyGUI;
-        public CurrencyGUI SoftCurrencyGUI => currenciesGUI.GetComponentInChildren<CurrenciesGUI>().SoftCurrencyGUI;
-        public CurrencyGUI HardCurrencyGUI => currenciesGUI.GetComponentInChildren<CurrenciesGUI>().HardCurrencyGUI;
+        public CurrencyGUI SoftCurrencyGUI => currenciesGUI.GetComponentInChildren<CurrenciesGUI>(true).SoftCurrencyGUI;
+        public CurrencyGUI HardCurrencyGUI => currenciesGUI.GetComponentInChildren<CurrenciesGUI>(true).HardCurrencyGUI;
         public CurrenciesGUI CurrenciesGUI => currenciesGUI.GetComponentInChildren<CurrenciesGUI>();
 
         public void OnWindowInitialized(Window window)
