@@ -19,10 +19,8 @@ namespace Jalribex.Tests.Tutorial
 		/// <summary>Step1 on a new player's boot, played to its end by typed lines as the player does what each screen asks.</summary>
 		static void PlayStep1()
 		{
-			// The intro card shows for its time, Sara welcomes the player until a tap, then the avatar creation waits.
-			Seconds( 5f );
 			var device = new Host.Device( System.IO.TextWriter.Null );
-			foreach( string line in new[] { "tap UI/Touch", "wait 2", "tap UI/AvatarCreationWindow/doneButton", "wait 1", "tap UI/TutorialIntroWindow/continueButton", "wait 2" } )
+			foreach( string line in TutorialKitchenStepsTests.Step1.Split( '\n' ) )
 				device.Execute( line );
 		}
 
