@@ -85,7 +85,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Inventory.InventoryWindow", () => WindowID.Main.Inventory, "Default" ),
 			( "Pelsara.Jalribex.UI.RecipeResults.RecipeResultsWindow", () => WindowID.Main.RecipeResults, "Default" ),
 			( "Pelsara.Jalribex.UI.TableCustomization.TableCustomizationWindow", () => WindowID.Main.TableCustomization, "Default" ),
-			( "Pelsara.Jalribex.UI.Tablet.Rewards.RewardTabletWindow", () => WindowID.Main.Reward, "Popup" ),
+			( "Pelsara.Jalribex.UI.Tablet.Rewards.RewardTabletWindow", () => WindowID.Main.Reward, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.RecipesSelectionWindow", () => WindowID.Main.RecipeSelection, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.RecipeDetail.RecipeDetailsWindow", () => WindowID.Main.RecipeDetails, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.GuestInviteWindow", () => WindowID.Main.GuestInvite, "Default" ),
@@ -315,12 +315,20 @@ namespace Host
 			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InMixer", "Pelsara.Jalribex.Gameplay.Minigames.Mixing.MixingCompositionController" ),
 				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
 
-			// The dishes' presentation models the recipes name through the asset registry: missing art, blank prefabs.
-			foreach( var recipe in Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values )
-				if( recipe.PresentationPrefab != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( recipe.PresentationPrefab.GUID, out var entry ) )
+			// The kitchen visuals' presentation model, which nothing in the code assigns: missing art, one blank prefab for all.
+			foreach( var visual in Pelsara.Framework.Enums.Enum<Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals.KitchenVisual>.Values )
+			{
+				visual.PresentationPrefab = new Pelsara.Framework.ResourceAssets.Types.ResourcePooledGameObject();
+				SceneBuilder.Set( visual.PresentationPrefab, "guid", "5e7a2c91d04b4f6b9a3e1c8d2f6b7a07" );
+			}
+			// The dishes' and kitchen visuals' presentation models named through the asset registry: missing art, blank prefabs.
+			var presentations = Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values.Select( recipe => recipe.PresentationPrefab )
+				.Concat( Pelsara.Framework.Enums.Enum<Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals.KitchenVisual>.Values.Take( 1 ).Select( visual => visual.PresentationPrefab ) );
+			foreach( var presentation in presentations )
+				if( presentation != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( presentation.GUID, out var entry ) )
 				{
 					// Its placement for the snapshot camera, which the reward box's view of a recipe reward reads: the model as it stands.
-					var model = new GameObject( recipe.name );
+					var model = new GameObject( System.IO.Path.GetFileName( entry.Path ) );
 					SceneBuilder.Set( model.AddComponent<Pelsara.Jalribex.Snapshots.SnapshotSettings>(), "definedSettings", new[] { new Pelsara.Jalribex.Snapshots.CameraLocationPositionSettings() } );
 					Resources.Register( entry.Path, model );
 				}

@@ -16,11 +16,12 @@ namespace Jalribex.Tests.Tutorial
 			EngineLoop.Frames( Mathf.CeilToInt( seconds / Host.Scene.FrameTime ), Host.Scene.FrameTime );
 		}
 
-		/// <summary>Step1 on a new player's boot, played to its end by typed lines as the player does what each screen asks.</summary>
+		/// <summary>Step1 on a new player's boot, played to its end by typed lines as the player does what each screen asks:
+		/// the intro card, Sara's tap, the avatar made, the intro continued.</summary>
 		static void PlayStep1()
 		{
 			var device = new Host.Device( System.IO.TextWriter.Null );
-			foreach( string line in TutorialKitchenStepsTests.Step1.Split( '\n' ) )
+			foreach( string line in "wait 5\ntap UI/Touch\nwait 2\ntap UI/AvatarCreationWindow/doneButton\nwait 1\ntap UI/TutorialIntroWindow/continueButton\nwait 2".Split( '\n' ) )
 				device.Execute( line );
 		}
 

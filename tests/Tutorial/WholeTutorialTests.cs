@@ -1,9 +1,9 @@
 using System.IO;
 using System.Runtime.CompilerServices;
 using Jalribex.Tests.Start;
-using Pelsara.Framework.UserInterface;
-using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.Tutorial;
+using UnityEngine;
 using Xunit;
 
 namespace Jalribex.Tests.Tutorial
@@ -18,22 +18,30 @@ namespace Jalribex.Tests.Tutorial
 		}
 
 		[Fact]
-		public void ANewPlayerPlaysTheTutorialFromTheBootByOneTypedSessionThroughTheBakingTheBlogAndThePartysResult()
+		public void ANewPlayerPlaysTheWholeTutorialFromTheBootByOneTypedSessionWhichASaveKeeps()
 		{
+			// The session's seed (JALRIBEX_SEED=1), as the host gives it to the start.
+			Random.InitState( 1 );
 			TestGame.Boot();
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
 			foreach( string line in File.ReadAllLines( SessionFile() ) )
+			{
+				// Each step's lines begin once the step before it has played.
+				var header = System.Text.RegularExpressions.Regex.Match( line, @"^# Step(\d+):" );
+				if( header.Success && header.Groups[1].Value != "1" )
+					Assert.True( TutorialID.Values[int.Parse( header.Groups[1].Value ) - 2].Tutorial.HasPlayed, "the step before " + line );
 				if( !device.Execute( line ) ) break;
+			}
 
 			Assert.DoesNotContain( "? ", printed.ToString() );
-			// The tutorial pizza baked (Step7 waited for the oven and the results), the blog made, the starter party's result read.
-			Assert.Empty( RecipeService.Instance.RunningRecipes );
-			for( int step = 1; step <= 9; step++ )
-				Assert.True( TutorialID.Values[step - 1].Tutorial.HasPlayed, "Step" + step + " played" );
-			// Step10 hands out the party's reward box on the reward screen.
-			Assert.Equal( TutorialID.Step10, TutorialSystem.Instance.GetLastTutorialID() );
-			Assert.Equal( WindowState.Shown, WindowID.Main.Reward.GetWindow().State );
+			foreach( TutorialID step in TutorialID.Values )
+				Assert.True( step.Tutorial.HasPlayed, step.name + " played" );
+			Assert.True( LocalPlayer.Instance.HasPlayedTutorial() );
+			Assert.False( TutorialSystem.Instance.IsTutorialEnabled );
+			Application.Quit();
+
+			Assert.Contains( "Tutorial: off", HostProcess.Run( Application.persistentDataPath, "" ) );
 		}
 	}
 }

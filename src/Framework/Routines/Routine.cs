@@ -163,7 +163,10 @@ namespace Pelsara.Framework.Routines
 
 		private IEnumerator Run()
 		{
-			while( true )
+			// Enumerators yielded by the routine run inside it, so the owner check reaches them too.
+			var enumerators = new System.Collections.Generic.Stack<IEnumerator>();
+			enumerators.Push( enumerator );
+			while( enumerators.Count > 0 )
 			{
 				if( hasOwner && ( owner == null || !owner.gameObject.activeInHierarchy ) )
 				{
@@ -174,12 +177,17 @@ namespace Pelsara.Framework.Routines
 				bool moved;
 				try
 				{
-					moved = enumerator.MoveNext();
+					moved = enumerators.Peek().MoveNext();
 				}
 				catch( Exception exception )
 				{
-					// As in a Unity coroutine, an exception is logged and ends the routine.
+					// As in a Unity coroutine, an exception is logged and ends the enumerator it came from.
 					Debug.LogException( exception );
+					if( enumerators.Count > 1 )
+					{
+						enumerators.Pop();
+						continue;
+					}
 					Stop();
 					yield break;
 				}
@@ -191,10 +199,11 @@ namespace Pelsara.Framework.Routines
 
 				if( !moved )
 				{
-					break;
+					enumerators.Pop();
+					continue;
 				}
 
-				var current = enumerator.Current;
+				var current = enumerators.Peek().Current;
 				var nested = current as IRoutineYield;
 				if( nested != null )
 				{
@@ -202,6 +211,10 @@ namespace Pelsara.Framework.Routines
 					{
 						yield return StepInstruction();
 					}
+				}
+				else if( current is IEnumerator )
+				{
+					enumerators.Push( (IEnumerator)current );
 				}
 				else
 				{
