@@ -1183,6 +1183,8 @@ namespace Host
 				foreach( var (field, value) in new (string, object)[] { ( "whiskOutsideParameter", "WhiskOutside" ), ( "whiskNormalState", "WhiskNormal" ), ( "whiskOutsideState", "WhiskOutside" ), ( "maxWhiskMoveRadius", 0.1f ) } )
 					SceneBuilder.Set( bowl.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.Gameplay.Minigames.Whisking.WhiskingBowl" ) ), field, value );
 				TouchSurface( bowl.Find( "touchSurface" ) ).GetComponent<BoxCollider>().size = new Vector3( 0.6f, 0f, 0.6f );
+				// Its removable bowl, taken away to be emptied once the batter is whisked.
+				builder.Fill( builder.Add( bowl.gameObject, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentBowlController" ), 1 );
 				CloseUp( builder, kitchen, "WhiskingBowl", bowl.gameObject, new Vector3( 0f, 1f, -1.2f ) );
 			}
 			// The pasta machine's crank turns in the kitchen's z-y plane: its touch disc lies in that plane, seen from the side.
