@@ -67,7 +67,7 @@ namespace Jalribex.Tests.Start
 		/// ingredients on the shelf, the kneading targets as they show, the rolling arrow's way, the knife over the
 		/// tomato, the chopping and combining taps, the oven's power button; then Continue on the results.
 		/// </summary>
-		static string NextMinigameLine()
+		internal static string NextMinigameLine()
 		{
 			GameObject ui = Host.SceneBuilder.Find( "UI" );
 			if( Active( "UI/IngredientSorting" ) )
@@ -102,8 +102,11 @@ namespace Jalribex.Tests.Start
 			finally { duration.SetValue( baking, seconds ); }
 		}
 
-		/// <summary>The running recipe's steps played one by one from the phone and their stations (the oven's a second time once the pizza is baked).</summary>
-		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed )
+		/// <summary>
+		/// The running recipe's steps played one by one from the phone and their stations (the oven's a second time once the pizza is
+		/// baked); nextLine, when given, reads the screen for the player's next line before NextMinigameLine does.
+		/// </summary>
+		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed, System.Func<string> nextLine = null )
 		{
 			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
 			var running = ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes;
@@ -124,12 +127,12 @@ namespace Jalribex.Tests.Start
 				device.Execute( "frames 30" );
 				Assert.True( minigames.IsInMinigame, printed.ToString() );
 				for( int i = 0; i < 600 && minigames.IsInMinigame; i++ )
-					foreach( string line in NextMinigameLine().Split( '\n' ) ) device.Execute( line );
+					foreach( string line in ( nextLine?.Invoke() ?? NextMinigameLine() ).Split( '\n' ) ) device.Execute( line );
 				device.Execute( "frames 30" );
 			}
 		}
 
-		static bool Active( string path )
+		internal static bool Active( string path )
 		{
 			GameObject target = Host.SceneBuilder.Find( path );
 			return target != null && target.activeInHierarchy;
