@@ -10,7 +10,7 @@
 //                      one gives a blank placeholder object named after the path.
 //   prefabs: a GameObject can't be read from disk; the host builds it in code and calls Resources.Register(path, go)
 //                      (which turns the GameObject into a prefab asset: inactive, outside the scene; Instantiate clones it).
-// A path loads once: later loads give the same object until UnloadAsset/UnloadUnusedAssets.
+// A path loads once: later loads give the same object until UnloadAsset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -113,9 +113,10 @@ namespace UnityEngine
 				throw new ArgumentException( "UnloadAsset may only be used on individual assets and can not be used on GameObject's / Components or AssetBundles" );
 			foreach( var assets in s_Loaded.Values ) assets.Remove( assetToUnload );
 		}
+		// Unity unloads only the assets nothing references, so a loaded asset still in use is the one a later Load gives;
+		// the stand-in can't see references and keeps every loaded asset (no memory to free).
 		public static AsyncOperation UnloadUnusedAssets()
 		{
-			s_Loaded.Clear();
 			var operation = new AsyncOperation();
 			operation.Complete();
 			return operation;
