@@ -385,6 +385,8 @@ namespace Host
 			}
 			UnityEngine.Object.DestroyImmediate( dishRow.transform.Find( "guiStates0" ).gameObject );
 			SceneBuilder.Set( dishRow.GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Inventory.DishGUI" ) ), "guiStates", dishStates.ToArray() );
+			// The slot for sale reloads the storage it sits in once bought.
+			SceneBuilder.Set( dishStates[2], "dishInventoryWindow", storage );
 			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
 				if( header.ID == WindowID.TabletHeaderInventory )
 					builder.Fill( builder.Add( builder.Object( "slotsAmount", header.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );

@@ -38,22 +38,27 @@ namespace Jalribex.Tests.Start
 			return Host.SceneBuilder.Path( label.transform.parent.gameObject );
 		}
 
-		/// <summary>From the recipe's details on, JobTests' lines: a level 2 bag bought and picked, Cook, and the recipe cooked from the phone.</summary>
-		private void BuyABagAndCook( string lines = "" )
+		/// <summary>
+		/// From the recipe's details on, JobTests' lines with the bag of the given level (1: coins, 2: coins, 3: gems) bought and
+		/// picked; Cook, the recipe cooked from the phone, and the results' Continue.
+		/// </summary>
+		private void BuyABagAndCook( int bag = 2 )
 		{
 			string details = JobTests.ChooseARecipeAndBuyItsBag;
+			details = details.Substring( details.IndexOf( "tap UI/RecipeDetailsWindow" ) ).Replace( "ingredientBagGuis/itemTemplate[2]", "ingredientBagGuis/itemTemplate[" + bag + "]" );
 			JobTests.WithNoOvenTime( () =>
 			{
-				Play( lines + details.Substring( details.IndexOf( "tap UI/RecipeDetailsWindow" ) ) + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" );
+				Play( details + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" );
 				JobTests.CookTheRunningRecipe( device, printed );
 			} );
 			Play( "tap UI/RecipeResultsWindow/continueButton\nframes 30" );
 		}
 
 		/// <summary>A pizza cooked as JobTests plays it, from the storage's empty slot; its dish stored.</summary>
-		private void CookAPizza()
+		private void CookAPizza( int bag = 2 )
 		{
-			BuyABagAndCook( JobTests.ChooseARecipeAndBuyItsBag.Substring( 0, JobTests.ChooseARecipeAndBuyItsBag.IndexOf( "tap UI/RecipeDetailsWindow" ) ) );
+			Play( JobTests.ChooseARecipeAndBuyItsBag.Substring( 0, JobTests.ChooseARecipeAndBuyItsBag.IndexOf( "tap UI/RecipeDetailsWindow" ) ) );
+			BuyABagAndCook( bag );
 		}
 
 		/// <summary>The storage's dish tapped shows its price, Sell pays it and empties the slot; the utensils tab lists the utensils.</summary>
@@ -79,31 +84,51 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// A stored pizza, then the party's invite: its dish slot tapped asks cook or serve from the storage (the inventory's
-		/// choice popup); the storage's pizza picked is served, and the party's result follows at once, with no cooking.
+		/// After a first party (PartyJobTests' lines), a pizza cooked and stored (a level 1 bag: the coins left buy no more),
+		/// then a second party: its dish slot tapped asks cook or serve from the storage (the inventory's choice popup); the
+		/// stored pizza picked is served, the party's result follows at once with no cooking, and its followers bring level 1
+		/// (the level-up popup). The storage then offers its next dish slot, bought with gems.
 		/// </summary>
 		[Fact]
-		public void AStoredDishIsServedAtAPartyThroughTheDishSlotsChoice()
+		public void AStoredDishIsServedAtASecondPartyAndItsLevelUpLetsTheStorageSellASlot()
 		{
 			var dishes = ServiceLocator.Instance.GetService<DishInventoryService>();
-			CookAPizza();
+			PartyJobTests.ThrowAParty( device, printed );
+			Play( "tap UI/TabletHeaderWindow/closeButton\nwait 1" );
+			CookAPizza( 1 );
 			StoredDish dish = Assert.Single( dishes.GetStoredDishes() );
+			Assert.Equal( 0, LocalPlayer.Instance.Level.Value );
+			int slots = dishes.UnlockedDishCount;
+			printed.GetStringBuilder().Clear();
 
 			Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockDinnerParty\nwait 1\n" +
 				"tap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[1]\ntap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[2]\n" +
 				"tap UI/GuestInviteWindow/dishSlotGuis/itemTemplate[1]\nwait 1\nshow\n" +
 				"tap UI/InventorySelectPopupWindow/selectInventoryButton\nwait 1\nshow\n" +
 				"tap UI/InventorySelectPopupWindow/dishGUIs/itemTemplate[1]\ntap UI/InventorySelectPopupWindow/selectButton\nwait 1\n" +
-				"tap UI/GuestInviteWindow/cookButton\nwait 2\nshow" );
+				"tap UI/GuestInviteWindow/cookButton\nwait 20\nshow\n" +
+				"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\nwait 20\n" +
+				"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\nwait 20\nshow\n" +
+				"tap UI/LevelUpPopup/continueButton\nwait 5\ntap UI/DinnerPartyResultWindow/feedController/Rewards/openButton\nwait 40\n" +
+				"tap UI/TabletHeaderWindow/closeButton\nwait 1\ntap Game/Kitchen/ButtonInventory\nframes 30\nshow" );
+			int gems = LocalPlayer.Instance.HardCurrency.Value;
+			Play( "tap UI/InventoryWindow/Dishes/dishesGuis/itemTemplate[4]/Purchasable\nframes 10\nshow\ntap UI/BuyPopupWindow/buyButton\nwait 3\nshow" );
 
 			string shown = printed.ToString();
 			Assert.Contains( "window InventorySelectPopupWindow (Popup), focussed", shown );
 			Assert.Contains( "UI/InventorySelectPopupWindow/dishGUIs/itemTemplate[1]/Scored/score: \"" + dish.TotalScore + "\"", shown );
 			Assert.Contains( "window DinnerPartyResult (Default), focussed", shown );
-			DinnerPartyBlogEntry party = Assert.Single( LocalPlayer.Instance.CombinedBlogEntries.OfType<DinnerPartyBlogEntry>() );
-			Assert.Same( dish, Assert.Single( party.DinnerPartySession.Recipes ).DishStored );
-			Assert.Empty( dishes.GetStoredDishes() );
+			Assert.Contains( LocalPlayer.Instance.CombinedBlogEntries.OfType<DinnerPartyBlogEntry>(), party => party.DinnerPartySession.Recipes.Single().DishStored == dish );
 			Assert.Empty( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
+			Assert.Contains( "window LevelUpPopup (Popup), focussed", shown );
+			Assert.Equal( 1, LocalPlayer.Instance.Level.Value );
+			Assert.Contains( "UI/BuyPopupWindow/descriptionText: \"Unlock an extra dish slot for 20?\"", shown );
+			Assert.Equal( slots + 1, dishes.UnlockedDishCount );
+			// The storage reloaded: the bought slot counted in its header, the popup closed.
+			string after = shown.Substring( shown.LastIndexOf( "tapped UI/BuyPopupWindow/buyButton" ) );
+			Assert.Contains( "slotsAmount/slotsAmount: \"" + ( slots + 1 ) + " / " + dishes.MaxDishCount + "\"", after );
+			Assert.DoesNotContain( "window BuyPopupWindow", after );
+			Assert.Equal( gems - 20, LocalPlayer.Instance.HardCurrency.Value );
 			Assert.DoesNotContain( "? ", shown );
 		}
 
@@ -118,15 +143,11 @@ namespace Jalribex.Tests.Start
 			Assert.Contains( Recipe.PizzaMargherita, challenge.Recipes );
 
 			var windows = ServiceLocator.Instance.GetService<IWindowService>();
-			// The pizza's details are opened with no oven time too, as JobTests' lines are played.
-			JobTests.WithNoOvenTime( () =>
-			{
-				Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2\nshow" );
-				Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
-				Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.PizzaMargherita.DisplayName ) + "/cookButton\nwait 2" );
-				Assert.Same( Recipe.PizzaMargherita, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
-				BuyABagAndCook();
-			} );
+			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2\nshow" );
+			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
+			Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.PizzaMargherita.DisplayName ) + "/cookButton\nwait 2" );
+			Assert.Same( Recipe.PizzaMargherita, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
+			BuyABagAndCook();
 
 			Assert.Matches( "UI/ChallengesTabletWindow/DailyChallenge/template\\[\\d\\]/recipeNameText: \"NOLOC:RecipePizzaMargherita\"", printed.ToString() );
 			Assert.Equal( ObjectiveState.Complete, challenge.GetState( Recipe.PizzaMargherita ) );
