@@ -877,6 +877,16 @@ namespace Host
 			SceneBuilder.Set( stoveScript, "burners", new List<Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner> { (Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner)burnerScript } );
 			SceneBuilder.Set( stoveScript, "ovenTimer", builder.Add( stoveTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
 				( "timerText", builder.Object( "Text", stoveTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+			// The pan the boiled products name (their composition): the pan visual with its liquid, put on the burner.
+			var pan = PrefabAsset( "Pan" );
+			Liquid( builder, pan );
+			builder.Add( pan, "Pelsara.Jalribex.Gameplay.Minigames.Visuals.PanVisuals", ( "pan", pan.transform.Find( "Liquid" ).gameObject ) );
+			var inPan = new GameObject( "InPan" );
+			Resources.Register( "Gameplay/Prefabs/InPan", inPan );
+			builder.Add( inPan, "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.PanCompositionController", ( "panPrefab", pan ), ( "liquidMaterial", new Material( Shader.Find( "Standard" ) ) ) );
+			// The blended products' composition in the blender, its processed content's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InBlender", "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.BlendingCompositionController" ),
+				"processedMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The processor, the blender and the mixer: tapped to be shown, their liquid, power button and parts.
 			foreach( var (name, button) in new[] { ( "Processor", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Processing ),

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Pelsara.Framework.Core.ServiceLocator;
+using Pelsara.Jalribex.Gameplay.DishInventory;
+using Pelsara.Jalribex.Gameplay.Kitchen;
+using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using UnityEngine;
+using Xunit;
+
+namespace Jalribex.Tests.Start
+{
+	/// <summary>
+	/// The recipes of the shipped data that hold whisking, straining, boiling, pasta making and blending, each cooked from the
+	/// kitchen's storage by typed lines as a player past the tutorial plays them, to its dish stored.
+	/// </summary>
+	[Collection( "Engine" )]
+	public class RecipesATests
+	{
+		/// <summary>A finger going round the press point, three corners a turn: the drag's offsets.</summary>
+		static string Turns( int turns, float radius )
+		{
+			var corners = Enumerable.Range( 0, 3 * turns + 1 ).Select( corner => corner * 120f * Mathf.Deg2Rad );
+			return string.Concat( corners.Select( angle => System.FormattableString.Invariant( $" {Mathf.Cos( angle ) * radius:0.#} {Mathf.Sin( angle ) * radius:0.#}" ) ) );
+		}
+
+		/// <summary>
+		/// The player's next line for the games NextMinigameLine does not know, read from the screen: the whisk stirred round the
+		/// bowl, the pasta machine's crank turned forward, the colander swung from side to side, the stove's and blender's power
+		/// buttons tapped when they take input.
+		/// </summary>
+		static string NextLine()
+		{
+			if( JobTests.Active( "UI/Whisking/touchController" ) ) return "drag UI/Whisking/touchController" + Turns( 22, 30f );
+			if( JobTests.Active( "UI/PastaMaking/touchController" ) ) return "drag UI/PastaMaking/touchController" + Turns( 12, 40f );
+			if( JobTests.Active( "UI/Straining/touchController" ) ) return "drag UI/Straining/touchController" + string.Concat( Enumerable.Repeat( " 60 0 -60 0", 6 ) );
+			foreach( string button in new[] { "Game/Kitchen/Stove/Burner/PowerButton", "Game/Kitchen/Blender/PowerButton" } )
+				if( Host.SceneBuilder.Find( button ).GetComponent<PowerButton>().AcceptInput ) return "tap " + button;
+			return null;
+		}
+
+		/// <summary>
+		/// From the storage: an empty dish slot, the cuisine and recipe at their places in the lists, a level 2 bag bought and
+		/// picked, Cook; each step played from the phone; the results' continue. The steps' games are named in order (the recipe is read once the new start's recipes are loaded).
+		/// </summary>
+		static List<string> Cook( int cuisine, int recipe, System.Func<Recipe> recipeOf )
+		{
+			TestGame.BootPastTutorial();
+			Recipe expected = recipeOf();
+			var printed = new StringWriter();
+			var device = new Host.Device( printed );
+			string choose = JobTests.ChooseARecipeAndBuyItsBag.Replace( "cuisineGuis/itemTemplate[1]", "cuisineGuis/itemTemplate[" + cuisine + "]" )
+				.Replace( "recipeGuis/itemTemplate[1]", "recipeGuis/itemTemplate[" + recipe + "]" );
+			foreach( string line in choose.Split( '\n' ) ) device.Execute( line );
+			device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
+			device.Execute( "frames 60" );
+			RecipeController running = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
+			Assert.Same( expected, running.Recipe );
+			var played = running.RecipeSteps.Select( step => step.MinigameID.name ).ToList();
+			JobTests.CookTheRunningRecipe( device, printed, NextLine );
+			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
+			device.Execute( "frames 30" );
+
+			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
+			Assert.Same( expected, dish.Recipe );
+			Assert.True( dish.TotalScore > 0 );
+			Assert.DoesNotContain( "? ", printed.ToString() );
+			return played;
+		}
+
+		[Fact]
+		public void BlueberryPancakeIsWhiskedAndFriedFromNorthAmerican()
+		{
+			Assert.Equal( new[] { "IngredientSorting", "Whisking", "Boiling" }, Cook( 3, 1, () => Recipe.BlueberryPancake ) );
+		}
+
+		[Fact]
+		public void LentilAndTomatoSoupIsStrainedAndBoiledFromSoups()
+		{
+			Assert.Equal( new[] { "IngredientSorting", "Straining", "Boiling" }, Cook( 6, 2, () => Recipe.LentilAndTomatoSoup ) );
+		}
+
+		[Fact]
+		public void PhoIsKneadedMadeIntoPastaAndBoiledFromSoups()
+		{
+			Assert.Equal( new[] { "IngredientSorting", "Kneading", "PastaMaking", "Boiling" }, Cook( 6, 1, () => Recipe.Pho ) );
+		}
+
+		[Fact]
+		public void GreenSmoothieIsBlendedFromJuicesAndSmoothies()
+		{
+			Assert.Equal( new[] { "IngredientSorting", "Blending" }, Cook( 4, 1, () => Recipe.GreenSmoothie ) );
+		}
+	}
+}
