@@ -61,6 +61,7 @@ namespace Jalribex.Tests.Start
 			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
 			device.Execute( "frames 30" );
 
+			Assert.All( running.RecipeSteps, step => Assert.Equal( RecipeStepState.Completed, step.State ) );
 			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
 			Assert.Same( expected, dish.Recipe );
 			Assert.True( dish.TotalScore > 0 );
