@@ -314,6 +314,9 @@ namespace Host
 			// The tutorial pizza's dough and sauce in the mixer bowl: the mixing's composition prefab, its liquid's material.
 			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InMixer", "Pelsara.Jalribex.Gameplay.Minigames.Mixing.MixingCompositionController" ),
 				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
+			// The sorbet's lime and sugar in the processor: the processing's composition prefab, its processed content's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/SorbetInProcessor", "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.ProcessingCompositionController" ),
+				"processedMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The kitchen visuals' presentation model, which nothing in the code assigns: missing art, one blank prefab for all.
 			foreach( var visual in Pelsara.Framework.Enums.Enum<Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals.KitchenVisual>.Values )
@@ -748,6 +751,17 @@ namespace Host
 			var wrapping = builder.Object( "WrappingArea", scene.Kitchen );
 			builder.Add( wrapping, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrappingArea",
 				( "wrapLocation", builder.Object( "Wrap", wrapping ).transform ), ( "productPositionController", Pile( builder, wrapping ) ) );
+			// The samosas' potato to peel (a swipe per peel step), the samosas to fold and the vegetarian sushi to wrap (a swipe per
+			// arrow): each scrubs its clip as the swipes advance it.
+			var potato = Prefab( builder, "Gameplay/Prefabs/PotatoToPeel", "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps" );
+			SceneBuilder.Set( potato, "steps", new List<Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps.PeelStep> {
+				new Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps.PeelStep { swipeArrowDirection = Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Down, angle = 30 },
+				new Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps.PeelStep { swipeArrowDirection = Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Left } } );
+			var rolls = new[] { "SamosaToFold", "SushiToWrap" }.Select( roll => Prefab( builder, "Gameplay/Prefabs/" + roll, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrapSteps" ) ).ToList();
+			foreach( var roll in rolls ) SceneBuilder.Set( roll, "swipeDirections", new List<Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection> {
+				Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Up, Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Right } );
+			foreach( var visual in rolls.Append( potato ) )
+				( visual.GetComponent<Animation>() ?? visual.gameObject.AddComponent<Animation>() ).clip = new AnimationClip { name = visual.name + "Clip", length = 1f };
 
 			// Rolling: the spot the dough is rolled on, and the rolling pin's movement (start and end of a pass, the pin).
 			var rolling = builder.Object( "RollingArea", scene.Kitchen );
