@@ -31,11 +31,14 @@ namespace Jalribex.Tests.Start
 					return string.Format( CultureInfo.InvariantCulture, "drag {0} {1:0} {2:0}\nframes 3", surface, -Mathf.Sin( angle ) * 200f, Mathf.Cos( angle ) * 200f );
 				}
 			const string power = "Game/Kitchen/Processor/PowerButton";
-			return Host.SceneBuilder.Find( power ).GetComponent<PowerButton>().AcceptInput ? power.Insert( 0, "tap " ) : null;
+			return Host.SceneBuilder.Find( power ).GetComponent<PowerButton>().AcceptInput ? "tap " + power : null;
 		}
 
-		/// <summary>From the storage's empty dish slot, the cuisine at that place of the list, its first recipe, a bag bought and picked; cooked; the results' continue.</summary>
-		static void CookFromTheStart( int cuisine, string recipe )
+		/// <summary>
+		/// From the storage's empty dish slot, the cuisine at that place of the list, its first recipe, a bag bought and picked;
+		/// cooked, each of the stations or touch surfaces given played on; the results' continue.
+		/// </summary>
+		static void CookFromTheStart( int cuisine, string recipe, params string[] played )
 		{
 			TestGame.BootPastTutorial();
 			var printed = new StringWriter();
@@ -52,31 +55,32 @@ namespace Jalribex.Tests.Start
 			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
 			Assert.Equal( recipe, dish.Recipe.Name );
 			Assert.True( dish.TotalScore > 0 );
+			foreach( string part in played ) Assert.Contains( part, printed.ToString() );
 			Assert.DoesNotContain( "? ", printed.ToString() );
 		}
 
 		[Fact]
 		public void IndianSamosasArePeeledAndFoldedToAStoredDish()
 		{
-			CookFromTheStart( 5, "Samosas" );
+			CookFromTheStart( 5, "Samosas", "dragged UI/Peeling/", "dragged UI/Wrapping/" );
 		}
 
 		[Fact]
 		public void DessertsLimeAndMintSorbetIsProcessedAndRefrigeratedToAStoredDish()
 		{
-			CookFromTheStart( 9, "LimeAndMintSorbet" );
+			CookFromTheStart( 9, "LimeAndMintSorbet", "tapped Game/Kitchen/Processor/PowerButton", "tapped Game/Kitchen/ButtonRefrigerating" );
 		}
 
 		[Fact]
 		public void FrenchQuicheLorraineIsRestedAndBakedToAStoredDish()
 		{
-			CookFromTheStart( 8, "QuicheLorraine" );
+			CookFromTheStart( 8, "QuicheLorraine", "tapped Game/Kitchen/ButtonResting", "tapped Game/Kitchen/Oven/PowerButton" );
 		}
 
 		[Fact]
 		public void JapaneseVegetarianSushiIsWrappedToAStoredDish()
 		{
-			CookFromTheStart( 7, "SushiVegetarian" );
+			CookFromTheStart( 7, "SushiVegetarian", "dragged UI/Wrapping/" );
 		}
 	}
 }
