@@ -314,6 +314,9 @@ namespace Host
 			// The tutorial pizza's dough and sauce in the mixer bowl: the mixing's composition prefab, its liquid's material.
 			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InMixer", "Pelsara.Jalribex.Gameplay.Minigames.Mixing.MixingCompositionController" ),
 				"liquidMaterial", new Material( Shader.Find( "Standard" ) ) );
+			// The sorbet's lime and sugar in the processor: the processing's composition prefab, its processed content's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/SorbetInProcessor", "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.ProcessingCompositionController" ),
+				"processedMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The kitchen visuals' presentation model, which nothing in the code assigns: missing art, one blank prefab for all.
 			foreach( var visual in Pelsara.Framework.Enums.Enum<Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals.KitchenVisual>.Values )
@@ -750,6 +753,17 @@ namespace Host
 			var wrapping = builder.Object( "WrappingArea", scene.Kitchen );
 			builder.Add( wrapping, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrappingArea",
 				( "wrapLocation", builder.Object( "Wrap", wrapping ).transform ), ( "productPositionController", Pile( builder, wrapping ) ) );
+			// The samosas' potato to peel (a swipe per peel step), the samosas to fold and the vegetarian sushi to wrap (a swipe per
+			// arrow): each scrubs its clip as the swipes advance it.
+			var potato = Prefab( builder, "Gameplay/Prefabs/PotatoToPeel", "Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps" );
+			SceneBuilder.Set( potato, "steps", new List<Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps.PeelStep> {
+				new Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps.PeelStep { swipeArrowDirection = Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Down, angle = 30 },
+				new Pelsara.Jalribex.Gameplay.Minigames.Peeling.PeelSteps.PeelStep { swipeArrowDirection = Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Left } } );
+			var rolls = new[] { "SamosaToFold", "SushiToWrap" }.Select( roll => Prefab( builder, "Gameplay/Prefabs/" + roll, "Pelsara.Jalribex.Gameplay.Minigames.Wrapping.WrapSteps" ) ).ToList();
+			foreach( var roll in rolls ) SceneBuilder.Set( roll, "swipeDirections", new List<Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection> {
+				Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Up, Pelsara.Jalribex.Gameplay.Minigames.SwipeArrowDirection.Right } );
+			foreach( var visual in rolls.Append( potato ) )
+				( visual.GetComponent<Animation>() ?? visual.gameObject.AddComponent<Animation>() ).clip = new AnimationClip { name = visual.name + "Clip", length = 1f };
 
 			// Rolling: the spot the dough is rolled on, and the rolling pin's movement (start and end of a pass, the pin).
 			var rolling = builder.Object( "RollingArea", scene.Kitchen );
@@ -879,6 +893,16 @@ namespace Host
 			SceneBuilder.Set( stoveScript, "burners", new List<Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner> { (Pelsara.Jalribex.Gameplay.Kitchen.Stove.Burner)burnerScript } );
 			SceneBuilder.Set( stoveScript, "ovenTimer", builder.Add( stoveTimer, "Pelsara.Jalribex.Gameplay.Kitchen.Oven.OvenTimer",
 				( "timerText", builder.Object( "Text", stoveTimer, true, typeof( RectTransform ), typeof( UnityEngine.UI.Text ) ) ) ) );
+			// The pan the boiled products name (their composition): the pan visual with its liquid, put on the burner.
+			var pan = PrefabAsset( "Pan" );
+			Liquid( builder, pan );
+			builder.Add( pan, "Pelsara.Jalribex.Gameplay.Minigames.Visuals.PanVisuals", ( "pan", pan.transform.Find( "Liquid" ).gameObject ) );
+			var inPan = new GameObject( "InPan" );
+			Resources.Register( "Gameplay/Prefabs/InPan", inPan );
+			builder.Add( inPan, "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.PanCompositionController", ( "panPrefab", pan ), ( "liquidMaterial", new Material( Shader.Find( "Standard" ) ) ) );
+			// The blended products' composition in the blender, its processed content's material.
+			SceneBuilder.Set( Prefab( builder, "Gameplay/Prefabs/InBlender", "Pelsara.Jalribex.Gameplay.Minigames.ProductComposer.BlendingCompositionController" ),
+				"processedMaterial", new Material( Shader.Find( "Standard" ) ) );
 
 			// The processor, the blender and the mixer: tapped to be shown, their liquid, power button and parts.
 			foreach( var (name, button) in new[] { ( "Processor", Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID.Processing ),
