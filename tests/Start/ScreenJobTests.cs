@@ -22,7 +22,6 @@ namespace Jalribex.Tests.Start
 
 		public ScreenJobTests()
 		{
-			TestGame.BootPastTutorial();
 			device = new Host.Device( printed );
 		}
 
@@ -65,6 +64,7 @@ namespace Jalribex.Tests.Start
 		[Fact]
 		public void FromTheStorageAStoredDishIsSold()
 		{
+			TestGame.BootPastTutorial();
 			var dishes = ServiceLocator.Instance.GetService<DishInventoryService>();
 			CookAPizza();
 			StoredDish dish = Assert.Single( dishes.GetStoredDishes() );
@@ -92,6 +92,7 @@ namespace Jalribex.Tests.Start
 		[Fact]
 		public void AStoredDishIsServedAtASecondPartyAndItsLevelUpLetsTheStorageSellASlot()
 		{
+			TestGame.BootPastTutorial();
 			var dishes = ServiceLocator.Instance.GetService<DishInventoryService>();
 			PartyJobTests.ThrowAParty( device, printed );
 			Play( "tap UI/TabletHeaderWindow/closeButton\nwait 1" );
@@ -133,25 +134,33 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// The phone's notification of a new daily challenge opens the challenges screen; its pizza's Cook opens the recipe's
-		/// details, and the pizza cooked completes the challenge's pizza.
+		/// The phone's notification of a new daily challenge opens the challenges screen, listing the challenge's recipes; the
+		/// porchetta's Cook opens its details, and the porchetta cooked for the challenge is complete on the home's challenge
+		/// tile's screen. (The challenge's recipes are drawn at random among the available ones: the start's seed 2, as
+		/// JALRIBEX_SEED gives the host, draws the porchetta with two others.)
 		/// </summary>
 		[Fact]
-		public void TheDailyChallengeOpensFromThePhoneAndItsPizzaIsCookedForIt()
+		public void TheDailyChallengeOpensFromThePhoneAndItsPorchettaIsCookedForIt()
 		{
+			UnityEngine.Random.InitState( 2 );
+			TestGame.BootPastTutorial();
 			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
-			Assert.Contains( Recipe.PizzaMargherita, challenge.Recipes );
-
+			Assert.Contains( Recipe.Porchetta, challenge.Recipes );
 			var windows = ServiceLocator.Instance.GetService<IWindowService>();
+
 			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2\nshow" );
 			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
-			Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.PizzaMargherita.DisplayName ) + "/cookButton\nwait 2" );
-			Assert.Same( Recipe.PizzaMargherita, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
+			foreach( Recipe recipe in challenge.Recipes )
+				Assert.Matches( "UI/ChallengesTabletWindow/DailyChallenge/template\\[\\d\\]/recipeNameText: \"" + recipe.DisplayName + "\"", printed.ToString() );
+			Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.Porchetta.DisplayName ) + "/cookButton\nwait 2" );
+			Assert.Same( Recipe.Porchetta, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
 			BuyABagAndCook();
+			Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2" );
 
-			Assert.Matches( "UI/ChallengesTabletWindow/DailyChallenge/template\\[\\d\\]/recipeNameText: \"NOLOC:RecipePizzaMargherita\"", printed.ToString() );
-			Assert.Equal( ObjectiveState.Complete, challenge.GetState( Recipe.PizzaMargherita ) );
-			Assert.Same( Recipe.PizzaMargherita, Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() ).Recipe );
+			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
+			Assert.Equal( ObjectiveState.Complete, challenge.GetState( Recipe.Porchetta ) );
+			Assert.True( Host.SceneBuilder.Find( Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.Porchetta.DisplayName ) + "/donePanel" ).activeSelf );
+			Assert.False( challenge.IsCompleted );
 			Assert.DoesNotContain( "? ", printed.ToString() );
 		}
 	}
