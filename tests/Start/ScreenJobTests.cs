@@ -7,7 +7,6 @@ using Pelsara.Jalribex.Gameplay.Objectives;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -38,13 +37,15 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// From the recipe's details on, JobTests' lines with the bag of the given level (1: coins, 2: coins, 3: gems) bought and
-		/// picked; Cook, the recipe cooked from the phone, and the results' Continue.
+		/// From the recipe's details on, JobTests' lines with the bag of the given level (1: coins, 2: coins, 3: gems) bought
+		/// unless the details show one owned, and picked; Cook, the recipe cooked from the phone, and the results' Continue.
 		/// </summary>
 		private void BuyABagAndCook( int bag = 2 )
 		{
+			string row = "UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[" + bag + "]";
 			string details = JobTests.ChooseARecipeAndBuyItsBag;
-			details = details.Substring( details.IndexOf( "tap UI/RecipeDetailsWindow" ) ).Replace( "ingredientBagGuis/itemTemplate[2]", "ingredientBagGuis/itemTemplate[" + bag + "]" );
+			details = details.Substring( details.IndexOf( "tap UI/RecipeDetailsWindow" ) ).Replace( "UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[2]", row );
+			if( Host.SceneBuilder.Find( row + "/countText" ).GetComponent<Text>().text != "0" ) details = details.Substring( details.IndexOf( "tap " + row + "/toggle" ) );
 			JobTests.WithNoOvenTime( () =>
 			{
 				Play( details + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" );
@@ -54,9 +55,9 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>A pizza cooked as JobTests plays it, from the storage's empty slot; its dish stored.</summary>
-		private void CookAPizza( int bag = 2 )
+		private void CookAPizza( int bag = 2, int slot = 1 )
 		{
-			Play( JobTests.ChooseARecipeAndBuyItsBag.Substring( 0, JobTests.ChooseARecipeAndBuyItsBag.IndexOf( "tap UI/RecipeDetailsWindow" ) ) );
+			Play( JobTests.ChooseARecipeAndBuyItsBag.Substring( 0, JobTests.ChooseARecipeAndBuyItsBag.IndexOf( "tap UI/RecipeDetailsWindow" ) ).Replace( "itemTemplate[1]/Empty", "itemTemplate[" + slot + "]/Empty" ) );
 			BuyABagAndCook( bag );
 		}
 
@@ -83,8 +84,25 @@ namespace Jalribex.Tests.Start
 			Assert.DoesNotContain( "? ", shown );
 		}
 
+		/// <summary>A party for the first two guests, its one dish slot given the storage's first dish (the choice popup), thrown; its result's comments read.</summary>
+		const string ServeAStoredDish =
+			"tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockDinnerParty\nwait 1\n" +
+			"tap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[1]\ntap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[2]\n" +
+			"tap UI/GuestInviteWindow/dishSlotGuis/itemTemplate[1]\nwait 1\nshow\n" +
+			"tap UI/InventorySelectPopupWindow/selectInventoryButton\nwait 1\nshow\n" +
+			"tap UI/InventorySelectPopupWindow/dishGUIs/itemTemplate[1]\ntap UI/InventorySelectPopupWindow/selectButton\nwait 1\n" +
+			"tap UI/GuestInviteWindow/cookButton\nwait 20\nshow\n" +
+			"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\nwait 20\n" +
+			"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\nwait 20\n";
+
+		/// <summary>The level-up popup shown over the result, continued.</summary>
+		const string LevelUp = "show\ntap UI/LevelUpPopup/continueButton\nwait 5\n";
+
+		/// <summary>Its reward box opened, the tablet closed.</summary>
+		const string OpenTheRewardAndClose = "tap UI/DinnerPartyResultWindow/feedController/Rewards/openButton\nwait 40\ntap UI/TabletHeaderWindow/closeButton\nwait 1";
+
 		/// <summary>
-		/// After a first party (PartyJobTests' lines), a pizza cooked and stored (a level 1 bag: the coins left buy no more),
+		/// After a first party (PartyJobTests' lines), a pizza cooked and stored (a level 1 bag: the coins left buy no level 2 one),
 		/// then a second party: its dish slot tapped asks cook or serve from the storage (the inventory's choice popup); the
 		/// stored pizza picked is served, the party's result follows at once with no cooking, and its followers bring level 1
 		/// (the level-up popup). The storage then offers its next dish slot, bought with gems.
@@ -100,18 +118,10 @@ namespace Jalribex.Tests.Start
 			StoredDish dish = Assert.Single( dishes.GetStoredDishes() );
 			Assert.Equal( 0, LocalPlayer.Instance.Level.Value );
 			int slots = dishes.UnlockedDishCount;
+			Assert.DoesNotContain( "? ", printed.ToString() );
 			printed.GetStringBuilder().Clear();
 
-			Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockDinnerParty\nwait 1\n" +
-				"tap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[1]\ntap UI/GuestInviteWindow/guestOptionGuis/itemTemplate[2]\n" +
-				"tap UI/GuestInviteWindow/dishSlotGuis/itemTemplate[1]\nwait 1\nshow\n" +
-				"tap UI/InventorySelectPopupWindow/selectInventoryButton\nwait 1\nshow\n" +
-				"tap UI/InventorySelectPopupWindow/dishGUIs/itemTemplate[1]\ntap UI/InventorySelectPopupWindow/selectButton\nwait 1\n" +
-				"tap UI/GuestInviteWindow/cookButton\nwait 20\nshow\n" +
-				"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\nwait 20\n" +
-				"tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton\nwait 20\nshow\n" +
-				"tap UI/LevelUpPopup/continueButton\nwait 5\ntap UI/DinnerPartyResultWindow/feedController/Rewards/openButton\nwait 40\n" +
-				"tap UI/TabletHeaderWindow/closeButton\nwait 1\ntap Game/Kitchen/ButtonInventory\nframes 30\nshow" );
+			Play( ServeAStoredDish + LevelUp + OpenTheRewardAndClose + "\ntap Game/Kitchen/ButtonInventory\nframes 30\nshow" );
 			int gems = LocalPlayer.Instance.HardCurrency.Value;
 			Play( "tap UI/InventoryWindow/Dishes/dishesGuis/itemTemplate[4]/Purchasable\nframes 10\nshow\ntap UI/BuyPopupWindow/buyButton\nwait 3\nshow" );
 
@@ -162,6 +172,45 @@ namespace Jalribex.Tests.Start
 			Assert.True( Host.SceneBuilder.Find( Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.Porchetta.DisplayName ) + "/donePanel" ).activeSelf );
 			Assert.False( challenge.IsCompleted );
 			Assert.DoesNotContain( "? ", printed.ToString() );
+		}
+
+		/// <summary>
+		/// Four parties from the start (the first cooked for, three served from the storage: pizzas of level 1 bags and one of a
+		/// gems' bag) bring level 2, whose level-up unlocks the Cakes and Pies; its apple pie's
+		/// details ask for the rolling pin, bought there.
+		/// </summary>
+		[Fact]
+		public void AtLevel2TheNewCuisinesApplePieAsksForTheRollingPinWhichIsBought()
+		{
+			TestGame.BootPastTutorial();
+			PartyJobTests.ThrowAParty( device, printed );
+			Play( "tap UI/TabletHeaderWindow/closeButton\nwait 1" );
+			CookAPizza( 1 );
+			CookAPizza( 3, 2 );
+			Play( ServeAStoredDish + LevelUp + OpenTheRewardAndClose );
+			Play( ServeAStoredDish + OpenTheRewardAndClose );
+			CookAPizza( 1 );
+			Play( ServeAStoredDish + LevelUp + OpenTheRewardAndClose );
+			Assert.Equal( 2, LocalPlayer.Instance.Level.Value );
+			int coins = LocalPlayer.Instance.SoftCurrency.Value;
+			var pin = Recipe.ApplePie.DependsOnUtensil;
+			Assert.False( pin.IsOwned );
+			Assert.DoesNotContain( "? ", printed.ToString() );
+			printed.GetStringBuilder().Clear();
+
+			Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockRecipe\nwait 2\nshow\n" +
+				"tap UI/CuisinesSelectionWindow/cuisineGuis/itemTemplate[2]\nwait 2\ntap UI/RecipesSelectionWindow/recipeGuis/itemTemplate[1]\nwait 2\nshow\n" +
+				"tap UI/RecipeDetailsWindow/buyableUtensilGui/priceButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 3\nshow" );
+
+			string shown = printed.ToString();
+			Assert.Contains( "UI/CuisinesSelectionWindow/cuisineGuis/itemTemplate[2]/Available/cuisineName: \"NOLOC:CuisineCakesAndPies\"", shown );
+			Assert.Contains( "UI/TabletHeaderRecipeWindow/titleText: \"NOLOC:RecipeApplePie\"", shown );
+			Assert.Contains( "UI/RecipeDetailsWindow/buyableUtensilGui/priceButton/priceText: \"" + pin.ShopItem.SingleItemPackage.Price.DisplayPrice + "\"", shown );
+			Assert.True( pin.IsOwned );
+			Assert.Equal( coins - 300, LocalPlayer.Instance.SoftCurrency.Value );
+			// The details show the recipe again, the utensil's offer gone.
+			Assert.DoesNotContain( "buyableUtensilGui", shown.Substring( shown.LastIndexOf( "tapped UI/BuyPopupWindow/buyButton" ) ) );
+			Assert.DoesNotContain( "? ", shown );
 		}
 	}
 }
