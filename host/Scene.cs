@@ -1199,7 +1199,7 @@ namespace Host
 			// The colander swings along the kitchen's z axis (its area's x): its touch plane stands across that way, a quad mesh.
 			straining.transform.rotation = Quaternion.Euler( 0f, -90f, 0f );
 			TouchSurface( straining.transform.Find( "TouchPlane" ) ).GetComponent<MeshCollider>().sharedMesh = new Mesh { bounds = new Bounds( Vector3.zero, new Vector3( 1f, 1f, 0f ) ) };
-			CloseUp( builder, kitchen, "ButtonStraining", straining, new Vector3( -1.5f, 0f, 0f ) );
+			CloseUp( builder, kitchen, "ButtonStraining", straining, new Vector3( 1.5f, 0f, 0f ) );
 			// The whisking bowl's whisk names its animator's states; the finger stirs on the bowl's top, seen from above.
 			var bowl = kitchen.transform.Find( "WhiskingBowl" );
 			if( bowl != null )
@@ -1209,7 +1209,7 @@ namespace Host
 				TouchSurface( bowl.Find( "touchSurface" ) ).GetComponent<BoxCollider>().size = new Vector3( 0.6f, 0f, 0.6f );
 				// Its removable bowl, taken away to be emptied once the batter is whisked.
 				builder.Fill( builder.Add( bowl.gameObject, "Pelsara.Jalribex.Gameplay.Kitchen.EquipmentBowlController" ), 1 );
-				CloseUp( builder, kitchen, "WhiskingBowl", bowl.gameObject, new Vector3( 0f, 1f, -1.2f ) );
+				CloseUp( builder, kitchen, "WhiskingBowl", bowl.gameObject, new Vector3( 0f, 1f, 1.2f ) );
 			}
 			// The pasta machine's crank turns in the kitchen's z-y plane: its touch disc lies in that plane, seen from the side.
 			var pasta = kitchen.transform.Find( "PastaMachine" );
@@ -1247,8 +1247,12 @@ namespace Host
 			GameObject spot = builder.Object( "CloseUp", station );
 			spot.transform.position = station.transform.position + offset;
 			spot.transform.rotation = Quaternion.LookRotation( -offset );
-			SceneBuilder.Set( kitchen.transform.Find( button ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.EnvironmentButton" ) ),
-				"cameraPosition", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) );
+			var environmentButton = (Pelsara.Jalribex.UI.Environment.EnvironmentButton)kitchen.transform.Find( button ).GetComponent( SceneBuilder.GameType( "Pelsara.Jalribex.UI.Environment.EnvironmentButton" ) );
+			SceneBuilder.Set( environmentButton, "cameraPosition", builder.Add( spot, "Pelsara.Jalribex.Camera.CameraPositionComponent" ) );
+			// Its section's overview, where a phone step takes the camera, sees it from the close-up (each such view facing its own way).
+			Transform overview = kitchen.transform.Find( "Camera" + ( (Pelsara.Jalribex.Gameplay.Locations.Buttons.EnvironmentButtonID)environmentButton.LocationID ).SeenInSectionOverviewID.name );
+			overview.position = spot.transform.position;
+			overview.rotation = spot.transform.rotation;
 		}
 
 		/// <summary>Each empty slot of a script's serialized arrays of components (stars, their holders, particles) gets a placeholder child.</summary>

@@ -62,6 +62,8 @@ namespace Jalribex.Tests.Start
 			device.Execute( "frames 30" );
 
 			Assert.All( running.RecipeSteps, step => Assert.Equal( RecipeStepState.Completed, step.State ) );
+			// Each game was played at its station in view: the typed moves scored.
+			Assert.All( running.RecipeSteps, step => Assert.True( step.Score > 0, step.MinigameID.name + " scored" ) );
 			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
 			Assert.Same( expected, dish.Recipe );
 			Assert.True( dish.TotalScore > 0 );

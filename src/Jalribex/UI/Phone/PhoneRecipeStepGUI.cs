@@ -1,4 +1,3 @@
-using Pelsara.Jalribex.Camera;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using Pelsara.Jalribex.UI.Generic;
 using Pelsara.Jalribex.UI.Phone.RecipeSteps;
@@ -62,7 +61,8 @@ namespace Pelsara.Jalribex.UI.Phone
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            CameraController.Instance.MoveToOverViewContainingMinigame(recipeStep.MinigameID);
+            // Through the navigation, whose free camera would otherwise put the view back the next frame.
+            Windows.NavigationWindow.Instance.MoveToCameraPosition(recipeStep.MinigameID.EnvironmentButtonID.SeenInSectionOverviewID.CameraPosition);
         }
     }
 }
