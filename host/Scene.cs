@@ -603,9 +603,11 @@ namespace Host
 			// The challenges screen's daily challenge: its recipe rows, and its reward in progress, to collect, collected.
 			var challenges = scene.UI.transform.Find( "ChallengesTabletWindow" ).gameObject;
 			builder.Fill( builder.Add( builder.Object( "DailyChallenge", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeGUI" ), 2 );
-			var collected = builder.Add( builder.Object( "Collected", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateCollected" );
-			builder.Fill( builder.Add( builder.Object( "InProgress", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateInProgress" ), 2 );
-			builder.Fill( builder.Add( builder.Object( "Complete", challenges, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateComplete",
+			// The reward's states sit in one panel: the screen switches its own children on once loaded, each state itself.
+			var reward = builder.Object( "Reward", challenges, true, typeof( RectTransform ) );
+			var collected = builder.Add( builder.Object( "Collected", reward, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateCollected" );
+			builder.Fill( builder.Add( builder.Object( "InProgress", reward, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateInProgress" ), 2 );
+			builder.Fill( builder.Add( builder.Object( "Complete", reward, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeStateComplete",
 				( "gameChallengeStateCollected", collected ) ), 2 );
 			builder.Fill( collected, 2 );
 			foreach( Transform part in challenges.transform ) InstancesFromPrefabs( part );

@@ -104,7 +104,8 @@ namespace Jalribex.Tests.UI
 
 			var rows = Host.SceneBuilder.Find( "UI/ChallengesTabletWindow/DailyChallenge" ).GetComponentsInChildren<Pelsara.Jalribex.UI.ChallengeAndQuests.DailyChallengeItemGUI>();
 			Assert.Equal( challenge.Recipes.Select( recipe => recipe.DisplayName ), rows.Select( row => row.transform.Find( "recipeNameText" ).GetComponent<Text>().text ) );
-			Assert.True( Host.SceneBuilder.Find( "UI/ChallengesTabletWindow/InProgress" ).activeSelf );
+			Assert.True( Host.SceneBuilder.Find( "UI/ChallengesTabletWindow/Reward/InProgress" ).activeSelf );
+			Assert.False( Host.SceneBuilder.Find( "UI/ChallengesTabletWindow/Reward/Complete" ).activeSelf );
 			TabletGame.Play( "tap " + Host.SceneBuilder.Path( rows[0].gameObject ) + "/cookButton" );
 			Assert.Equal( WindowID.Main.RecipeDetails, windows.FocussedWindow.ID );
 		}
