@@ -39,6 +39,8 @@ namespace Jalribex.Tests.Tutorial
 				Assert.True( step.Tutorial.HasPlayed, step.name + " played" );
 			Assert.True( LocalPlayer.Instance.HasPlayedTutorial() );
 			Assert.False( TutorialSystem.Instance.IsTutorialEnabled );
+			// The quest board the last step ends on has the focus: the level-up popup, long cleared away, holds it no more.
+			Assert.Equal( Pelsara.Framework.UserInterface.WindowID.Main.Quests, Pelsara.Framework.Core.ServiceLocator.ServiceLocator.Instance.GetService<Pelsara.Framework.UserInterface.IWindowService>().FocussedWindow.ID );
 			Application.Quit();
 
 			Assert.Contains( "Tutorial: off", HostProcess.Run( Application.persistentDataPath, "" ) );

@@ -305,7 +305,8 @@ namespace Pelsara.Framework.UserInterface
 			foreach ( IWindow open in openWindows )
 			{
 				Window window = (Window)open;
-				if ( HistoryModeOf( window ) == LayerHistoryMode.Ignore )
+				// A window a script of its own has switched off (a popup clearing itself away) takes no focus either.
+				if ( HistoryModeOf( window ) == LayerHistoryMode.Ignore || !window.gameObject.activeSelf )
 				{
 					continue;
 				}
