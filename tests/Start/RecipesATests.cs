@@ -29,7 +29,7 @@ namespace Jalribex.Tests.Start
 		/// bowl, the pasta machine's crank turned forward, the colander swung from side to side, the stove's and blender's power
 		/// buttons tapped when they take input.
 		/// </summary>
-		static string NextLine()
+		internal static string NextLine()
 		{
 			if( JobTests.Active( "UI/Whisking/touchController" ) ) return "drag UI/Whisking/touchController" + Turns( 22, 30f );
 			if( JobTests.Active( "UI/PastaMaking/touchController" ) ) return "drag UI/PastaMaking/touchController" + Turns( 12, 40f );

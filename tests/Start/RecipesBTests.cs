@@ -21,7 +21,7 @@ namespace Jalribex.Tests.Start
 		/// The player's next line for the games JobTests doesn't play: a drag along the peeling's or wrapping's arrow, the
 		/// processor's power button once it takes input; null for the others (the resting and the fridge take no input).
 		/// </summary>
-		static string NextLine()
+		internal static string NextLine()
 		{
 			var arrow = Host.SceneBuilder.Find( "UI" ).GetComponentInChildren<SwipeArrowGUI>();
 			foreach( string surface in new[] { "UI/Peeling/arrowController/touchController", "UI/Wrapping/arrowController/touchController" } )

@@ -40,7 +40,7 @@ namespace Jalribex.Tests.Start
 		/// From the recipe's details on, JobTests' lines with the bag of the given level (1: coins, 2: coins, 3: gems) bought
 		/// unless the details show one owned, and picked; Cook, the recipe cooked from the phone, and the results' Continue.
 		/// </summary>
-		private void BuyABagAndCook( int bag = 2 )
+		private void BuyABagAndCook( int bag = 2, System.Func<string> nextLine = null )
 		{
 			string row = "UI/RecipeDetailsWindow/ingredientBagGuis/itemTemplate[" + bag + "]";
 			string details = JobTests.ChooseARecipeAndBuyItsBag;
@@ -49,7 +49,7 @@ namespace Jalribex.Tests.Start
 			JobTests.WithNoOvenTime( () =>
 			{
 				Play( details + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" );
-				JobTests.CookTheRunningRecipe( device, printed );
+				JobTests.CookTheRunningRecipe( device, printed, nextLine );
 			} );
 			Play( "tap UI/RecipeResultsWindow/continueButton\nframes 30" );
 		}
@@ -172,6 +172,41 @@ namespace Jalribex.Tests.Start
 			Assert.True( Host.SceneBuilder.Find( Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.Porchetta.DisplayName ) + "/donePanel" ).activeSelf );
 			Assert.False( challenge.IsCompleted );
 			Assert.DoesNotContain( "? ", printed.ToString() );
+		}
+
+		/// <summary>
+		/// The daily challenge of the start's seed 2 (a green smoothie, a porchetta, a quiche) opened from the phone, each of its
+		/// recipes cooked from its Cook on the challenges screen (a level 1 bag bought: the coins buy no three level 2 ones; the
+		/// minigames RecipesATests and RecipesBTests play), the screen reopened from the home's tile after each; then its reward,
+		/// one box of ingredient bags, collected there: the bags given at once, the collected state showing the next challenge's timer.
+		/// </summary>
+		[Fact]
+		public void TheDailyChallengesThreeRecipesAreCookedAndItsRewardCollected()
+		{
+			UnityEngine.Random.InitState( 2 );
+			TestGame.BootPastTutorial();
+			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
+			var bag = Assert.IsType<Pelsara.Jalribex.Rewards.IngredientBagReward>( Assert.Single( challenge.RewardBox.Rewards ) );
+			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2" );
+			foreach( Recipe recipe in challenge.Recipes.ToList() )
+			{
+				Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", recipe.DisplayName ) + "/cookButton\nwait 2" );
+				BuyABagAndCook( 1, () => RecipesATests.NextLine() ?? RecipesBTests.NextLine() );
+				Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2" );
+			}
+			Assert.True( challenge.IsCompleted );
+			Assert.False( challenge.IsRewardGiven );
+			int bags = LocalPlayer.Instance.IngredientBags[bag.IngredientQualityType].OwnedCount;
+			Play( "show\ntap UI/ChallengesTabletWindow/Reward/Complete/collectButton\nwait 5\nshow" );
+
+			string shown = printed.ToString(), after = shown.Substring( shown.LastIndexOf( "tapped UI/ChallengesTabletWindow/Reward/Complete/collectButton" ) );
+			Assert.Contains( "UI/ChallengesTabletWindow/Reward/Complete/", shown.Substring( 0, shown.Length - after.Length ) );
+			Assert.Same( challenge, LocalPlayer.Instance.DailyChallengeQuest );
+			Assert.True( challenge.IsRewardGiven );
+			Assert.Equal( bags + bag.Count, LocalPlayer.Instance.IngredientBags[bag.IngredientQualityType].OwnedCount );
+			Assert.Contains( "UI/ChallengesTabletWindow/Reward/Collected/timerGUI/label", after );
+			Assert.DoesNotContain( "Reward/Complete", after.Substring( after.IndexOf( '\n' ) ) );
+			Assert.DoesNotContain( "? ", shown );
 		}
 
 		/// <summary>
