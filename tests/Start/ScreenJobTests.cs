@@ -144,37 +144,6 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// The phone's notification of a new daily challenge opens the challenges screen, listing the challenge's recipes; the
-		/// porchetta's Cook opens its details, and the porchetta cooked for the challenge is complete on the home's challenge
-		/// tile's screen. (The challenge's recipes are drawn at random among the available ones: the start's seed 2, as
-		/// JALRIBEX_SEED gives the host, draws the porchetta with two others.)
-		/// </summary>
-		[Fact]
-		public void TheDailyChallengeOpensFromThePhoneAndItsPorchettaIsCookedForIt()
-		{
-			UnityEngine.Random.InitState( 2 );
-			TestGame.BootPastTutorial();
-			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
-			Assert.Contains( Recipe.Porchetta, challenge.Recipes );
-			var windows = ServiceLocator.Instance.GetService<IWindowService>();
-
-			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2\nshow" );
-			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
-			foreach( Recipe recipe in challenge.Recipes )
-				Assert.Matches( "UI/ChallengesTabletWindow/DailyChallenge/template\\[\\d\\]/recipeNameText: \"" + recipe.DisplayName + "\"", printed.ToString() );
-			Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.Porchetta.DisplayName ) + "/cookButton\nwait 2" );
-			Assert.Same( Recipe.Porchetta, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
-			BuyABagAndCook();
-			Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2" );
-
-			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
-			Assert.Equal( ObjectiveState.Complete, challenge.GetState( Recipe.Porchetta ) );
-			Assert.True( Host.SceneBuilder.Find( Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", Recipe.Porchetta.DisplayName ) + "/donePanel" ).activeSelf );
-			Assert.False( challenge.IsCompleted );
-			Assert.DoesNotContain( "? ", printed.ToString() );
-		}
-
-		/// <summary>
 		/// The daily challenge of the start's seed 2 (a green smoothie, a porchetta, a quiche) opened from the phone, each of its
 		/// recipes cooked from its Cook on the challenges screen (a level 1 bag bought: the coins buy no three level 2 ones; the
 		/// minigames RecipesATests and RecipesBTests play), the screen reopened from the home's tile after each; then its reward,
@@ -187,12 +156,16 @@ namespace Jalribex.Tests.Start
 			TestGame.BootPastTutorial();
 			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
 			var bag = Assert.IsType<Pelsara.Jalribex.Rewards.IngredientBagReward>( Assert.Single( challenge.RewardBox.Rewards ) );
+			var windows = ServiceLocator.Instance.GetService<IWindowService>();
 			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2" );
+			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
 			foreach( Recipe recipe in challenge.Recipes.ToList() )
 			{
 				Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", recipe.DisplayName ) + "/cookButton\nwait 2" );
+				Assert.Same( recipe, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
 				BuyABagAndCook( 1, () => RecipesATests.NextLine() ?? RecipesBTests.NextLine() );
 				Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2" );
+				Assert.Equal( ObjectiveState.Complete, challenge.GetState( recipe ) );
 			}
 			Assert.True( challenge.IsCompleted );
 			Assert.False( challenge.IsRewardGiven );
