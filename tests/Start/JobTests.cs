@@ -132,6 +132,33 @@ namespace Jalribex.Tests.Start
 			}
 		}
 
+		/// <summary>
+		/// A player past the tutorial's start: from the storage, an empty dish slot, the cuisine and recipe at their places in the
+		/// lists, a level 2 bag bought and picked, Cook; each step played from the phone (nextLine as CookTheRunningRecipe takes it);
+		/// the results' continue. The recipe cooked, its dish stored with a score; the running recipe is returned.
+		/// </summary>
+		internal static RecipeController CookFromTheStorage( int cuisine, int recipe, System.Func<string> nextLine, StringWriter printed )
+		{
+			TestGame.BootPastTutorial();
+			var device = new Host.Device( printed );
+			string choose = ChooseARecipeAndBuyItsBag.Replace( "cuisineGuis/itemTemplate[1]", "cuisineGuis/itemTemplate[" + cuisine + "]" )
+				.Replace( "recipeGuis/itemTemplate[1]", "recipeGuis/itemTemplate[" + recipe + "]" );
+			foreach( string line in choose.Split( '\n' ) ) device.Execute( line );
+			device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
+			device.Execute( "frames 60" );
+			RecipeController running = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
+			CookTheRunningRecipe( device, printed, nextLine );
+			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
+			device.Execute( "frames 30" );
+
+			Assert.Empty( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
+			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
+			Assert.Same( running.Recipe, dish.Recipe );
+			Assert.True( dish.TotalScore > 0 );
+			Assert.DoesNotContain( "? ", printed.ToString() );
+			return running;
+		}
+
 		internal static bool Active( string path )
 		{
 			GameObject target = Host.SceneBuilder.Find( path );

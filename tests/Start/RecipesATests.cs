@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using UnityEngine;
@@ -40,35 +38,17 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// From the storage: an empty dish slot, the cuisine and recipe at their places in the lists, a level 2 bag bought and
-		/// picked, Cook; each step played from the phone; the results' continue. The steps' games are named in order (the recipe is read once the new start's recipes are loaded).
+		/// The recipe at those places of the lists cooked from the storage (JobTests.CookFromTheStorage); its steps' games, in order,
+		/// each completed and scored (the recipe is read once the new start's recipes are loaded).
 		/// </summary>
 		static List<string> Cook( int cuisine, int recipe, System.Func<Recipe> recipeOf )
 		{
-			TestGame.BootPastTutorial();
-			Recipe expected = recipeOf();
-			var printed = new StringWriter();
-			var device = new Host.Device( printed );
-			string choose = JobTests.ChooseARecipeAndBuyItsBag.Replace( "cuisineGuis/itemTemplate[1]", "cuisineGuis/itemTemplate[" + cuisine + "]" )
-				.Replace( "recipeGuis/itemTemplate[1]", "recipeGuis/itemTemplate[" + recipe + "]" );
-			foreach( string line in choose.Split( '\n' ) ) device.Execute( line );
-			device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
-			device.Execute( "frames 60" );
-			RecipeController running = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
-			Assert.Same( expected, running.Recipe );
-			var played = running.RecipeSteps.Select( step => step.MinigameID.name ).ToList();
-			JobTests.CookTheRunningRecipe( device, printed, NextLine );
-			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
-			device.Execute( "frames 30" );
-
+			RecipeController running = JobTests.CookFromTheStorage( cuisine, recipe, NextLine, new StringWriter() );
+			Assert.Same( recipeOf(), running.Recipe );
 			Assert.All( running.RecipeSteps, step => Assert.Equal( RecipeStepState.Completed, step.State ) );
 			// Each game was played at its station in view: the typed moves scored.
 			Assert.All( running.RecipeSteps, step => Assert.True( step.Score > 0, step.MinigameID.name + " scored" ) );
-			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
-			Assert.Same( expected, dish.Recipe );
-			Assert.True( dish.TotalScore > 0 );
-			Assert.DoesNotContain( "? ", printed.ToString() );
-			return played;
+			return running.RecipeSteps.Select( step => step.MinigameID.name ).ToList();
 		}
 
 		[Fact]

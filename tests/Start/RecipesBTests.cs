@@ -1,10 +1,7 @@
 using System.Globalization;
 using System.IO;
-using Pelsara.Framework.Core.ServiceLocator;
-using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.Gameplay.Kitchen;
 using Pelsara.Jalribex.Gameplay.Minigames.Rolling;
-using Pelsara.Jalribex.Gameplay.Products.Recipes;
 using UnityEngine;
 using Xunit;
 
@@ -35,28 +32,14 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// From the storage's empty dish slot, the cuisine at that place of the list, its first recipe, a bag bought and picked;
-		/// cooked, each of the stations or touch surfaces given played on; the results' continue.
+		/// The cuisine at that place of the list, its first recipe, cooked from the storage (JobTests.CookFromTheStorage), each of
+		/// the stations or touch surfaces given played on.
 		/// </summary>
 		static void CookFromTheStart( int cuisine, string recipe, params string[] played )
 		{
-			TestGame.BootPastTutorial();
 			var printed = new StringWriter();
-			var device = new Host.Device( printed );
-			foreach( string line in JobTests.ChooseARecipeAndBuyItsBag.Replace( "cuisineGuis/itemTemplate[1]", "cuisineGuis/itemTemplate[" + cuisine + "]" ).Split( '\n' ) )
-				device.Execute( line );
-			device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
-			device.Execute( "frames 60" );
-			JobTests.CookTheRunningRecipe( device, printed, NextLine );
-			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
-			device.Execute( "frames 30" );
-
-			Assert.Empty( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
-			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
-			Assert.Equal( recipe, dish.Recipe.Name );
-			Assert.True( dish.TotalScore > 0 );
+			Assert.Equal( recipe, JobTests.CookFromTheStorage( cuisine, 1, NextLine, printed ).Recipe.Name );
 			foreach( string part in played ) Assert.Contains( part, printed.ToString() );
-			Assert.DoesNotContain( "? ", printed.ToString() );
 		}
 
 		[Fact]
