@@ -324,11 +324,11 @@ namespace Host
 				visual.PresentationPrefab = new Pelsara.Framework.ResourceAssets.Types.ResourcePooledGameObject();
 				SceneBuilder.Set( visual.PresentationPrefab, "guid", "5e7a2c91d04b4f6b9a3e1c8d2f6b7a07" );
 			}
-			// The dishes' and kitchen visuals' presentation models named through the asset registry: missing art, blank prefabs.
+			// The dishes' and kitchen visuals' presentation models named through the asset registry (one each): missing art, blank prefabs.
 			var presentations = Pelsara.Jalribex.Gameplay.Products.Recipes.Recipe.Values.Select( recipe => recipe.PresentationPrefab )
-				.Concat( Pelsara.Framework.Enums.Enum<Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals.KitchenVisual>.Values.Take( 1 ).Select( visual => visual.PresentationPrefab ) );
-			foreach( var presentation in presentations )
-				if( presentation != null && Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( presentation.GUID, out var entry ) )
+				.Concat( Pelsara.Framework.Enums.Enum<Pelsara.Jalribex.Gameplay.Locations.KitchenVisuals.KitchenVisual>.Values.Select( visual => visual.PresentationPrefab ) );
+			foreach( var presentation in presentations.Where( prefab => prefab != null ).DistinctBy( prefab => prefab.GUID ) )
+				if( Pelsara.Framework.ResourceAssets.ResourceAssetRegistry.HasAssetEntry( presentation.GUID, out var entry ) )
 				{
 					// Its placement for the snapshot camera, which the reward box's view of a recipe reward reads: the model as it stands.
 					var model = new GameObject( System.IO.Path.GetFileName( entry.Path ) );
