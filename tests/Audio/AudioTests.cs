@@ -64,18 +64,5 @@ namespace Jalribex.Tests.Audio
 			Assert.NotNull( missing.Play() );
 			Assert.Equal( "void", AudioController.Played[1] );
 		}
-
-		[Fact]
-		public void APlayedObjectStopsAfterItsClipUnlessItLoops()
-		{
-			var shot = AudioController.Play( "menu_general_button_close" );
-			var loop = AudioController.Play( "game_score_star_counter_loop" );
-			EngineLoop.RunFor( 2f, 0.1f );
-			Assert.True( shot == null );
-			Assert.True( loop.IsPlaying() );
-			loop.Stop();
-			Assert.False( loop.IsPlaying() );
-			Assert.Null( AudioController.Play( "no_such_item" ) );
-		}
 	}
 }

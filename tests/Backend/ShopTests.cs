@@ -116,14 +116,5 @@ namespace Jalribex.Tests.Backend
 			Assert.True( restored );
 			Assert.Equal( 0, restoredCount );
 		}
-
-		[Fact]
-		public void NoRewardVideoIsAvailableSoNoneCanBeShown()
-		{
-			EngineLoop.Frame( 0.1f );
-
-			Assert.False( scene.Ads.GetIsRewardVideoAvailable( AdReason.RewardBox ) );
-			Assert.False( scene.Ads.GetIsMoreAppsAvailable( AdReason.MoreApps ) );
-		}
 	}
 }

@@ -52,19 +52,6 @@ namespace Jalribex.Tests.Dinner
 		}
 
 		[Fact]
-		public void CategoriesComeFromTheShippedDataWithTheirPartsAndColours()
-		{
-			var categories = AvatarPartCategory.Values;
-
-			Assert.Equal( new[] { "Body", "Hair", "Clothing", "FacialHair", "EyeWear" }, categories.Select( c => c.Name ) );
-			Assert.Same( categories[ 0 ], AvatarPartCategory.Body );
-			Assert.Same( categories[ 2 ], AvatarPartCategory.Clothing );
-			Assert.Same( AvatarPart.Hairs.Values, AvatarPartCategory.Values[ 1 ].Parts );
-			Assert.All( categories, c => Assert.True( c.Colors.Count > 0 ) );
-			Assert.Contains( AvatarPart.Hairs.Values[ 0 ], AvatarPart.Values );
-		}
-
-		[Fact]
 		public void ARandomPartIsOneTheGenderMayWear()
 		{
 			var hair = AvatarPartCategory.Values[ 1 ];

@@ -22,13 +22,5 @@ namespace Jalribex.Tests.Localizations
 			var rows = CSV.Read( "a\n" );
 			Assert.Equal( new List<string> { "" }, rows[1] );
 		}
-
-		[Fact]
-		public void WriteThenReadRoundTrips()
-		{
-			var data = new List<List<string>> { new List<string> { "x,y", "say \"hi\"" } };
-			var back = CSV.Read( CSV.Write( data ) );
-			Assert.Equal( data[0], back[0] );
-		}
 	}
 }

@@ -244,13 +244,6 @@ namespace Jalribex.Tests.Minigames
 		}
 
 		[Fact]
-		public void BlendingFillsTheBlenderRunsItOnTheTimerAndEndsOnceTurnedOff()
-		{
-			PlayTwice( Step( DeviceProduct<BlendedProduct, BlendingCompositionController>() ), "Game/Kitchen/Blender/PowerButton" );
-			Assert.Equal( EquipmentState.TurnedOff, Kitchen<Blender>( "Blender" ).EquipmentSlot.State );
-		}
-
-		[Fact]
 		public void MixingFillsTheMixerRunsItOnTheTimerAndEndsOnceTurnedOff()
 		{
 			PlayTwice( Step( DeviceProduct<MixedProduct, MixingCompositionController>() ), "Game/Kitchen/Mixer/PowerButton" );

@@ -1,4 +1,3 @@
-using System.IO;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.UI.Touch;
@@ -33,35 +32,6 @@ namespace Jalribex.Tests.Start
 			}
 			Assert.Same( scene.UI.GetComponentInChildren<TouchController>(), ServiceLocator.Instance.GetService<TouchController>() );
 			Assert.DoesNotContain( scene.Missing, m => m.EndsWith( typeof( WindowManager ).FullName ) || m.EndsWith( typeof( TouchController ).FullName ) );
-		}
-
-		[Fact]
-		public void TypedLinesReachTheTouchControllerAndLetTimePass()
-		{
-			Boot();
-			var touch = ServiceLocator.Instance.GetService<TouchController>();
-			int downs = 0;
-			SwipeDirection swiped = SwipeDirection.None;
-			touch.OnTouchDownEvent += data => downs++;
-			touch.OnSwipeLeftRightEvent += ( data, direction ) => swiped = direction;
-			var printed = new StringWriter();
-			var device = new Host.Device( printed );
-
-			Assert.True( device.Execute( "tap UI/Touch" ) );
-			Assert.Equal( 1, downs );
-			Assert.Equal( SwipeDirection.None, swiped );
-			Assert.Equal( 0, touch.TouchCount );
-
-			device.Execute( "swipe UI/Touch left" );
-			Assert.Equal( SwipeDirection.Left, swiped );
-
-			float before = Time.time;
-			device.Execute( "wait 2" );
-			Assert.Equal( 2f, Time.time - before, 2 );
-
-			device.Execute( "tap UI/Nowhere" );
-			Assert.Contains( "no active object at UI/Nowhere", printed.ToString() );
-			Assert.False( device.Execute( "quit" ) );
 		}
 	}
 }

@@ -7,6 +7,7 @@ using Pelsara.Jalribex.Backend.Daltavik.Items;
 using Pelsara.Jalribex.Gameplay.DinnerParty;
 using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.GameState;
 using Pelsara.Jalribex.UI.DinnerPartySelect;
 using Pelsara.Jalribex.UI.DishInventory;
 using UnityEngine;
@@ -20,11 +21,19 @@ namespace Jalribex.Tests.UI
 	[Collection( "Engine" )]
 	public class DinnerPartySelectTests
 	{
+		/// <summary>A dish kept from an earlier session, as the saved game state hands it to the service.</summary>
+		static StoredDish Keep( DishInventoryService dishes, int score )
+		{
+			var saved = new StoredDishData { recipe = Recipe.PizzaMargherita, score = new RecipeScore( score, 0, 0, 0, 5000, new List<string>() ), masteryLevel = 1 };
+			dishes.LoadFrom( new DishInventoryServiceData { storedDishes = new List<StoredDishData> { saved } } );
+			return dishes.GetStoredDishes().Last();
+		}
+
 		[Fact]
 		public void AStoredDishIsChosenFromTheInventoryForADishSlot()
 		{
 			Host.Scene scene = Kitchen.BootPastTutorial();
-			StoredDish dish = InventoryTests.Keep( ServiceLocator.Instance.GetService<DishInventoryService>(), 3000 );
+			StoredDish dish = Keep( ServiceLocator.Instance.GetService<DishInventoryService>(), 3000 );
 			var slot = new DishSlot( DinnerPartyDishSlotItem.GetItem( 0 ) );
 			var served = new List<SelectedRecipe>();
 			int cooked = 0;
@@ -54,7 +63,7 @@ namespace Jalribex.Tests.UI
 		public void WithNoStoredDishLeftTheSlotIsCookedAtOnce()
 		{
 			Host.Scene scene = Kitchen.BootPastTutorial();
-			StoredDish dish = InventoryTests.Keep( ServiceLocator.Instance.GetService<DishInventoryService>(), 3000 );
+			StoredDish dish = Keep( ServiceLocator.Instance.GetService<DishInventoryService>(), 3000 );
 			var slot = new DishSlot( DinnerPartyDishSlotItem.GetItem( 0 ) );
 			var cooked = new List<DishSlot>();
 

@@ -141,7 +141,7 @@ namespace Pelsara.Jalribex.Tutorial.Tutorials
                     PointRectAnchor.Outside,
                     20);
 
-                // ReadyToPop is the state the power button must reach; the highlight stays until
+                // WaitingForTurnOff is the state the power button must reach; the highlight stays until
                 // then.
                 while (mixerButton.State !=
                        EquipmentState.WaitingForTurnOff)

@@ -6,35 +6,21 @@ using System.Text;
 namespace Pelsara.Framework.Social.Facebook.SimpleJSON
 {
 	/// <summary>
-	/// A parsed JSON value. Reading a missing key or index gives null rather than throwing, and the
-	/// As* conversions of a value that is not a number or bool give 0 or false.
+	/// A parsed JSON value. Reading a missing key gives null rather than throwing, as does a JSON null,
+	/// and AsLong of a value that is not a number gives 0.
 	/// </summary>
 	public abstract class JSONNode
 	{
 		public virtual JSONNode this[ string key ] { get { return null; } }
 
-		public virtual JSONNode this[ int index ] { get { return null; } }
-
-		public virtual int Count { get { return 0; } }
-
 		public virtual IEnumerable<JSONNode> Children { get { yield break; } }
 
 		/// <summary>
-		/// The text of a string, number or bool value; empty for objects, arrays and null.
+		/// The text of a string, number or bool value; empty for objects and arrays.
 		/// </summary>
 		public virtual string Value { get { return string.Empty; } }
 
-		public int AsInt { get { int v; return int.TryParse( Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out v ) ? v : 0; } }
-
 		public long AsLong { get { long v; return long.TryParse( Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out v ) ? v : 0; } }
-
-		public float AsFloat { get { float v; return float.TryParse( Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v ) ? v : 0f; } }
-
-		public bool AsBool { get { bool v; return bool.TryParse( Value, out v ) && v; } }
-
-		public JSONArray AsArray { get { return this as JSONArray; } }
-
-		public JSONClass AsObject { get { return this as JSONClass; } }
 
 		public static JSONNode Parse( string json )
 		{
@@ -46,47 +32,6 @@ namespace Pelsara.Framework.Social.Facebook.SimpleJSON
 				throw new FormatException( "Unexpected text after JSON value at " + index );
 			}
 			return node;
-		}
-
-		/// <summary>
-		/// Writes the value back as compact JSON text.
-		/// </summary>
-		public override string ToString()
-		{
-			StringBuilder builder = new StringBuilder();
-			Write( builder );
-			return builder.ToString();
-		}
-
-		internal abstract void Write( StringBuilder builder );
-
-		internal static void WriteString( StringBuilder builder, string text )
-		{
-			builder.Append( '"' );
-			foreach ( char c in text )
-			{
-				switch ( c )
-				{
-					case '"': builder.Append( "\\\"" ); break;
-					case '\\': builder.Append( "\\\\" ); break;
-					case '\n': builder.Append( "\\n" ); break;
-					case '\r': builder.Append( "\\r" ); break;
-					case '\t': builder.Append( "\\t" ); break;
-					case '\b': builder.Append( "\\b" ); break;
-					case '\f': builder.Append( "\\f" ); break;
-					default:
-						if ( c < ' ' )
-						{
-							builder.Append( "\\u" ).Append( ( (int)c ).ToString( "x4" ) );
-						}
-						else
-						{
-							builder.Append( c );
-						}
-						break;
-				}
-			}
-			builder.Append( '"' );
 		}
 
 		static void SkipWhitespace( string json, ref int index )
@@ -164,7 +109,7 @@ namespace Pelsara.Framework.Social.Facebook.SimpleJSON
 
 			if ( c == '"' )
 			{
-				return new JSONData( ParseString( json, ref index ), true );
+				return new JSONData( ParseString( json, ref index ) );
 			}
 
 			// Numbers, true, false and null: the bare token up to the next separator.
@@ -176,12 +121,12 @@ namespace Pelsara.Framework.Social.Facebook.SimpleJSON
 			string token = json.Substring( start, index - start );
 			if ( token == "null" )
 			{
-				return new JSONNull();
+				return null;
 			}
 			double number;
 			if ( token == "true" || token == "false" || double.TryParse( token, NumberStyles.Float, CultureInfo.InvariantCulture, out number ) )
 			{
-				return new JSONData( token, false );
+				return new JSONData( token );
 			}
 			throw new FormatException( "Unexpected token '" + token + "' at " + start );
 		}
@@ -256,8 +201,6 @@ namespace Pelsara.Framework.Social.Facebook.SimpleJSON
 			}
 		}
 
-		public override int Count { get { return members.Count; } }
-
 		public override IEnumerable<JSONNode> Children
 		{
 			get
@@ -274,51 +217,17 @@ namespace Pelsara.Framework.Social.Facebook.SimpleJSON
 			members.RemoveAll( member => member.Key == key );
 			members.Add( new KeyValuePair<string, JSONNode>( key, value ) );
 		}
-
-		internal override void Write( StringBuilder builder )
-		{
-			builder.Append( '{' );
-			for ( int i = 0; i < members.Count; i++ )
-			{
-				if ( i > 0 )
-				{
-					builder.Append( ',' );
-				}
-				WriteString( builder, members[i].Key );
-				builder.Append( ':' );
-				members[i].Value.Write( builder );
-			}
-			builder.Append( '}' );
-		}
 	}
 
 	public class JSONArray : JSONNode
 	{
 		private readonly List<JSONNode> items = new List<JSONNode>();
 
-		public override JSONNode this[ int index ] { get { return index >= 0 && index < items.Count ? items[index] : null; } }
-
-		public override int Count { get { return items.Count; } }
-
 		public override IEnumerable<JSONNode> Children { get { return items; } }
 
 		public void Add( JSONNode item )
 		{
 			items.Add( item );
-		}
-
-		internal override void Write( StringBuilder builder )
-		{
-			builder.Append( '[' );
-			for ( int i = 0; i < items.Count; i++ )
-			{
-				if ( i > 0 )
-				{
-					builder.Append( ',' );
-				}
-				items[i].Write( builder );
-			}
-			builder.Append( ']' );
 		}
 	}
 
@@ -328,34 +237,12 @@ namespace Pelsara.Framework.Social.Facebook.SimpleJSON
 	public class JSONData : JSONNode
 	{
 		private readonly string value;
-		private readonly bool isString;
 
-		public JSONData( string value, bool isString = true )
+		public JSONData( string value )
 		{
 			this.value = value;
-			this.isString = isString;
 		}
 
 		public override string Value { get { return value; } }
-
-		internal override void Write( StringBuilder builder )
-		{
-			if ( isString )
-			{
-				WriteString( builder, value );
-			}
-			else
-			{
-				builder.Append( value );
-			}
-		}
-	}
-
-	public class JSONNull : JSONNode
-	{
-		internal override void Write( StringBuilder builder )
-		{
-			builder.Append( "null" );
-		}
 	}
 }
