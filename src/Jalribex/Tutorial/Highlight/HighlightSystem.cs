@@ -394,6 +394,8 @@ namespace Pelsara.Jalribex.Tutorial.Highlight
         /// </summary>
         public IEnumerator HideEnumerator()
         {
+            pointAtBounds = false;
+
             yield return canvasGroup.DOFade(0f, 0.25f)
                 .WaitForCompletionEnumerator();
 
