@@ -535,6 +535,7 @@ namespace Host
 				LinkTutorialStep( step, scene.UI );
 				builder.Fill( step, 0 );
 			}
+			SaraDialogs( steps );
 
 			SwipeMinigames( builder, scene );
 			PassiveMinigameStations( builder, scene );
@@ -690,6 +691,61 @@ namespace Host
 					if( typeof( Component ).IsAssignableFrom( fieldType ) ) field.SetValue( step, ui.GetComponentInChildren( fieldType, true ) );
 					else if( fieldType.IsDefined( typeof( SerializableAttribute ), false ) ) field.SetValue( step, Activator.CreateInstance( fieldType ) );
 				}
+		}
+
+		/// <summary>Each tutorial step's talks of Sara: the step, its dialog field, the localization key of its one line.</summary>
+		static readonly (string step, string dialog, string key)[] SaraLines = {
+			( "Step1", "openingDialog", "TutorialWelcome" ),
+			( "Step2", "welcomeDialog", "TutorialFirstPizza" ),
+			( "Step2", "showScoreDialog", "TutorialPhone" ),
+			( "Step2", "showPhoneDialog", "TutorialPhoneStep" ),
+			( "Step4", "startSauceDialog1", "TutorialSauce" ),
+			( "Step4", "startSauceDialog2", "TutorialSauceStep" ),
+			( "Step5", "saraDialog1", "TutorialSauceMixed" ),
+			( "Step5", "saraDialog2", "TutorialNextSteps" ),
+			( "Step7", "saraPreBaking", "TutorialBaking" ),
+			( "Step7", "saraPostBaking", "TutorialPizzaDone" ),
+			( "Step7", "showTableDialog", "TutorialTable" ),
+			( "Step7", "showBonusDialog", "TutorialTableBonus" ),
+			( "Step7", "equipedDialog", "TutorialTableDone" ),
+			( "Step8", "saraDialog1", "TutorialTablet" ),
+			( "Step8", "saraDialog2", "TutorialBlogDone" ),
+			( "Step9", "saraDialog1", "TutorialPartyResult" ),
+			( "Step10", "saraDialog2", "TutorialReward" ),
+			( "Step10", "saraDialog3", "TutorialFirstPartyDone" ),
+			( "Step11", "saraDialog1", "TutorialNextParty" ),
+			( "Step11", "saraDialog2", "TutorialTapTablet" ),
+			( "Step11", "recipesScreenDialog1", "TutorialRecipesBlock" ),
+			( "Step11", "blogScreenDialog1", "TutorialBlogBlock" ),
+			( "Step11", "blogScreenDialog2", "TutorialCollectBlog" ),
+			( "Step11", "partyScreenDialog1", "TutorialPartyBlock" ),
+			( "Step11", "partyScreenDialog2", "TutorialInviteGuests" ),
+			( "Step11", "partyScreenDialog3", "TutorialChooseDish" ),
+			( "Step11", "saraDialogFoodBag", "TutorialBestBag" ),
+			( "Step11", "partyScreenDialog4", "TutorialPartyReady" ),
+			( "Step11", "partyScreenDialog5", "TutorialGuestBonus" ),
+			( "Step11", "partyScreenDialog6", "TutorialStartCooking" ),
+			( "Step12", "saraDialog", "TutorialSecondPartyDone" ),
+			( "Step13", "saraDialog", "TutorialQuests" ),
+			( "Step13", "saraDialogHome", "TutorialQuestsBlock" ),
+			( "Step13", "saraDialogQuests", "TutorialQuest" ),
+			( "Step13", "saraDialogQuestSelect", "TutorialQuestObjective" ),
+			( "Step14", "saraDialog", "TutorialQuestComplete" ),
+			( "Step14", "saraDialogQuests", "TutorialQuestReward" ),
+			( "Step14", "saraDialogQuestsComplete", "TutorialDone" ),
+		};
+
+		/// <summary>The steps' dialogs as the scene holds them: a line each, its key's text from the localizations, Sara at her first spot and pose.</summary>
+		static void SaraDialogs( List<Component> steps )
+		{
+			foreach( var (step, dialog, key) in SaraLines )
+			{
+				var line = new Pelsara.Jalribex.Dialog.SaraDialogLine();
+				SceneBuilder.Set( line, "key", key );
+				var talk = new Pelsara.Jalribex.Dialog.SaraDialog();
+				SceneBuilder.Set( talk, "lines", new[] { line } );
+				SceneBuilder.Set( steps.Find( component => component.name == step ), dialog, talk );
+			}
 		}
 
 		/// <summary>A prefab of the project's assets: registered with Resources (never alive itself; its clones are).</summary>
