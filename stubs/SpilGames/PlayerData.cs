@@ -1,8 +1,10 @@
-// Stand-in for the Spil Games SDK (SpilGames.Unity.Helpers.PlayerData): the player's wallet and inventory, kept in memory from the game data's initial values; every change is reported through OnPlayerDataUpdated, and a refused one through OnPlayerDataError.
+// Stand-in for the Spil Games SDK (SpilGames.Unity.Helpers.PlayerData): the player's wallet and inventory, kept on the device (PlayerPrefs) and read back at the next start; a new install starts from the game data's initial values. Every change is saved and reported through OnPlayerDataUpdated, and a refused one through OnPlayerDataError.
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json;
 using SpilGames.Unity.Base.SDK;
 using SpilGames.Unity.Helpers.GameData;
+using UnityEngine;
 
 namespace SpilGames.Unity.Helpers.PlayerData
 {
@@ -22,13 +24,26 @@ namespace SpilGames.Unity.Helpers.PlayerData
 
 	public class PlayerDataHelper
 	{
+		private const string STORAGE_KEY = "Spil:playerData";
+
 		private readonly Base.Implementations.SpilUnityImplementationBase sdk;
 
+		/// <summary>
+		/// The wallet and inventory the device holds from an earlier start; else the game data's initial values.
+		/// </summary>
 		internal PlayerDataHelper( Base.Implementations.SpilUnityImplementationBase sdk, SpilGameDataHelper gameData )
 		{
 			this.sdk = sdk;
 			Wallet = new Wallet( this, gameData );
 			Inventory = new Inventory( this, gameData );
+
+			string saved = PlayerPrefs.GetString( STORAGE_KEY, null );
+			if( !string.IsNullOrEmpty( saved ) )
+			{
+				var data = JsonConvert.DeserializeObject<PlayerDataUpdatedData>( saved );
+				Wallet.Load( data.currencies );
+				Inventory.Load( data.items );
+			}
 		}
 
 		public Wallet Wallet { get; private set; }
@@ -43,6 +58,7 @@ namespace SpilGames.Unity.Helpers.PlayerData
 
 		internal void Updated( string reason, PlayerItem item, PlayerCurrency currency )
 		{
+			PlayerPrefs.SetString( STORAGE_KEY, JsonConvert.SerializeObject( new PlayerDataUpdatedData { currencies = Wallet.Currencies, items = Inventory.Items } ) );
 			var data = new PlayerDataUpdatedData { reason = reason };
 			if( item != null ) data.items.Add( item );
 			if( currency != null ) data.currencies.Add( currency );
@@ -72,6 +88,18 @@ namespace SpilGames.Unity.Helpers.PlayerData
 		internal void Reset()
 		{
 			Currencies = gameData.Currencies.Select( c => new PlayerCurrency { Id = c.Id, Name = c.Name, CurrentBalance = c.InitialValue } ).ToList();
+		}
+
+		/// <summary>
+		/// The saved balances of the game data's currencies; a currency the save doesn't hold keeps its initial value.
+		/// </summary>
+		internal void Load( List<PlayerCurrency> saved )
+		{
+			foreach( PlayerCurrency currency in Currencies )
+			{
+				PlayerCurrency held = saved.FirstOrDefault( c => c.Id == currency.Id );
+				if( held != null ) currency.CurrentBalance = held.CurrentBalance;
+			}
 		}
 
 		public void Add( int currencyId, int amount, string reason, string location, string reasonDetails = null, string transactionId = null )
@@ -126,6 +154,14 @@ namespace SpilGames.Unity.Helpers.PlayerData
 		internal void Reset()
 		{
 			Items = gameData.Items.Where( i => i.InitialValue > 0 ).Select( i => new PlayerItem { Id = i.Id, Name = i.Name, Amount = i.InitialValue } ).ToList();
+		}
+
+		/// <summary>
+		/// The saved items the game data still holds.
+		/// </summary>
+		internal void Load( List<PlayerItem> saved )
+		{
+			Items = saved.Where( i => gameData.GetItem( i.Id ) != null && i.Amount > 0 ).ToList();
 		}
 
 		public void Add( int itemId, int amount, string reason, string location, string reasonDetails = null, string transactionId = null )

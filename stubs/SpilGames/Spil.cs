@@ -1,4 +1,4 @@
-// Stand-in for the Spil Games SDK (SpilGames.Unity): the Spil component; Awake makes the SDK object (Spil.Instance), Initialize reads the game data and the player's starting wallet and inventory.
+// Stand-in for the Spil Games SDK (SpilGames.Unity): the Spil component; Awake makes the SDK object (Spil.Instance), Initialize reads the game data and the player's wallet and inventory (those saved on the device, else the starting ones).
 using SpilGames.Unity.Base.Implementations;
 using SpilGames.Unity.Helpers.GameData;
 using SpilGames.Unity.Helpers.PlayerData;

@@ -1,4 +1,4 @@
-// Stand-in for the Spil Games SDK (SpilGames.Unity.Base.Implementations): the SDK object behind Spil.Instance. No server: ads never load; splash screens, daily bonus and live events answer "none available" unless a test offered one (OfferSplashScreen, OfferDailyBonus, StartLiveEvent, ReceiveRewardToken); tracking calls are kept in TrackedEvents; game state, wallet and inventory are kept in memory; events fire only as the answer to a call.
+// Stand-in for the Spil Games SDK (SpilGames.Unity.Base.Implementations): the SDK object behind Spil.Instance. No server: ads never load; splash screens, daily bonus and live events answer "none available" unless a test offered one (OfferSplashScreen, OfferDailyBonus, StartLiveEvent, ReceiveRewardToken); tracking calls are kept in TrackedEvents; game state is kept in memory, wallet and inventory on the device (PlayerPrefs); events fire only as the answer to a call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -199,13 +199,13 @@ namespace SpilGames.Unity.Base.Implementations
 		{
 			PlayerData.Wallet.Reset();
 			PlayerData.Inventory.Reset();
-			RaisePlayerDataUpdated( "Reset player data", new PlayerDataUpdatedData { reason = "Reset player data" } );
+			PlayerData.Updated( "Reset player data", null, null );
 		}
 
 		public void ResetInventory()
 		{
 			PlayerData.Inventory.Reset();
-			RaisePlayerDataUpdated( "Reset inventory", new PlayerDataUpdatedData { reason = "Reset inventory" } );
+			PlayerData.Updated( "Reset inventory", null, null );
 		}
 
 		#endregion
