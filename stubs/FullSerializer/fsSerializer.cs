@@ -1,4 +1,4 @@
-// Stand-in for FullSerializer (FullSerializer): fsSerializer turns objects into fsData and back through Newtonsoft.Json, with FullSerializer's member rules (public fields, [SerializeField] fields, public auto-properties; [NonSerialized] left out), enums by name, Unity's serialization callbacks, and the converter a type names with [fsObject( Converter = ... )].
+// Stand-in for FullSerializer (FullSerializer): fsSerializer turns objects into fsData and back through Newtonsoft.Json, with FullSerializer's member rules (public fields, [SerializeField] fields, public auto-properties; [NonSerialized] left out), reading into the member objects an instance already holds (a collection held is emptied and filled), enums by name, Unity's serialization callbacks, and the converter a type names with [fsObject( Converter = ... )].
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -78,7 +78,7 @@ namespace FullSerializer
 			ContractResolver = new MemberRules(),
 			TypeNameHandling = TypeNameHandling.Auto,
 			ConstructorHandling = ConstructorHandling.AllowNonPublicDefaultConstructor,
-			ObjectCreationHandling = ObjectCreationHandling.Replace,
+			ObjectCreationHandling = ObjectCreationHandling.Reuse,
 			DateParseHandling = DateParseHandling.None,
 			Converters = { new StringEnumConverter() },
 		} );
@@ -209,6 +209,20 @@ namespace FullSerializer
 				return contract;
 			}
 
+			/// <summary>
+			/// A collection the instance already holds is emptied before the data fills it.
+			/// </summary>
+			protected override JsonContract CreateContract( Type objectType )
+			{
+				JsonContract contract = base.CreateContract( objectType );
+				MethodInfo clear = objectType.GetMethod( "Clear", Type.EmptyTypes );
+				if( ( contract is JsonArrayContract || contract is JsonDictionaryContract ) && !objectType.IsArray && clear != null )
+				{
+					contract.OnDeserializingCallbacks.Add( ( o, context ) => clear.Invoke( o, null ) );
+				}
+				return contract;
+			}
+
 			protected override JsonObjectContract CreateObjectContract( Type objectType )
 			{
 				JsonObjectContract contract = base.CreateObjectContract( objectType );
@@ -301,7 +315,8 @@ namespace FullSerializer
 				{
 					return null;
 				}
-				var dictionary = (System.Collections.IDictionary)Activator.CreateInstance( objectType );
+				var dictionary = (System.Collections.IDictionary)existingValue ?? (System.Collections.IDictionary)Activator.CreateInstance( objectType );
+				dictionary.Clear();
 				foreach( JProperty property in ( (JObject)token ).Properties() )
 				{
 					object key = null;
