@@ -95,8 +95,6 @@ namespace Pelsara.Jalribex.Gameplay.DishInventory
 
 		private void Start()
 		{
-			// Runs once after the game state loads. SellInventory unsubscribes itself.
-			Events.GameState.OnLoaded += SellInventory;
 			this.WaitForDependencies(Initialize);
 		}
 
@@ -127,8 +125,6 @@ namespace Pelsara.Jalribex.Gameplay.DishInventory
 		[TweakAction]
 		private void SellInventory()
 		{
-			// Unsubscribe first so the automatic sale happens only on the first load.
-			Events.GameState.OnLoaded -= SellInventory;
 			// Iterates backwards so RemoveAt does not shift indices still to be visited. The price
 			// is read before removal.
 			for (int i = storedDishes.Count - 1; i >= 0; i--)
