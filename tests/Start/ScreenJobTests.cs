@@ -144,6 +144,44 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
+		/// A pizza cooked and stored, the rolling pin bought; the player quits and the program starts again on the same save
+		/// (a second boot on its folder): the wallet, the bags, the utensil and the stored dish are what the first start left.
+		/// A party then served that dish ends in its result with its followers.
+		/// </summary>
+		[Fact]
+		public void AfterARestartThePlayersWalletBagsUtensilAndStoredDishAreKeptAndAPartyBringsItsFollowers()
+		{
+			TestGame.BootPastTutorial();
+			CookAPizza( 1 );
+			var pin = Recipe.ApplePie.DependsOnUtensil;
+			pin.Buy( null );
+			StoredDish dish = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
+			Assert.Same( Recipe.PizzaMargherita, dish.Recipe );
+			float score = dish.TotalScore;
+			int coins = LocalPlayer.Instance.SoftCurrency.Value, gems = LocalPlayer.Instance.HardCurrency.Value, followers = LocalPlayer.Instance.FollowerCountAsInt;
+			int[] bags = LocalPlayer.Instance.IngredientBags.ItemsAsList.Select( bag => bag.OwnedCount ).ToArray();
+			Assert.True( pin.IsOwned );
+			UnityEngine.Application.Quit();
+
+			TestGame.Boot( dataFolder: UnityEngine.Application.persistentDataPath );
+			Assert.Equal( coins, LocalPlayer.Instance.SoftCurrency.Value );
+			Assert.Equal( gems, LocalPlayer.Instance.HardCurrency.Value );
+			Assert.Equal( bags, LocalPlayer.Instance.IngredientBags.ItemsAsList.Select( bag => bag.OwnedCount ) );
+			Assert.True( Recipe.ApplePie.DependsOnUtensil.IsOwned );
+			StoredDish kept = Assert.Single( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
+			Assert.Same( Recipe.PizzaMargherita, kept.Recipe );
+			Assert.Equal( score, kept.TotalScore );
+			Play( ServeAStoredDish + "show" );
+
+			string shown = printed.ToString();
+			Assert.Contains( "window DinnerPartyResult (Default), focussed", shown );
+			// The followers' block shows them in the first level's band, which starts at none.
+			Assert.True( LocalPlayer.Instance.FollowerCountAsInt > followers );
+			Assert.Contains( "Followers/playerProgressionText: \"" + LocalPlayer.Instance.FollowerCountAsInt + "/", shown );
+			Assert.DoesNotContain( "? ", shown );
+		}
+
+		/// <summary>
 		/// The daily challenge of the start's seed 2 (a green smoothie, a porchetta, a quiche) opened from the phone, each of its
 		/// recipes cooked from its Cook on the challenges screen (a level 1 bag bought: the coins buy no three level 2 ones; the
 		/// minigames RecipesATests and RecipesBTests play), the screen reopened from the home's tile after each; then its reward,

@@ -8,11 +8,12 @@ namespace Jalribex.Tests.Start
 {
 	/// <summary>
 	/// The program's start for a test, as a fresh app start on a new device: no objects or routines of an earlier
-	/// test, a fresh locator, an empty save folder; then the host's boot (host/Scene.cs).
+	/// test, a fresh locator, an empty save folder (or the given one, as the device's next start finds it); then the
+	/// host's boot (host/Scene.cs).
 	/// </summary>
 	public static class TestGame
 	{
-		public static Host.Scene Boot( int frames = 90 )
+		public static Host.Scene Boot( int frames = 90, string dataFolder = null )
 		{
 			EngineLoop.Reset();
 			// The game's own once-per-process statics, as a new process has them: the player type's own start (its static
@@ -68,7 +69,7 @@ namespace Jalribex.Tests.Start
 			( (System.Collections.IList)localPlayer.GetField( "callbacks", BindingFlags.Static | BindingFlags.NonPublic ).GetValue( null ) ).Clear();
 			Pelsara.Jalribex.General.DependsOnExtensions.WaitForDependencies( localPlayer, (System.Action)System.Delegate.CreateDelegate( typeof( System.Action ),
 				localPlayer.GetMethod( "LoadOrCreateInstance", BindingFlags.Static | BindingFlags.NonPublic ) ) );
-			Application.persistentDataPath = HostProcess.NewDataFolder();
+			Application.persistentDataPath = dataFolder ?? HostProcess.NewDataFolder();
 			return Host.Scene.Boot( frames );
 		}
 
