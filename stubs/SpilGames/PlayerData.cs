@@ -161,7 +161,7 @@ namespace SpilGames.Unity.Helpers.PlayerData
 		/// </summary>
 		internal void Load( List<PlayerItem> saved )
 		{
-			Items = saved.Where( i => gameData.GetItem( i.Id ) != null && i.Amount > 0 ).ToList();
+			Items = saved.Where( i => gameData.GetItem( i.Id ) != null ).ToList();
 		}
 
 		public void Add( int itemId, int amount, string reason, string location, string reasonDetails = null, string transactionId = null )
