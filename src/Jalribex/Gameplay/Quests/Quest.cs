@@ -414,7 +414,6 @@ namespace Pelsara.Jalribex.Gameplay.Quests
             // into the already-given branch.
             isRewardGiven = true;
             RewardBox.Obtain(usingOpenBoxProcess, "Obtain quest reward", trackLocation, softCurrencyIcon, hardCurrencyIcon);
-            Events.Quests.OnCompleted.Dispatch(this);
 
             // The quest screen uses a different ReplaceQuest overload from other places; both
             // branches above must stay in step.

@@ -335,6 +335,10 @@ namespace Pelsara.Jalribex.Gameplay.Quests
 
             if (completed)
             {
+                // A guest's quest handed in on the quest screen is reported completed (a daily
+                // challenge was renewed above, without it).
+                Events.Quests.OnCompleted.Dispatch(quest);
+
                 // A quest that follows a completed one is given a cooldown timer taken from the
                 // game config, in seconds.
                 nextQuest.SetTimer(TimeSpan.FromSeconds(gameConfigService.Reference.GeneralSettings.QuestTimerCooldown));
