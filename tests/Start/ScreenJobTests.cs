@@ -5,6 +5,7 @@ using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.Gameplay.Objectives;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.Gameplay.Quests;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
 using UnityEngine.UI;
@@ -144,18 +145,11 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// The daily challenge of the start's seed 2 (a green smoothie, a porchetta, a quiche) opened from the phone, each of its
-		/// recipes cooked from its Cook on the challenges screen (a level 1 bag bought: the coins buy no three level 2 ones; the
-		/// minigames RecipesATests and RecipesBTests play), the screen reopened from the home's tile after each; then its reward,
-		/// one box of ingredient bags, collected there: the bags given at once, the collected state showing the next challenge's timer.
+		/// The daily challenge opened from the phone's notification, each of its recipes cooked from its Cook on the challenges
+		/// screen (a level 1 bag bought: the coins buy no three level 2 ones), the screen reopened from the home's tile after each.
 		/// </summary>
-		[Fact]
-		public void TheDailyChallengesThreeRecipesAreCookedAndItsRewardCollected()
+		private void CookTheChallengesRecipes( DailyChallengeQuest challenge )
 		{
-			UnityEngine.Random.InitState( 2 );
-			TestGame.BootPastTutorial();
-			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
-			var bag = Assert.IsType<Pelsara.Jalribex.Rewards.IngredientBagReward>( Assert.Single( challenge.RewardBox.Rewards ) );
 			var windows = ServiceLocator.Instance.GetService<IWindowService>();
 			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2" );
 			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
@@ -168,6 +162,22 @@ namespace Jalribex.Tests.Start
 				Assert.Equal( ObjectiveState.Complete, challenge.GetState( recipe ) );
 			}
 			Assert.True( challenge.IsCompleted );
+		}
+
+		/// <summary>
+		/// The daily challenge of the start's seed 2 (a green smoothie, a porchetta, a quiche) opened from the phone, each of its
+		/// recipes cooked from its Cook on the challenges screen (a level 1 bag bought: the coins buy no three level 2 ones; the
+		/// minigames RecipesATests and RecipesBTests play), the screen reopened from the home's tile after each; then its reward,
+		/// one box of ingredient bags, collected there: the bags given at once, the collected state showing the next challenge's timer.
+		/// </summary>
+		[Fact]
+		public void TheDailyChallengesThreeRecipesAreCookedAndItsRewardCollected()
+		{
+			UnityEngine.Random.InitState( 2 );
+			TestGame.BootPastTutorial();
+			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
+			var bag = Assert.IsType<Pelsara.Jalribex.Rewards.IngredientBagReward>( Assert.Single( challenge.RewardBox.Rewards ) );
+			CookTheChallengesRecipes( challenge );
 			Assert.False( challenge.IsRewardGiven );
 			int bags = LocalPlayer.Instance.IngredientBags[bag.IngredientQualityType].OwnedCount;
 			Play( "show\ntap UI/ChallengesTabletWindow/Reward/Complete/collectButton\nwait 5\nshow" );
@@ -180,6 +190,73 @@ namespace Jalribex.Tests.Start
 			Assert.Contains( "UI/ChallengesTabletWindow/Reward/Collected/timerGUI/label", after );
 			Assert.DoesNotContain( "Reward/Complete", after.Substring( after.IndexOf( '\n' ) ) );
 			Assert.DoesNotContain( "? ", shown );
+		}
+
+		/// <summary>
+		/// The guests' quests of the start's seed 10 on the quest board: Emma's, a dish of the Italian cuisine, picked first. Its
+		/// objective tapped lists the cuisine's recipes; the pizza picked is cooked (a level 1 bag bought), and the board shows
+		/// the quest met: handed in, its reward is given and Emma's next quest takes its place. Then, the board shown, the daily
+		/// challenge's recipes are cooked and its day ends before its reward is collected on its screen: the next challenge is drawn.
+		/// </summary>
+		[Fact]
+		public void AGuestsQuestIsCookedFromTheBoardAndHandedInThenTheChallengesRewardIsCollectedAfterTheBoard()
+		{
+			UnityEngine.Random.InitState( 10 );
+			TestGame.BootPastTutorial();
+			var logged = new System.Collections.Generic.List<string>();
+			UnityEngine.Application.LogCallback onLog = ( text, stack, type ) => { if( type == UnityEngine.LogType.Exception ) logged.Add( text ); };
+			UnityEngine.Application.logMessageReceived += onLog;
+			try
+			{
+				var quests = ServiceLocator.Instance.GetService<QuestService>();
+				// The guests' quests, as the service's start makes them for a player past the tutorial.
+				quests.GenerateQuests();
+				Quest quest = quests.CurrentQuests[0];
+				var objective = Assert.IsType<QuestCuisineObjective>( Assert.Single( quest.Requirements ) );
+				Assert.Equal( "Emma", quest.GuestRelated.Name );
+				const string Board = "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockQuests\nwait 2\n";
+				Play( Board + "tap UI/QuestsTabletWindow/selectedQuestView/objectiveGuis/itemTemplate[1]\nwait 2\n" +
+					"tap UI/RecipesSelectionWindow/recipeGuis/itemTemplate[1]\nwait 2" );
+				Recipe recipe = Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow ).Recipe;
+				Assert.Contains( recipe, objective.Cuisine.Recipes );
+				BuyABagAndCook( 1 );
+				Assert.True( quest.IsCompleted );
+				int coins = LocalPlayer.Instance.SoftCurrency.Value, followers = LocalPlayer.Instance.FollowerCountAsInt;
+				Play( Board + "show\ntap UI/QuestsTabletWindow/selectedQuestView/completeQuestButton\nwait 5\nshow" );
+
+				string shown = printed.ToString(), after = shown.Substring( shown.LastIndexOf( "tapped UI/QuestsTabletWindow/selectedQuestView/completeQuestButton" ) );
+				Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/descriptionText: \"" + quest.CompleteQuestDescription + "\"", shown.Substring( 0, shown.Length - after.Length ) );
+				Assert.True( quest.IsRewardGiven );
+				Assert.Equal( coins + quest.RewardCurrency, LocalPlayer.Instance.SoftCurrency.Value );
+				Assert.Equal( followers + quest.FollowersReward, LocalPlayer.Instance.FollowerCountAsInt );
+				Assert.NotSame( quest, quests.CurrentQuests[0] );
+				Assert.Same( quest.GuestRelated, quests.CurrentQuests[0].GuestRelated );
+				Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/titleText: \"" + quests.CurrentQuests[0].Title + "\"", after );
+
+				var challenge = LocalPlayer.Instance.DailyChallengeQuest;
+				Play( "tap UI/TabletHeaderWindow/backButton\nwait 1\ntap UI/TabletHeaderWindow/closeButton\nwait 1" );
+				CookTheChallengesRecipes( challenge );
+				// The storage, full with the quest's pizza, offers to sell the last dish; the challenge's day ends before its reward is collected.
+				Play( "tap UI/InventoryFullPopupWindow/sellButton\nwait 1" );
+				LocalPlayer.Instance.SetDailyChallengeTimer( new Pelsara.Jalribex.Timers.PersistentTimer( System.TimeSpan.Zero ) );
+				Play( "tap UI/ChallengesTabletWindow/Reward/Complete/collectButton\nwait 5\n" +
+					"tap UI/TabletHeaderWindow/backButton\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2\nshow" );
+
+				Assert.True( challenge.IsRewardGiven );
+				var next = LocalPlayer.Instance.DailyChallengeQuest;
+				Assert.NotSame( challenge, next );
+				Assert.False( next.IsCompleted );
+				shown = printed.ToString();
+				after = shown.Substring( shown.LastIndexOf( "tapped UI/HomeTabletWindow/BlockChallenge" ) );
+				foreach( Recipe listed in next.Recipes )
+					Assert.Contains( "recipeNameText: \"" + listed.DisplayName + "\"", after );
+				Assert.True( logged.Count == 0, string.Join( "\n", logged ) );
+				Assert.DoesNotContain( "? ", printed.ToString() );
+			}
+			finally
+			{
+				UnityEngine.Application.logMessageReceived -= onLog;
+			}
 		}
 
 		/// <summary>
