@@ -59,6 +59,7 @@ namespace Pelsara.Jalribex.UI.Quests
         {
             quest = targetQuest;
             QuestFinished = false;
+            completeQuestButton.interactable = true;
             gameObject.SetActive(true);
             objectiveGuis.Clear();
             objectiveGuis.Populate(quest.Requirements, OnObjectiveSelected);
