@@ -146,7 +146,8 @@ namespace Jalribex.Tests.Start
 
 		/// <summary>
 		/// The daily challenge opened from the phone's notification, each of its recipes cooked from its Cook on the challenges
-		/// screen (a level 1 bag bought: the coins buy no three level 2 ones), the screen reopened from the home's tile after each.
+		/// screen (a level 1 bag bought: the coins buy no three level 2 ones; a dish a full storage can't take, sold), the screen
+		/// reopened from the home's tile after each.
 		/// </summary>
 		private void CookTheChallengesRecipes( DailyChallengeQuest challenge )
 		{
@@ -158,6 +159,8 @@ namespace Jalribex.Tests.Start
 				Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", recipe.DisplayName ) + "/cookButton\nwait 2" );
 				Assert.Same( recipe, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
 				BuyABagAndCook( 1, () => RecipesATests.NextLine() ?? RecipesBTests.NextLine() );
+				// A full storage offers to sell the new dish: sold.
+				if( JobTests.Active( "UI/InventoryFullPopupWindow" ) ) Play( "tap UI/InventoryFullPopupWindow/sellButton\nwait 1" );
 				Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2" );
 				Assert.Equal( ObjectiveState.Complete, challenge.GetState( recipe ) );
 			}
@@ -193,13 +196,14 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
-		/// The guests' quests of the start's seed 10 on the quest board: Emma's, a dish of the Italian cuisine, picked first. Its
-		/// objective tapped lists the cuisine's recipes; the pizza picked is cooked (a level 1 bag bought), and the board shows
-		/// the quest met: handed in, its reward is given and Emma's next quest takes its place. Then, the board shown, the daily
-		/// challenge's recipes are cooked and its day ends before its reward is collected on its screen: the next challenge is drawn.
+		/// The guests' quests of the start's seed 10 on the quest board, each a dish of a cuisine: Emma's Italian, Lucas's
+		/// Japanese. Each guest's card picked, its objective tapped lists the cuisine's recipes; the first (a pizza, a sushi) is
+		/// cooked (a level 1 bag bought), and the board shows the quest met: handed in one after the other, each reward is given
+		/// and the guest's next quest takes its place. Then, the board shown, the daily challenge's recipes are cooked and its day
+		/// ends before its reward is collected on its screen: the next challenge is drawn.
 		/// </summary>
 		[Fact]
-		public void AGuestsQuestIsCookedFromTheBoardAndHandedInThenTheChallengesRewardIsCollectedAfterTheBoard()
+		public void GuestsQuestsAreCookedFromTheBoardAndHandedInThenTheChallengesRewardIsCollectedAfterTheBoard()
 		{
 			UnityEngine.Random.InitState( 10 );
 			TestGame.BootPastTutorial();
@@ -211,44 +215,53 @@ namespace Jalribex.Tests.Start
 				var quests = ServiceLocator.Instance.GetService<QuestService>();
 				// The guests' quests, as the service's start makes them for a player past the tutorial.
 				quests.GenerateQuests();
-				Quest quest = quests.CurrentQuests[0];
-				var objective = Assert.IsType<QuestCuisineObjective>( Assert.Single( quest.Requirements ) );
-				Assert.Equal( "Emma", quest.GuestRelated.Name );
+				var handedIn = quests.CurrentQuests.Take( 2 ).ToList();
+				Assert.Equal( new[] { "Emma", "Lucas" }, handedIn.Select( quest => quest.GuestRelated.Name ) );
 				const string Board = "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockQuests\nwait 2\n";
-				Play( Board + "tap UI/QuestsTabletWindow/selectedQuestView/objectiveGuis/itemTemplate[1]\nwait 2\n" +
-					"tap UI/RecipesSelectionWindow/recipeGuis/itemTemplate[1]\nwait 2" );
-				Recipe recipe = Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow ).Recipe;
-				Assert.Contains( recipe, objective.Cuisine.Recipes );
-				BuyABagAndCook( 1 );
-				Assert.True( quest.IsCompleted );
+				foreach( Quest quest in handedIn )
+				{
+					var objective = Assert.IsType<QuestCuisineObjective>( Assert.Single( quest.Requirements ) );
+					Play( Board + "tap UI/QuestsTabletWindow/questGuis/itemTemplate[" + ( quests.CurrentQuests.IndexOf( quest ) + 1 ) + "]/Active\nwait 1\n" +
+						"tap UI/QuestsTabletWindow/selectedQuestView/objectiveGuis/itemTemplate[1]\nwait 2\ntap UI/RecipesSelectionWindow/recipeGuis/itemTemplate[1]\nwait 2" );
+					Recipe recipe = Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow ).Recipe;
+					Assert.Contains( recipe, objective.Cuisine.Recipes );
+					BuyABagAndCook( 1, RecipesBTests.NextLine );
+					Assert.True( quest.IsCompleted );
+				}
 				int coins = LocalPlayer.Instance.SoftCurrency.Value, followers = LocalPlayer.Instance.FollowerCountAsInt;
-				Play( Board + "show\ntap UI/QuestsTabletWindow/selectedQuestView/completeQuestButton\nwait 5\nshow" );
+				printed.GetStringBuilder().Clear();
+				Play( Board + "show" );
+				foreach( Quest quest in handedIn )
+					Play( "tap UI/QuestsTabletWindow/questGuis/itemTemplate[" + ( quests.CurrentQuests.IndexOf( quest ) + 1 ) + "]/Active\nwait 1\nshow\n" +
+						"tap UI/QuestsTabletWindow/selectedQuestView/completeQuestButton\nwait 5\nshow" );
 
-				string shown = printed.ToString(), after = shown.Substring( shown.LastIndexOf( "tapped UI/QuestsTabletWindow/selectedQuestView/completeQuestButton" ) );
-				Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/descriptionText: \"" + quest.CompleteQuestDescription + "\"", shown.Substring( 0, shown.Length - after.Length ) );
-				Assert.True( quest.IsRewardGiven );
-				Assert.Equal( coins + quest.RewardCurrency, LocalPlayer.Instance.SoftCurrency.Value );
-				Assert.Equal( followers + quest.FollowersReward, LocalPlayer.Instance.FollowerCountAsInt );
-				Assert.NotSame( quest, quests.CurrentQuests[0] );
-				Assert.Same( quest.GuestRelated, quests.CurrentQuests[0].GuestRelated );
-				Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/titleText: \"" + quests.CurrentQuests[0].Title + "\"", after );
+				string shown = printed.ToString();
+				foreach( Quest quest in handedIn )
+				{
+					Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/descriptionText: \"" + quest.CompleteQuestDescription + "\"", shown );
+					Assert.True( quest.IsRewardGiven );
+					Quest next = quests.CurrentQuests.Single( current => current.GuestRelated == quest.GuestRelated );
+					Assert.NotSame( quest, next );
+					Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/titleText: \"" + next.Title + "\"", shown );
+				}
+				Assert.Equal( coins + handedIn.Sum( quest => quest.RewardCurrency ), LocalPlayer.Instance.SoftCurrency.Value );
+				Assert.Equal( followers + handedIn.Sum( quest => quest.FollowersReward ), LocalPlayer.Instance.FollowerCountAsInt );
 
 				var challenge = LocalPlayer.Instance.DailyChallengeQuest;
 				Play( "tap UI/TabletHeaderWindow/backButton\nwait 1\ntap UI/TabletHeaderWindow/closeButton\nwait 1" );
 				CookTheChallengesRecipes( challenge );
-				// The storage, full with the quest's pizza, offers to sell the last dish; the challenge's day ends before its reward is collected.
-				Play( "tap UI/InventoryFullPopupWindow/sellButton\nwait 1" );
+				// The challenge's day ends before its reward is collected.
 				LocalPlayer.Instance.SetDailyChallengeTimer( new Pelsara.Jalribex.Timers.PersistentTimer( System.TimeSpan.Zero ) );
 				Play( "tap UI/ChallengesTabletWindow/Reward/Complete/collectButton\nwait 5\n" +
 					"tap UI/TabletHeaderWindow/backButton\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2\nshow" );
 
 				Assert.True( challenge.IsRewardGiven );
-				var next = LocalPlayer.Instance.DailyChallengeQuest;
-				Assert.NotSame( challenge, next );
-				Assert.False( next.IsCompleted );
+				var drawn = LocalPlayer.Instance.DailyChallengeQuest;
+				Assert.NotSame( challenge, drawn );
+				Assert.False( drawn.IsCompleted );
 				shown = printed.ToString();
-				after = shown.Substring( shown.LastIndexOf( "tapped UI/HomeTabletWindow/BlockChallenge" ) );
-				foreach( Recipe listed in next.Recipes )
+				string after = shown.Substring( shown.LastIndexOf( "tapped UI/HomeTabletWindow/BlockChallenge" ) );
+				foreach( Recipe listed in drawn.Recipes )
 					Assert.Contains( "recipeNameText: \"" + listed.DisplayName + "\"", after );
 				Assert.True( logged.Count == 0, string.Join( "\n", logged ) );
 				Assert.DoesNotContain( "? ", printed.ToString() );
