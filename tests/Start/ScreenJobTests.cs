@@ -5,6 +5,7 @@ using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.DishInventory;
 using Pelsara.Jalribex.Gameplay.Objectives;
 using Pelsara.Jalribex.Gameplay.Products.Recipes;
+using Pelsara.Jalribex.Gameplay.Quests;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.PlayerData.Blog;
 using UnityEngine.UI;
@@ -182,6 +183,29 @@ namespace Jalribex.Tests.Start
 		}
 
 		/// <summary>
+		/// The daily challenge opened from the phone's notification, each of its recipes cooked from its Cook on the challenges
+		/// screen (a level 1 bag bought: the coins buy no three level 2 ones; a dish a full storage can't take, sold), the screen
+		/// reopened from the home's tile after each.
+		/// </summary>
+		private void CookTheChallengesRecipes( DailyChallengeQuest challenge )
+		{
+			var windows = ServiceLocator.Instance.GetService<IWindowService>();
+			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2" );
+			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
+			foreach( Recipe recipe in challenge.Recipes.ToList() )
+			{
+				Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", recipe.DisplayName ) + "/cookButton\nwait 2" );
+				Assert.Same( recipe, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
+				BuyABagAndCook( 1, () => RecipesATests.NextLine() ?? RecipesBTests.NextLine() );
+				// A full storage offers to sell the new dish: sold.
+				if( JobTests.Active( "UI/InventoryFullPopupWindow" ) ) Play( "tap UI/InventoryFullPopupWindow/sellButton\nwait 1" );
+				Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2" );
+				Assert.Equal( ObjectiveState.Complete, challenge.GetState( recipe ) );
+			}
+			Assert.True( challenge.IsCompleted );
+		}
+
+		/// <summary>
 		/// The daily challenge of the start's seed 2 (a green smoothie, a porchetta, a quiche) opened from the phone, each of its
 		/// recipes cooked from its Cook on the challenges screen (a level 1 bag bought: the coins buy no three level 2 ones; the
 		/// minigames RecipesATests and RecipesBTests play), the screen reopened from the home's tile after each; then its reward,
@@ -194,18 +218,7 @@ namespace Jalribex.Tests.Start
 			TestGame.BootPastTutorial();
 			var challenge = LocalPlayer.Instance.DailyChallengeQuest;
 			var bag = Assert.IsType<Pelsara.Jalribex.Rewards.IngredientBagReward>( Assert.Single( challenge.RewardBox.Rewards ) );
-			var windows = ServiceLocator.Instance.GetService<IWindowService>();
-			Play( "tap " + Shown( "UI/Phone", "titleText", "A new daily challenge is waiting!" ) + "/button\nwait 2" );
-			Assert.Equal( WindowID.Main.Challenges, windows.FocussedWindow.ID );
-			foreach( Recipe recipe in challenge.Recipes.ToList() )
-			{
-				Play( "tap " + Shown( "UI/ChallengesTabletWindow/DailyChallenge", "recipeNameText", recipe.DisplayName ) + "/cookButton\nwait 2" );
-				Assert.Same( recipe, Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( windows.FocussedWindow ).Recipe );
-				BuyABagAndCook( 1, () => RecipesATests.NextLine() ?? RecipesBTests.NextLine() );
-				Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2" );
-				Assert.Equal( ObjectiveState.Complete, challenge.GetState( recipe ) );
-			}
-			Assert.True( challenge.IsCompleted );
+			CookTheChallengesRecipes( challenge );
 			Assert.False( challenge.IsRewardGiven );
 			int bags = LocalPlayer.Instance.IngredientBags[bag.IngredientQualityType].OwnedCount;
 			Play( "show\ntap UI/ChallengesTabletWindow/Reward/Complete/collectButton\nwait 5\nshow" );
@@ -218,6 +231,83 @@ namespace Jalribex.Tests.Start
 			Assert.Contains( "UI/ChallengesTabletWindow/Reward/Collected/timerGUI/label", after );
 			Assert.DoesNotContain( "Reward/Complete", after.Substring( after.IndexOf( '\n' ) ) );
 			Assert.DoesNotContain( "? ", shown );
+		}
+
+		/// <summary>
+		/// The guests' quests of the start's seed 10 on the quest board, each a dish of a cuisine: Emma's Italian, Lucas's
+		/// Japanese. Each guest's card picked, its objective tapped lists the cuisine's recipes; the first (a pizza, a sushi) is
+		/// cooked (a level 1 bag bought), and the board shows the quest met: handed in one after the other, each reward is given
+		/// and the guest's next quest takes its place. Then, the board shown, the daily challenge's recipes are cooked and its day
+		/// ends before its reward is collected on its screen: the next challenge is drawn.
+		/// </summary>
+		[Fact]
+		public void GuestsQuestsAreCookedFromTheBoardAndHandedInThenTheChallengesRewardIsCollectedAfterTheBoard()
+		{
+			UnityEngine.Random.InitState( 10 );
+			TestGame.BootPastTutorial();
+			var logged = new System.Collections.Generic.List<string>();
+			UnityEngine.Application.LogCallback onLog = ( text, stack, type ) => { if( type == UnityEngine.LogType.Exception ) logged.Add( text ); };
+			UnityEngine.Application.logMessageReceived += onLog;
+			try
+			{
+				var quests = ServiceLocator.Instance.GetService<QuestService>();
+				// The guests' quests, as the service's start makes them for a player past the tutorial.
+				quests.GenerateQuests();
+				var handedIn = quests.CurrentQuests.Take( 2 ).ToList();
+				Assert.Equal( new[] { "Emma", "Lucas" }, handedIn.Select( quest => quest.GuestRelated.Name ) );
+				const string Board = "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockQuests\nwait 2\n";
+				foreach( Quest quest in handedIn )
+				{
+					var objective = Assert.IsType<QuestCuisineObjective>( Assert.Single( quest.Requirements ) );
+					Play( Board + "tap UI/QuestsTabletWindow/questGuis/itemTemplate[" + ( quests.CurrentQuests.IndexOf( quest ) + 1 ) + "]/Active\nwait 1\n" +
+						"tap UI/QuestsTabletWindow/selectedQuestView/objectiveGuis/itemTemplate[1]\nwait 2\ntap UI/RecipesSelectionWindow/recipeGuis/itemTemplate[1]\nwait 2" );
+					Recipe recipe = Assert.IsAssignableFrom<Pelsara.Jalribex.UI.Tablet.IRecipeWindow>( ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow ).Recipe;
+					Assert.Contains( recipe, objective.Cuisine.Recipes );
+					BuyABagAndCook( 1, RecipesBTests.NextLine );
+					Assert.True( quest.IsCompleted );
+				}
+				int coins = LocalPlayer.Instance.SoftCurrency.Value, followers = LocalPlayer.Instance.FollowerCountAsInt;
+				printed.GetStringBuilder().Clear();
+				Play( Board + "show" );
+				foreach( Quest quest in handedIn )
+					Play( "tap UI/QuestsTabletWindow/questGuis/itemTemplate[" + ( quests.CurrentQuests.IndexOf( quest ) + 1 ) + "]/Active\nwait 1\nshow\n" +
+						"tap UI/QuestsTabletWindow/selectedQuestView/completeQuestButton\nwait 5\nshow" );
+
+				string shown = printed.ToString();
+				foreach( Quest quest in handedIn )
+				{
+					Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/descriptionText: \"" + quest.CompleteQuestDescription + "\"", shown );
+					Assert.True( quest.IsRewardGiven );
+					Quest next = quests.CurrentQuests.Single( current => current.GuestRelated == quest.GuestRelated );
+					Assert.NotSame( quest, next );
+					Assert.Contains( "UI/QuestsTabletWindow/selectedQuestView/titleText: \"" + next.Title + "\"", shown );
+				}
+				Assert.Equal( coins + handedIn.Sum( quest => quest.RewardCurrency ), LocalPlayer.Instance.SoftCurrency.Value );
+				Assert.Equal( followers + handedIn.Sum( quest => quest.FollowersReward ), LocalPlayer.Instance.FollowerCountAsInt );
+
+				var challenge = LocalPlayer.Instance.DailyChallengeQuest;
+				Play( "tap UI/TabletHeaderWindow/backButton\nwait 1\ntap UI/TabletHeaderWindow/closeButton\nwait 1" );
+				CookTheChallengesRecipes( challenge );
+				// The challenge's day ends before its reward is collected.
+				LocalPlayer.Instance.SetDailyChallengeTimer( new Pelsara.Jalribex.Timers.PersistentTimer( System.TimeSpan.Zero ) );
+				Play( "tap UI/ChallengesTabletWindow/Reward/Complete/collectButton\nwait 5\n" +
+					"tap UI/TabletHeaderWindow/backButton\nwait 1\ntap UI/HomeTabletWindow/BlockChallenge\nwait 2\nshow" );
+
+				Assert.True( challenge.IsRewardGiven );
+				var drawn = LocalPlayer.Instance.DailyChallengeQuest;
+				Assert.NotSame( challenge, drawn );
+				Assert.False( drawn.IsCompleted );
+				shown = printed.ToString();
+				string after = shown.Substring( shown.LastIndexOf( "tapped UI/HomeTabletWindow/BlockChallenge" ) );
+				foreach( Recipe listed in drawn.Recipes )
+					Assert.Contains( "recipeNameText: \"" + listed.DisplayName + "\"", after );
+				Assert.True( logged.Count == 0, string.Join( "\n", logged ) );
+				Assert.DoesNotContain( "? ", printed.ToString() );
+			}
+			finally
+			{
+				UnityEngine.Application.logMessageReceived -= onLog;
+			}
 		}
 
 		/// <summary>
