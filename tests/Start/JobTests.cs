@@ -90,16 +90,15 @@ namespace Jalribex.Tests.Start
 			return "frames 3";
 		}
 
-		/// <summary>The pizza's oven time in the game's data is real time (two minutes): none while the test plays, put back after.</summary>
+		/// <summary>The oven times in the game's data are real time (two or three minutes): none while the test plays, put back after.</summary>
 		internal static void WithNoOvenTime( System.Action play )
 		{
 			var timers = Resources.Load<Pelsara.Jalribex.Sheets.PassiveTimersSheet>( "Sheets/PassiveTimersSheet" );
 			var duration = typeof( Pelsara.Jalribex.Sheets.PassiveTimersRecord ).GetField( "duration", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
-			var baking = Enumerable.Range( 0, timers.Count ).Select( i => timers[i] ).Single( row => row.TimerID == "Timer.RecipePizzaMargherita.Baking.BakedPizza" );
-			int seconds = baking.Duration;
-			duration.SetValue( baking, 0 );
+			var baking = Enumerable.Range( 0, timers.Count ).Select( i => timers[i] ).Where( row => row.Duration > 0 ).ToDictionary( row => row, row => row.Duration );
+			foreach( var row in baking.Keys ) duration.SetValue( row, 0 );
 			try { play(); }
-			finally { duration.SetValue( baking, seconds ); }
+			finally { foreach( var row in baking ) duration.SetValue( row.Key, row.Value ); }
 		}
 
 		/// <summary>
@@ -134,20 +133,23 @@ namespace Jalribex.Tests.Start
 
 		/// <summary>
 		/// A player past the tutorial's start: from the storage, an empty dish slot, the cuisine and recipe at their places in the
-		/// lists, a level 2 bag bought and picked, Cook; each step played from the phone (nextLine as CookTheRunningRecipe takes it);
-		/// the results' continue. The recipe cooked, its dish stored with a score; the running recipe is returned.
+		/// lists (after setUp, when given), a level 2 bag bought and picked (or the details' lines given), Cook; each step played from the
+		/// phone (nextLine as CookTheRunningRecipe takes it; no oven time); the results' continue. The recipe cooked, its dish
+		/// stored with a score; the running recipe is returned.
 		/// </summary>
-		internal static RecipeController CookFromTheStorage( int cuisine, int recipe, System.Func<string> nextLine, StringWriter printed )
+		internal static RecipeController CookFromTheStorage( int cuisine, int recipe, System.Func<string> nextLine, StringWriter printed, System.Action setUp = null, string onTheDetails = null )
 		{
 			TestGame.BootPastTutorial();
+			setUp?.Invoke();
 			var device = new Host.Device( printed );
 			string choose = ChooseARecipeAndBuyItsBag.Replace( "cuisineGuis/itemTemplate[1]", "cuisineGuis/itemTemplate[" + cuisine + "]" )
 				.Replace( "recipeGuis/itemTemplate[1]", "recipeGuis/itemTemplate[" + recipe + "]" );
+			if( onTheDetails != null ) choose = choose.Substring( 0, choose.IndexOf( "tap UI/RecipeDetailsWindow" ) ) + onTheDetails;
 			foreach( string line in choose.Split( '\n' ) ) device.Execute( line );
 			device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
 			device.Execute( "frames 60" );
 			RecipeController running = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
-			CookTheRunningRecipe( device, printed, nextLine );
+			WithNoOvenTime( () => CookTheRunningRecipe( device, printed, nextLine ) );
 			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
 			device.Execute( "frames 30" );
 

@@ -9,7 +9,7 @@ using Xunit;
 namespace Jalribex.Tests.Start
 {
 	/// <summary>
-	/// The recipes of the shipped data that hold whisking, straining, boiling, pasta making and blending, each cooked from the
+	/// The recipes of the shipped data that hold whisking, straining, boiling, pasta making, blending and grating, each cooked from the
 	/// kitchen's storage by typed lines as a player past the tutorial plays them, to its dish stored.
 	/// </summary>
 	[Collection( "Engine" )]
@@ -22,15 +22,18 @@ namespace Jalribex.Tests.Start
 			return string.Concat( corners.Select( angle => System.FormattableString.Invariant( $" {Mathf.Cos( angle ) * radius:0.#} {Mathf.Sin( angle ) * radius:0.#}" ) ) );
 		}
 
+		static int strokes;
+
 		/// <summary>
 		/// The player's next line for the games NextMinigameLine does not know, read from the screen: the whisk stirred round the
-		/// bowl, the pasta machine's crank turned forward, the colander swung from side to side, the stove's and blender's power
-		/// buttons tapped when they take input.
+		/// bowl, the grater stroked down and up in turn, the pasta machine's crank turned forward, the colander swung from side to
+		/// side, the stove's and blender's power buttons tapped when they take input.
 		/// </summary>
 		internal static string NextLine()
 		{
 			if( JobTests.Active( "UI/Whisking/touchController" ) ) return "drag UI/Whisking/touchController" + Turns( 22, 30f );
 			if( JobTests.Active( "UI/PastaMaking/touchController" ) ) return "drag UI/PastaMaking/touchController" + Turns( 12, 40f );
+			if( JobTests.Active( "UI/Grating/touchController" ) ) return "swipe UI/Grating/touchController " + ( strokes++ % 2 == 0 ? "down" : "up" );
 			if( JobTests.Active( "UI/Straining/touchController" ) ) return "drag UI/Straining/touchController" + string.Concat( Enumerable.Repeat( " 60 0 -60 0", 6 ) );
 			foreach( string button in new[] { "Game/Kitchen/Stove/Burner/PowerButton", "Game/Kitchen/Blender/PowerButton" } )
 				if( Host.SceneBuilder.Find( button ).GetComponent<PowerButton>().AcceptInput ) return "tap " + button;
@@ -67,6 +70,25 @@ namespace Jalribex.Tests.Start
 		public void PhoIsKneadedMadeIntoPastaAndBoiledFromSoups()
 		{
 			Assert.Equal( new[] { "IngredientSorting", "Kneading", "PastaMaking", "Boiling" }, Cook( 6, 1, () => Recipe.Pho ) );
+		}
+
+		/// <summary>
+		/// The Cakes and Pies, unlocked at level 2 (the followers of the parties that bring it): the apple pie, its rolling pin bought
+		/// on its details, and the carrot cake, each cooked from the storage to a stored dish.
+		/// </summary>
+		[Fact]
+		public void AtLevel2TheApplePieAndTheCarrotCakeAreBakedFromCakesAndPies()
+		{
+			System.Action level2 = () => Pelsara.Jalribex.PlayerData.LocalPlayer.Instance.AddFollowers( 300 );
+			// The pin's coins leave none for a bag: the gems' one.
+			string pinAndBag = "tap UI/RecipeDetailsWindow/buyableUtensilGui/priceButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 3\n" + JobTests.ChooseARecipeAndBuyItsBag
+				.Substring( JobTests.ChooseARecipeAndBuyItsBag.IndexOf( "tap UI/RecipeDetailsWindow" ) ).Replace( "itemTemplate[2]", "itemTemplate[3]" );
+			RecipeController pie = JobTests.CookFromTheStorage( 2, 1, NextLine, new StringWriter(), level2, pinAndBag );
+			Assert.Same( Recipe.ApplePie, pie.Recipe );
+			Assert.Equal( new[] { "IngredientSorting", "Kneading", "Rolling", "Slicing", "Combining", "Baking" }, pie.RecipeSteps.Select( step => step.MinigameID.name ) );
+			RecipeController cake = JobTests.CookFromTheStorage( 2, 2, NextLine, new StringWriter(), level2 );
+			Assert.Same( Recipe.CarrotCake, cake.Recipe );
+			Assert.Equal( new[] { "IngredientSorting", "Grating", "Whisking", "Baking" }, cake.RecipeSteps.Select( step => step.MinigameID.name ) );
 		}
 
 		[Fact]
