@@ -81,7 +81,8 @@ namespace Jalribex.Tests.Minigames
 		}
 
 		/// <summary>
-		/// A step of the recipe making the product, Ready, with a timer row of the given seconds in the game config;
+		/// A step of the recipe making the product, Ready, with a timer row of the given seconds in the game config (a bonus of 20
+		/// collected within 5 s of its end, of 10 within 20 s);
 		/// a second step keeps the recipe running.
 		/// </summary>
 		RecipeStep Step<T>( T product, int passiveSeconds = 0 ) where T : MinigameProduct
@@ -97,7 +98,8 @@ namespace Jalribex.Tests.Minigames
 			recipe.Set( "recipe", recipeAsset ).Set( "recipeSteps", new List<RecipeStep> { step, next } );
 
 			var config = ServiceLocator.Instance.GetService<GameConfigService>();
-			var rows = new List<PassiveTimersRecord> { new PassiveTimersRecord().Set( "timerID", product.GetPassiveTimerID() ).Set( "duration", passiveSeconds ).Set( "score", 100f ) };
+			var rows = new List<PassiveTimersRecord> { new PassiveTimersRecord().Set( "timerID", product.GetPassiveTimerID() ).Set( "duration", passiveSeconds ).Set( "score", 100f )
+				.Set( "bonusAScore", 20f ).Set( "bonusADuration", 5f ).Set( "bonusBScore", 10f ).Set( "bonusBDuration", 20f ) };
 			var sheet = Resources.Load<PassiveTimersSheet>( "Sheets/PassiveTimersSheet" );
 			for( int i = 0; i < sheet.Count; i++ ) rows.Add( sheet[i] );
 			config.Set( "passiveTimersSheet", ScriptableObject.CreateInstance<PassiveTimersSheet>().Set( "records", rows ) );
@@ -121,7 +123,7 @@ namespace Jalribex.Tests.Minigames
 
 		/// <summary>
 		/// The first play starts the step's timer and suspends (back in Idle, the step in progress); the second, once the
-		/// timer is done, completes the step with three stars. A device's power button is tapped in each.
+		/// timer is done, completes the step with three stars and the first bonus. A device's power button is tapped in each.
 		/// </summary>
 		void PlayTwice( RecipeStep step, string powerButton = null )
 		{
@@ -142,7 +144,7 @@ namespace Jalribex.Tests.Minigames
 			Assert.IsType<IdleState>( machine.CurrentState );
 			Assert.Equal( RecipeStepState.Completed, step.State );
 			Assert.Equal( 3, step.MinigameResult.StarCount );
-			Assert.Equal( 100f, step.MinigameResult.Score );
+			Assert.Equal( 120f, step.MinigameResult.Score );
 			Assert.Equal( "", problems.ToString() );
 		}
 
@@ -160,6 +162,20 @@ namespace Jalribex.Tests.Minigames
 		}
 
 		[Fact]
+		public void ADishCollectedLateScoresLessThanOneCollectedAtOnce()
+		{
+			var rested = ScriptableObject.CreateInstance<RestedProduct>().Set( "overrideInputVisual", Visual( Prefab( "Dough" ) ) );
+			RecipeStep step = Step( rested );
+			minigames.Play( recipe, step );
+			Assert.True( RunUntil( () => !minigames.IsInMinigame ), problems.ToString() );
+
+			// The timer ended 30 s ago: past both bonuses.
+			step.ProgressTimer.SetRemainingTime( -30 );
+			PlayTwiceSecondHalf( step, stars: 1 );
+			Assert.Equal( 100f, step.MinigameResult.Score );
+		}
+
+		[Fact]
 		public void RefrigeratingPutsTheDishOnAFreeTraySuspendsAndTakesItOutCooledOnceTheTimerIsDone()
 		{
 			var fridge = Kitchen<Fridge>( "Fridge" );
@@ -174,15 +190,15 @@ namespace Jalribex.Tests.Minigames
 			Assert.True( fridge.IsTrayAvailable );
 		}
 
-		/// <summary>The second play of PlayTwice, for a test that looks at its device between the two.</summary>
-		void PlayTwiceSecondHalf( RecipeStep step, string powerButton = null )
+		/// <summary>The second play of PlayTwice (the stars expected), for a test that looks at its device between the two.</summary>
+		void PlayTwiceSecondHalf( RecipeStep step, string powerButton = null, int stars = 3 )
 		{
 			Assert.Equal( RecipeStepState.InProgress, step.State );
 			minigames.Play( recipe, step );
 			if( powerButton != null ) Assert.True( TapWhenOffered( powerButton ), problems.ToString() );
 			Assert.True( RunUntil( () => !minigames.IsInMinigame ), problems.ToString() );
 			Assert.Equal( RecipeStepState.Completed, step.State );
-			Assert.Equal( 3, step.MinigameResult.StarCount );
+			Assert.Equal( stars, step.MinigameResult.StarCount );
 			Assert.Equal( "", problems.ToString() );
 		}
 

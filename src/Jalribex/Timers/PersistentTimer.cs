@@ -133,6 +133,14 @@ namespace Pelsara.Jalribex.Timers
 			}
 		}
 
+		/// <summary>
+		/// When the timer ends (or ended), on the local clock; a paused timer ends its remaining time from now.
+		/// </summary>
+		public DateTime EndTime
+		{
+			get { return isPaused ? DateTime.Now + RemainingTime : new DateTime( endTimeTicks, DateTimeKind.Utc ).ToLocalTime(); }
+		}
+
 		public bool IsFinished
 		{
 			get { return RemainingTime <= TimeSpan.Zero; }

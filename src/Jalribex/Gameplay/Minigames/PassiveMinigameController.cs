@@ -9,16 +9,11 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 {
 	/// <summary>
 	/// A minigame that runs on the step's persistent timer: the first play starts the timer and
-	/// suspends, a later play (the timer done) completes the step with full stars and the score
-	/// of the step's passive timer record.
+	/// suspends, a later play (the timer done) completes the step with the stars and score of the
+	/// step's passive timer record, by how soon after the timer's end the dish is collected.
 	/// </summary>
 	public abstract class PassiveMinigameController<MinigameProductType> : MinigameController<MinigameProductType> where MinigameProductType : MinigameProduct
 	{
-		/// <summary>
-		/// A finished timer earns every star.
-		/// </summary>
-		private const int CompletedStarCount = 3;
-
 		[SerializeField]
 		protected PassiveTimerGUI passiveTimer;
 
@@ -63,13 +58,15 @@ namespace Pelsara.Jalribex.Gameplay.Minigames
 		}
 
 		/// <summary>
-		/// The timer is done: the step's result is fixed and goes to the service (the step counts
-		/// as done, InMinigame -> MinigameResult), the scene then plays its ending.
+		/// The timer is done: the step's result, scored by how long ago the timer ended, is fixed and
+		/// goes to the service (the step counts as done, InMinigame -> MinigameResult), the scene
+		/// then plays its ending.
 		/// </summary>
 		protected void Completed()
 		{
 			passiveTimer.Hide();
-			result = new MinigameResult( CompletedStarCount, MaximumScore );
+			DateTime completionTime = RecipeStep.ProgressTimer.EndTime;
+			result = new MinigameResult( RecipeStep.PassiveTimerRecord.GetStars( completionTime ), RecipeStep.PassiveTimerRecord.GetScore( completionTime ) );
 			minigameService.Reference.CompleteMinigame( result );
 		}
 
