@@ -393,6 +393,9 @@ namespace Host
 			foreach( var header in scene.UI.GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.TabletHeaderWindow>( true ) )
 				if( header.ID == WindowID.TabletHeaderInventory )
 					builder.Fill( builder.Add( builder.Object( "slotsAmount", header.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory.DishSlotsAmountGUI" ), 0 );
+			// The recipe results' row of three stars.
+			var starRow = scene.UI.transform.Find( "RecipeResultsWindow/starResults" ).gameObject;
+			SceneBuilder.Set( starRow.GetComponent<Pelsara.Jalribex.UI.RecipeResults.StarResultsGUI>(), "stars", Enumerable.Range( 1, 3 ).Select( star => builder.Object( "star" + star, starRow, false, typeof( RectTransform ), typeof( UnityEngine.UI.Image ) ) ).ToArray() );
 			// The recipe details' mystery bag belongs to the bag list it sits in.
 			var bagList = scene.UI.transform.Find( "RecipeDetailsWindow/ingredientBagGuis" );
 			UnityEngine.Object.DestroyImmediate( bagList.Find( "mysteryBagGUI/ingredientBagGuis" ).gameObject );

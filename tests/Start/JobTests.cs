@@ -167,6 +167,7 @@ namespace Jalribex.Tests.Start
 			return target != null && target.activeInHierarchy;
 		}
 
+		/// <summary>The pizza cooked from the phone, its dough left unkneaded; the results show its stars, then its dish is stored.</summary>
 		[Fact]
 		public void ThePickedRecipeIsCookedStepByStepFromThePhoneAndItsDishStored()
 		{
@@ -174,16 +175,24 @@ namespace Jalribex.Tests.Start
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
 			var recipes = ServiceLocator.Instance.GetService<RecipeService>();
+			RecipeController running = null;
 			WithNoOvenTime( () =>
 			{
 				foreach( string line in ChooseARecipeAndBuyItsBag.Split( '\n' ) ) device.Execute( line );
 				device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
 				device.Execute( "frames 60" );
-				CookTheRunningRecipe( device, printed );
+				running = Assert.Single( recipes.RunningRecipes );
+				// The dough is left unkneaded: its targets show and go untapped.
+				CookTheRunningRecipe( device, printed, () => Object.FindObjectsOfType<KneadTarget2D>().Any( target => target.IsShowing ) ? "frames 3" : null );
 			} );
 			Assert.Empty( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
 			device.Execute( "show" );
 			Assert.Contains( "window RecipeResults (Default), focussed", printed.ToString() );
+			// The results' row shows the steps' average stars: the unkneaded dough's none keep it below three.
+			Assert.Equal( 0, running.RecipeSteps.Single( step => step.MinigameID == MinigameID.Kneading ).StarCount );
+			Assert.Equal( 2, running.AverageStarCount );
+			Assert.Contains( "UI/RecipeResultsWindow/starResults/star2: image", printed.ToString() );
+			Assert.DoesNotContain( "UI/RecipeResultsWindow/starResults/star3", printed.ToString() );
 			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
 			device.Execute( "frames 30" );
 

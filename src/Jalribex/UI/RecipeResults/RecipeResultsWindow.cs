@@ -47,7 +47,7 @@ namespace Pelsara.Jalribex.UI.RecipeResults
             continueButton.onClick.RemoveAllListeners();
             continueButton.onClick.AddListener(OnClickContinue);
             base.ShowSelf(callback);
-            Routine.Start(starResults.ShowStarsEnumerator(recipeController.TotalStarCount), this);
+            Routine.Start(starResults.ShowStarsEnumerator(recipeController.AverageStarCount), this);
         }
 
         private void OnClickContinue()
