@@ -103,15 +103,16 @@ namespace Jalribex.Tests.Start
 
 		/// <summary>
 		/// The running recipe's steps played one by one from the phone and their stations (the oven's a second time once the pizza is
-		/// baked); nextLine, when given, reads the screen for the player's next line before NextMinigameLine does.
+		/// baked); nextLine, when given, reads the screen for the player's next line before NextMinigameLine does; until, when
+		/// given, ends the play once it holds.
 		/// </summary>
-		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed, System.Func<string> nextLine = null )
+		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed, System.Func<string> nextLine = null, System.Func<bool> until = null )
 		{
 			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
 			var running = ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes;
 			Assert.True( running.Count == 1, printed.ToString() );
 			RecipeController recipe = running[0];
-			for( int played = 0; played < 10 && recipe.HasStepsLeft(); played++ )
+			for( int played = 0; played < 10 && recipe.HasStepsLeft() && !( until?.Invoke() ?? false ); played++ )
 			{
 				// The phone's first step tapped takes the camera to the overview holding its station; the station is tapped.
 				device.Execute( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" );
@@ -159,6 +160,49 @@ namespace Jalribex.Tests.Start
 			Assert.True( dish.TotalScore > 0 );
 			Assert.DoesNotContain( "? ", printed.ToString() );
 			return running;
+		}
+
+		/// <summary>
+		/// At level 2 (two recipe slots) two pizzas started from the storage, the second on a gems' bag: the second, started last,
+		/// is focussed. The phone's row of the first's step focuses the first, and its station then starts that step.
+		/// </summary>
+		[Fact]
+		public void WithTwoRecipesRunningThePhoneRowOfAStepFocusesItsRecipe()
+		{
+			TestGame.BootPastTutorial();
+			LocalPlayer.Instance.AddFollowers( 300 );
+			var device = new Host.Device( new StringWriter() );
+			var recipes = ServiceLocator.Instance.GetService<RecipeService>();
+			string second = ChooseARecipeAndBuyItsBag.Replace( "itemTemplate[2]", "itemTemplate[3]" ).Replace( "itemTemplate[1]/Empty", "itemTemplate[2]/Empty" );
+			foreach( string line in ( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60\n" + second + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" ).Split( '\n' ) )
+				device.Execute( line );
+			Assert.Equal( 2, recipes.RunningRecipes.Count );
+			Assert.Same( recipes.RunningRecipes[1], recipes.FocusedRecipeController );
+
+			foreach( string line in new[] { "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]", "wait 2", "tap Game/Kitchen/ButtonSorting", "frames 30" } ) device.Execute( line );
+			Assert.Same( recipes.RunningRecipes[0], recipes.FocusedRecipeController );
+			Assert.True( ServiceLocator.Instance.GetService<MinigameService>().IsInMinigame );
+			Assert.Same( recipes.RunningRecipes[0].RecipeSteps[0], ServiceLocator.Instance.GetService<MinigameService>().LastPlayedRecipeStep );
+		}
+
+		/// <summary>
+		/// A pizza cooked up to its baking, left in the oven on its two minutes; the player leaves. The next start's phone lists the
+		/// recipe's running step from the start.
+		/// </summary>
+		[Fact]
+		public void ARestartedGamesPhoneListsTheStepStillRunning()
+		{
+			TestGame.BootPastTutorial();
+			var printed = new StringWriter();
+			var device = new Host.Device( printed );
+			foreach( string line in ( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" ).Split( '\n' ) ) device.Execute( line );
+			RecipeStep baking = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes ).RecipeSteps.Last();
+			CookTheRunningRecipe( device, printed, null, () => baking.State == RecipeStepState.InProgress );
+			Assert.False( baking.IsTimerComplete );
+			Application.Quit();
+
+			string restarted = HostProcess.Run( Application.persistentDataPath, "" );
+			Assert.Contains( "UI/Phone/phoneRecipeStepGuis/itemTemplate[1]/descriptionText: \"NOLOC:BakedPizza\"", restarted );
 		}
 
 		internal static bool Active( string path )

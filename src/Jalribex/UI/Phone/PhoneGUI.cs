@@ -105,7 +105,7 @@ namespace Pelsara.Jalribex.UI.Phone
 
         private void Update()
         {
-            if (shown && RecipeService.Instance != null && ListedStepsChanged())
+            if (RecipeService.Instance != null && ListedStepsChanged())
             {
                 Refresh();
             }
@@ -136,7 +136,7 @@ namespace Pelsara.Jalribex.UI.Phone
             }
         }
 
-        // While the phone is out its list follows the running recipes' steps (a step played leaves it, the steps it readied join it).
+        // The list follows the running recipes' steps from the start (a step played leaves it, the steps it readied join it).
         private bool ListedStepsChanged()
         {
             int count = 0;

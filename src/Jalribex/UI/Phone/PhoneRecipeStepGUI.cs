@@ -9,7 +9,8 @@ namespace Pelsara.Jalribex.UI.Phone
 {
     /// <summary>
     /// A step of a running recipe on the phone: what it is, its timer while it runs, and a mark
-    /// when it can be played; a tap takes the camera to the station where it is played.
+    /// when it can be played; a tap focuses its recipe and takes the camera to the station where
+    /// it is played.
     /// </summary>
     public class PhoneRecipeStepGUI : MonoBehaviour, IItemGUI<RecipeStep>, IPointerClickHandler
     {
@@ -61,6 +62,8 @@ namespace Pelsara.Jalribex.UI.Phone
 
         public void OnPointerClick(PointerEventData eventData)
         {
+            // The step's recipe is the one the stations offer their steps for.
+            RecipeService.Instance.SetFocusedRecipe(recipeStep.RecipeController);
             // Through the navigation, whose free camera would otherwise put the view back the next frame.
             Windows.NavigationWindow.Instance.MoveToCameraPosition(recipeStep.MinigameID.EnvironmentButtonID.SeenInSectionOverviewID.CameraPosition);
         }
