@@ -42,11 +42,11 @@ namespace Jalribex.Tests.Start
 
 		/// <summary>
 		/// The recipe at those places of the lists cooked from the storage (JobTests.CookFromTheStorage); its steps' games, in order,
-		/// each completed and scored (the recipe is read once the new start's recipes are loaded).
+		/// each completed and scored (the recipe is read once the new start's recipes are loaded; setUp as the helper takes it).
 		/// </summary>
-		static List<string> Cook( int cuisine, int recipe, System.Func<Recipe> recipeOf )
+		static List<string> Cook( int cuisine, int recipe, System.Func<Recipe> recipeOf, System.Action setUp = null )
 		{
-			RecipeController running = JobTests.CookFromTheStorage( cuisine, recipe, NextLine, new StringWriter() );
+			RecipeController running = JobTests.CookFromTheStorage( cuisine, recipe, NextLine, new StringWriter(), setUp );
 			Assert.Same( recipeOf(), running.Recipe );
 			Assert.All( running.RecipeSteps, step => Assert.Equal( RecipeStepState.Completed, step.State ) );
 			// Each game was played at its station in view: the typed moves scored.
@@ -70,6 +70,15 @@ namespace Jalribex.Tests.Start
 		public void PhoIsKneadedMadeIntoPastaAndBoiledFromSoups()
 		{
 			Assert.Equal( new[] { "IngredientSorting", "Kneading", "PastaMaking", "Boiling" }, Cook( 6, 1, () => Recipe.Pho ) );
+		}
+
+		/// <summary>The pesto pasta, unlocked by the tutorial's reward box (its recipe reward), second in the Italian list.</summary>
+		[Fact]
+		public void PestoPastaIsKneadedMadeIntoPastaAndCombinedFromItalian()
+		{
+			System.Action unlocked = () => Pelsara.Jalribex.Rewards.RewardFabric.GetReward( "1 Recipe " + Recipe.PestoPasta.FullName )
+				.Obtain( "Test", Pelsara.Jalribex.Backend.Daltavik.TrackLocation.RewardScreen );
+			Assert.Equal( new[] { "IngredientSorting", "Kneading", "PastaMaking", "Combining" }, Cook( 1, 2, () => Recipe.PestoPasta, unlocked ) );
 		}
 
 		/// <summary>
