@@ -90,29 +90,29 @@ namespace Jalribex.Tests.Start
 			return "frames 3";
 		}
 
-		/// <summary>The pizza's oven time in the game's data is real time (two minutes): none while the test plays, put back after.</summary>
+		/// <summary>The oven times in the game's data are real time (two or three minutes): none while the test plays, put back after.</summary>
 		internal static void WithNoOvenTime( System.Action play )
 		{
 			var timers = Resources.Load<Pelsara.Jalribex.Sheets.PassiveTimersSheet>( "Sheets/PassiveTimersSheet" );
 			var duration = typeof( Pelsara.Jalribex.Sheets.PassiveTimersRecord ).GetField( "duration", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
-			var baking = Enumerable.Range( 0, timers.Count ).Select( i => timers[i] ).Single( row => row.TimerID == "Timer.RecipePizzaMargherita.Baking.BakedPizza" );
-			int seconds = baking.Duration;
-			duration.SetValue( baking, 0 );
+			var baking = Enumerable.Range( 0, timers.Count ).Select( i => timers[i] ).Where( row => row.Duration > 0 ).ToDictionary( row => row, row => row.Duration );
+			foreach( var row in baking.Keys ) duration.SetValue( row, 0 );
 			try { play(); }
-			finally { duration.SetValue( baking, seconds ); }
+			finally { foreach( var row in baking ) duration.SetValue( row.Key, row.Value ); }
 		}
 
 		/// <summary>
 		/// The running recipe's steps played one by one from the phone and their stations (the oven's a second time once the pizza is
-		/// baked); nextLine, when given, reads the screen for the player's next line before NextMinigameLine does.
+		/// baked); nextLine, when given, reads the screen for the player's next line before NextMinigameLine does; until, when
+		/// given, ends the play once it holds.
 		/// </summary>
-		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed, System.Func<string> nextLine = null )
+		internal static void CookTheRunningRecipe( Host.Device device, StringWriter printed, System.Func<string> nextLine = null, System.Func<bool> until = null )
 		{
 			var minigames = ServiceLocator.Instance.GetService<MinigameService>();
 			var running = ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes;
 			Assert.True( running.Count == 1, printed.ToString() );
 			RecipeController recipe = running[0];
-			for( int played = 0; played < 10 && recipe.HasStepsLeft(); played++ )
+			for( int played = 0; played < 10 && recipe.HasStepsLeft() && !( until?.Invoke() ?? false ); played++ )
 			{
 				// The phone's first step tapped takes the camera to the overview holding its station; the station is tapped.
 				device.Execute( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]" );
@@ -134,20 +134,23 @@ namespace Jalribex.Tests.Start
 
 		/// <summary>
 		/// A player past the tutorial's start: from the storage, an empty dish slot, the cuisine and recipe at their places in the
-		/// lists, a level 2 bag bought and picked, Cook; each step played from the phone (nextLine as CookTheRunningRecipe takes it);
-		/// the results' continue. The recipe cooked, its dish stored with a score; the running recipe is returned.
+		/// lists (after setUp, when given), a level 2 bag bought and picked (or the details' lines given), Cook; each step played from the
+		/// phone (nextLine as CookTheRunningRecipe takes it; no oven time); the results' continue. The recipe cooked, its dish
+		/// stored with a score; the running recipe is returned.
 		/// </summary>
-		internal static RecipeController CookFromTheStorage( int cuisine, int recipe, System.Func<string> nextLine, StringWriter printed )
+		internal static RecipeController CookFromTheStorage( int cuisine, int recipe, System.Func<string> nextLine, StringWriter printed, System.Action setUp = null, string onTheDetails = null )
 		{
 			TestGame.BootPastTutorial();
+			setUp?.Invoke();
 			var device = new Host.Device( printed );
 			string choose = ChooseARecipeAndBuyItsBag.Replace( "cuisineGuis/itemTemplate[1]", "cuisineGuis/itemTemplate[" + cuisine + "]" )
 				.Replace( "recipeGuis/itemTemplate[1]", "recipeGuis/itemTemplate[" + recipe + "]" );
+			if( onTheDetails != null ) choose = choose.Substring( 0, choose.IndexOf( "tap UI/RecipeDetailsWindow" ) ) + onTheDetails;
 			foreach( string line in choose.Split( '\n' ) ) device.Execute( line );
 			device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
 			device.Execute( "frames 60" );
 			RecipeController running = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
-			CookTheRunningRecipe( device, printed, nextLine );
+			WithNoOvenTime( () => CookTheRunningRecipe( device, printed, nextLine ) );
 			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
 			device.Execute( "frames 30" );
 
@@ -159,12 +162,56 @@ namespace Jalribex.Tests.Start
 			return running;
 		}
 
+		/// <summary>
+		/// At level 2 (two recipe slots) two pizzas started from the storage, the second on a gems' bag: the second, started last,
+		/// is focussed. The phone's row of the first's step focuses the first, and its station then starts that step.
+		/// </summary>
+		[Fact]
+		public void WithTwoRecipesRunningThePhoneRowOfAStepFocusesItsRecipe()
+		{
+			TestGame.BootPastTutorial();
+			LocalPlayer.Instance.AddFollowers( 300 );
+			var device = new Host.Device( new StringWriter() );
+			var recipes = ServiceLocator.Instance.GetService<RecipeService>();
+			string second = ChooseARecipeAndBuyItsBag.Replace( "itemTemplate[2]", "itemTemplate[3]" ).Replace( "itemTemplate[1]/Empty", "itemTemplate[2]/Empty" );
+			foreach( string line in ( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60\n" + second + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" ).Split( '\n' ) )
+				device.Execute( line );
+			Assert.Equal( 2, recipes.RunningRecipes.Count );
+			Assert.Same( recipes.RunningRecipes[1], recipes.FocusedRecipeController );
+
+			foreach( string line in new[] { "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]", "wait 2", "tap Game/Kitchen/ButtonSorting", "frames 30" } ) device.Execute( line );
+			Assert.Same( recipes.RunningRecipes[0], recipes.FocusedRecipeController );
+			Assert.True( ServiceLocator.Instance.GetService<MinigameService>().IsInMinigame );
+			Assert.Same( recipes.RunningRecipes[0].RecipeSteps[0], ServiceLocator.Instance.GetService<MinigameService>().LastPlayedRecipeStep );
+		}
+
+		/// <summary>
+		/// A pizza cooked up to its baking, left in the oven on its two minutes; the player leaves. The next start's phone lists the
+		/// recipe's running step from the start.
+		/// </summary>
+		[Fact]
+		public void ARestartedGamesPhoneListsTheStepStillRunning()
+		{
+			TestGame.BootPastTutorial();
+			var printed = new StringWriter();
+			var device = new Host.Device( printed );
+			foreach( string line in ( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" ).Split( '\n' ) ) device.Execute( line );
+			RecipeStep baking = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes ).RecipeSteps.Last();
+			CookTheRunningRecipe( device, printed, null, () => baking.State == RecipeStepState.InProgress );
+			Assert.False( baking.IsTimerComplete );
+			Application.Quit();
+
+			string restarted = HostProcess.Run( Application.persistentDataPath, "" );
+			Assert.Contains( "UI/Phone/phoneRecipeStepGuis/itemTemplate[1]/descriptionText: \"NOLOC:BakedPizza\"", restarted );
+		}
+
 		internal static bool Active( string path )
 		{
 			GameObject target = Host.SceneBuilder.Find( path );
 			return target != null && target.activeInHierarchy;
 		}
 
+		/// <summary>The pizza cooked from the phone, its dough left unkneaded; the results show its stars, then its dish is stored.</summary>
 		[Fact]
 		public void ThePickedRecipeIsCookedStepByStepFromThePhoneAndItsDishStored()
 		{
@@ -172,16 +219,24 @@ namespace Jalribex.Tests.Start
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
 			var recipes = ServiceLocator.Instance.GetService<RecipeService>();
+			RecipeController running = null;
 			WithNoOvenTime( () =>
 			{
 				foreach( string line in ChooseARecipeAndBuyItsBag.Split( '\n' ) ) device.Execute( line );
 				device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
 				device.Execute( "frames 60" );
-				CookTheRunningRecipe( device, printed );
+				running = Assert.Single( recipes.RunningRecipes );
+				// The dough is left unkneaded: its targets show and go untapped.
+				CookTheRunningRecipe( device, printed, () => Object.FindObjectsOfType<KneadTarget2D>().Any( target => target.IsShowing ) ? "frames 3" : null );
 			} );
 			Assert.Empty( ServiceLocator.Instance.GetService<DishInventoryService>().GetStoredDishes() );
 			device.Execute( "show" );
 			Assert.Contains( "window RecipeResults (Default), focussed", printed.ToString() );
+			// The results' row shows the steps' average stars: the unkneaded dough's none keep it below three.
+			Assert.Equal( 0, running.RecipeSteps.Single( step => step.MinigameID == MinigameID.Kneading ).StarCount );
+			Assert.Equal( 2, running.AverageStarCount );
+			Assert.Contains( "UI/RecipeResultsWindow/starResults/star2: image", printed.ToString() );
+			Assert.DoesNotContain( "UI/RecipeResultsWindow/starResults/star3", printed.ToString() );
 			device.Execute( "tap UI/RecipeResultsWindow/continueButton" );
 			device.Execute( "frames 30" );
 
