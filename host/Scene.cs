@@ -1123,23 +1123,22 @@ namespace Host
 
 		/// <summary>
 		/// The start as the engine does it: builds and loads the scene, runs the [RuntimeInitializeOnLoadMethod]
-		/// methods, then runs frames (30 a second) until the services are ready or the frames run out.
+		/// methods, then runs frames (30 a second) until the player is loaded, and the given frames once the UI has woken.
 		/// </summary>
 		public static Scene Boot( int frames = 90 )
 		{
 			// As the engine does: the BeforeSceneLoad methods (the enum registry's load...) before the scene's objects are
 			// made, the AfterSceneLoad ones once they are awake.
-			// The device the host plays has no network: no backend to wait for, the save on the device is the player's.
-			Application.internetReachability = NetworkReachability.NotReachable;
 			RegisterPrefabs();
 			int before = RunRuntimeInitializeMethods( RuntimeInitializeLoadType.BeforeSceneLoad );
 			var scene = Build();
 			scene.Initializers = before + RunRuntimeInitializeMethods( RuntimeInitializeLoadType.AfterSceneLoad );
-			// The kitchen's UI loads once the saved player is there, as the game's scene loads after its loading scene.
-			int frame = 0;
-			for( ; frame < frames && Pelsara.Jalribex.PlayerData.LocalPlayer.Instance == null; frame++ ) EngineLoop.Frame( FrameTime );
+			// The kitchen's UI loads once the saved player is there, as the game's scene loads after its loading scene. The device is
+			// online: a player with no save waits for the backend, which never answers here, so the game's own fallback makes a new
+			// one after 600 frames.
+			while( Pelsara.Jalribex.PlayerData.LocalPlayer.Instance == null ) EngineLoop.Frame( FrameTime );
 			scene.UI.SetActive( true );
-			EngineLoop.Frames( frames - frame, FrameTime );
+			EngineLoop.Frames( frames, FrameTime );
 			return scene;
 		}
 
