@@ -101,6 +101,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Shop.ShopTabletWindow", () => null, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow", () => null, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.RealRecipe.RealRecipeWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.Leaderboards.RecipeLeaderboardTabletWindow", () => null, "Default" ),
 		};
 
 		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>

@@ -59,6 +59,11 @@ namespace Jalribex.Tests.Start
 			Assert.Contains( "window RecipeDetails (Default), focussed", printed.ToString() );
 			Assert.Contains( "itemTemplate[2]/countText: \"" + ( bags + 1 ) + "\"", printed.ToString() );
 			Assert.DoesNotContain( "? ", printed.ToString() );
+
+			// The details' leaderboard ranks the recipe's high scores from 1, the player's line among them.
+			foreach( string line in "tap UI/RecipeDetailsWindow/recipeOptionsBar/leaderboadButton\nframes 30\nshow".Split( '\n' ) ) device.Execute( line );
+			Assert.Contains( "window RecipeLeaderboardTabletWindow (Default), focussed", printed.ToString() );
+			Assert.Contains( "UI/RecipeLeaderboardTabletWindow/entriesText: \"1. ", printed.ToString() );
 		}
 
 		/// <summary>

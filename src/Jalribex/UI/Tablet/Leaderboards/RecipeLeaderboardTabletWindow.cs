@@ -40,7 +40,7 @@ namespace Pelsara.Jalribex.UI.Tablet.Leaderboards
 			var lines = new StringBuilder();
 			foreach( LeaderboardEntry entry in leaderboard.Entries )
 			{
-				string line = entry.Position + ". " + entry.Player.Name + " " + Mathf.RoundToInt( entry.Score );
+				string line = ( entry.Position + 1 ) + ". " + entry.Player.Name + " " + Mathf.RoundToInt( entry.Score );
 				lines.AppendLine( entry.IsLocalPlayer ? "<b>" + line + "</b>" : line );
 			}
 			entriesText.text = lines.ToString();
