@@ -406,6 +406,10 @@ namespace Host
 				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
 				builder.Fill( builder.Add( popupObject, popup ), 2 );
 			}
+			// The Facebook popup: a window on the popup layer that its script opens itself (a party's farewells ask for it).
+			var facebookPopup = builder.Object( "FacebookPopupWindow", scene.UI, true, typeof( RectTransform ) );
+			builder.Fill( builder.Add( facebookPopup, "Pelsara.Jalribex.UI.Generic.FacebookPopupWindow", ( "window", builder.Add( facebookPopup, "Pelsara.Framework.UserInterface.Window",
+				( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) ) ) ), 1 );
 			// The level-up popup: a window on the popup layer (no id of its own) that the popup's script opens itself.
 			var levelUp = builder.Object( "LevelUpPopup", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( levelUp, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
