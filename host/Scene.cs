@@ -986,6 +986,9 @@ namespace Host
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
 			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
+			// The live event's badge in the kitchen's navigation: it registers with the live event as the window initializes and
+			// shows while an event runs.
+			builder.Fill( builder.Add( builder.Object( "LiveEventGUI", scene.UI.transform.Find( "NavigationWindow" ).gameObject, true, typeof( RectTransform ) ), "LiveEventGUI" ), 1 );
 
 			// Sara's overlay: her root and camera, a spot off and on screen for each position, a text box for each side.
 			var sara = builder.Object( "SaraUIOverlay", scene.UI, true, typeof( RectTransform ) );
