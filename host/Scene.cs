@@ -432,6 +432,21 @@ namespace Host
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The blog tile's progress area (shown once there is a post): tapped, it opens the blog.
 			builder.Add( home.transform.Find( "BlockBlog/progressGameObject" ).gameObject, "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlockBlogProgress" );
+			// The guest invite's seat row: a view per seat state (its class when the state has one), each showing for its state; the
+			// seat for sale offers the next seat's package, the taken seat its guest.
+			var seatRow = scene.UI.transform.Find( "GuestInviteWindow/availableSeatGuis/itemTemplate" );
+			UnityEngine.Object.DestroyImmediate( seatRow.Find( "states0" ).gameObject );
+			foreach( var state in Enum.GetValues( typeof( Pelsara.Jalribex.UI.UIKit.Items.Seats.Seat.State ) ) )
+			{
+				string view = "Pelsara.Jalribex.UI.UIKit.Items.Seats.SeatState" + state + "GUI";
+				Component seatState = builder.Add( builder.Object( state.ToString(), seatRow.gameObject, true, typeof( RectTransform ) ),
+					SceneBuilder.GameType( view ) != null ? view : "Pelsara.Jalribex.UI.UIKit.Items.Seats.SeatStateGUI", ( "state", state ) );
+				builder.Fill( seatState, 1 );
+				SceneBuilder.Link( seatState, scene.UI.transform.Find( "GuestInviteWindow" ).gameObject );
+			}
+			// The taken seat's happiness colour, one a guest's happiness (neutral, happy, average, sad, dislike).
+			SceneBuilder.Set( seatRow.Find( "Full" ).GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Seats.SeatStateFullGUI>(), "happinessColor",
+				new[] { Color.white, Color.green, Color.yellow, Color.blue, Color.red } );
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
 			var achievementEntry = scene.UI.transform.Find( "AchievementsTabletWindow/achievementGuIs/itemTemplate" );
 			foreach( string status in new[] { "InProgress", "ReadyToBeCollected", "Collected" } )

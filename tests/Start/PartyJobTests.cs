@@ -83,5 +83,31 @@ namespace Jalribex.Tests.Start
 			Assert.Equal( WindowID.Main.Home, ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow.ID );
 			Assert.DoesNotContain( "? ", printed.ToString() );
 		}
+
+		/// <summary>
+		/// The guest invite's seat for sale tapped and bought: its price is more coins than the player has, the missing coins more gems,
+		/// so the buy popup offers a gems package (the test lets the store's purchase through, as if paid); the seat is the player's.
+		/// </summary>
+		[Fact]
+		public void ASeatForSaleIsBoughtFromTheGuestInvite()
+		{
+			TestGame.BootPastTutorial();
+			var printed = new StringWriter();
+			var device = new Host.Device( printed );
+			// A player at level 1, whose table has a seat more than the two a new player owns (followers added as a party's result adds them).
+			LocalPlayer.Instance.AddFollowers( 100 );
+			device.Execute( "wait 1" );
+			int seats = LocalPlayer.Instance.Locks.TableSeatsOwnedCount;
+			string price = LocalPlayer.Instance.Locks.GetNextTableSeatPackage().Price.DisplayPrice;
+			string seat = "UI/GuestInviteWindow/availableSeatGuis/itemTemplate[" + ( seats + 1 ) + "]/Purchasable";
+			foreach( string line in ( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockDinnerParty\nwait 1\nshow\ntap " + seat + "\nwait 1\n" +
+				"tap UI/BuyPopupWindow/buyButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 1" ).Split( '\n' ) ) device.Execute( line );
+			UnityEngine.Purchasing.StandInStore.AllowNextPurchase( "jalribex.gems.small" );
+			foreach( string line in "tap UI/BuyPopupWindow/buyButton\nwait 3".Split( '\n' ) ) device.Execute( line );
+
+			Assert.Contains( seat + "/priceGUI/priceText: \"" + price + "\"", printed.ToString() );
+			Assert.Equal( seats + 1, LocalPlayer.Instance.Locks.TableSeatsOwnedCount );
+			Assert.DoesNotContain( "? ", printed.ToString() );
+		}
 	}
 }
