@@ -376,6 +376,11 @@ namespace Host
 			{
 				tabs.Add( builder.Add( builder.Object( tab, storage.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory." + tab + "Inventory" ) );
 				builder.Fill( tabs[tabs.Count - 1], 3 );
+				// Its tab button (with its icon) sits beside the panels, not in the one a tab's Hide switches off.
+				Transform tabButton = tabs[tabs.Count - 1].transform.Find( "categoryButton" );
+				tabButton.SetParent( storage, false );
+				tabButton.name = tab + "Button";
+				tabs[tabs.Count - 1].transform.Find( "icon" ).SetParent( tabButton, false );
 			}
 			SceneBuilder.Set( storage.GetComponent<Window>(), "categories", tabs.ToArray() );
 			var dishRow = storage.Find( "Dishes/dishesGuis/itemTemplate" ).gameObject;

@@ -74,7 +74,7 @@ namespace Jalribex.Tests.Start
 			Play( "tap Game/Kitchen/ButtonInventory\nframes 30\n" +
 				"tap UI/InventoryWindow/Dishes/dishesGuis/itemTemplate[1]/Full\nframes 10\nshow\n" +
 				"tap UI/InventoryWindow/Dishes/selectedView/sellDishButton\nframes 30\n" +
-				"tap UI/InventoryWindow/Utensils/categoryButton\nframes 30\nshow" );
+				"tap UI/InventoryWindow/UtensilsButton\nframes 30\nshow" );
 
 			string shown = printed.ToString();
 			Assert.Contains( "UI/InventoryWindow/Dishes/selectedView/price: \"" + dish.SellPrice + "\"", shown );

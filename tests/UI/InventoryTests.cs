@@ -68,7 +68,7 @@ namespace Jalribex.Tests.UI
 			ServiceLocator.Instance.GetService<IWindowService>().Open( WindowID.Main.Inventory );
 			EngineLoop.Frames( 10, Host.Scene.FrameTime );
 
-			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/InventoryWindow/Utensils/categoryButton" );
+			new Host.Device( System.IO.TextWriter.Null ).Execute( "tap UI/InventoryWindow/UtensilsButton" );
 			EngineLoop.Frames( 10, Host.Scene.FrameTime );
 
 			var rows = Host.SceneBuilder.Find( "UI/InventoryWindow/Utensils/utensilGuis" ).GetComponentsInChildren<InventoryUtensilGUI>();
