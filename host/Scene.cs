@@ -452,6 +452,13 @@ namespace Host
 			// The taken seat's happiness colour, one a guest's happiness (neutral, happy, average, sad, dislike).
 			SceneBuilder.Set( seatRow.Find( "Full" ).GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Seats.SeatStateFullGUI>(), "happinessColor",
 				new[] { Color.white, Color.green, Color.yellow, Color.blue, Color.red } );
+			// The guest invite's refresh button (the sub-prefab's instance and its prefab) is itself the button its script listens to.
+			var refresh = scene.UI.transform.Find( "GuestInviteWindow/refreshButton" ).GetComponent<Pelsara.Jalribex.UI.Tablet.CurrencyOrAdButtonGUISubPrefab>();
+			foreach( var refreshButton in new[] { refresh.Instance, refresh.Prefab } )
+			{
+				UnityEngine.Object.DestroyImmediate( refreshButton.transform.Find( "button" ).gameObject );
+				SceneBuilder.Set( refreshButton, "button", refreshButton.GetComponent<UnityEngine.UI.Button>() );
+			}
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
 			var achievementEntry = scene.UI.transform.Find( "AchievementsTabletWindow/achievementGuIs/itemTemplate" );
 			foreach( string status in new[] { "InProgress", "ReadyToBeCollected", "Collected" } )
