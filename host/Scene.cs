@@ -404,6 +404,8 @@ namespace Host
 			UnityEngine.Object.DestroyImmediate( bagList.Find( "mysteryBagGUI/ingredientBagGuis" ).gameObject );
 			SceneBuilder.Set( bagList.Find( "mysteryBagGUI" ).GetComponent<Pelsara.Jalribex.UI.UIKit.Items.IngredientBags.MysteryBagGUI>(), "ingredientBagGuis", bagList );
 			builder.Fill( bagList.Find( "itemTemplate/packageShopGUI/priceButton" ).GetComponent<Pelsara.Jalribex.UI.Shop.PriceGUI>(), 0 );
+			// A bag row's shop panel is hidden until its buy button shows it for a bag the player has none of.
+			bagList.Find( "itemTemplate/packageShopGUI" ).gameObject.SetActive( false );
 			// The popups: windows on the popup layer holding the purchase confirmation and the general message popup.
 			foreach( string popup in new[] { "Pelsara.Jalribex.UI.Shop.BuyPopupWindow", "Pelsara.Jalribex.UI.Generic.PopupWindowService" } )
 			{
