@@ -461,6 +461,16 @@ namespace Host
 				UnityEngine.Object.DestroyImmediate( refreshButton.transform.Find( "button" ).gameObject );
 				SceneBuilder.Set( refreshButton, "button", refreshButton.GetComponent<UnityEngine.UI.Button>() );
 			}
+			// The recipe card's status views (name, picture and the status's own parts), in the order the card tries them: available,
+			// waiting for a utensil, unlocked by a friend's reward, locked.
+			var recipeCard = scene.UI.transform.Find( "RecipesSelectionWindow/recipeGuis/itemTemplate" );
+			var recipeStatuses = new List<Component>();
+			foreach( string status in new[] { "Available", "UtensilNeeded", "LockedByFriend", "Unavailable" } )
+			{
+				recipeStatuses.Add( builder.Add( builder.Object( status, recipeCard.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.UIKit.Items.Recipes.RecipeGUIStatus" + status ) );
+				builder.Fill( recipeStatuses[recipeStatuses.Count - 1], 1 );
+			}
+			SceneBuilder.Set( recipeCard.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Recipes.RecipeGUI>(), "guiStatuses", recipeStatuses.ToArray() );
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
 			var achievementEntry = scene.UI.transform.Find( "AchievementsTabletWindow/achievementGuIs/itemTemplate" );
 			foreach( string status in new[] { "InProgress", "ReadyToBeCollected", "Collected" } )
