@@ -173,6 +173,10 @@ namespace Host
 			scene.Services = builder.Object( "Services" );
 			builder.Add( builder.Object( "PoolService", scene.Services ), "Pelsara.Framework.Pooling.PoolService" );
 			builder.Add( builder.Object( "AudioController", scene.Services ), "AudioController" );
+			// The main music, played once the game has loaded.
+			var mainMusic = new Pelsara.Jalribex.Audio.AudioItemReference();
+			SceneBuilder.Set( mainMusic, "audioClip", new SceneBuilder.Asset( "Audio/Clips/mainMusic" ) );
+			builder.Add( builder.Object( "Music", scene.Services ), "Pelsara.Jalribex.Audio.PlayMusicOnLoadComplete", ( "musicAudio", mainMusic ) );
 			// The backend service with its extensions beside it (it finds them with GetComponent).
 			var spil = builder.Object( "SpilService", scene.Services );
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
