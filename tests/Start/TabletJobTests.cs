@@ -15,7 +15,7 @@ namespace Jalribex.Tests.Start
 	{
 		/// <summary>
 		/// From home after the party: the party's achievement collected; the quests, the blog (its progress area), the
-		/// friends (offline: the popup asking to connect, closed) and the credits (the options tile) each opened and left;
+		/// friends (its Facebook connect, answered cancelled by the sign-in: the error popup, closed) and the credits (the options tile) each opened and left;
 		/// the header's add button's shop with the coins package bought; then the kitchen's table, a plate bought and laid.
 		/// </summary>
 		public const string TabletScreensAndTheTable =
@@ -94,6 +94,7 @@ namespace Jalribex.Tests.Start
 			Assert.Contains( "AchievementsTabletWindow/achievementGuIs/itemTemplate/Collected/checkmark", shown );
 			Assert.Contains( "DinnerParty/dishScore", shown );
 			Assert.Contains( "UI/PopupWindowService/titleText: \"NOLOC:OptionsConnect\"", shown );
+			Assert.Contains( "UI/PopupWindowService/descriptionText: \"NOLOC:PopUpFBError\"", shown );
 			Assert.Contains( "UI/TabletHeaderWindow/title: \"NOLOC:OptionsCredits\"", shown );
 			// The achievement's 100 coins, the package's 2000, less the plate's 300.
 			Assert.Equal( coins + 100 + 2000 - 300, LocalPlayer.Instance.SoftCurrency.Value );
