@@ -166,7 +166,7 @@ namespace Jalribex.Tests.Minigames
 		[Fact]
 		public void SlicingCutsEachProductOnASwipeDownAndGivesTheStepItsStars()
 		{
-			Play( Step( SlicedApple() ), minigames => SwipeUntilDone( minigames, "UI/Slicing/touchController", "down" ), 57.75f, 1 );
+			Play( Step( SlicedApple() ), minigames => SwipeUntilDone( minigames, "UI/Slicing/touchController", "down" ), 52.25f, 1 );
 		}
 
 		[Fact]

@@ -30,7 +30,7 @@ namespace Jalribex.Tests.UI
 			Assert.All( shown, name => Assert.Contains( name, party.Guests.Select( guest => guest.Name ) ) );
 			string price = TabletGame.Text( "UI/GuestInviteWindow/refreshButton/instance/priceText" );
 
-			TabletGame.Play( "tap UI/GuestInviteWindow/refreshButton/instance/button" );
+			TabletGame.Play( "tap UI/GuestInviteWindow/refreshButton/instance" );
 			// It asks first: nothing is paid until the popup's confirm.
 			Assert.Equal( gems, LocalPlayer.Instance.HardCurrency.Value );
 			TabletGame.Play( "tap UI/PopupWindowService/confirmButton" );
