@@ -101,6 +101,7 @@ namespace Host
 			( "Pelsara.Jalribex.UI.Shop.ShopTabletWindow", () => null, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.GuestRecipeSelectionWindow", () => null, "Default" ),
 			( "Pelsara.Jalribex.UI.Tablet.RealRecipe.RealRecipeWindow", () => null, "Default" ),
+			( "Pelsara.Jalribex.UI.Tablet.Leaderboards.RecipeLeaderboardTabletWindow", () => null, "Default" ),
 		};
 
 		/// <summary>The kitchen's equipment, each reporting its location to the LocatorService.</summary>
@@ -172,6 +173,10 @@ namespace Host
 			scene.Services = builder.Object( "Services" );
 			builder.Add( builder.Object( "PoolService", scene.Services ), "Pelsara.Framework.Pooling.PoolService" );
 			builder.Add( builder.Object( "AudioController", scene.Services ), "AudioController" );
+			// The main music, played once the game has loaded.
+			var mainMusic = new Pelsara.Jalribex.Audio.AudioItemReference();
+			SceneBuilder.Set( mainMusic, "audioClip", new SceneBuilder.Asset( "Audio/Clips/mainMusic" ) );
+			builder.Add( builder.Object( "Music", scene.Services ), "Pelsara.Jalribex.Audio.PlayMusicOnLoadComplete", ( "musicAudio", mainMusic ) );
 			// The backend service with its extensions beside it (it finds them with GetComponent).
 			var spil = builder.Object( "SpilService", scene.Services );
 			foreach( string extension in new[] { "Ads", "Inventory", "Shop", "SplashScreen", "LiveEvent", "DeepLinking" } )
@@ -375,6 +380,11 @@ namespace Host
 			{
 				tabs.Add( builder.Add( builder.Object( tab, storage.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Inventory." + tab + "Inventory" ) );
 				builder.Fill( tabs[tabs.Count - 1], 3 );
+				// Its tab button (with its icon) sits beside the panels, not in the one a tab's Hide switches off.
+				Transform tabButton = tabs[tabs.Count - 1].transform.Find( "categoryButton" );
+				tabButton.SetParent( storage, false );
+				tabButton.name = tab + "Button";
+				tabs[tabs.Count - 1].transform.Find( "icon" ).SetParent( tabButton, false );
 			}
 			SceneBuilder.Set( storage.GetComponent<Window>(), "categories", tabs.ToArray() );
 			var dishRow = storage.Find( "Dishes/dishesGuis/itemTemplate" ).gameObject;
@@ -401,6 +411,8 @@ namespace Host
 			UnityEngine.Object.DestroyImmediate( bagList.Find( "mysteryBagGUI/ingredientBagGuis" ).gameObject );
 			SceneBuilder.Set( bagList.Find( "mysteryBagGUI" ).GetComponent<Pelsara.Jalribex.UI.UIKit.Items.IngredientBags.MysteryBagGUI>(), "ingredientBagGuis", bagList );
 			builder.Fill( bagList.Find( "itemTemplate/packageShopGUI/priceButton" ).GetComponent<Pelsara.Jalribex.UI.Shop.PriceGUI>(), 0 );
+			// A bag row's shop panel is hidden until its buy button shows it for a bag the player has none of.
+			bagList.Find( "itemTemplate/packageShopGUI" ).gameObject.SetActive( false );
 			// The popups: windows on the popup layer holding the purchase confirmation and the general message popup.
 			foreach( string popup in new[] { "Pelsara.Jalribex.UI.Shop.BuyPopupWindow", "Pelsara.Jalribex.UI.Generic.PopupWindowService" } )
 			{
@@ -408,6 +420,10 @@ namespace Host
 				builder.Add( popupObject, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
 				builder.Fill( builder.Add( popupObject, popup ), 2 );
 			}
+			// The Facebook popup: a window on the popup layer that its script opens itself (a party's farewells ask for it).
+			var facebookPopup = builder.Object( "FacebookPopupWindow", scene.UI, true, typeof( RectTransform ) );
+			builder.Fill( builder.Add( facebookPopup, "Pelsara.Jalribex.UI.Generic.FacebookPopupWindow", ( "window", builder.Add( facebookPopup, "Pelsara.Framework.UserInterface.Window",
+				( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) ) ) ), 1 );
 			// The level-up popup: a window on the popup layer (no id of its own) that the popup's script opens itself.
 			var levelUp = builder.Object( "LevelUpPopup", scene.UI, true, typeof( RectTransform ) );
 			builder.Add( levelUp, "Pelsara.Framework.UserInterface.Window", ( "layer", new SceneBuilder.Asset( "Enums/WindowLayers/Popup" ) ) );
@@ -430,6 +446,38 @@ namespace Host
 				builder.Fill( builder.Add( builder.Object( "Block" + block, home, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlock" + block ), 2 );
 			// The blog tile's progress area (shown once there is a post): tapped, it opens the blog.
 			builder.Add( home.transform.Find( "BlockBlog/progressGameObject" ).gameObject, "Pelsara.Jalribex.UI.Tablet.Home.Content.TabletBlockBlogProgress" );
+			// The guest invite's seat row: a view per seat state (its class when the state has one), each showing for its state; the
+			// seat for sale offers the next seat's package, the taken seat its guest.
+			var seatRow = scene.UI.transform.Find( "GuestInviteWindow/availableSeatGuis/itemTemplate" );
+			UnityEngine.Object.DestroyImmediate( seatRow.Find( "states0" ).gameObject );
+			foreach( var state in Enum.GetValues( typeof( Pelsara.Jalribex.UI.UIKit.Items.Seats.Seat.State ) ) )
+			{
+				string view = "Pelsara.Jalribex.UI.UIKit.Items.Seats.SeatState" + state + "GUI";
+				Component seatState = builder.Add( builder.Object( state.ToString(), seatRow.gameObject, true, typeof( RectTransform ) ),
+					SceneBuilder.GameType( view ) != null ? view : "Pelsara.Jalribex.UI.UIKit.Items.Seats.SeatStateGUI", ( "state", state ) );
+				builder.Fill( seatState, 1 );
+				SceneBuilder.Link( seatState, scene.UI.transform.Find( "GuestInviteWindow" ).gameObject );
+			}
+			// The taken seat's happiness colour, one a guest's happiness (neutral, happy, average, sad, dislike).
+			SceneBuilder.Set( seatRow.Find( "Full" ).GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Seats.SeatStateFullGUI>(), "happinessColor",
+				new[] { Color.white, Color.green, Color.yellow, Color.blue, Color.red } );
+			// The guest invite's refresh button (the sub-prefab's instance and its prefab) is itself the button its script listens to.
+			var refresh = scene.UI.transform.Find( "GuestInviteWindow/refreshButton" ).GetComponent<Pelsara.Jalribex.UI.Tablet.CurrencyOrAdButtonGUISubPrefab>();
+			foreach( var refreshButton in new[] { refresh.Instance, refresh.Prefab } )
+			{
+				UnityEngine.Object.DestroyImmediate( refreshButton.transform.Find( "button" ).gameObject );
+				SceneBuilder.Set( refreshButton, "button", refreshButton.GetComponent<UnityEngine.UI.Button>() );
+			}
+			// The recipe card's status views (name, picture and the status's own parts), in the order the card tries them: available,
+			// waiting for a utensil, unlocked by a friend's reward, locked.
+			var recipeCard = scene.UI.transform.Find( "RecipesSelectionWindow/recipeGuis/itemTemplate" );
+			var recipeStatuses = new List<Component>();
+			foreach( string status in new[] { "Available", "UtensilNeeded", "LockedByFriend", "Unavailable" } )
+			{
+				recipeStatuses.Add( builder.Add( builder.Object( status, recipeCard.gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.UIKit.Items.Recipes.RecipeGUIStatus" + status ) );
+				builder.Fill( recipeStatuses[recipeStatuses.Count - 1], 1 );
+			}
+			SceneBuilder.Set( recipeCard.GetComponent<Pelsara.Jalribex.UI.UIKit.Items.Recipes.RecipeGUI>(), "guiStatuses", recipeStatuses.ToArray() );
 			// The achievement entry's three looks (in progress, ready to collect, collected), found among its children.
 			var achievementEntry = scene.UI.transform.Find( "AchievementsTabletWindow/achievementGuIs/itemTemplate" );
 			foreach( string status in new[] { "InProgress", "ReadyToBeCollected", "Collected" } )
@@ -1040,6 +1088,9 @@ namespace Host
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate/progressTimer" ).gameObject.SetActive( false );
 			phone.transform.Find( "phoneRecipeStepGuis/itemTemplate" ).gameObject.SetActive( false );
 			builder.Fill( builder.Add( builder.Object( "ActionCenter", phone.transform.Find( "phone" ).gameObject, true, typeof( RectTransform ) ), "Pelsara.Jalribex.UI.Phone.Notification.PhoneActionCenter" ), 1 );
+			// The live event's badge in the kitchen's navigation: it registers with the live event as the window initializes and
+			// shows while an event runs.
+			builder.Fill( builder.Add( builder.Object( "LiveEventGUI", scene.UI.transform.Find( "NavigationWindow" ).gameObject, true, typeof( RectTransform ) ), "LiveEventGUI" ), 1 );
 
 			// Sara's overlay: her root and camera, a spot off and on screen for each position, a text box for each side.
 			var sara = builder.Object( "SaraUIOverlay", scene.UI, true, typeof( RectTransform ) );
@@ -1182,23 +1233,22 @@ namespace Host
 
 		/// <summary>
 		/// The start as the engine does it: builds and loads the scene, runs the [RuntimeInitializeOnLoadMethod]
-		/// methods, then runs frames (30 a second) until the services are ready or the frames run out.
+		/// methods, then runs frames (30 a second) until the player is loaded, and the given frames once the UI has woken.
 		/// </summary>
 		public static Scene Boot( int frames = 90 )
 		{
 			// As the engine does: the BeforeSceneLoad methods (the enum registry's load...) before the scene's objects are
 			// made, the AfterSceneLoad ones once they are awake.
-			// The device the host plays has no network: no backend to wait for, the save on the device is the player's.
-			Application.internetReachability = NetworkReachability.NotReachable;
 			RegisterPrefabs();
 			int before = RunRuntimeInitializeMethods( RuntimeInitializeLoadType.BeforeSceneLoad );
 			var scene = Build();
 			scene.Initializers = before + RunRuntimeInitializeMethods( RuntimeInitializeLoadType.AfterSceneLoad );
-			// The kitchen's UI loads once the saved player is there, as the game's scene loads after its loading scene.
-			int frame = 0;
-			for( ; frame < frames && Pelsara.Jalribex.PlayerData.LocalPlayer.Instance == null; frame++ ) EngineLoop.Frame( FrameTime );
+			// The kitchen's UI loads once the saved player is there, as the game's scene loads after its loading scene. The device is
+			// online: a player with no save waits for the backend, which never answers here, so the game's own fallback makes a new
+			// one after 600 frames.
+			while( Pelsara.Jalribex.PlayerData.LocalPlayer.Instance == null ) EngineLoop.Frame( FrameTime );
 			scene.UI.SetActive( true );
-			EngineLoop.Frames( frames - frame, FrameTime );
+			EngineLoop.Frames( frames, FrameTime );
 			return scene;
 		}
 
