@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Pelsara.Framework.Core.ServiceLocator;
@@ -82,6 +83,8 @@ namespace Jalribex.Tests.Start
 			// After the farewells the tablet is back home.
 			Assert.Equal( WindowID.Main.Home, ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow.ID );
 			Assert.DoesNotContain( "? ", printed.ToString() );
+			// The tracking's party level reads the day's party count.
+			Assert.Equal( "dinnerparty_001", SpilGames.Unity.Spil.Instance.TrackedEvents.Select( tracked => tracked.Parameters.GetValueOrDefault( "level" ) as string ).Last( level => level != null && level.StartsWith( "dinnerparty_" ) ) );
 		}
 	}
 }

@@ -83,6 +83,12 @@ namespace Pelsara.Jalribex.PlayerData
 			return readOnly;
 		}
 
+		// As text the value itself (the tracking's party level).
+		public override string ToString()
+		{
+			return value.ToString();
+		}
+
 		private sealed class ReadOnly : IObservableReadOnlyInt
 		{
 			private readonly ObservableInt owner;
