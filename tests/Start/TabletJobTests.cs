@@ -1,10 +1,12 @@
 using System.IO;
+using System.Linq;
 using Pelsara.Framework.Core.ServiceLocator;
 using Pelsara.Framework.UserInterface;
 using Pelsara.Jalribex.Gameplay.Achievements;
 using Pelsara.Jalribex.Gameplay.Locations;
 using Pelsara.Jalribex.PlayerData;
 using Pelsara.Jalribex.TableVisuals;
+using Pelsara.Jalribex.UI.Phone.Notification;
 using Xunit;
 
 namespace Jalribex.Tests.Start
@@ -80,7 +82,18 @@ namespace Jalribex.Tests.Start
 			PartyJobTests.ThrowAParty( device, printed );
 			var party = ServiceLocator.Instance.GetService<AchievementService>().GetAchievementById( "achievement_1" );
 			Assert.True( party.IsComplete );
+
+			// The blog's coins, their timer a second from its end, collected from its tile: the timer is replaced and
+			// reports nothing once its end has passed, so no stale "coins ready" comes while the blog fills anew (the timer is
+			// reached in a function of its own, so the test keeps no hold on it).
+			void EndTheBlogTimerInASecond() => LocalPlayer.Instance.FollowerRewardTimer.SetRemainingTime( 1 );
+			EndTheBlogTimerInASecond();
+			int ready = PhoneActionCenter.Notifications.Count( notification => notification.TitleKey == "NotificationCoinsReady" );
 			int coins = LocalPlayer.Instance.SoftCurrency.Value;
+			foreach( string line in "wait 1\ntap UI/HomeTabletWindow/BlockBlogReadyToCollect\nwait 1\nsleep 2".Split( '\n' ) ) device.Execute( line );
+			Assert.True( LocalPlayer.Instance.SoftCurrency.Value > coins, "the blog's coins collected" );
+			Assert.Equal( ready, PhoneActionCenter.Notifications.Count( notification => notification.TitleKey == "NotificationCoinsReady" ) );
+			coins = LocalPlayer.Instance.SoftCurrency.Value;
 			// The store stand-in answers unpaid: the test lets the coins package's purchase through, as if paid.
 			UnityEngine.Purchasing.StandInStore.AllowNextPurchase( "jalribex.coins.small" );
 
