@@ -115,6 +115,12 @@ namespace Jalribex.Tests.Start
 			Assert.True( plate.ShopItem.IsOwned );
 			Assert.Equal( WindowID.Main.TableCustomization, ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow.ID );
 			Assert.DoesNotContain( "? ", shown );
+
+			// The promotions' Elegance set bought is laid, chairs and plates, and kept once the table is left.
+			foreach( string line in ( "tap UI/TableCustomizationWindow/availableCategoriesGUI/itemTemplate[1]\nwait 1\ntap UI/TableCustomizationWindow/promotionsGUI/itemTemplate[1]\nwait 1\n" +
+				"tap UI/TableCustomizationWindow/buyButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 1\ntap UI/TabletHeaderWindow/backButton\nwait 1" ).Split( '\n' ) ) device.Execute( line );
+			Assert.Equal( coins + 100 + 2000 - 300 - 250, LocalPlayer.Instance.SoftCurrency.Value );
+			Assert.Equal( new[] { TableItem.Plates.Elegance, TableItem.Chairs.Elegance }, LocalPlayer.Instance.TableVisualsData.Items );
 		}
 	}
 }

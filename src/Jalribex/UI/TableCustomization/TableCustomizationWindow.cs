@@ -609,6 +609,13 @@ namespace Pelsara.Jalribex.UI.TableCustomization
         private void OnPromotionPurchaseCallback()
         {
             PromotionItemGUI gui = null;
+            // The bought set is laid, as a bought item is in OnPurchaseCallback.
+            foreach (Backend.Daltavik.PackageEntries.ItemPackageEntry entry in this.selectedPromotion.Package.Entries)
+            {
+                TableItem item = Backend.Daltavik.Items.Item<TableItem, Backend.Daltavik.Items.TableVisualsItem>.GetClassifier(entry.Item as Backend.Daltavik.Items.TableVisualsItem);
+                this.tableVisualsController.ReplaceItem(item.Category, item);
+                this.tableVisualsController.UseItem(item.Category, item);
+            }
             // The refresh happens only if the purchased promotion is still listed.
             if (promotionsGUI.Items.TryGetValue(this.selectedPromotion, out gui))
             {
