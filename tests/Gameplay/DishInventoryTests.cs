@@ -18,7 +18,7 @@ namespace Jalribex.Tests.Gameplay
 	public class DishInventoryTests
 	{
 		/// <summary>A recipe finished with its score, as the RecipeService reports it done.</summary>
-		static void FinishRecipe( float score )
+		internal static void FinishRecipe( float score )
 		{
 			var controller = new RecipeController();
 			controller.LoadData( new RecipeControllerData { id = System.Guid.NewGuid().ToString(), recipe = Recipe.PizzaMargherita, score = new RecipeScore( score, 0f, 0f, 0f, 1000f, new List<string>() ) } );

@@ -82,6 +82,12 @@ namespace Jalribex.Tests.Start
 			Assert.Equal( coins + dish.SellPrice, LocalPlayer.Instance.SoftCurrency.Value );
 			Assert.Contains( "UI/InventoryWindow/Utensils/utensilGuis/itemTemplate[4]/Locked/title: \"NOLOC:BuyableUtensilsRollingPin\"", shown );
 			Assert.DoesNotContain( "? ", shown );
+
+			// Four dishes finished into the three slots: the full storage's popup, whose keep goes back to the storage.
+			for( int i = 0; i < 4; i++ ) Gameplay.DishInventoryTests.FinishRecipe( 500f );
+			Play( "frames 10\ntap UI/InventoryFullPopupWindow/storageButton\nframes 30" );
+			Assert.Equal( WindowID.Main.Inventory, ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow.ID );
+			Assert.NotEqual( WindowState.Shown, Host.SceneBuilder.Find( "UI/InventoryFullPopupWindow" ).GetComponent<Window>().State );
 		}
 
 		/// <summary>A party for the first two guests, its one dish slot given the storage's first dish (the choice popup), thrown; its result's comments read.</summary>

@@ -267,6 +267,12 @@ namespace Pelsara.Framework.UserInterface
 		}
 
 		/// <summary>
+		/// True while the back-press listeners run: a window they open beneath this one takes its
+		/// place (see WindowManager.Open).
+		/// </summary>
+		internal bool IsPressingBack { get; private set; }
+
+		/// <summary>
 		/// The active back-press listeners handle the back button; without any, BackButtonPressed
 		/// runs.
 		/// </summary>
@@ -274,14 +280,22 @@ namespace Pelsara.Framework.UserInterface
 		{
 			bool handled = false;
 			EnsureListeners();
-			foreach ( IOnWindowBackPressed listener in backPressedListeners )
+			IsPressingBack = true;
+			try
 			{
-				Behaviour behaviour = listener as Behaviour;
-				if ( behaviour == null || behaviour.isActiveAndEnabled )
+				foreach ( IOnWindowBackPressed listener in backPressedListeners )
 				{
-					listener.OnWindowBackPressed();
-					handled = true;
+					Behaviour behaviour = listener as Behaviour;
+					if ( behaviour == null || behaviour.isActiveAndEnabled )
+					{
+						listener.OnWindowBackPressed();
+						handled = true;
+					}
 				}
+			}
+			finally
+			{
+				IsPressingBack = false;
 			}
 
 			if ( !handled )

@@ -143,6 +143,17 @@ namespace Pelsara.Framework.UserInterface
 				return window;
 			}
 
+			// A window opened beneath one whose back press is running (the full storage's popup
+			// opening the storage) is gone back to: the pressed window closes.
+			foreach ( IWindow open in openWindows.ToArray() )
+			{
+				Window pressed = (Window)open;
+				if ( pressed.IsPressingBack && LayerOrderOf( pressed ) > LayerOrderOf( target ) )
+				{
+					Close( pressed, false );
+				}
+			}
+
 			if ( HistoryModeOf( target ) == LayerHistoryMode.Normal )
 			{
 				WindowHistory history = HistoryOf( target );
