@@ -23,7 +23,7 @@ namespace Jalribex.Tests.Localizations
 			Assert.Equal( "Unlock an extra dish slot for 25 coins?", key.Localized );
 
 			Localization.AddStringReplacement( "PLAYER_NAME", "Mia" );
-			Assert.Equal( "Welcome to your kitchen, Mia!", "tutorialwelcome".Localize() );
+			Assert.Equal( "Let's cook a pizza for your first dinner party, Mia!", "tutorialfirstpizza".Localize() );
 		}
 
 		[Fact]

@@ -59,7 +59,8 @@ namespace Jalribex.Tests.Tutorial
 			foreach( TutorialID step in TutorialID.Values )
 				Assert.True( step.Tutorial.GetType().GetFields( BindingFlags.Instance | BindingFlags.NonPublic ).Any( field => field.FieldType == typeof( SaraDialog ) )
 					== spoken.ContainsKey( step ), step.name + ": Sara's line shown as it has a talk of hers" );
-			Assert.DoesNotContain( spoken.Values.SelectMany( lines => lines ), line => line.StartsWith( "NOLOC:" ) );
+			Assert.DoesNotContain( spoken.Values.SelectMany( lines => lines ), line => line.StartsWith( "NOLOC:" ) || line.Contains( "%" ) );
+			Assert.Contains( "Let's cook a pizza for your first dinner party, Alex!", spoken.Values.SelectMany( lines => lines ) );
 			foreach( TutorialID step in TutorialID.Values )
 				Assert.True( step.Tutorial.HasPlayed, step.name + " played" );
 			Assert.True( LocalPlayer.Instance.HasPlayedTutorial() );
