@@ -50,7 +50,7 @@ namespace Jalribex.Tests.Start
 
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
-			foreach( string line in ChooseARecipeAndBuyItsBag.Split( '\n' ) ) device.Execute( line );
+			device.Play( ChooseARecipeAndBuyItsBag );
 
 			var windows = ServiceLocator.Instance.GetService<IWindowService>();
 			Assert.Same( Recipe.PizzaMargherita, Assert.IsAssignableFrom<IRecipeWindow>( windows.FocussedWindow ).Recipe );
@@ -61,7 +61,7 @@ namespace Jalribex.Tests.Start
 			Assert.DoesNotContain( "? ", printed.ToString() );
 
 			// The details' leaderboard ranks the recipe's high scores from 1, the player's line among them.
-			foreach( string line in "tap UI/RecipeDetailsWindow/recipeOptionsBar/leaderboadButton\nframes 30\nshow".Split( '\n' ) ) device.Execute( line );
+			device.Play( "tap UI/RecipeDetailsWindow/recipeOptionsBar/leaderboadButton\nframes 30\nshow" );
 			Assert.Contains( "window RecipeLeaderboardTabletWindow (Default), focussed", printed.ToString() );
 			Assert.Contains( "UI/RecipeLeaderboardTabletWindow/entriesText: \"1. ", printed.ToString() );
 		}
@@ -132,7 +132,7 @@ namespace Jalribex.Tests.Start
 				device.Execute( "frames 30" );
 				Assert.True( minigames.IsInMinigame, printed.ToString() );
 				for( int i = 0; i < 600 && minigames.IsInMinigame; i++ )
-					foreach( string line in ( nextLine?.Invoke() ?? NextMinigameLine() ).Split( '\n' ) ) device.Execute( line );
+					device.Play( nextLine?.Invoke() ?? NextMinigameLine() );
 				device.Execute( "frames 30" );
 			}
 		}
@@ -151,7 +151,7 @@ namespace Jalribex.Tests.Start
 			string choose = ChooseARecipeAndBuyItsBag.Replace( "cuisineGuis/itemTemplate[1]", "cuisineGuis/itemTemplate[" + cuisine + "]" )
 				.Replace( "recipeGuis/itemTemplate[1]", "recipeGuis/itemTemplate[" + recipe + "]" );
 			if( onTheDetails != null ) choose = choose.Substring( 0, choose.IndexOf( "tap UI/RecipeDetailsWindow" ) ) + onTheDetails;
-			foreach( string line in choose.Split( '\n' ) ) device.Execute( line );
+			device.Play( choose );
 			device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
 			device.Execute( "frames 60" );
 			RecipeController running = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes );
@@ -179,12 +179,11 @@ namespace Jalribex.Tests.Start
 			var device = new Host.Device( new StringWriter() );
 			var recipes = ServiceLocator.Instance.GetService<RecipeService>();
 			string second = ChooseARecipeAndBuyItsBag.Replace( "itemTemplate[2]", "itemTemplate[3]" ).Replace( "itemTemplate[1]/Empty", "itemTemplate[2]/Empty" );
-			foreach( string line in ( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60\n" + second + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" ).Split( '\n' ) )
-				device.Execute( line );
+			device.Play( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60\n" + second + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" );
 			Assert.Equal( 2, recipes.RunningRecipes.Count );
 			Assert.Same( recipes.RunningRecipes[1], recipes.FocusedRecipeController );
 
-			foreach( string line in new[] { "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]", "wait 2", "tap Game/Kitchen/ButtonSorting", "frames 30" } ) device.Execute( line );
+			device.Play( "tap UI/Phone/phoneRecipeStepGuis/itemTemplate[1]\nwait 2\ntap Game/Kitchen/ButtonSorting\nframes 30" );
 			Assert.Same( recipes.RunningRecipes[0], recipes.FocusedRecipeController );
 			Assert.True( ServiceLocator.Instance.GetService<MinigameService>().IsInMinigame );
 			Assert.Same( recipes.RunningRecipes[0].RecipeSteps[0], ServiceLocator.Instance.GetService<MinigameService>().LastPlayedRecipeStep );
@@ -200,7 +199,7 @@ namespace Jalribex.Tests.Start
 			TestGame.BootPastTutorial();
 			var printed = new StringWriter();
 			var device = new Host.Device( printed );
-			foreach( string line in ( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" ).Split( '\n' ) ) device.Execute( line );
+			device.Play( ChooseARecipeAndBuyItsBag + "tap UI/RecipeDetailsWindow/cookButton\nframes 60" );
 			RecipeStep baking = Assert.Single( ServiceLocator.Instance.GetService<RecipeService>().RunningRecipes ).RecipeSteps.Last();
 			CookTheRunningRecipe( device, printed, null, () => baking.State == RecipeStepState.InProgress );
 			Assert.False( baking.IsTimerComplete );
@@ -227,7 +226,7 @@ namespace Jalribex.Tests.Start
 			RecipeController running = null;
 			WithNoOvenTime( () =>
 			{
-				foreach( string line in ChooseARecipeAndBuyItsBag.Split( '\n' ) ) device.Execute( line );
+				device.Play( ChooseARecipeAndBuyItsBag );
 				device.Execute( "tap UI/RecipeDetailsWindow/cookButton" );
 				device.Execute( "frames 60" );
 				running = Assert.Single( recipes.RunningRecipes );

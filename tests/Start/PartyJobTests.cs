@@ -56,10 +56,10 @@ namespace Jalribex.Tests.Start
 		{
 			JobTests.WithNoOvenTime( () =>
 			{
-				foreach( string line in InviteGuestsAndPickADish.Split( '\n' ) ) device.Execute( line );
+				device.Play( InviteGuestsAndPickADish );
 				JobTests.CookTheRunningRecipe( device, printed );
 			} );
-			foreach( string line in TheResultAndItsReward.Split( '\n' ) ) device.Execute( line );
+			device.Play( TheResultAndItsReward );
 		}
 
 		[Fact]
@@ -103,10 +103,10 @@ namespace Jalribex.Tests.Start
 			int seats = LocalPlayer.Instance.Locks.TableSeatsOwnedCount;
 			string price = LocalPlayer.Instance.Locks.GetNextTableSeatPackage().Price.DisplayPrice;
 			string seat = "UI/GuestInviteWindow/availableSeatGuis/itemTemplate[" + ( seats + 1 ) + "]/Purchasable";
-			foreach( string line in ( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockDinnerParty\nwait 1\nshow\ntap " + seat + "\nwait 1\n" +
-				"tap UI/BuyPopupWindow/buyButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 1" ).Split( '\n' ) ) device.Execute( line );
+			device.Play( "tap Game/Kitchen/Tablet\nwait 1\ntap UI/HomeTabletWindow/BlockDinnerParty\nwait 1\nshow\ntap " + seat + "\nwait 1\n" +
+				"tap UI/BuyPopupWindow/buyButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 1" );
 			UnityEngine.Purchasing.StandInStore.AllowNextPurchase( "jalribex.gems.small" );
-			foreach( string line in "tap UI/BuyPopupWindow/buyButton\nwait 3".Split( '\n' ) ) device.Execute( line );
+			device.Play( "tap UI/BuyPopupWindow/buyButton\nwait 3" );
 
 			Assert.Contains( seat + "/priceGUI/priceText: \"" + price + "\"", printed.ToString() );
 			Assert.Equal( seats + 1, LocalPlayer.Instance.Locks.TableSeatsOwnedCount );

@@ -27,7 +27,7 @@ namespace Jalribex.Tests.Start
 
 		private void Play( string lines )
 		{
-			foreach( string line in lines.Split( '\n' ) ) device.Execute( line );
+			device.Play( lines );
 		}
 
 		/// <summary>The path of the shown object under parent whose text child name reads text, as a player finds it on screen.</summary>

@@ -90,7 +90,7 @@ namespace Jalribex.Tests.Start
 			EndTheBlogTimerInASecond();
 			int ready = PhoneActionCenter.Notifications.Count( notification => notification.TitleKey == "NotificationCoinsReady" );
 			int coins = LocalPlayer.Instance.SoftCurrency.Value;
-			foreach( string line in "wait 1\ntap UI/HomeTabletWindow/BlockBlogReadyToCollect\nwait 1\nsleep 2".Split( '\n' ) ) device.Execute( line );
+			device.Play( "wait 1\ntap UI/HomeTabletWindow/BlockBlogReadyToCollect\nwait 1\nsleep 2" );
 			Assert.True( LocalPlayer.Instance.SoftCurrency.Value > coins, "the blog's coins collected" );
 			Assert.Equal( ready, PhoneActionCenter.Notifications.Count( notification => notification.TitleKey == "NotificationCoinsReady" ) );
 			coins = LocalPlayer.Instance.SoftCurrency.Value;
@@ -98,7 +98,7 @@ namespace Jalribex.Tests.Start
 			UnityEngine.Purchasing.StandInStore.AllowNextPurchase( "jalribex.coins.small" );
 
 			printed.GetStringBuilder().Clear();
-			foreach( string line in TabletScreensAndTheTable.Split( '\n' ) ) device.Execute( line );
+			device.Play( TabletScreensAndTheTable );
 
 			string shown = printed.ToString();
 			Assert.True( party.IsRewardGiven );
@@ -118,8 +118,8 @@ namespace Jalribex.Tests.Start
 			Assert.DoesNotContain( "? ", shown );
 
 			// The promotions' Elegance set bought is laid, chairs and plates, and kept once the table is left.
-			foreach( string line in ( "tap UI/TableCustomizationWindow/availableCategoriesGUI/itemTemplate[1]\nwait 1\ntap UI/TableCustomizationWindow/promotionsGUI/itemTemplate[1]\nwait 1\n" +
-				"tap UI/TableCustomizationWindow/buyButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 1\ntap UI/TabletHeaderWindow/backButton\nwait 1" ).Split( '\n' ) ) device.Execute( line );
+			device.Play( "tap UI/TableCustomizationWindow/availableCategoriesGUI/itemTemplate[1]\nwait 1\ntap UI/TableCustomizationWindow/promotionsGUI/itemTemplate[1]\nwait 1\n" +
+				"tap UI/TableCustomizationWindow/buyButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 1\ntap UI/TabletHeaderWindow/backButton\nwait 1" );
 			Assert.Equal( coins + 100 + 2000 - 300 - 250, LocalPlayer.Instance.SoftCurrency.Value );
 			Assert.Equal( new[] { TableItem.Plates.Elegance, TableItem.Chairs.Elegance }, LocalPlayer.Instance.TableVisualsData.Items );
 		}

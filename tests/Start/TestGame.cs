@@ -13,6 +13,12 @@ namespace Jalribex.Tests.Start
 	/// </summary>
 	public static class TestGame
 	{
+		/// <summary>Typed lines, one a line, as the host reads them from standard input.</summary>
+		internal static void Play( this Host.Device device, string lines )
+		{
+			foreach( string line in lines.Split( '\n' ) ) device.Execute( line );
+		}
+
 		public static Host.Scene Boot( int frames = 90, string dataFolder = null )
 		{
 			EngineLoop.Reset();

@@ -21,8 +21,7 @@ namespace Jalribex.Tests.Tutorial
 		static void PlayStep1()
 		{
 			var device = new Host.Device( System.IO.TextWriter.Null );
-			foreach( string line in "wait 5\ntap UI/Touch\nwait 2\ntap UI/AvatarCreationWindow/doneButton\nwait 1\ntap UI/TutorialIntroWindow/continueButton\nwait 2".Split( '\n' ) )
-				device.Execute( line );
+			device.Play( "wait 5\ntap UI/Touch\nwait 2\ntap UI/AvatarCreationWindow/doneButton\nwait 1\ntap UI/TutorialIntroWindow/continueButton\nwait 2" );
 		}
 
 		[Fact]
