@@ -594,6 +594,10 @@ namespace Host
 			CombiningAndChoppingStations( builder, scene );
 			TabletScreens( builder, scene );
 			TutorialPartyAndQuestSteps( builder, scene );
+			// Each inline reward box lists the entries it holds (its coins and gems), as its prefab does.
+			foreach( var root in EngineLoop.SceneRoots() )
+				foreach( var box in root.GetComponentsInChildren<Pelsara.Jalribex.UI.Rewards.Inline.InlineRewardBoxGUI>( true ) )
+					SceneBuilder.Set( box, "entries", box.GetComponentsInChildren<Pelsara.Jalribex.UI.Rewards.Inline.InlineRewardGUI>( true ) );
 
 			builder.Activate();
 			return scene;

@@ -82,7 +82,7 @@ namespace Jalribex.Tests.Backend
 			Assert.Equal( "jalribex.starter", starter.ID );
 			Assert.Equal( PackageType.Starter, starter.Type );
 			Assert.True( starter.HasPromotion );
-			Assert.Equal( "x2", starter.PromotionLabel );
+			Assert.Equal( "50", starter.PromotionLabel );
 			Assert.Equal( PriceType.InAppPurchase, starter.Price.Type );
 			Assert.Equal( "USD 2.99", starter.Price.DisplayPrice );
 			var gems = starter.Entries.OfType<CurrencyPackageEntry>().Single( e => e.CurrencyType == CurrencyType.Hard ).Amount;

@@ -105,6 +105,10 @@ namespace Jalribex.Tests.Start
 			foreach( string window in new[] { "Achievements", "Quests", "Blog", "Options", "ShopTabletWindow", "TableCustomization" } )
 				Assert.Contains( "window " + window + " (Default), focussed", shown );
 			Assert.Contains( "AchievementsTabletWindow/achievementGuIs/itemTemplate/Collected/checkmark", shown );
+			// Each row's reward box shows its reward's amount, and no entry of a kind it doesn't give.
+			Assert.Contains( "itemTemplate[1]/InProgress/inlineRewardBoxGuiSubPrefab/InlineRewardBoxGUI(Clone)/softCurrency/countText: \"200\"", shown );
+			Assert.DoesNotContain( "itemTemplate[1]/InProgress/inlineRewardBoxGuiSubPrefab/InlineRewardBoxGUI(Clone)/hardCurrency", shown );
+			Assert.Contains( "UI/ShopTabletWindow/mainPromotion/instance/discountText: \"-50%\"", shown );
 			Assert.Contains( "DinnerParty/dishScore", shown );
 			Assert.Contains( "UI/PopupWindowService/titleText: \"NOLOC:OptionsConnect\"", shown );
 			Assert.Contains( "UI/PopupWindowService/descriptionText: \"NOLOC:PopUpFBError\"", shown );
@@ -117,9 +121,11 @@ namespace Jalribex.Tests.Start
 			Assert.Equal( WindowID.Main.TableCustomization, ServiceLocator.Instance.GetService<IWindowService>().FocussedWindow.ID );
 			Assert.DoesNotContain( "? ", shown );
 
-			// The promotions' Elegance set bought is laid, chairs and plates, and kept once the table is left.
-			device.Play( "tap UI/TableCustomizationWindow/availableCategoriesGUI/itemTemplate[1]\nwait 1\ntap UI/TableCustomizationWindow/promotionsGUI/itemTemplate[1]\nwait 1\n" +
+			// The promotions' Elegance set (its label the data's key in English) bought is laid, chairs and plates, and kept once the table is left.
+			printed.GetStringBuilder().Clear();
+			device.Play( "tap UI/TableCustomizationWindow/availableCategoriesGUI/itemTemplate[1]\nwait 1\nshow\ntap UI/TableCustomizationWindow/promotionsGUI/itemTemplate[1]\nwait 1\n" +
 				"tap UI/TableCustomizationWindow/buyButton\nwait 1\ntap UI/BuyPopupWindow/buyButton\nwait 1\ntap UI/TabletHeaderWindow/backButton\nwait 1" );
+			Assert.Contains( "UI/TableCustomizationWindow/promotionsGUI/itemTemplate[1]/discountText: \"-40%\"", printed.ToString() );
 			Assert.Equal( coins + 100 + 2000 - 300 - 250, LocalPlayer.Instance.SoftCurrency.Value );
 			Assert.Equal( new[] { TableItem.Plates.Elegance, TableItem.Chairs.Elegance }, LocalPlayer.Instance.TableVisualsData.Items );
 		}

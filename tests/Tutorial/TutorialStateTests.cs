@@ -17,11 +17,11 @@ namespace Jalribex.Tests.Tutorial
 		}
 
 		/// <summary>Step1 on a new player's boot, played to its end by typed lines as the player does what each screen asks:
-		/// the intro card, Sara's tap, the avatar made, the intro continued.</summary>
+		/// the intro card, Sara's tap, the avatar made with a name, the intro continued.</summary>
 		static void PlayStep1()
 		{
 			var device = new Host.Device( System.IO.TextWriter.Null );
-			device.Play( "wait 5\ntap UI/Touch\nwait 2\ntap UI/AvatarCreationWindow/doneButton\nwait 1\ntap UI/TutorialIntroWindow/continueButton\nwait 2" );
+			device.Play( "wait 5\ntap UI/Touch\nwait 2\ntype UI/AvatarCreationWindow/nameInput Alex\ntap UI/AvatarCreationWindow/doneButton\nwait 1\ntap UI/TutorialIntroWindow/continueButton\nwait 2" );
 		}
 
 		[Fact]

@@ -10,7 +10,8 @@ namespace Pelsara.Jalribex.UI.Tablet
 {
 	/// <summary>
 	/// The player makes their avatar: a random look of the chosen gender, another one at each roll, and a name.
-	/// Done gives both to the local player (a name left empty keeps the current one), saves and closes.
+	/// Done gives both to the local player (a name left empty keeps the current one), saves and closes; while the player
+	/// has no name yet, done with an empty name leaves the window open for one.
 	/// </summary>
 	public class AvatarCreationWindow : TabletContentWindow, IOnWindowInitialized, IOnWindowShow
 	{
@@ -91,6 +92,10 @@ namespace Pelsara.Jalribex.UI.Tablet
 		private void OnClickDone()
 		{
 			string typedName = nameInput.text.Trim();
+			if( typedName.Length == 0 && string.IsNullOrEmpty( LocalPlayer.Instance.Name ) )
+			{
+				return;
+			}
 			LocalPlayer.Instance.SetAvatar( avatarData );
 			if( typedName.Length > 0 )
 			{
