@@ -594,10 +594,15 @@ namespace Host
 			CombiningAndChoppingStations( builder, scene );
 			TabletScreens( builder, scene );
 			TutorialPartyAndQuestSteps( builder, scene );
-			// Each inline reward box lists the entries it holds (its coins and gems), as its prefab does.
+			// Each inline reward box lists the entries it holds (its coins and gems), as its prefab does; a shop card's discount
+			// label is in its discount badge, hidden with it when the package has no promotion.
 			foreach( var root in EngineLoop.SceneRoots() )
+			{
 				foreach( var box in root.GetComponentsInChildren<Pelsara.Jalribex.UI.Rewards.Inline.InlineRewardBoxGUI>( true ) )
 					SceneBuilder.Set( box, "entries", box.GetComponentsInChildren<Pelsara.Jalribex.UI.Rewards.Inline.InlineRewardGUI>( true ) );
+				foreach( var card in root.GetComponentsInChildren<Pelsara.Jalribex.UI.Shop.PackageGUI>( true ) )
+					card.transform.Find( "discountText" )?.SetParent( card.transform.Find( "discountGameObject" ), false );   // none in a placeholder list's own card
+			}
 
 			builder.Activate();
 			return scene;

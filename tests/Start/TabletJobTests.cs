@@ -108,7 +108,9 @@ namespace Jalribex.Tests.Start
 			// Each row's reward box shows its reward's amount, and no entry of a kind it doesn't give.
 			Assert.Contains( "itemTemplate[1]/InProgress/inlineRewardBoxGuiSubPrefab/InlineRewardBoxGUI(Clone)/softCurrency/countText: \"200\"", shown );
 			Assert.DoesNotContain( "itemTemplate[1]/InProgress/inlineRewardBoxGuiSubPrefab/InlineRewardBoxGUI(Clone)/hardCurrency", shown );
-			Assert.Contains( "UI/ShopTabletWindow/mainPromotion/instance/discountText: \"-50%\"", shown );
+			// The starter pack's discount shows; a package without one shows no label.
+			Assert.Contains( "UI/ShopTabletWindow/mainPromotion/instance/discountGameObject/discountText: \"-50%\"", shown );
+			Assert.DoesNotContain( "discountText: \"-%\"", shown );
 			Assert.Contains( "DinnerParty/dishScore", shown );
 			Assert.Contains( "UI/PopupWindowService/titleText: \"NOLOC:OptionsConnect\"", shown );
 			Assert.Contains( "UI/PopupWindowService/descriptionText: \"NOLOC:PopUpFBError\"", shown );
