@@ -11,6 +11,7 @@ namespace Pelsara.Framework.ResourceAssets.Loading
 	{
 		public new T this[int index]
 		{
+			get { return base[index]; }
 			set
 			{
 				if (value == null)
