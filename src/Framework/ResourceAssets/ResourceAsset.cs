@@ -16,7 +16,7 @@ namespace Pelsara.Framework.ResourceAssets
 
 		public override Type AssetType()
 	    {
-		    return typeof( UnityEngine.Object );
+		    return typeof( T );
 	    }
     }
 }
