@@ -38,8 +38,15 @@ namespace Jalribex.Tests.Framework
 
 		public void RegisterEvents( IWindow dispatcher )
 		{
-			dispatcher.OnShownEvent += window => Events.Add( "shown " + window.ID.name );
+			dispatcher.OnShownEvent += OnShown;
 		}
+
+		public void UnregisterEvents( IWindow dispatcher )
+		{
+			dispatcher.OnShownEvent -= OnShown;
+		}
+
+		private void OnShown( IWindow window ) { Events.Add( "shown " + window.ID.name ); }
 	}
 
 	[Collection( "Engine" )]
@@ -237,6 +244,13 @@ namespace Jalribex.Tests.Framework
 
 			service.Open( home.ID );
 
+			Assert.Equal( new[] { "shown Home" }, listener.Events );
+
+			// A destroyed widget is detached from the window, which lives on.
+			Object.Destroy( widget );
+			EngineLoop.Frame( 0.02f );
+			service.Close( home.ID );
+			service.Open( home.ID );
 			Assert.Equal( new[] { "shown Home" }, listener.Events );
 		}
 	}

@@ -58,7 +58,7 @@ namespace Pelsara.Framework.UserInterface
         {
             for (int i = 0; i < this.eventListeners.Length; i++)
             {
-                this.eventListeners[i].RegisterEvents(this.window);
+                this.eventListeners[i].UnregisterEvents(this.window);
             }
         }
     }

@@ -16,8 +16,24 @@ namespace Pelsara.Jalribex.UI.Generic.Widgets
 
         public void RegisterEvents(IWindow dispatcher)
         {
-            dispatcher.OnShowEvent += window => OnWindowShow();
-            dispatcher.OnHideEvent += window => OnWindowHide();
+            dispatcher.OnShowEvent += OnWindowShow;
+            dispatcher.OnHideEvent += OnWindowHide;
+        }
+
+        public void UnregisterEvents(IWindow dispatcher)
+        {
+            dispatcher.OnShowEvent -= OnWindowShow;
+            dispatcher.OnHideEvent -= OnWindowHide;
+        }
+
+        private void OnWindowShow(IWindow window)
+        {
+            OnWindowShow();
+        }
+
+        private void OnWindowHide(IWindow window)
+        {
+            OnWindowHide();
         }
 
         public void OnWindowShow()
