@@ -278,6 +278,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 					// then loads from the path it reports.
 					if (String.IsNullOrEmpty(imagePath))
 					{
+						SpilGames.Unity.Spil.Instance.OnImageLoadSuccess -= OnEventImageLoadSuccess;
 						SpilGames.Unity.Spil.Instance.OnImageLoadSuccess += OnEventImageLoadSuccess;
 					}
 					else
@@ -286,15 +287,20 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 					}
 				}
 			}
-			// Subscribed on every SetupEvent call and never removed, so repeated available events
-			// add duplicate drop rolls.
+			// Removed before subscribing so repeated available events keep a single drop roll.
+			Events.Minigames.OnEnd -= OnMinigameEnd;
 			Events.Minigames.OnEnd += OnMinigameEnd;
 			eventGUI.OnWindowShow();
 		}
 
 		private void OnEventImageLoadSuccess(string localPath, SpilGames.Unity.Base.SDK.ImageContext imageContext)
 		{
-			LoadImage(localPath);
+			SpilGames.Unity.Helpers.GameData.Item item = SpilGames.Unity.Spil.GameData.GetItem(eventConfig.DropItem);
+			string imagePath = item != null ? item.GetImagePath() : null;
+			if (String.IsNullOrEmpty(imagePath))
+				return;
+			SpilGames.Unity.Spil.Instance.OnImageLoadSuccess -= OnEventImageLoadSuccess;
+			LoadImage(imagePath);
 		}
 
 		private void OnMinigameEnd(MinigameID obj)
