@@ -452,13 +452,14 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 		#endregion
 
 		/// <summary>
-		/// The list is stored as given, not copied. Entries still returns the read-only view built
-		/// earlier over the previous list.
+		/// The list is stored as given, not copied. Entries builds a new read-only view over the
+		/// new list.
 		/// </summary>
 		public void UpdatePackage(Price price, List<PackageEntry> entries)
 		{
 			this.price = price;
 			packageEntries = entries;
+			packageEntriesReadOnly = null;
 			packageType = DeterminePackageType();
 			isConsumable = packageEntries.All(pe => pe.IsConsumable);
 		}
