@@ -42,9 +42,9 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 
         [TweakableField(TweakFlag.ReadOnly)] private List<Package> packages = new List<Package>();
         /// <summary>
-        /// Lookup caches are filled on the first query for each key and never cleared. Packages
-        /// added afterwards, such as later bundles or IAP packages parsed after the retry loop, do
-        /// not appear in a key that was already cached.
+        /// Lookup caches are filled on the first query for each key and cleared whenever a package
+        /// is added, so packages added afterwards, such as later bundles or IAP packages parsed
+        /// after the retry loop, appear in keys that were already cached.
         /// </summary>
         private Dictionary<PackageType, IList<Package>> typeToPackages = new Dictionary<PackageType, IList<Package>>();
         private Dictionary<Items.Item, IList<Package>> itemToPackages = new Dictionary<Items.Item, IList<Package>>();
@@ -356,6 +356,9 @@ namespace Pelsara.Jalribex.Backend.Daltavik
             }
 
             packages.Add(package);
+            typeToPackages.Clear();
+            itemToPackages.Clear();
+            singleItemToPackage.Clear();
 
             TweakPanel.AddTweakAction(this, () => package.Buy(TrackLocation.TweakPanel, null, null, null), "Buy " + package, DoAfterAction.Refresh);
             // The x3 and x5 debug buttons exist only for packages that hold exactly one instant
@@ -494,7 +497,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
         {
             // Every item ID must parse as an int here, because ParsePackageEntry calls int.Parse
             // without a guard.
-            if (spilPackage.Items.Count == 0)
+            if (spilPackage.Items == null || spilPackage.Items.Count == 0)
             {
                 Debug.LogError("Found package without items");
                 return false;
@@ -541,6 +544,12 @@ namespace Pelsara.Jalribex.Backend.Daltavik
             }
 
             var item = spilService.Reference.Inventory.GetItemByName(spilItem.Name.ToLower());
+            if (item == null)
+            {
+                Debug.LogWarning("Unknown item name: " + spilItem.Name.ToLower());
+                return null;
+            }
+
             return new ItemPackageEntry(
                 item,
                 (int)float.Parse(packageItem.GetRealValue()));
