@@ -416,6 +416,9 @@ namespace Pelsara.Jalribex.Backend.Daltavik
             Debug.Log("Using bundle ID: " + Application.identifier);
 
 
+            spilInstance.OnOtherUsersGameStateDataLoaded -= OnOtherUsersGameStateLoaded;
+            spilInstance.OnOtherUsersGameStateDataLoaded += OnOtherUsersGameStateLoaded;
+
             // Polls friends' game state every updateEveryXSeconds for the life of this object.
             Routine.Start(UpdateOtherUsersDataEnumerator(), this);
         }
@@ -451,8 +454,8 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 
         private void OnFriendsLoaded(List<FacebookUser> facebookUsers)
         {
-            // Subscribed on every friends load, so repeated friend loads add the handler more than
-            // once and each response is then handled that many times.
+            // Removed before being added, so repeated friend loads keep a single handler.
+            spilInstance.OnOtherUsersGameStateDataLoaded -= OnOtherUsersGameStateLoaded;
             spilInstance.OnOtherUsersGameStateDataLoaded += OnOtherUsersGameStateLoaded;
             
             RequestOtherUsersGameState();
