@@ -81,6 +81,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 
 		private void OnDestroy()
 		{
+			Transition<FinishLoadingTransition>.OnEndTransitionEvent -= OnGameLoaded;
 			UnRegisterEvents();
 		}
 

@@ -52,7 +52,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
             SpilGames.Unity.Spil.Instance.OnDailyBonusNotAvailable += OnDailyBonusNotAvailable;
             SpilGames.Unity.Spil.Instance.OnDailyBonusReward += OnDailyBonusReward;
 
-            // This static subscription is not removed in OnDestroy, so it outlives this component.
+            // This static subscription is removed in OnDestroy, so it does not outlive this component.
             Sara.StateMachine.Transition<StateMachine.Game.FinishLoadingTransition>.OnEndTransitionEvent += OnGameLoaded;
 
             isInitialized = true;
@@ -60,6 +60,8 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 
         private void OnDestroy()
         {
+            Sara.StateMachine.Transition<StateMachine.Game.FinishLoadingTransition>.OnEndTransitionEvent -= OnGameLoaded;
+
             // Spil handlers are only removed when the SDK instance still exists.
             if (SpilGames.Unity.Spil.Instance == null)
                 return;

@@ -259,6 +259,7 @@ namespace Pelsara.Jalribex.UI.Windows
 			Events.Recipes.OnStartNew -= OnNewRecipeStarted;
 			Events.Recipes.OnCompleted -= OnRecipeCompleted;
 			Events.Recipes.Focussed.OnChanged -= OnFocussedRecipeChanged;
+			Transition<FinishLoadingTransition>.OnEndTransitionEvent -= OnGameLoaded;
 		}
 
 		private void Update()
