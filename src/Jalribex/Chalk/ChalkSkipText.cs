@@ -48,9 +48,11 @@ namespace Pelsara.Jalribex.Chalk
 
         public IEnumerator HideEnumerator()
         {
-            yield return labelText.DOFade(0, 0.3f).WaitForCompletionEnumerator();
+            bool fadedOut = false;
+            yield return labelText.DOFade(0, 0.3f).OnComplete(() => fadedOut = true).WaitForCompletionEnumerator();
             // Deactivates only after the fade-out has finished.
-            gameObject.SetActive(false);
+            if (fadedOut)
+                gameObject.SetActive(false);
         }
     }
 }
