@@ -96,8 +96,8 @@ namespace Pelsara.Jalribex.Gameplay.Cuisines
 
         public static List<Cuisine> GetUnlockedCuisines()
         {
-            // Unlike the loop above, this does not skip null entries.
-            return Values.Where(o => !o.IsLocked).ToList();
+            // Like the loop above, this skips null entries.
+            return Values.Where(o => o != null && !o.IsLocked).ToList();
         }
 
     }
