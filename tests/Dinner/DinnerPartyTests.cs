@@ -111,6 +111,18 @@ namespace Jalribex.Tests.Dinner
 			Assert.Equal( new[] { Cuisine.Indian }, emma.FoodPreference.Dislikes );
 		}
 
+		[Fact]
+		public void ASaveThatLacksAGuestOfTheSheetKeepsThatGuest()
+		{
+			TestGame.Boot();
+			var service = DinnerGame.Service<DinnerPartyService>();
+			var guests = service.Guests.ToList();
+
+			service.LoadFrom( new Pelsara.Jalribex.GameState.DinnerPartyServiceData { guests = guests.Take( 1 ).ToList() } );
+
+			Assert.Equal( guests, service.Guests );
+		}
+
 		static SelectedRecipe Dish( string recipeName )
 		{
 			return new SelectedRecipe( DinnerGame.Recipe( recipeName ), IngredientQualityType.Level1 );

@@ -240,7 +240,14 @@ namespace Pelsara.Jalribex.Gameplay.DinnerParty
             if (data.guests != null)
             {
                 // The dinner party service has the static reference to the existing guest objects (the ones with data from the design sheet). We only need to load the preferences IDs from the local player saved object, so if there is old data it's migrated for the new IDs dynamic
-                guests = guests.Join(data.guests, guest => guest.ID, guestData => guestData.ID, (guest, guestData) => guest.UpdateFoodPreference(guestData.FoodPreference)).ToList();
+                foreach (var guestData in data.guests)
+                {
+                    Guest guest = guests.FirstOrDefault(g => g.ID == guestData.ID);
+                    if (guest != null)
+                    {
+                        guest.UpdateFoodPreference(guestData.FoodPreference);
+                    }
+                }
             }
 
             // Populate session with game state data
