@@ -237,10 +237,13 @@ namespace Pelsara.Jalribex.Gameplay.DinnerParty
 			{
 				preference.cuisine = Cuisine.Italian;
 			}
-			// Shuffles the caller's list in place, so the caller sees the new order afterwards.
-			likes.Shuffle();
-			// Keeps at most amount entries. Fewer likes than amount simply yields them all.
-			preference.likes = likes.Take(amount).ToList();
+			if (likes != null)
+			{
+				// Shuffles the caller's list in place, so the caller sees the new order afterwards.
+				likes.Shuffle();
+				// Keeps at most amount entries. Fewer likes than amount simply yields them all.
+				preference.likes = likes.Take(amount).ToList();
+			}
 			preference.dislikes = dislikes;
 			return preference;
 		}
