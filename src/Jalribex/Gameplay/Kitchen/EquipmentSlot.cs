@@ -198,6 +198,7 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen
 			yield return text.ShowEnumerator();
 			yield return WaitForInputState(EquipmentState.TurnedOff);
 			yield return text.HideEnumerator();
+			SimplePool.Despawn(text);
 		}
 
 		private IEnumerator WaitForInputState(EquipmentState targetState)
