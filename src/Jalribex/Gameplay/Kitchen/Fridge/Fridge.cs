@@ -34,12 +34,14 @@ namespace Pelsara.Jalribex.Gameplay.Kitchen.Fridge
 
 		public void Open()
 		{
+			isOpen = true;
 			animator.SetBool(openParameter, true);
 			openAudio.Play(0f);
 		}
 
 		public void Close()
 		{
+			isOpen = false;
 			animator.SetBool(openParameter, false);
 			closeAudio.Play(0.4f);
 		}
