@@ -30,14 +30,14 @@ namespace Pelsara.Jalribex.Gameplay.Locations
         return;
       }
 
-      // Duplicates are logged and dropped, keeping the first component.
-      if (registry.ContainsKey(locationID))
+      // Duplicates of a live component are logged and dropped, keeping the first component.
+      if (registry.ContainsKey(locationID) && registry[locationID] != null)
       {
         Debug.LogErrorFormat(component, "Location '{0}' is already registered", locationID.FullName);
         return;
       }
 
-      registry.Add(locationID, component);
+      registry[locationID] = component;
     }
 
     public Component GetComponentLocation(LocationID locationID)
