@@ -1,4 +1,4 @@
-// Replacement for DOTween (DG.Tweening): the DOTween entry (defaults, To, Sequence, Kill and IsTweening by target) and the chained settings.
+// Replacement for DOTween (DG.Tweening): the DOTween entry (defaults, To, Sequence, Kill and IsTweening by target or id) and the chained settings.
 using DG.Tweening.Core;
 using UnityEngine;
 
@@ -124,6 +124,12 @@ namespace DG.Tweening
 		public static T SetTarget<T>( this T t, object target ) where T : Tween
 		{
 			t.target = target;
+			return t;
+		}
+
+		public static T SetId<T>( this T t, object id ) where T : Tween
+		{
+			t.id = id;
 			return t;
 		}
 

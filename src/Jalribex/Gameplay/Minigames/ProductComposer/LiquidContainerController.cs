@@ -176,17 +176,17 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.ProductComposer
             UpdateCollisionPlane(volume);
 
             // The height tweens from the last stored fill and not from the current on-screen
-            // height. A tween that is still running is not killed, so it can overlap with this
-            // one.
-            DOTween.To(UpdateLiquidHeight, liquidFillFraction, volume.EndFillFraction, volume.Duration).SetEase(volume.Ease);
+            // height. A tween that is still running is killed first, so it cannot overlap with
+            // this one.
+            DOTween.Kill(this);
+            DOTween.To(UpdateLiquidHeight, liquidFillFraction, volume.EndFillFraction, volume.Duration).SetEase(volume.Ease).SetId(this);
+
+            // AddWave kills every tween on the material when smoothness is at least 0.5. The
+            // colour and smoothness tweens are started after it so that they survive.
+            AddWave(volume);
 
             liquidMaterial.DOColor(volume.LiquidEndColor, SHADER_PROPERTY_COLOR, volume.Duration).SetEase(volume.Ease);
             liquidMaterial.DOColor(volume.LiquidEndBlendColor, SHADER_PROPERTY_BLEND_COLOR, volume.Duration).SetEase(volume.Ease);
-
-            // AddWave kills every tween on the material, including the colour tweens just started,
-            // when smoothness is at least 0.5. The smoothness tween is started after it so that it
-            // survives.
-            AddWave(volume);
 
             liquidMaterial.DOFloat(volume.Smoothness, SHADER_PROPERTY_SMOOTHNESS, volume.Duration).SetEase(volume.Ease);
 
