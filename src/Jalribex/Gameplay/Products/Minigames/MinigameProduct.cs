@@ -158,11 +158,11 @@ namespace Pelsara.Jalribex.Gameplay.Products.Minigames
                 if (requiredIngredients == null)
                 {
                     var output = new List<Ingredient>();
-                    for (var i = 0; i < AllDependencies.Length; i++)
+                    for (var i = 0; i < DirectDependencies.Length; i++)
                     {
                         // Entries are not de-duplicated, so the same ingredient can be listed
                         // several times.
-                        output.AddRange(AllDependencies[i].RequiredIngredients);
+                        output.AddRange(DirectDependencies[i].RequiredIngredients);
                     }
                     output.AddRange(Inputs.OfType<Ingredient>().ToArray());
                     requiredIngredients = output.ToArray();
