@@ -87,13 +87,12 @@ namespace Pelsara.Jalribex.Gameplay.Products.Minigames
         {
             get
             {
-                // The override visual wins. Otherwise this falls back to this product's own
-                // Prefab, not the input's.
+                // The override visual wins. Otherwise this falls back to the input's Prefab.
                 if (OverrideInputVisual != null)
                 {
                     return OverrideInputVisual;
                 }
-                return Prefab.Get();
+                return Input.Prefab.Get();
             }
         }
 
