@@ -748,11 +748,14 @@ namespace Pelsara.Jalribex.Gameplay.Products.Recipes
 
             // Completion is deferred until loading finishes, because CompleteRecipe opens a window
             // and fires events that need the rest of the game state restored first.
+            Transition<FinishLoadingTransition>.OnEndTransitionEvent -= OnFinishedLoading;
             Transition<FinishLoadingTransition>.OnEndTransitionEvent += OnFinishedLoading;
         }
 
         private void OnFinishedLoading()
         {
+            Transition<FinishLoadingTransition>.OnEndTransitionEvent -= OnFinishedLoading;
+
             if(!HasStepsLeft())
             {
                 // Without a played tutorial the results window is skipped and the recipe is
