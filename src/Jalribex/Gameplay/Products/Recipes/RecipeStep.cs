@@ -203,7 +203,7 @@ namespace Pelsara.Jalribex.Gameplay.Products.Recipes
 			DispatchOnDependencyCompleteEvent(dependentRecipeStep);
 
 			// Some steps don't have minigame, one's state is based off of the dependency state
-			if (!HasMinigame)
+			if (!HasMinigame && !HasUncompletedDependencies())
 			{
 				SetState(RecipeStepState.Completed);
 			}
