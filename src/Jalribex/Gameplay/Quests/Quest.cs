@@ -57,7 +57,7 @@ namespace Pelsara.Jalribex.Gameplay.Quests
         [SerializeField]
         private List<StoredDish> usedDishes = new List<StoredDish>();
         [SerializeField]
-        private List<StoredDish> storedDishes;
+        private List<StoredDish> storedDishes = new List<StoredDish>();
         private ServiceReference<DishInventoryService> dishInventoryService;
         [SerializeField]
         private Guest guestRelated;
@@ -515,11 +515,13 @@ namespace Pelsara.Jalribex.Gameplay.Quests
             }
             if (CurrentState == Slot.Active || CurrentState == Slot.Locked)
             {
-                // A guest whose name contains "sara" goes first, checked only on this side; two
-                // such quests both claim -1, so the order between them is not consistent.
-                if (guestRelated.Name.ToLower().Contains("sara"))
+                // A guest whose name contains "sara" goes first; two such quests fall through to
+                // the unlock level comparison.
+                bool isSara = guestRelated.Name.ToLower().Contains("sara");
+                bool otherIsSara = obj2.guestRelated.Name.ToLower().Contains("sara");
+                if (isSara != otherIsSara)
                 {
-                    return -1;
+                    return isSara ? -1 : 1;
                 }
                 // Otherwise guests that unlock earlier come first.
                 if (guestRelated.UnlockLevel < obj2.guestRelated.UnlockLevel)
