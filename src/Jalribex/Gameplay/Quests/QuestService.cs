@@ -352,7 +352,7 @@ namespace Pelsara.Jalribex.Gameplay.Quests
 
         public void ReplaceAllQuests()
         {
-            IList<Quest> quests = CurrentQuests;
+            IList<Quest> quests = CurrentQuests.ToList();
 
             // Cancel all
             for (int q = 0; q < quests.Count; q++)
@@ -371,7 +371,7 @@ namespace Pelsara.Jalribex.Gameplay.Quests
             {
                 // Reads the guest from the list taken before the slots were cleared, so each slot
                 // keeps the same guest.
-                Quest nextQuest = GenerateNewQuest(quests[q].GuestRelated, CurrentQuests[q].QuestID);
+                Quest nextQuest = GenerateNewQuest(quests[q].GuestRelated, quests[q].QuestID);
 
                 SetQuest(nextQuest, q);
             }
