@@ -53,6 +53,10 @@ namespace Pelsara.Jalribex.General
 			{
 				instance = SimplePool.Spawn( prefab );
 			}
+			else
+			{
+				instance = Object.Instantiate( prefab );
+			}
 			
 			// false keeps the prefab's local position, rotation and scale under the new parent.
 			instance.transform.SetParent( transform, false );
@@ -90,6 +94,8 @@ namespace Pelsara.Jalribex.General
 			{
 				DestroyImmediate( instance );
 			}
+
+			instance = null;
 		}
 
 		private void OnValidate()
