@@ -812,8 +812,8 @@ namespace Pelsara.Jalribex.PlayerData
 		private void StartSyncrhronousSaving(bool onlyLocal)
 		{
 			ServiceReference<IUserDataService> userDataService = new ServiceReference<IUserDataService>();
-			// The stored object is the published Instance, not necessarily this object.
-			userDataService.Reference.SetObject<LocalPlayer>(STORAGE_KEY, Instance);
+			// The stored object is this object, which may not be published as Instance yet.
+			userDataService.Reference.SetObject<LocalPlayer>(STORAGE_KEY, this);
 			if (spilService.IsReady && !onlyLocal)
 			{
 				spilService.Reference.SetMyPrivatePlayerData(ToJson(), true);
