@@ -615,7 +615,7 @@ namespace Pelsara.Jalribex.PlayerData.Locking
         /// </summary>
         public static int GetFollowerCountFromWhichToUnlockCuisine(Cuisine cuisine) {
             int index = Cuisine.Values.IndexOf(cuisine);
-            return progressionService.Reference.GetFollowerCountRequiredForLevel(progressionService.Reference.GetCuisineCountUnlockLevel(index));
+            return progressionService.Reference.GetFollowerCountRequiredForLevel(progressionService.Reference.GetCuisineCountUnlockLevel(index + 1));
         }
 
         /// <summary>
@@ -632,8 +632,7 @@ namespace Pelsara.Jalribex.PlayerData.Locking
         }
 
         /// <summary>
-        /// Uses index + 1, unlike GetFollowerCountFromWhichToUnlockCuisine, which passes the index
-        /// unchanged.
+        /// Uses index + 1, as GetFollowerCountFromWhichToUnlockCuisine also does.
         /// </summary>
         public static int GetCuisineUnlockLevel(Cuisine cuisine) {
             int index = Cuisine.Values.IndexOf(cuisine);
