@@ -141,7 +141,7 @@ namespace Pelsara.Jalribex.PlayerData.Seasoning
 			appRequests.SendAppRequest(playerId, SEASONING_APPREQUEST_ID, LocalizationKeys.FBSeasonMessage.Localized,
 				delegate(bool success, string errorMessage)
 				{
-					if (success)
+					if (success && !playerIdToSentSeasoning.ContainsKey(playerId))
 					{
 						Pelsara.Jalribex.PlayerData.Seasoning.Seasoning seasoning = new Pelsara.Jalribex.PlayerData.Seasoning.Seasoning(playerId, SeasoningDuration);
 						playerIdToSentSeasoning.Add(playerId, seasoning);
