@@ -103,6 +103,7 @@ namespace Pelsara.Jalribex.Rewards
                 if(reward.Instance == null)
                     continue;
                 
+                DG.Tweening.DOTween.Kill(reward.Instance.transform);
                 SimplePool.Despawn(reward.Instance);
             }
 
