@@ -51,6 +51,7 @@ namespace Jalribex.Tests.Dinner
 			new TipsReward( tips.RecipeTips[0] ).Obtain( "Test", TrackLocation.RewardScreen );
 			Assert.Equal( 1, pesto.TipStillNeededCount );
 
+			Assert.IsType<RecipeReward>( RewardFabric.GetReward( " Recipe " + pesto.FullName ) );   // the amount may be left out
 			Obtain( "1 Recipe " + pesto.FullName );
 			Assert.False( pesto.IsLocked );
 			Assert.Null( RewardFabric.GetReward( "1 Tips" ) );

@@ -48,10 +48,10 @@ namespace Pelsara.Jalribex.Rewards
 			// is reachable only if that table gains a "Followers" entry.
 			if ( match.Success && stringToRewardType.TryGetValue( match.Groups[2].Value, out rewardType ) )
 			{
-				// Convert.ToInt32 turns an empty amount string into 0, so "Recipe" and decoration
+				// An empty amount string gives 0, so "Recipe" and decoration
 				// rewards may omit the number; digits beyond the int range throw
 				// OverflowException.
-				int amount = Convert.ToInt32( match.Groups[1].Value );
+				int amount = match.Groups[1].Value.Length == 0 ? 0 : Convert.ToInt32( match.Groups[1].Value );
 				// Everything after the type name, e.g. a recipe's full name, a decoration name or
 				// a bag quality digit.
 				string type = match.Groups[3].Value;
