@@ -59,7 +59,7 @@ namespace Pelsara.Jalribex.Sheets{
 		[Column(Name = "Skip timer prices")]
 		private List<SkipTimerPrice> skipTimerPrices;
 		[SerializeField]
-		[Column(Name = "Skip timer prices")]
+		[Column(Name = "Skip timer max price")]
 		private int skipTimerMaxPrice;
 		[SerializeField]
 		[Column(Name = "Quest timer cooldown")]
