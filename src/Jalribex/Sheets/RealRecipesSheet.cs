@@ -179,8 +179,8 @@ namespace Pelsara.Jalribex.Sheets {
         }
 
         /// <summary>
-        /// Groups the rows by Recipe once, on first access. Each row overwrites the instruction
-        /// key, so the last row for a recipe wins; an empty cell there makes IsValid false again.
+        /// Groups the rows by Recipe once, on first access. Each row with a non-empty instruction
+        /// key overwrites it, so the last such row for a recipe wins; empty cells are skipped.
         /// </summary>
         private void Initialize() {
             if (recipeToRealRecipes != null) {
@@ -196,7 +196,9 @@ namespace Pelsara.Jalribex.Sheets {
 
                 RealRecipe target = recipeToRealRecipes[recipe.Recipe];
 
-                target.SetInstructionLocalizationKey(recipe.InstructionLocalizationKey);
+                if (string.IsNullOrEmpty(recipe.InstructionLocalizationKey) == false) {
+                    target.SetInstructionLocalizationKey(recipe.InstructionLocalizationKey);
+                }
 
                 // A utensil with an empty EnumItemGuid is treated as a blank cell and skipped.
                 // Repeated utensils are added once.
