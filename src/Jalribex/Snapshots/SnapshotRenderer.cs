@@ -204,10 +204,10 @@ namespace Pelsara.Jalribex.Snapshots
                 case SnapshotCompositionType.ObjectOnly:
                     // ObjectOnly culls everything except the snapshot layer that SetupTargetLayer
                     // puts the object on.
-                    snapshotCamera.Camera.cullingMask = Layers.SNAPSHOT_MASK;
+                    targetCamera.Camera.cullingMask = Layers.SNAPSHOT_MASK;
                     break;
                 case SnapshotCompositionType.FullScene:
-                    snapshotCamera.Camera.cullingMask = Layers.DEFAULT_MASK;
+                    targetCamera.Camera.cullingMask = Layers.DEFAULT_MASK;
                     break;
                 default:
                     // An unknown composition leaves the culling mask as it was from the previous
@@ -379,7 +379,8 @@ namespace Pelsara.Jalribex.Snapshots
             CloseStream();
             RestoreLayers();
             RemoveLocalStreamingRenderer();
-            snapshotCamera.enabled = false;
+            snapshotCamera.Camera.enabled = false;
+            snapshotCamera.Camera.targetTexture = null;
         }
 
         void ISingletonSnapshotRenderer.CloseStream()
@@ -409,6 +410,7 @@ namespace Pelsara.Jalribex.Snapshots
         {
             // Onl for cases when the renderer was not closed and abandoned on despawn
             RestoreLayers();
+            RemoveLocalStreamingRenderer();
 
             // Also covers a stream that was never closed before the renderer returned to the pool.
             if (livePrefabInstance != null)
