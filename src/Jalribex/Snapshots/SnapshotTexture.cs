@@ -84,7 +84,8 @@ namespace Pelsara.Jalribex.Snapshots
 
         public void GetLoadingDependencies(IList<ILoadable> dependencies)
         {
-            dependencies.Add(prefabResource);
+            if (prefabResource != null)
+                dependencies.Add(prefabResource);
         }
 
         public ILoadable[] LoadingDependencies { get; private set; }
