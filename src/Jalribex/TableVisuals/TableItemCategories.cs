@@ -35,16 +35,17 @@ namespace Pelsara.Jalribex.TableVisuals
 				return;
 			}
 
-			tableItemToCategory = new Dictionary<TableItem, TableItemCategory>();
+			Dictionary<TableItem, TableItemCategory> index = new Dictionary<TableItem, TableItemCategory>();
 			for( int i = 0; i < TableItemCategory.Values.Count; i++ )
 			{
 				TableItemCategory category = TableItemCategory.Values[i];
 				for( int j = 0; j < category.Items.Count; j++ )
 				{
 					// If an item appears in several categories, the last one in Values order wins.
-					tableItemToCategory[category.Items[j]] = category;
+					index[category.Items[j]] = category;
 				}
 			}
+			tableItemToCategory = index;
 		}
 		#endregion
 	}
