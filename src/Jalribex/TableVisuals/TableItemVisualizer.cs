@@ -91,6 +91,7 @@ namespace Pelsara.Jalribex.TableVisuals
 			{
 				// The scale-out leaves the object shrunk, so full scale is restored before it
 				// returns to the pool.
+				this.visual.transform.DOKill();
 				this.visual.transform.localScale = new Vector3( 1, 1, 1 );
 				SimplePool.Despawn( this.visual );
 				this.visual = null;
