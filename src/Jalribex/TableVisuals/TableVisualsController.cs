@@ -481,10 +481,11 @@ namespace Pelsara.Jalribex.TableVisuals
 				if (activeItems[j] != null && activeItems[j].Category == tableItemCategory)
 				{
 					isExternAvailability = true;
+					TableItem previousItem = activeItems[j];
 					activeItems[j] = targetItem;
 
 					Events.TableItems.OnEquip.Dispatch(activeItems[j].Category + "_" + activeItems[j].Name);
-					Events.TableItems.OnUnequip.Dispatch(tableItemCategory + "_" + targetItem.Name);
+					Events.TableItems.OnUnequip.Dispatch(previousItem.Category + "_" + previousItem.Name);
 				}
 			}
 
