@@ -35,6 +35,7 @@ namespace Pelsara.Jalribex.UI.Generic
 
         private Action confirmCallback;
         private Action closeCallback;
+        private bool cantClose;
 
         public enum PopUpSize
         {
@@ -86,6 +87,7 @@ namespace Pelsara.Jalribex.UI.Generic
             // Resets button state left by a previous popup, which may be non-interactable, hidden
             // or scaled.
             confirmButton.interactable = true;
+            cantClose = cantClosePopUp;
             closeButton.interactable = !cantClosePopUp;
 
             confirmButton.gameObject.SetActive(true);
@@ -110,7 +112,7 @@ namespace Pelsara.Jalribex.UI.Generic
         {
             loadingText.gameObject.SetActive(isLoading);
             confirmButton.gameObject.SetActive(!isLoading);
-            closeButton.gameObject.SetActive(!isLoading);
+            closeButton.gameObject.SetActive(!isLoading && !cantClose);
         }
 
         public void Close()
@@ -167,7 +169,7 @@ namespace Pelsara.Jalribex.UI.Generic
         public void UpdateMessage(string message, string confirmText, Action confirmCallback = null, Action closeCallback = null)
         {
             confirmButton.interactable = true;
-            closeButton.interactable = true;
+            closeButton.interactable = !cantClose;
             descriptionText.text = message;
             buttonText.text = confirmText;
             if (confirmCallback != null)
