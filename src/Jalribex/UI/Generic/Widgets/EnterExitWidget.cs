@@ -93,6 +93,7 @@ namespace Pelsara.Jalribex.UI.Generic.Widgets
         {
             // Snaps to the enter side first so every show starts from the same point, even after
             // an interrupted hide.
+            rectTransform.DOKill();
             rectTransform.anchoredPosition = enterScreenPosition;
             rectTransform.DOAnchorPos(normalScreenPosition, enter.Duration)
                          .SetEase(enter.Ease)
@@ -101,6 +102,7 @@ namespace Pelsara.Jalribex.UI.Generic.Widgets
 
         public override void Hide(bool instant, Action onCompleteCallback)
         {
+            rectTransform.DOKill();
             if (instant)
             {
                 // The callback runs synchronously, without a tween.
