@@ -22,6 +22,7 @@ namespace Pelsara.Jalribex.UI.Generic.Widgets
             {
                 transform.DOKill();
                 transform.localScale = new Vector3(0f, 0f, 0f);
+                onCompleteCallback?.Invoke();
             }
         }
 
