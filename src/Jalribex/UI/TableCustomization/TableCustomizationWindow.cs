@@ -270,11 +270,11 @@ namespace Pelsara.Jalribex.UI.TableCustomization
             {
                 // The flag is cleared only when ValidateItems reports a change. Otherwise the next
                 // category switch validates again.
+                this.selectedPromotion = null;
                 if (this.validateItems)
                 {
                     if (this.tableVisualsController.ValidateItems())
                     {
-                        this.selectedPromotion = null;
                         this.tableVisualsController.Populate();
                         this.validateItems = false;
                     }
@@ -501,9 +501,12 @@ namespace Pelsara.Jalribex.UI.TableCustomization
             this.selectedPromotion = item;
 
             this.tableVisualsController.ValidateItems();
-            // The promotion previews its first item through the normal item path, then overwrites
-            // the price with the package price.
+            // The promotion previews its first item through the normal item path, then shows the
+            // buy button with the package price.
             this.OnClickOnTableItem(item.FirstItem);
+            this.buyButton.gameObject.SetActive(true);
+            this.useLabel.SetActive(false);
+            this.itemPrice.gameObject.SetActive(true);
             this.itemPrice.SetPrice(item.Package.Price);
 
             this.lastPosition = item.FirstItem.Category.TableCameraLocation;
@@ -665,8 +668,15 @@ namespace Pelsara.Jalribex.UI.TableCustomization
             AudioController.Play("menu_general_button_back");
             this.fullview = false;
             this.headerRect.DOAnchorPosY(0, .2f, true);
-            // Reselecting the item restores the buy or use button that EnterFullView hid.
-            this.OnClickOnTableItem(this.selectedItem);
+            // Reselecting the promotion or item restores the buy or use button that EnterFullView hid.
+            if (this.selectedPromotion != null)
+            {
+                this.OnClickOnPromotionItem(this.selectedPromotion);
+            }
+            else
+            {
+                this.OnClickOnTableItem(this.selectedItem);
+            }
             this.sideBar.DOAnchorPosX(0, .2f, true);
 
             if (this.lastPosition != null)
