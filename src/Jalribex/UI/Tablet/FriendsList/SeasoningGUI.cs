@@ -90,6 +90,7 @@ namespace Pelsara.Jalribex.UI.Tablet.FriendsList
 			{
 				// The button is made interactable again only once the send completes, then the new
 				// cooldown timer is fetched.
+				sendButton.interactable = false;
 				LocalPlayer.Instance.Seasonings.SendSeasoningToPlayer(player.ID, () =>
 				{
 					sendButton.interactable = true;
