@@ -52,14 +52,18 @@ namespace Jalribex.Tests.UI
 			var party = ThrowParty();
 			var entry = LocalPlayer.Instance.GetDinnerPartyToBeDisplayed();
 			int level = LocalPlayer.Instance.Level.Value;
+			// Each guest's bar starts at the experience the guest had before the party.
+			var bars = entry.Opinions.ToDictionary( opinion => opinion.Guest.Name, opinion => (float)opinion.Guest.Experience / opinion.Guest.RequiredExperience );
 
 			TabletGame.Play( "tap Game/Kitchen/Tablet" );
 			EngineLoop.RunFor( 20f, Host.Scene.FrameTime );
 
 			Assert.Equal( WindowID.Main.DinnerPartyResult, windows.FocussedWindow.ID );
-			var comments = Host.SceneBuilder.Find( "UI/DinnerPartyResultWindow/feedController/GuestComments" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.GuestOpinionGUI>()
-				.Select( guest => guest.transform.Find( "guestCommentText" ).GetComponent<Text>().text );
+			var guests = Host.SceneBuilder.Find( "UI/DinnerPartyResultWindow/feedController/GuestComments" ).GetComponentsInChildren<Pelsara.Jalribex.UI.Tablet.GuestOpinionGUI>();
+			var comments = guests.Select( guest => guest.transform.Find( "guestCommentText" ).GetComponent<Text>().text );
 			Assert.Equal( entry.Opinions.Select( opinion => opinion.Comment ).OrderBy( c => c ), comments.OrderBy( c => c ) );
+			Assert.All( guests, guest => Assert.Equal( bars[guest.GetComponentsInChildren<Text>( true ).First( t => t.name == "guestNameText" ).text],
+				guest.GetComponentsInChildren<Image>( true ).First( i => i.name == "guestProgressBar" ).fillAmount ) );
 			// The comments are shown twice past the tutorial: the second continue ends the block, the followers are counted in.
 			TabletGame.Play( "tap UI/DinnerPartyResultWindow/feedController/GuestComments/continueButton" );
 			EngineLoop.RunFor( 20f, Host.Scene.FrameTime );

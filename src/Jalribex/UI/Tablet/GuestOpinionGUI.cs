@@ -111,6 +111,7 @@ namespace Pelsara.Jalribex.UI.Tablet
 
             // With 3 experience and 5 required, newExperience is 4 and the bar targets 0.8.
             fillAmount = (float)newExperience / item.Guest.RequiredExperience;
+            guestProgressBar.fillAmount = (float)currentExperience / item.Guest.RequiredExperience;
 
             // The shown numbers are the stored values times 100, so 4 of 5 reads as "400/500".
             guestProgressText.text = string.Format("{0}/{1}", newExperience * 100f, item.Guest.RequiredExperience * 100f);
