@@ -63,8 +63,8 @@ namespace Pelsara.Jalribex.UI.Tablet.Header
                 }
                 else
                 {
-                    // This path formats the currency object itself, not its Value.
-                    text.text = LocalPlayer.Instance.SoftCurrency.ToString();
+                    // This path formats the currency's Value.
+                    text.text = LocalPlayer.Instance.SoftCurrency.Value.ToString();
                 }
             }
         }
