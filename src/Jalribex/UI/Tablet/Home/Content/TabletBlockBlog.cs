@@ -29,6 +29,7 @@ namespace Pelsara.Jalribex.UI.Tablet.Home.Content
 		#region IOnWindowGetLoadables implementation
 		public void OnGetLoadables( IList<ILoadable> loadables )
 		{
+			currentBlogPost = LocalPlayer.Instance.LastBlogEntry;
 			// Without a post there is no texture to preload.
 			if( currentBlogPost != null )
 			{
