@@ -53,6 +53,7 @@ namespace Pelsara.Jalribex.UI.Tablet
 			{
 				cuisineSelectionWindow = windowService.Reference.GetWindow<CuisinesSelectionWindow>();
 			}
+			previousWindow = null;
 			if(restoreWindowAfter)
 			{
 				// Remembers the focused window so OnRecipeConfirmed can reopen it.
@@ -85,6 +86,7 @@ namespace Pelsara.Jalribex.UI.Tablet
 			}
 			actionButtonLabel = targetActionButtonLabel;
 			onRecipeSelectedCallback = targetOnRecipeSelectedCallback;
+			previousWindow = null;
 			OnCuisineSelected(targetCuisine);
 		}
 
@@ -105,6 +107,7 @@ namespace Pelsara.Jalribex.UI.Tablet
 
 			actionButtonLabel = targetActionButtonLabel;
 			onRecipeSelectedCallback = targetOnRecipeSelectedCallback;
+			previousWindow = null;
 			OnRecipeSelected(targetRecipe);
 		}
 
@@ -119,6 +122,7 @@ namespace Pelsara.Jalribex.UI.Tablet
 			}
 			actionButtonLabel = string.Empty;
 			onRecipeSelectedCallback = null;
+			previousWindow = null;
 			cuisineSelectionWindow.Show(OnCuisineSelected);
 		}
 
