@@ -137,6 +137,16 @@ namespace Pelsara.Jalribex.UI.UIKit.Quests
 			return backgroundImage.color;
 		}
 
+		private void OnDestroy()
+		{
+			if (quest != null)
+			{
+				quest.IsNewQuest.OnValueChangeEvent -= OnNewQuestChange;
+				Events.Quests.OnCompleted -= OnQuestCompleted;
+				Events.Player.OnLevelUp -= OnPlayerLevelUp;
+			}
+		}
+
 		public void OnPointerClick(PointerEventData eventData)
 		{
 			questsTableWindow.SelectQuest(quest);
@@ -243,6 +253,7 @@ namespace Pelsara.Jalribex.UI.UIKit.Quests
 
 			quest.IsNewQuest.OnValueChangeEvent -= OnNewQuestChange;
 			Events.Quests.OnCompleted -= OnQuestCompleted;
+			Events.Player.OnLevelUp -= OnPlayerLevelUp;
 
 			questsTableWindow.PopulateQuests();
 			questsTableWindow.SetCompleteQuest();
