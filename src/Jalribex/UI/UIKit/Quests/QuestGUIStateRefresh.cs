@@ -126,6 +126,8 @@ namespace Pelsara.Jalribex.UI.UIKit.Quests
 			// Timer events are only listened to while this state is active.
 			if (quest.RefreshTimer != null)
 			{
+				quest.RefreshTimer.OnChangeValueEvent -= OnTimerUpdate;
+				quest.RefreshTimer.OnCompletedEvent -= OnTimerCompleted;
 				quest.RefreshTimer.OnChangeValueEvent += OnTimerUpdate;
 				quest.RefreshTimer.OnCompletedEvent += OnTimerCompleted;
 			}
