@@ -72,6 +72,8 @@ namespace Pelsara.Jalribex.UI.UIKit {
       if (Application.isPlaying) {
         this.text.UnregisterDirtyLayoutCallback(OnDirty);
       }
+
+      updateNextFrame.RemoveAll(entry => ReferenceEquals(entry, this));
     }
 
     private void OnEnable() {
