@@ -17,7 +17,13 @@ namespace Pelsara.Jalribex.Utils
                     var item = clipData.Call<AndroidJavaObject>("getItemAt", 0);
                     if (item != null)
                     {
-                        return item.Call<string>("getText");
+                        using (var text = item.Call<AndroidJavaObject>("getText"))
+                        {
+                            if (text != null)
+                            {
+                                return text.Call<string>("toString");
+                            }
+                        }
                     }
                 }
             }
