@@ -22,6 +22,11 @@ public class KitchenVisualsLevelManager : MonoBehaviour
         this.WaitForDependencies(Initialize);
     }
 
+    private void OnDestroy()
+    {
+        Pelsara.Jalribex.Events.KitchenVisuals.OnShown -= CheckLevels;
+    }
+
     private void Initialize()
     {
         // An unlocked upgrade at load hides the base level at once; a locked one keeps the base
