@@ -162,7 +162,7 @@ namespace Pelsara.Localizations
 
       foreach (var solvedLanguage in this.availableRawLanguages)
       {
-        if (String.Equals(solvedLanguage.name, language))
+        if (solvedLanguage != null && String.Equals(solvedLanguage.name, language))
         {
           return solvedLanguage;
         }
