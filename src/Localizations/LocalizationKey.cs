@@ -77,7 +77,7 @@ namespace Pelsara.Localizations
         string defaultText,
         params LocalizationParameterDelegate[] parameterDelegates)
     {
-      this.key = key.TrimEnd();
+      this.key = key == null ? null : key.TrimEnd();
       this.defaultText = defaultText;
       this.parameterDelegates = parameterDelegates;
     }
