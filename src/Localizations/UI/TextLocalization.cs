@@ -62,6 +62,8 @@ namespace Pelsara.Localizations.UI {
         private GetParameters getParametersHandler;
 
         private LanguageConfig currentLanguageConfig;
+
+        private TextAnchor? originalAlignment;
         #endregion
 
         #region Unity Callbacks
@@ -180,12 +182,22 @@ namespace Pelsara.Localizations.UI {
                 return;
             }
 
-            // Only right-to-left cultures change the alignment; other cultures leave it as it is.
+            if (!this.originalAlignment.HasValue)
+            {
+                this.originalAlignment = this.TextComponent.alignment;
+            }
+
+            // Only right-to-left cultures change the alignment; other cultures restore the
+            // original alignment.
             // cultureInfo stays null until ChangeLanguage.
             if (Localization.CultureInfo != null
                     && Localization.CultureInfo.TextInfo.IsRightToLeft)
             {
-                this.TextComponent.alignment = TextAnchor.UpperRight;
+                this.TextComponent.alignment = (TextAnchor)((int)this.originalAlignment.Value / 3 * 3 + 2);
+            }
+            else
+            {
+                this.TextComponent.alignment = this.originalAlignment.Value;
             }
         }
 
