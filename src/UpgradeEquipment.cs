@@ -60,9 +60,9 @@ public class UpgradeEquipment : MonoBehaviour
   {
     if (upgradeElements != null)
     {
-      // Walks from the last element down and swaps for every owned upgrade, so the lowest owned
+      // Walks from the first element up and swaps for every owned upgrade, so the highest owned
       // index is applied last.
-      for (int i = upgradeElements.Length - 1; i >= 0; i--)
+      for (int i = 0; i < upgradeElements.Length; i++)
       {
 
         if (upgradeElements[i].requirermentUpgrade.IsOwned)
@@ -81,9 +81,10 @@ public class UpgradeEquipment : MonoBehaviour
     minigameButton.IndicatorPosition = upgradeElements[index].indicator;
     minigameButton.HighLightAnimator = upgradeElements[index].highlightAnimator;
 
-    // Hides the base item; earlier swapped upgrade items are not turned off here.
+    // Hides the currently active item (base or earlier upgrade) and shows the new one.
     currentItem.SetActive(false);
     upgradeElements[index].item.SetActive(true);
+    currentItem = upgradeElements[index].item;
 
     (minigameButton.LocationID as EnvironmentButtonID).ResetGUITexture();
 
