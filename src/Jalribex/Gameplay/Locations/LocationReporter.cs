@@ -1,44 +1,38 @@
-using Pelsara.Framework.Core.ServiceLocator;
 using UnityEngine;
 
 namespace Pelsara.Jalribex.Gameplay.Locations
 {
-  public abstract class LocationReporter<ComponentType> : LocationReporterBase where ComponentType : Component
+  public class LocationReporter : LocationReporter<Component>
   {
-    private ServiceReference<LocatorService> locatorService = new ServiceReference<LocatorService>();
+    [Tooltip("If none selected reports transform")]
+    [SerializeField]
+    Component component;
 
-    protected abstract ComponentType Component { get; }
+    [SerializeField]
+    LocationID locationID;
 
-    protected virtual void Awake()
+    /// <summary>
+    /// Returns the transform when no component is assigned, as the tooltip states.
+    /// </summary>
+    protected override Component Component
     {
-      // Reporting waits until the locator service is ready, so registration happens some time
-      // after Awake.
-      locatorService.WaitForInstance(Initialize, ServiceInstanceState.Ready);
+      get
+      {
+        if (component == null)
+        {
+          return this.transform;
+        }
+
+        return component;
+      }
     }
 
-    private void Initialize(LocatorService instance)
+    public override LocationID LocationID
     {
-      // A missing ID only warns and skips registration instead of failing.
-      if (LocationID == null)
+      get
       {
-        Debug.LogWarning("LocationID is null", gameObject);
-        return;
+        return locationID;
       }
-
-      Component component = Component;
-
-      // Falls back to this transform so something is always registered.
-      if (component == null)
-      {
-        component = this.transform;
-      }
-
-      instance.ReportLocation(LocationID, component);
-    }
-
-    public override Component GetComponent()
-    {
-      return Component;
     }
   }
 }
