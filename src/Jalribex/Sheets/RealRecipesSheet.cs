@@ -212,9 +212,9 @@ namespace Pelsara.Jalribex.Sheets {
                 // separate quantity lines.
                 if (recipe.Ingredient != null
                    && string.IsNullOrEmpty(recipe.Ingredient.EnumItemGuid) == false) {
-                    RealRecipe.IngredientQuantity inq =
+                    RealRecipe.IngredientQuantity ingredientQuantity =
                         new RealRecipe.IngredientQuantity(recipe.Ingredient, recipe.Quantity, recipe.QuantityLocalizationKey);
-                    target.IngredientQuantities.Add(inq);
+                    target.IngredientQuantities.Add(ingredientQuantity);
                 }
             }
         }

@@ -462,10 +462,10 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 
 			for (int i = 0; i < ShopData.Items.Count; i++)
 			{
-				var sat = ShopData.Items[i];
-				string itemID = sat.Name.ToLowerInvariant();
+				var shopItem = ShopData.Items[i];
+				string itemID = shopItem.Name.ToLowerInvariant();
 				// Dictionary.Add throws if two shop items share a name when lower-cased.
-				nameToItemId.Add(itemID, sat.Id);
+				nameToItemId.Add(itemID, shopItem.Id);
 			}
 		}
 

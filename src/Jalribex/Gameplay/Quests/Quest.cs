@@ -305,19 +305,19 @@ namespace Pelsara.Jalribex.Gameplay.Quests
                 questID = id;
             else
             {
-                List<int> gg = new List<int>();
+                List<int> unusedQuestIds = new List<int>();
 
                 for (int i = 0; i < GuestRelated.QuestAmount; i++)
                 {
                     // Quest ids are 1-based while the loop is 0-based, hence i + 1.
                     if (!GuestRelated.LastQuest.Contains(i + 1))
                     {
-                        gg.Add(i + 1);
+                        unusedQuestIds.Add(i + 1);
                     }
                 }
                 // If every id is listed in LastQuest the list is empty and Range(0, 0) returns 0,
                 // so indexing throws.
-                questID = gg[UnityEngine.Random.Range(0, gg.Count)];
+                questID = unusedQuestIds[UnityEngine.Random.Range(0, unusedQuestIds.Count)];
             }
 
             // Recorded for both the explicit and the random path, so a later random pick can skip

@@ -94,10 +94,10 @@ namespace Pelsara.Jalribex.UI.Shop
         /// </summary>
         public void GetHardCurrency(Price hardCurrencyPrice, int amount, System.Action callback)
         {
-            Package GetHard = GetSmallestHCPackage(hardCurrencyPrice, amount);
+            Package hardCurrencyPackage = GetSmallestHCPackage(hardCurrencyPrice, amount);
 
             // No in-app pack covers the shortfall, so the caller is closed first and then told.
-            if (GetHard == null)
+            if (hardCurrencyPackage == null)
             {
                 Close();
                 popupWindowService.Reference.ShowPopup(LocalizationKeys.PopUpErrorTitle.Localized,
@@ -107,10 +107,10 @@ namespace Pelsara.Jalribex.UI.Shop
             }
 
             SingletonBehaviour<BuyPopupWindow>.Instance.Show(new BuyPopupWindow.PurchaseInfo(
-                GetHard,
+                hardCurrencyPackage,
                 1,
                 string.Empty,
-                GetHard.DisplayName,
+                hardCurrencyPackage.DisplayName,
                 TrackLocation.ConvertHardToSoftCurrencyPopUp,
                 () =>
                 {
@@ -136,9 +136,9 @@ namespace Pelsara.Jalribex.UI.Shop
             else
             {
                 //Display Buying Hard currency prompt
-                Package GetHard = GetSmallestHCPackage(price, 1);
+                Package hardCurrencyPackage = GetSmallestHCPackage(price, 1);
 
-                if (GetHard == null)
+                if (hardCurrencyPackage == null)
                 {
                     Close();
                     popupWindowService.Reference.ShowPopup(LocalizationKeys.PopUpErrorTitle.Localized,
@@ -148,10 +148,10 @@ namespace Pelsara.Jalribex.UI.Shop
                 }
 
                 SingletonBehaviour<BuyPopupWindow>.Instance.Show(new BuyPopupWindow.PurchaseInfo(
-                    GetHard,
+                    hardCurrencyPackage,
                     1,
                     string.Empty,
-                    GetHard.DisplayName,
+                    hardCurrencyPackage.DisplayName,
                     TrackLocation.ConvertHardToSoftCurrencyPopUp,
                     () =>
                     {

@@ -17,12 +17,12 @@ namespace Pelsara.Jalribex.UI.Tablet
             base.Open(targetTabletWindow);
             // The cast throws if the content window does not implement IRecipeWindow, so only
             // recipe windows may open this header.
-            var proto = (IRecipeWindow) targetTabletWindow;
+            var recipeWindow = (IRecipeWindow) targetTabletWindow;
             title.gameObject.SetActive(false);
-            titleText.text = proto.Recipe.DisplayName;
+            titleText.text = recipeWindow.Recipe.DisplayName;
             // MasteryLevel is zero-based while the label is one-based, so level 0 shows as "1".
-            levelText.text = (proto.Recipe.MasteryLevel + 1).ToString();
-            progressLevelImage.fillAmount = proto.Recipe.MasteryProgressNormalized;
+            levelText.text = (recipeWindow.Recipe.MasteryLevel + 1).ToString();
+            progressLevelImage.fillAmount = recipeWindow.Recipe.MasteryProgressNormalized;
         }
 
         public override void OnWindowLoaded()

@@ -51,7 +51,6 @@ namespace Pelsara.Jalribex.UI.Tablet.DinnerPartyResult
                 return LocalizationKeys.TabletWindowDinnerPartyResult;
             }
         }
-        static Action bbq;
 
         /// <summary>
         /// Closes the window before the dialog. The main window opens only when the dialog
