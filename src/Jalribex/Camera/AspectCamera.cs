@@ -45,7 +45,7 @@ namespace Pelsara.Jalribex.Camera
 		{
 			// Horizontal mode divides by aspect, e.g. 35 at aspect 1.75 gives 20; clamped to
 			// 1..179 because Unity rejects values outside that range.
-			camera.fieldOfView = Mathf.Lerp(Mathf.Clamp((float) (fieldOfView / camera.aspect), 1, 179), fieldOfView, ModeBlendValue);
+			camera.fieldOfView = Mathf.Lerp(Mathf.Clamp(fieldOfView / camera.aspect, 1, 179), fieldOfView, ModeBlendValue);
 		}
 
 		private void SetFieldOfView(float value)

@@ -36,8 +36,7 @@ namespace Pelsara.Jalribex.Snapshots
 
         public static IRendererInstance Acquire()
         {
-            var simplePoolInstance = SimplePool.Spawn(Instance.template, Instance.transform);
-            return simplePoolInstance;
+            return SimplePool.Spawn(Instance.template, Instance.transform);
         }
 
         public static void Release(IRendererInstance renderer)

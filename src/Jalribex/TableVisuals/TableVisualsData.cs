@@ -32,9 +32,7 @@ namespace Pelsara.Jalribex.TableVisuals
 
 		public static TableVisualsData GenerateNew()
 		{
-			TableVisualsData tableVisualsData = new TableVisualsData(TableTheme.Empty);
-
-			return tableVisualsData;
+			return new TableVisualsData(TableTheme.Empty);
 		}
 
 		public void SetItems(List<TableItem> tableItems)

@@ -47,8 +47,7 @@ namespace Pelsara.Jalribex.Utils
 
         static T CreateScriptableObjectInstance()
         {
-            var iScriptableObjectInstance = CreateInstance<T>();
-            return iScriptableObjectInstance;
+            return CreateInstance<T>();
         }
     }
 }

@@ -576,9 +576,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
                 return null;
             }
 
-            var result = new PromotableAmount(originalValue, promotionValue, activePromotion);
-
-            return result;
+            return new PromotableAmount(originalValue, promotionValue, activePromotion);
         }
 
         private void OnPlayerInitialized()

@@ -88,9 +88,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik
 		{
 			get
 			{
-				SpilUnityImplementationBase result = SpilGames.Unity.Spil.Instance;
-
-				return result;
+				return SpilGames.Unity.Spil.Instance;
 			}
 		}
 

@@ -96,8 +96,7 @@ namespace Pelsara.Jalribex.Gameplay.Products
                 Debug.LogWarning("Spawning prefab that was not loaded yet!", this);
             }
 
-            var result = SimplePool.Spawn(Prefab.Get());
-            return result;
+            return SimplePool.Spawn(Prefab.Get());
         }
 
         public virtual GameObject SpawnAt(Transform parent)

@@ -115,8 +115,7 @@ namespace Pelsara.Jalribex.UI.Minigame
 		{
 			// Whole milliseconds, shown as m:ss; 75.4 seconds reads 1:15. Hours are not shown.
 			var time = new TimeSpan(0, 0, 0, 0, (int)(1000 * number));
-			string text = time.Minutes + ":" + time.Seconds.ToString("00");
-			return text;
+			return time.Minutes + ":" + time.Seconds.ToString("00");
 		}
 
  		private void OnValidate()
