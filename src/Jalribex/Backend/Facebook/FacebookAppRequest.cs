@@ -81,12 +81,12 @@ namespace Pelsara.Jalribex.Backend.Facebook
                 if (r.Succeeded)
                 {
                     // Throws if the parsed JSON lacks a "data" key.
-                    newAppRequest.data = dataObj.AsDictionary["data"].AsString;
+                    newAppRequest.data = dataObj.AsDictionary[DATAJSON_DATA_KEY].AsString;
 
                     if (newAppRequest.fromUserId == null &&
-                        dataObj.AsDictionary.ContainsKey("from"))
+                        dataObj.AsDictionary.ContainsKey(DATAJSON_FROM_KEY))
                     {
-                        newAppRequest.fromUserId = dataObj.AsDictionary["from"].AsString;
+                        newAppRequest.fromUserId = dataObj.AsDictionary[DATAJSON_FROM_KEY].AsString;
                     }
                 }
                 else

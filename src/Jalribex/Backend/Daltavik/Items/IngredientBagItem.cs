@@ -33,7 +33,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik.Items
 		{
 			get
 			{
-				return "ingredientbag" + "_" + qualityType;
+				return ITEMPREFIX + "_" + qualityType;
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace Pelsara.Jalribex.Backend.Daltavik.Items
 		{
 			get
 			{
-				return "inventorydishslot" + "_" + dishNumber;
+				return ITEMPREFIX + "_" + dishNumber;
 			}
 		}
 

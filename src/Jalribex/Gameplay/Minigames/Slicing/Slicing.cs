@@ -101,7 +101,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Slicing
 			scoreSettings = null;
 			slicingArea = Locations.LocationID.SlicingLocationIDs.SlicingArea.Get<SlicingArea> ();
 			productsToProcess.InitializeUsingActionCount (this, slicingArea.ProductPositionController.PileLocation, Settings.DesiredActionCount);
-			slicingArea.ProductPositionController.Initialize (productsToProcess.GetInstancedProductsToProcess (), 0.5f);
+			slicingArea.ProductPositionController.Initialize (productsToProcess.GetInstancedProductsToProcess (), ADD_DURATION);
 			base.InitializeMinigame ();
 		}
 
@@ -190,7 +190,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Slicing
 			if (currentSliceable != null && !movingOutProduct) {
 				movingOutProduct = true;
 				ingredientSlideOutAudio.Play ();
-				yield return currentSliceable.transform.DOLocalMoveX (0.5f, 0.5f).WaitForCompletionEnumerator ();
+				yield return currentSliceable.transform.DOLocalMoveX (0.5f, REMOVE_DURATION).WaitForCompletionEnumerator ();
 				currentSliceable.StopWidthRange ();
 				SimplePool.Despawn<Sliceable> (currentSliceable);
 				currentSliceable = null;
@@ -343,10 +343,10 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Slicing
 			currentSliceable = currentSlicedProduct.SpawnedProduct.GetComponent<Sliceable> ();
 			currentSliceable.SetupFirstSlice ();
 			currentSliceable.transform.SetParent (slicingArea.IngredientPosition);
-			currentSliceable.transform.DOLocalRotateQuaternion (Quaternion.Euler (0, 180, 0), 0.5f);
+			currentSliceable.transform.DOLocalRotateQuaternion (Quaternion.Euler (0, 180, 0), ADD_DURATION);
 			slicingArea.ProductPositionController.MoveNext ();
 			ingredientSlideInAudio.Play ();
-			yield return currentSliceable.transform.DOLocalMove (Vector3.zero, 0.5f).WaitForCompletionEnumerator ();
+			yield return currentSliceable.transform.DOLocalMove (Vector3.zero, ADD_DURATION).WaitForCompletionEnumerator ();
 			// Slicing is allowed only once the product has reached the board.
 			userMaySlice = true;
 			currentSliceable.StartWidthRange (Settings.WidthFrequency);
