@@ -504,13 +504,18 @@ namespace Pelsara.Jalribex.UI.TableCustomization
             // The promotion previews its first item through the normal item path, then shows the
             // buy button with the package price.
             this.OnClickOnTableItem(item.FirstItem);
+            this.ShowPromotionPrice(item);
+
+            this.lastPosition = item.FirstItem.Category.TableCameraLocation;
+            this.cameraControllerService.Reference.MoveToCameraID(this.lastPosition);
+        }
+
+        private void ShowPromotionPrice(PromotionItem item)
+        {
             this.buyButton.gameObject.SetActive(true);
             this.useLabel.SetActive(false);
             this.itemPrice.gameObject.SetActive(true);
             this.itemPrice.SetPrice(item.Package.Price);
-
-            this.lastPosition = item.FirstItem.Category.TableCameraLocation;
-            this.cameraControllerService.Reference.MoveToCameraID(this.lastPosition);
         }
 
         public void OnGetLoadables(IList<ILoadable> loadables)
@@ -668,14 +673,12 @@ namespace Pelsara.Jalribex.UI.TableCustomization
             AudioController.Play("menu_general_button_back");
             this.fullview = false;
             this.headerRect.DOAnchorPosY(0, .2f, true);
-            // Reselecting the promotion or item restores the buy or use button that EnterFullView hid.
+            // Reselecting the item restores the buy or use button that EnterFullView hid; a selected
+            // promotion's buy button shows its package price again.
+            this.OnClickOnTableItem(this.selectedItem);
             if (this.selectedPromotion != null)
             {
-                this.OnClickOnPromotionItem(this.selectedPromotion);
-            }
-            else
-            {
-                this.OnClickOnTableItem(this.selectedItem);
+                this.ShowPromotionPrice(this.selectedPromotion);
             }
             this.sideBar.DOAnchorPosX(0, .2f, true);
 
