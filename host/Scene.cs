@@ -1036,7 +1036,7 @@ namespace Host
 				if( name == "Mixer" )
 				{
 					SceneBuilder.Set( script, "animator", device.GetComponent<Animator>() ?? device.AddComponent<Animator>() );
-					foreach( var (field, value) in new[] { ( "startBool", "Start" ), ( "stopBool", "Start" ), ( "stopState", "Stop" ) } ) SceneBuilder.Set( script, field, value );
+					foreach( var (field, value) in new[] { ( "startBool", "Start" ), ( "stopBool", "Stop" ), ( "stopState", "Stop" ) } ) SceneBuilder.Set( script, field, value );
 					continue;
 				}
 				var processed = builder.Object( "Processed", device, true, typeof( MeshRenderer ) );

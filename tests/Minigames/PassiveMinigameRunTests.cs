@@ -264,6 +264,10 @@ namespace Jalribex.Tests.Minigames
 		{
 			PlayTwice( Step( DeviceProduct<MixedProduct, MixingCompositionController>() ), "Game/Kitchen/Mixer/PowerButton" );
 			Assert.Equal( EquipmentState.TurnedOff, Kitchen<Mixer>( "Mixer" ).EquipmentSlot.State );
+			// Turned off, the mixer leaves its running flag for its stop flag.
+			Animator animator = Kitchen<Animator>( "Mixer" );
+			Assert.False( animator.GetBool( "Start" ) );
+			Assert.True( animator.GetBool( "Stop" ) );
 		}
 	}
 }

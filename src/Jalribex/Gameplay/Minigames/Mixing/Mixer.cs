@@ -57,6 +57,7 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Mixing
 
 		public override IEnumerator StartDevice(PersistentTimer timer, bool isRestoring)
 		{
+			animator.SetBool(stopBool, false);
 			animator.SetBool(startBool, true);
 
 			yield return base.StartDevice(timer, isRestoring);
@@ -66,7 +67,8 @@ namespace Pelsara.Jalribex.Gameplay.Minigames.Mixing
 		{
 			// Sound stops before the stop animation is awaited, so silence comes as the stop state
 			// begins.
-			animator.SetBool(stopBool, false);
+			animator.SetBool(startBool, false);
+			animator.SetBool(stopBool, true);
 
 			base.StopMixingSound();
 			
